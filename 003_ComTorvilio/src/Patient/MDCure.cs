@@ -1,0 +1,892 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Text;
+using Com.Torvilio.XHelper;
+
+namespace Com.Torvilio.Patient
+{
+    [Serializable]
+    public class MDCure
+    {
+        public int IDX;
+        public int XParent_IDX;
+        public DateTime? XCreateTime;
+        public DateTime? XTime;
+        public int XReadPrvg;
+        public int XWritePrvg;
+        public int XCurrent;
+        public int XStatus;
+        public int ID;
+        public DateTime? VisitDate;
+        public int Seq;
+        public string MainApply;
+        public string History;
+        public string PhysicalExam;
+        public string Tongue;
+        public string Pulse;
+        public string Allergy;
+        public string ChemCheck;
+        public string Symptom;
+        public string CurePlan;
+        public string CurrentHandle;
+        public string ChineseMDDiag;
+        public string WesternMDDiag;
+        public string CureMethod;
+        public string Drug;
+        public string Future;
+        public string Note;
+        public int Doctor_IDX;
+        public MDCure next;
+
+        public void ResetLink(List<SubjectXX> aList)
+        {
+            for (MDCure p = this; p != null; p = p.next)
+            {
+            Helper.RemoveLink(ref p.CurePlan);
+            Helper.SetLink(ref p.CurePlan, aList);
+            Helper.RemoveLink(ref p.CurrentHandle);
+            Helper.SetLink(ref p.CurrentHandle, aList);
+            Helper.RemoveLink(ref p.CureMethod);
+            Helper.SetLink(ref p.CureMethod, aList);
+            Helper.RemoveLink(ref p.Drug);
+            Helper.SetLink(ref p.Drug, aList);
+            Helper.RemoveLink(ref p.Future);
+            Helper.SetLink(ref p.Future, aList);
+            Helper.RemoveLink(ref p.Note);
+            Helper.SetLink(ref p.Note, aList);
+            }
+        }
+        
+        public MDCure()
+        {
+            XCreateTime = DateTime.Now;
+            XTime = DateTime.Now;
+            XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
+            XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
+            XCurrent = 1;
+            XStatus = 2;
+        }
+
+        public void Init()
+        {
+            XCreateTime = DateTime.Now;
+            XTime = DateTime.Now;
+            XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
+            XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
+            XCurrent = 1;
+            XStatus = 2;
+        }
+
+        public string ToXML(int iOne, string sTag, int iHead)
+        {
+            string strx = "";
+            if (sTag != "" && sTag != null)
+            {
+                strx += "<" + sTag + "> ";
+            }
+            strx += "<MDCure> ";
+            strx += "<MDCuretop ";
+            strx += "IDX='" + IDX.ToString() + "' ";
+            if (iHead > 0)
+            {
+                strx += "XParent_IDX='" + XParent_IDX.ToString() + "' ";
+                if (XCreateTime != null) strx += "XCreateTime='" + XCreateTime.ToString() + "' ";
+                if (XTime != null) strx += "XTime='" + XTime.ToString() + "' ";
+                strx += "XReadPrvg='" + XReadPrvg.ToString() + "' ";
+                strx += "XWritePrvg='" + XWritePrvg.ToString() + "' ";
+                strx += "XCurrent='" + XCurrent.ToString() + "' ";
+                strx += "XStatus='" + XStatus.ToString() + "' ";
+            }
+            strx += "ID=" + ID.ToString() + " ";
+            strx += "VisitDate=" + VisitDate.ToString() + " ";
+            strx += "Seq=" + Seq.ToString() + " ";
+            if (MainApply != null) strx += "MainApply='" + MainApply + "' ";
+            if (History != null) strx += "History='" + History + "' ";
+            if (PhysicalExam != null) strx += "PhysicalExam='" + PhysicalExam + "' ";
+            if (Tongue != null) strx += "Tongue='" + Tongue + "' ";
+            if (Pulse != null) strx += "Pulse='" + Pulse + "' ";
+            if (Allergy != null) strx += "Allergy='" + Allergy + "' ";
+            if (ChemCheck != null) strx += "ChemCheck='" + ChemCheck + "' ";
+            if (Symptom != null) strx += "Symptom='" + Symptom + "' ";
+            if (CurePlan != null) strx += "CurePlan='" + CurePlan + "' ";
+            if (CurrentHandle != null) strx += "CurrentHandle='" + CurrentHandle + "' ";
+            if (ChineseMDDiag != null) strx += "ChineseMDDiag='" + ChineseMDDiag + "' ";
+            if (WesternMDDiag != null) strx += "WesternMDDiag='" + WesternMDDiag + "' ";
+            if (CureMethod != null) strx += "CureMethod='" + CureMethod + "' ";
+            if (Drug != null) strx += "Drug='" + Drug + "' ";
+            if (Future != null) strx += "Future='" + Future + "' ";
+            if (Note != null) strx += "Note='" + Note + "' ";
+            strx += "Doctor_IDX=" + Doctor_IDX.ToString() + " ";
+            strx += "/>";
+            strx += "</MDCure> ";
+            if (iOne == 0 && next != null)
+                strx = strx + " " + next.ToXML(iOne, "", iHead);
+
+            if (sTag != "" && sTag != null)
+            {
+                strx += "</" + sTag + "> ";
+            }
+
+            return strx;
+        }
+
+        public int AddDB(string connStr, bool fChild, bool fCheckName )
+        {
+            int iAns = 0;
+            int iAnsHead = 0;
+            string strDebug = "";
+            for (MDCure aPerson = this; aPerson != null; aPerson = aPerson.next)
+            {
+                SqlConnection myConnection = new SqlConnection(connStr);
+                SqlCommand myAdd = new SqlCommand("CureAdd", myConnection);
+                myAdd.CommandType = CommandType.StoredProcedure;
+                SqlParameter paramRVal = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4);
+                paramRVal.Direction = ParameterDirection.ReturnValue;
+                myAdd.Parameters.Add(paramRVal);
+                SqlParameter paramXParent_IDX = new SqlParameter("@XParent_IDX", SqlDbType.Int, 4);
+                paramXParent_IDX.Value = aPerson.XParent_IDX;
+                myAdd.Parameters.Add(paramXParent_IDX);
+                SqlParameter paramXCreateTime = new SqlParameter("@XCreateTime", SqlDbType.DateTime, 8);
+                if (aPerson.XCreateTime == null) paramXCreateTime.Value = DBNull.Value;
+                else paramXCreateTime.Value = aPerson.XCreateTime;
+                myAdd.Parameters.Add(paramXCreateTime);
+                SqlParameter paramXTime = new SqlParameter("@XTime", SqlDbType.DateTime, 8);
+                if (aPerson.XTime == null) paramXTime.Value = DBNull.Value;
+                else paramXTime.Value = aPerson.XTime;
+                myAdd.Parameters.Add(paramXTime);
+                SqlParameter paramXReadPrvg = new SqlParameter("@XReadPrvg", SqlDbType.Int, 4);
+                paramXReadPrvg.Value = aPerson.XReadPrvg;
+                myAdd.Parameters.Add(paramXReadPrvg);
+                SqlParameter paramXWritePrvg = new SqlParameter("@XWritePrvg", SqlDbType.Int, 4);
+                paramXWritePrvg.Value = aPerson.XWritePrvg;
+                myAdd.Parameters.Add(paramXWritePrvg);
+                SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
+                paramXCurrent.Value = aPerson.XCurrent;
+                myAdd.Parameters.Add(paramXCurrent);
+                SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
+                paramXStatus.Value = aPerson.XStatus;
+                myAdd.Parameters.Add(paramXStatus);
+                SqlParameter paramID = new SqlParameter("@ID", SqlDbType.Int, 4);
+                paramID.Value = aPerson.ID;
+                myAdd.Parameters.Add(paramID);
+                SqlParameter paramVisitDate = new SqlParameter("@VisitDate", SqlDbType.DateTime, 8);
+                if (aPerson.VisitDate == null) paramVisitDate.Value = DBNull.Value;
+                else paramVisitDate.Value = aPerson.VisitDate;
+                myAdd.Parameters.Add(paramVisitDate);
+                SqlParameter paramSeq = new SqlParameter("@Seq", SqlDbType.Int, 4);
+                paramSeq.Value = aPerson.Seq;
+                myAdd.Parameters.Add(paramSeq);
+                SqlParameter paramMainApply = new SqlParameter("@MainApply", SqlDbType.NVarChar, 128);
+                if (aPerson.MainApply == null) paramMainApply.Value = DBNull.Value;
+                else paramMainApply.Value = aPerson.MainApply;
+                myAdd.Parameters.Add(paramMainApply);
+                SqlParameter paramHistory = new SqlParameter("@History", SqlDbType.NText);
+                if (aPerson.History == null) paramHistory.Value = DBNull.Value;
+                else paramHistory.Value = aPerson.History;
+                myAdd.Parameters.Add(paramHistory);
+                SqlParameter paramPhysicalExam = new SqlParameter("@PhysicalExam", SqlDbType.NText);
+                if (aPerson.PhysicalExam == null) paramPhysicalExam.Value = DBNull.Value;
+                else paramPhysicalExam.Value = aPerson.PhysicalExam;
+                myAdd.Parameters.Add(paramPhysicalExam);
+                SqlParameter paramTongue = new SqlParameter("@Tongue", SqlDbType.NVarChar, 128);
+                if (aPerson.Tongue == null) paramTongue.Value = DBNull.Value;
+                else paramTongue.Value = aPerson.Tongue;
+                myAdd.Parameters.Add(paramTongue);
+                SqlParameter paramPulse = new SqlParameter("@Pulse", SqlDbType.NVarChar, 128);
+                if (aPerson.Pulse == null) paramPulse.Value = DBNull.Value;
+                else paramPulse.Value = aPerson.Pulse;
+                myAdd.Parameters.Add(paramPulse);
+                SqlParameter paramAllergy = new SqlParameter("@Allergy", SqlDbType.NVarChar, 256);
+                if (aPerson.Allergy == null) paramAllergy.Value = DBNull.Value;
+                else paramAllergy.Value = aPerson.Allergy;
+                myAdd.Parameters.Add(paramAllergy);
+                SqlParameter paramChemCheck = new SqlParameter("@ChemCheck", SqlDbType.NText);
+                if (aPerson.ChemCheck == null) paramChemCheck.Value = DBNull.Value;
+                else paramChemCheck.Value = aPerson.ChemCheck;
+                myAdd.Parameters.Add(paramChemCheck);
+                SqlParameter paramSymptom = new SqlParameter("@Symptom", SqlDbType.NVarChar, 100);
+                if (aPerson.Symptom == null) paramSymptom.Value = DBNull.Value;
+                else paramSymptom.Value = aPerson.Symptom;
+                myAdd.Parameters.Add(paramSymptom);
+                SqlParameter paramCurePlan = new SqlParameter("@CurePlan", SqlDbType.NVarChar, 256);
+                if (aPerson.CurePlan == null) paramCurePlan.Value = DBNull.Value;
+                else paramCurePlan.Value = aPerson.CurePlan;
+                myAdd.Parameters.Add(paramCurePlan);
+                SqlParameter paramCurrentHandle = new SqlParameter("@CurrentHandle", SqlDbType.NVarChar, 256);
+                if (aPerson.CurrentHandle == null) paramCurrentHandle.Value = DBNull.Value;
+                else paramCurrentHandle.Value = aPerson.CurrentHandle;
+                myAdd.Parameters.Add(paramCurrentHandle);
+                SqlParameter paramChineseMDDiag = new SqlParameter("@ChineseMDDiag", SqlDbType.NVarChar, 128);
+                if (aPerson.ChineseMDDiag == null) paramChineseMDDiag.Value = DBNull.Value;
+                else paramChineseMDDiag.Value = aPerson.ChineseMDDiag;
+                myAdd.Parameters.Add(paramChineseMDDiag);
+                SqlParameter paramWesternMDDiag = new SqlParameter("@WesternMDDiag", SqlDbType.NVarChar, 128);
+                if (aPerson.WesternMDDiag == null) paramWesternMDDiag.Value = DBNull.Value;
+                else paramWesternMDDiag.Value = aPerson.WesternMDDiag;
+                myAdd.Parameters.Add(paramWesternMDDiag);
+                SqlParameter paramCureMethod = new SqlParameter("@CureMethod", SqlDbType.NVarChar, 128);
+                if (aPerson.CureMethod == null) paramCureMethod.Value = DBNull.Value;
+                else paramCureMethod.Value = aPerson.CureMethod;
+                myAdd.Parameters.Add(paramCureMethod);
+                SqlParameter paramDrug = new SqlParameter("@Drug", SqlDbType.NText);
+                if (aPerson.Drug == null) paramDrug.Value = DBNull.Value;
+                else paramDrug.Value = aPerson.Drug;
+                myAdd.Parameters.Add(paramDrug);
+                SqlParameter paramFuture = new SqlParameter("@Future", SqlDbType.NVarChar, 128);
+                if (aPerson.Future == null) paramFuture.Value = DBNull.Value;
+                else paramFuture.Value = aPerson.Future;
+                myAdd.Parameters.Add(paramFuture);
+                SqlParameter paramNote = new SqlParameter("@Note", SqlDbType.NText);
+                if (aPerson.Note == null) paramNote.Value = DBNull.Value;
+                else paramNote.Value = aPerson.Note;
+                myAdd.Parameters.Add(paramNote);
+                SqlParameter paramDoctor_IDX = new SqlParameter("@Doctor_IDX", SqlDbType.Int, 4);
+                paramDoctor_IDX.Value = aPerson.Doctor_IDX;
+                myAdd.Parameters.Add(paramDoctor_IDX);
+                myConnection.Open();
+                myAdd.ExecuteNonQuery();
+                myConnection.Close();
+                iAns = (int)paramRVal.Value;
+                aPerson.IDX = iAns;
+                if (fChild)
+                {
+                }
+                if (!(iAnsHead > 0)) iAnsHead = iAns;
+            }
+            return iAnsHead;
+        }
+
+        public int CopyDB(string connStr, int iIDX, int iCurrent, int iStatus)
+        {
+            if (!(iIDX > 0)) return 0;
+            SqlConnection myConnection = new SqlConnection(connStr);
+            SqlCommand myAdd = new SqlCommand("CureCopy", myConnection);
+            myAdd.CommandType = CommandType.StoredProcedure;
+            SqlParameter paramRVal = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4);
+            paramRVal.Direction = ParameterDirection.ReturnValue;
+            myAdd.Parameters.Add(paramRVal);
+
+            SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
+            paramIDX.Value = IDX;
+            myAdd.Parameters.Add(paramIDX);
+            SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
+            paramXCurrent.Value = XCurrent;
+            myAdd.Parameters.Add(paramXCurrent);
+            SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
+            paramXStatus.Value = XStatus;
+            myAdd.Parameters.Add(paramXStatus);
+            myConnection.Open();
+            myAdd.ExecuteNonQuery();
+            int iAns = (int)paramRVal.Value;
+            myConnection.Close();
+            return iAns;
+        }
+
+        public int FindByName(string connStr, int ID, string sDate, int iParent )
+        {
+            string strq = "SELECT * from [Cure] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [ID] = " + ID.ToString() + " AND [VisitDate] = '" + (sDate ?? "").Replace("'", "''") + "'";
+            MDCure aFind = new MDCure();
+            aFind.GetDBbySql(connStr, strq, 0, -1);
+            return aFind.IDX;
+        }
+
+        public int EditDB(string connStr, bool fChild, bool fCheckName)
+        {
+            MDCure aPerson = this;
+            int iAns = 0;
+            int iAnsHead = 0;
+            string strDebug = "";
+            for (; aPerson != null; aPerson = aPerson.next)
+            {
+                if (fCheckName) aPerson.IDX = FindByName(connStr, aPerson.ID, aPerson.VisitDate.ToString(), aPerson.XParent_IDX);
+                SqlConnection myConnection = new SqlConnection(connStr);
+                SqlConnection myConnection1 = new SqlConnection(connStr);
+                strDebug = "CureAdd";
+                if (aPerson.IDX > 0) strDebug = "CureEdit";
+                SqlCommand myAdd = new SqlCommand(strDebug, myConnection1);
+                myAdd.CommandType = CommandType.StoredProcedure;
+                SqlParameter paramRVal = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4);
+                paramRVal.Direction = ParameterDirection.ReturnValue;
+                myAdd.Parameters.Add(paramRVal);
+                SqlParameter paramXParent_IDX = new SqlParameter("@XParent_IDX", SqlDbType.Int, 4);
+                paramXParent_IDX.Value = aPerson.XParent_IDX;
+                myAdd.Parameters.Add(paramXParent_IDX);
+                SqlParameter paramXCreateTime = new SqlParameter("@XCreateTime", SqlDbType.DateTime, 8);
+                if (aPerson.XCreateTime == null) paramXCreateTime.Value = DBNull.Value;
+                else paramXCreateTime.Value = aPerson.XCreateTime;
+                myAdd.Parameters.Add(paramXCreateTime);
+                SqlParameter paramXTime = new SqlParameter("@XTime", SqlDbType.DateTime, 8);
+                if (aPerson.XTime == null) paramXTime.Value = DBNull.Value;
+                else paramXTime.Value = aPerson.XTime;
+                myAdd.Parameters.Add(paramXTime);
+                SqlParameter paramXReadPrvg = new SqlParameter("@XReadPrvg", SqlDbType.Int, 4);
+                paramXReadPrvg.Value = aPerson.XReadPrvg;
+                myAdd.Parameters.Add(paramXReadPrvg);
+                SqlParameter paramXWritePrvg = new SqlParameter("@XWritePrvg", SqlDbType.Int, 4);
+                paramXWritePrvg.Value = aPerson.XWritePrvg;
+                myAdd.Parameters.Add(paramXWritePrvg);
+                SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
+                paramXCurrent.Value = aPerson.XCurrent;
+                myAdd.Parameters.Add(paramXCurrent);
+                SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
+                paramXStatus.Value = aPerson.XStatus;
+                myAdd.Parameters.Add(paramXStatus);
+                SqlParameter paramID = new SqlParameter("@ID", SqlDbType.Int, 4);
+                paramID.Value = aPerson.ID;
+                myAdd.Parameters.Add(paramID);
+                SqlParameter paramVisitDate = new SqlParameter("@VisitDate", SqlDbType.DateTime, 8);
+                if (aPerson.VisitDate == null) paramVisitDate.Value = DBNull.Value;
+                else paramVisitDate.Value = aPerson.VisitDate;
+                myAdd.Parameters.Add(paramVisitDate);
+                SqlParameter paramSeq = new SqlParameter("@Seq", SqlDbType.Int, 4);
+                paramSeq.Value = aPerson.Seq;
+                myAdd.Parameters.Add(paramSeq);
+                SqlParameter paramMainApply = new SqlParameter("@MainApply", SqlDbType.NVarChar, 128);
+                if (aPerson.MainApply == null) paramMainApply.Value = DBNull.Value;
+                else paramMainApply.Value = aPerson.MainApply;
+                myAdd.Parameters.Add(paramMainApply);
+                SqlParameter paramHistory = new SqlParameter("@History", SqlDbType.NText);
+                if (aPerson.History == null) paramHistory.Value = DBNull.Value;
+                else paramHistory.Value = aPerson.History;
+                myAdd.Parameters.Add(paramHistory);
+                SqlParameter paramPhysicalExam = new SqlParameter("@PhysicalExam", SqlDbType.NText);
+                if (aPerson.PhysicalExam == null) paramPhysicalExam.Value = DBNull.Value;
+                else paramPhysicalExam.Value = aPerson.PhysicalExam;
+                myAdd.Parameters.Add(paramPhysicalExam);
+                SqlParameter paramTongue = new SqlParameter("@Tongue", SqlDbType.NVarChar, 128);
+                if (aPerson.Tongue == null) paramTongue.Value = DBNull.Value;
+                else paramTongue.Value = aPerson.Tongue;
+                myAdd.Parameters.Add(paramTongue);
+                SqlParameter paramPulse = new SqlParameter("@Pulse", SqlDbType.NVarChar, 128);
+                if (aPerson.Pulse == null) paramPulse.Value = DBNull.Value;
+                else paramPulse.Value = aPerson.Pulse;
+                myAdd.Parameters.Add(paramPulse);
+                SqlParameter paramAllergy = new SqlParameter("@Allergy", SqlDbType.NVarChar, 256);
+                if (aPerson.Allergy == null) paramAllergy.Value = DBNull.Value;
+                else paramAllergy.Value = aPerson.Allergy;
+                myAdd.Parameters.Add(paramAllergy);
+                SqlParameter paramChemCheck = new SqlParameter("@ChemCheck", SqlDbType.NText);
+                if (aPerson.ChemCheck == null) paramChemCheck.Value = DBNull.Value;
+                else paramChemCheck.Value = aPerson.ChemCheck;
+                myAdd.Parameters.Add(paramChemCheck);
+                SqlParameter paramSymptom = new SqlParameter("@Symptom", SqlDbType.NVarChar, 100);
+                if (aPerson.Symptom == null) paramSymptom.Value = DBNull.Value;
+                else paramSymptom.Value = aPerson.Symptom;
+                myAdd.Parameters.Add(paramSymptom);
+                SqlParameter paramCurePlan = new SqlParameter("@CurePlan", SqlDbType.NVarChar, 256);
+                if (aPerson.CurePlan == null) paramCurePlan.Value = DBNull.Value;
+                else paramCurePlan.Value = aPerson.CurePlan;
+                myAdd.Parameters.Add(paramCurePlan);
+                SqlParameter paramCurrentHandle = new SqlParameter("@CurrentHandle", SqlDbType.NVarChar, 256);
+                if (aPerson.CurrentHandle == null) paramCurrentHandle.Value = DBNull.Value;
+                else paramCurrentHandle.Value = aPerson.CurrentHandle;
+                myAdd.Parameters.Add(paramCurrentHandle);
+                SqlParameter paramChineseMDDiag = new SqlParameter("@ChineseMDDiag", SqlDbType.NVarChar, 128);
+                if (aPerson.ChineseMDDiag == null) paramChineseMDDiag.Value = DBNull.Value;
+                else paramChineseMDDiag.Value = aPerson.ChineseMDDiag;
+                myAdd.Parameters.Add(paramChineseMDDiag);
+                SqlParameter paramWesternMDDiag = new SqlParameter("@WesternMDDiag", SqlDbType.NVarChar, 128);
+                if (aPerson.WesternMDDiag == null) paramWesternMDDiag.Value = DBNull.Value;
+                else paramWesternMDDiag.Value = aPerson.WesternMDDiag;
+                myAdd.Parameters.Add(paramWesternMDDiag);
+                SqlParameter paramCureMethod = new SqlParameter("@CureMethod", SqlDbType.NVarChar, 128);
+                if (aPerson.CureMethod == null) paramCureMethod.Value = DBNull.Value;
+                else paramCureMethod.Value = aPerson.CureMethod;
+                myAdd.Parameters.Add(paramCureMethod);
+                SqlParameter paramDrug = new SqlParameter("@Drug", SqlDbType.NText);
+                if (aPerson.Drug == null) paramDrug.Value = DBNull.Value;
+                else paramDrug.Value = aPerson.Drug;
+                myAdd.Parameters.Add(paramDrug);
+                SqlParameter paramFuture = new SqlParameter("@Future", SqlDbType.NVarChar, 128);
+                if (aPerson.Future == null) paramFuture.Value = DBNull.Value;
+                else paramFuture.Value = aPerson.Future;
+                myAdd.Parameters.Add(paramFuture);
+                SqlParameter paramNote = new SqlParameter("@Note", SqlDbType.NText);
+                if (aPerson.Note == null) paramNote.Value = DBNull.Value;
+                else paramNote.Value = aPerson.Note;
+                myAdd.Parameters.Add(paramNote);
+                SqlParameter paramDoctor_IDX = new SqlParameter("@Doctor_IDX", SqlDbType.Int, 4);
+                paramDoctor_IDX.Value = aPerson.Doctor_IDX;
+                myAdd.Parameters.Add(paramDoctor_IDX);
+                if (aPerson.IDX > 0)
+                {
+                    SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
+                    paramIDX.Value = aPerson.IDX;
+                    myAdd.Parameters.Add(paramIDX);
+                }
+                myConnection1.Open();
+                myAdd.ExecuteNonQuery();
+                myConnection1.Close();
+                iAns = (int)paramRVal.Value;
+                if (fChild)
+                {
+                }
+                if (!(iAnsHead > 0)) iAnsHead = iAns;
+                aPerson.IDX = iAns;
+            }
+            Console.WriteLine("MDCure {0} {1} {2} => {3}", strDebug, ID, VisitDate, iAnsHead);
+            return iAnsHead;
+        }
+
+        public int DeleteDB(string connStr, bool fChild)
+        {
+            for (MDCure aPerson = this; aPerson != null; aPerson = aPerson.next)
+            {
+                if (fChild)
+                {
+                }
+                if (!(aPerson.IDX > 0)) return 0;
+                SqlConnection myConnection = new SqlConnection(connStr);
+                SqlCommand myAdd = new SqlCommand("CureDelete", myConnection);
+                myAdd.CommandType = CommandType.StoredProcedure;
+                SqlParameter paramRVal = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4);
+                paramRVal.Direction = ParameterDirection.ReturnValue;
+                myAdd.Parameters.Add(paramRVal);
+                SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
+                paramIDX.Value = aPerson.IDX;
+                myAdd.Parameters.Add(paramIDX);
+                myConnection.Open();
+                myAdd.ExecuteNonQuery();
+                myConnection.Close();
+            }
+            return 1;
+        }
+
+        public string GetDisplayStr(string connStr, int iID)
+        {
+            string sAns = iID.ToString();
+            string myQuery = "SELECT ID,VisitDate,Seq FROM Cure WHERE XCurrent=1 AND IDX=" + iID.ToString();
+            SqlConnection myConnection = new SqlConnection(connStr);
+            SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
+            myConnection.Open();
+            SqlDataReader myReader;
+            myReader = myCommand.ExecuteReader();
+            while (myReader.Read())
+            {
+                if (!myReader.IsDBNull(0)) sAns += " : " + myReader.GetInt32(0).ToString();
+                if (!myReader.IsDBNull(1)) sAns += " : " + myReader.GetDateTime(1).ToString();
+                if (!myReader.IsDBNull(2)) sAns += " : " + myReader.GetInt32(2).ToString();
+            }
+            // always call Close when done reading.
+            myReader.Close();
+            // Close the connection when done with it.
+            myConnection.Close();
+            return sAns;
+        }
+
+        public int GetDB(string connStr, int iID, int cLevel, int maxLevel)
+        {
+            string myQuery = "SELECT * FROM Cure WHERE IDX=" + iID.ToString();
+            GetDBbySql(connStr, myQuery, cLevel, maxLevel);
+            return 1;
+        }
+
+        public int GetDBx(string connStr, int iID, int cLevel, int maxLevel)
+        {
+            string myQuery = "SELECT * FROM Cure WHERE IDX=" + iID.ToString() + " UNION ALL SELECT * FROM Cure WHERE XPARENT_IDX IN " +
+                " (SELECT XPARENT_IDX FROM Cure WHERE IDX=" + iID.ToString() + ") AND IDX != " + iID.ToString();
+            GetDBbySql(connStr, myQuery, cLevel, maxLevel);
+            return 1;
+        }
+
+        public int GetDBbyPar(string connStr, int iPar, int cLevel, int maxLevel)
+        {
+            string myQuery = "SELECT * from Cure where XParent_IDX = " + iPar.ToString() + " AND XCurrent = 1";
+            GetDBbySql(connStr, myQuery, cLevel, maxLevel);
+            return 1;
+        }
+
+        public int GetDBbySql(string connStr, string myQuery, int cLevel, int maxLevel)
+        {
+            MDCure aPerson;
+            MDCure aP = null;
+            SqlConnection myConnection = new SqlConnection(connStr);
+            SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
+            myConnection.Open();
+            SqlDataReader myReader;
+            myReader = myCommand.ExecuteReader();
+            int iFirst = 0;
+            while (myReader.Read())
+            {
+                if (iFirst == 0) aPerson = this;
+                else aPerson = new MDCure();
+                iFirst++;
+                if (aP != null) aP.next = aPerson;
+
+                if (!myReader.IsDBNull(0)) aPerson.IDX = myReader.GetInt32(0);
+                if (!myReader.IsDBNull(1)) aPerson.XParent_IDX = myReader.GetInt32(1);
+                if (!myReader.IsDBNull(2)) aPerson.XCreateTime = myReader.GetDateTime(2);
+                if (!myReader.IsDBNull(3)) aPerson.XTime = myReader.GetDateTime(3);
+                if (!myReader.IsDBNull(4)) aPerson.XReadPrvg = myReader.GetInt32(4);
+                if (!myReader.IsDBNull(5)) aPerson.XWritePrvg = myReader.GetInt32(5);
+                if (!myReader.IsDBNull(6)) aPerson.XCurrent = myReader.GetInt32(6);
+                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7);
+                if (!myReader.IsDBNull(8)) aPerson.ID = myReader.GetInt32(8);
+                if (!myReader.IsDBNull(9)) aPerson.VisitDate = myReader.GetDateTime(9);
+                if (!myReader.IsDBNull(10)) aPerson.Seq = myReader.GetInt32(10);
+                if (!myReader.IsDBNull(11)) aPerson.MainApply = myReader.GetString(11);
+                if (!myReader.IsDBNull(12)) aPerson.History = myReader.GetString(12);
+                if (!myReader.IsDBNull(13)) aPerson.PhysicalExam = myReader.GetString(13);
+                if (!myReader.IsDBNull(14)) aPerson.Tongue = myReader.GetString(14);
+                if (!myReader.IsDBNull(15)) aPerson.Pulse = myReader.GetString(15);
+                if (!myReader.IsDBNull(16)) aPerson.Allergy = myReader.GetString(16);
+                if (!myReader.IsDBNull(17)) aPerson.ChemCheck = myReader.GetString(17);
+                if (!myReader.IsDBNull(18)) aPerson.Symptom = myReader.GetString(18);
+                if (!myReader.IsDBNull(19)) aPerson.CurePlan = myReader.GetString(19);
+                if (!myReader.IsDBNull(20)) aPerson.CurrentHandle = myReader.GetString(20);
+                if (!myReader.IsDBNull(21)) aPerson.ChineseMDDiag = myReader.GetString(21);
+                if (!myReader.IsDBNull(22)) aPerson.WesternMDDiag = myReader.GetString(22);
+                if (!myReader.IsDBNull(23)) aPerson.CureMethod = myReader.GetString(23);
+                if (!myReader.IsDBNull(24)) aPerson.Drug = myReader.GetString(24);
+                if (!myReader.IsDBNull(25)) aPerson.Future = myReader.GetString(25);
+                if (!myReader.IsDBNull(26)) aPerson.Note = myReader.GetString(26);
+                if (!myReader.IsDBNull(27)) aPerson.Doctor_IDX = myReader.GetInt32(27);
+                aP = aPerson;
+            }
+            // always call Close when done reading.
+            myReader.Close();
+            // Close the connection when done with it.
+            myConnection.Close();
+            return 1;
+        }
+
+        public string GetDBHeadFields()
+        {
+            return "Cure.IDX,Cure.XParent_IDX,Cure.XCreateTime,Cure.XTime,Cure.XReadPrvg,Cure.XWritePrvg,Cure.XCurrent,Cure.XStatus";
+        }
+
+        public int GetDBHead(string connStr, int iID, int cLevel, int maxLevel)
+        {
+            string myQuery = "SELECT Cure.IDX,Cure.XParent_IDX,Cure.XCreateTime,Cure.XTime,Cure.XReadPrvg,Cure.XWritePrvg,Cure.XCurrent,Cure.XStatus FROM Cure WHERE IDX=" + iID.ToString();
+            GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
+            return 1;
+        }
+
+        public int GetDBHeadbyPar(string connStr, int iPar, int cLevel, int maxLevel)
+        {
+            string myQuery = "SELECT Cure.IDX,Cure.XParent_IDX,Cure.XCreateTime,Cure.XTime,Cure.XReadPrvg,Cure.XWritePrvg,Cure.XCurrent,Cure.XStatus from Cure where XParent_IDX = " + iPar.ToString() + " AND XCurrent = 1";
+            GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
+            return 1;
+        }
+
+        public int GetDBHeadbyFilter(string connStr, string sFilter, int cLevel, int maxLevel)
+        {
+            string myQuery = "SELECT Cure.IDX,Cure.XParent_IDX,Cure.XCreateTime,Cure.XTime,Cure.XReadPrvg,Cure.XWritePrvg,Cure.XCurrent,Cure.XStatus from Cure ";
+            if (sFilter != null && sFilter != "") myQuery += sFilter + " AND Cure.XCurrent = 1";
+            else myQuery += " WHERE Cure.XCurrent = 1";
+            GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
+            return 1;
+        }
+
+        public int GetDBHeadbyFilterX(string connStr, string sFilter, bool IsDistinct, int nMax, int cLevel, int maxLevel)
+        {
+            string myQuery = "SELECT ";
+            if (IsDistinct) myQuery += " DISTINCT";
+            if (nMax > 0) myQuery += " TOP " + nMax.ToString();
+            myQuery += " Cure.IDX,Cure.XParent_IDX,Cure.XCreateTime,Cure.XTime,Cure.XReadPrvg,Cure.XWritePrvg,Cure.XCurrent,Cure.XStatus from Cure ";
+            myQuery += "WHERE XCurrent = 1 ";
+            if (sFilter != null && sFilter != "") myQuery += sFilter + " AND Cure.XCurrent = 1";
+            else myQuery += " WHERE Cure.XCurrent = 1";
+            GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
+            return 1;
+        }
+
+        public int GetDBHeadbySqlX(string connStr, string sQuery, int cLevel, int maxLevel)
+        {
+            string myQuery = sQuery.Replace("$HEADFIELDS", "Cure.IDX,Cure.XParent_IDX,Cure.XCreateTime,Cure.XTime,Cure.XReadPrvg,Cure.XWritePrvg,Cure.XCurrent,Cure.XStatus");
+            GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
+            return 1;
+        }
+
+        public int GetDBHeadbySql(string connStr, string myQuery, int cLevel, int maxLevel)
+        {
+            MDCure aPerson;
+            MDCure aP = null;
+            SqlConnection myConnection = new SqlConnection(connStr);
+            SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
+            myConnection.Open();
+            SqlDataReader myReader;
+            myReader = myCommand.ExecuteReader();
+            int iFirst = 0;
+            while (myReader.Read())
+            {
+                if (iFirst == 0) aPerson = this;
+                else aPerson = new MDCure();
+                iFirst++;
+                if (aP != null) aP.next = aPerson;
+
+                if (!myReader.IsDBNull(0)) aPerson.IDX = myReader.GetInt32(0);
+                if (!myReader.IsDBNull(1)) aPerson.XParent_IDX = myReader.GetInt32(1);
+                if (!myReader.IsDBNull(2)) aPerson.XCreateTime = myReader.GetDateTime(2);
+                if (!myReader.IsDBNull(3)) aPerson.XTime = myReader.GetDateTime(3);
+                if (!myReader.IsDBNull(4)) aPerson.XReadPrvg = myReader.GetInt32(4);
+                if (!myReader.IsDBNull(5)) aPerson.XWritePrvg = myReader.GetInt32(5);
+                if (!myReader.IsDBNull(6)) aPerson.XCurrent = myReader.GetInt32(6);
+                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7) + 1000;
+                aP = aPerson;
+            }
+            // always call Close when done reading.
+            myReader.Close();
+            // Close the connection when done with it.
+            myConnection.Close();
+            return 1;
+        }
+        public int GetDBHeadbySql(string connStr, string myQuery, System.Collections.ArrayList aList, int cLevel, int maxLevel)
+        {
+            MDCure aPerson;
+            MDCure aP = null;
+            SqlConnection myConnection = new SqlConnection(connStr);
+            SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
+            myConnection.Open();
+            SqlDataReader myReader;
+            myReader = myCommand.ExecuteReader();
+            int iFirst = 0;
+            while (myReader.Read())
+            {
+                if (iFirst == 0) aPerson = this;
+                else aPerson = new MDCure();
+                iFirst++;
+                if (aP != null) aP.next = aPerson;
+
+                if (!myReader.IsDBNull(0)) aPerson.IDX = myReader.GetInt32(0);
+                if (!myReader.IsDBNull(1)) aPerson.XParent_IDX = myReader.GetInt32(1);
+                if (!myReader.IsDBNull(2)) aPerson.XCreateTime = myReader.GetDateTime(2);
+                if (!myReader.IsDBNull(3)) aPerson.XTime = myReader.GetDateTime(3);
+                if (!myReader.IsDBNull(4)) aPerson.XReadPrvg = myReader.GetInt32(4);
+                if (!myReader.IsDBNull(5)) aPerson.XWritePrvg = myReader.GetInt32(5);
+                if (!myReader.IsDBNull(6)) aPerson.XCurrent = myReader.GetInt32(6);
+                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7) + 1000;
+                aList.Add(aPerson);
+                aP = aPerson;
+            }
+            // always call Close when done reading.
+            myReader.Close();
+            // Close the connection when done with it.
+            myConnection.Close();
+            return 1;
+        }
+        public int GetDBbySql(string connStr, string myQuery, System.Collections.ArrayList aList, int cLevel, int maxLevel)
+        {
+            MDCure aPerson;
+            MDCure aP = null;
+            SqlConnection myConnection = new SqlConnection(connStr);
+            SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
+            myConnection.Open();
+            SqlDataReader myReader;
+            myReader = myCommand.ExecuteReader();
+            int iFirst = 0;
+            while (myReader.Read())
+            {
+                if (iFirst == 0) aPerson = this;
+                else aPerson = new MDCure();
+                iFirst++;
+                if (aP != null) aP.next = aPerson;
+
+                if (!myReader.IsDBNull(0)) aPerson.IDX = myReader.GetInt32(0);
+                if (!myReader.IsDBNull(1)) aPerson.XParent_IDX = myReader.GetInt32(1);
+                if (!myReader.IsDBNull(2)) aPerson.XCreateTime = myReader.GetDateTime(2);
+                if (!myReader.IsDBNull(3)) aPerson.XTime = myReader.GetDateTime(3);
+                if (!myReader.IsDBNull(4)) aPerson.XReadPrvg = myReader.GetInt32(4);
+                if (!myReader.IsDBNull(5)) aPerson.XWritePrvg = myReader.GetInt32(5);
+                if (!myReader.IsDBNull(6)) aPerson.XCurrent = myReader.GetInt32(6);
+                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7);
+                if (!myReader.IsDBNull(8)) aPerson.ID = myReader.GetInt32(8);
+                if (!myReader.IsDBNull(9)) aPerson.VisitDate = myReader.GetDateTime(9);
+                if (!myReader.IsDBNull(10)) aPerson.Seq = myReader.GetInt32(10);
+                if (!myReader.IsDBNull(11)) aPerson.MainApply = myReader.GetString(11);
+                if (!myReader.IsDBNull(12)) aPerson.History = myReader.GetString(12);
+                if (!myReader.IsDBNull(13)) aPerson.PhysicalExam = myReader.GetString(13);
+                if (!myReader.IsDBNull(14)) aPerson.Tongue = myReader.GetString(14);
+                if (!myReader.IsDBNull(15)) aPerson.Pulse = myReader.GetString(15);
+                if (!myReader.IsDBNull(16)) aPerson.Allergy = myReader.GetString(16);
+                if (!myReader.IsDBNull(17)) aPerson.ChemCheck = myReader.GetString(17);
+                if (!myReader.IsDBNull(18)) aPerson.Symptom = myReader.GetString(18);
+                if (!myReader.IsDBNull(19)) aPerson.CurePlan = myReader.GetString(19);
+                if (!myReader.IsDBNull(20)) aPerson.CurrentHandle = myReader.GetString(20);
+                if (!myReader.IsDBNull(21)) aPerson.ChineseMDDiag = myReader.GetString(21);
+                if (!myReader.IsDBNull(22)) aPerson.WesternMDDiag = myReader.GetString(22);
+                if (!myReader.IsDBNull(23)) aPerson.CureMethod = myReader.GetString(23);
+                if (!myReader.IsDBNull(24)) aPerson.Drug = myReader.GetString(24);
+                if (!myReader.IsDBNull(25)) aPerson.Future = myReader.GetString(25);
+                if (!myReader.IsDBNull(26)) aPerson.Note = myReader.GetString(26);
+                if (!myReader.IsDBNull(27)) aPerson.Doctor_IDX = myReader.GetInt32(27);
+                aList.Add(aPerson);
+                aP = aPerson;
+            }
+            // always call Close when done reading.
+            myReader.Close();
+            // Close the connection when done with it.
+            myConnection.Close();
+            return 1;
+        }
+
+        public MDCure GetLast()
+        {
+            for (MDCure p = this; p != null; p = p.next)
+            {
+                if (p.next == null) return p;
+            }
+            return null;
+        }
+
+        public int XCopy(MDCure bp)
+        {
+            if (bp == null) return 0;
+            int iOne = 0;
+            MDCure aLast = null;
+            MDCure p;
+            MDCure aAns = this;
+            for (p = bp; p != null; p = p.next)
+            {
+                if (iOne != 0)
+                {
+                    aAns = new MDCure();
+                    aLast.next = aAns;
+                }
+                iOne++;
+                aAns.XParent_IDX = p.XParent_IDX;
+                aAns.XCreateTime = p.XCreateTime;
+                aAns.XTime = p.XTime;
+                aAns.XReadPrvg = p.XReadPrvg;
+                aAns.XWritePrvg = p.XWritePrvg;
+                aAns.XCurrent = p.XCurrent;
+                aAns.XStatus = p.XStatus;
+                aAns.ID = p.ID;
+                aAns.VisitDate = p.VisitDate;
+                aAns.Seq = p.Seq;
+                aAns.MainApply = p.MainApply;
+                aAns.History = p.History;
+                aAns.PhysicalExam = p.PhysicalExam;
+                aAns.Tongue = p.Tongue;
+                aAns.Pulse = p.Pulse;
+                aAns.Allergy = p.Allergy;
+                aAns.ChemCheck = p.ChemCheck;
+                aAns.Symptom = p.Symptom;
+                aAns.CurePlan = p.CurePlan;
+                aAns.CurrentHandle = p.CurrentHandle;
+                aAns.ChineseMDDiag = p.ChineseMDDiag;
+                aAns.WesternMDDiag = p.WesternMDDiag;
+                aAns.CureMethod = p.CureMethod;
+                aAns.Drug = p.Drug;
+                aAns.Future = p.Future;
+                aAns.Note = p.Note;
+                aAns.Doctor_IDX = p.Doctor_IDX;
+                aLast = aAns;
+            }
+            return 1;
+        }
+
+        public string ToString(int nind, int iopt)
+        {
+            string strx = "";
+            string strInd;
+            if (!(IDX > 0)) return strx;
+            strInd = "";
+            for (int i = 0; i < nind; i++) strInd += " ";
+            strx += strInd + "*IDX: " + IDX.ToString() + "\r\n";
+            if (iopt > 0)
+            {
+                strx += strInd + "XParent_IDX: " + XParent_IDX.ToString() + "\r\n";
+                if (XCreateTime != null) strx = strx + strInd + "XCreateTime: " + XCreateTime.ToString() + "\r\n";
+                if (XTime != null) strx = strx + strInd + "XTime: " + XTime.ToString() + "\r\n";
+                strx = strx + strInd + "XReadPrvg: " + XReadPrvg.ToString() + "\r\n";
+                strx = strx + strInd + "XWritePrvg: " + XWritePrvg.ToString() + "\r\n";
+                strx = strx + strInd + "XCurrent: " + XCurrent.ToString() + "\r\n";
+                strx = strx + strInd + "XStatus: " + XStatus.ToString() + "\r\n";
+            }
+            strx += strInd + "ID: " + ID.ToString() + "\r\n";
+            strx = strx + strInd + "VisitDate: " + VisitDate.ToString() + "\r\n";
+            strx = strx + strInd + "Seq: " + Seq.ToString() + "\r\n";
+            strx = strx + strInd + "MainApply: " + MainApply + "\r\n";
+            strx = strx + strInd + "History: " + History + "\r\n";
+            strx = strx + strInd + "PhysicalExam: " + PhysicalExam + "\r\n";
+            strx = strx + strInd + "Tongue: " + Tongue + "\r\n";
+            strx = strx + strInd + "Pulse: " + Pulse + "\r\n";
+            strx = strx + strInd + "Allergy: " + Allergy + "\r\n";
+            strx = strx + strInd + "ChemCheck: " + ChemCheck + "\r\n";
+            strx = strx + strInd + "Symptom: " + Symptom + "\r\n";
+            strx = strx + strInd + "CurePlan: " + CurePlan + "\r\n";
+            strx = strx + strInd + "CurrentHandle: " + CurrentHandle + "\r\n";
+            strx = strx + strInd + "ChineseMDDiag: " + ChineseMDDiag + "\r\n";
+            strx = strx + strInd + "WesternMDDiag: " + WesternMDDiag + "\r\n";
+            strx = strx + strInd + "CureMethod: " + CureMethod + "\r\n";
+            strx = strx + strInd + "Drug: " + Drug + "\r\n";
+            strx = strx + strInd + "Future: " + Future + "\r\n";
+            strx = strx + strInd + "Note: " + Note + "\r\n";
+            strx = strx + strInd + "Doctor_IDX: " + Doctor_IDX.ToString() + "\r\n";
+
+            if (next != null)
+                strx = strx + "\r\n" + next.ToString(nind, iopt);
+            return strx;
+        }
+
+        public string ToHTML(int nind)
+        {
+            string strx = "";
+            string strInd;
+            if (!(IDX > 0)) return strx;
+            strInd = "";
+            for (int i = 0; i < nind; i++) strInd += "&nbsp;";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "<b>*Cure: </b></span>" + "<a href=\"MDCure:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>ID: </b>" + ID.ToString() + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>VisitDate: </b>" + VisitDate.ToString() + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>Seq: </b>" + Seq.ToString() + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>MainApply: </b>" + MainApply + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>History: </b>" + History + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>PhysicalExam: </b>" + PhysicalExam + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>Tongue: </b>" + Tongue + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>Pulse: </b>" + Pulse + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>Allergy: </b>" + Allergy + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>ChemCheck: </b>" + ChemCheck + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>Symptom: </b>" + Symptom + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>CurePlan: </b>" + CurePlan + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>CurrentHandle: </b>" + CurrentHandle + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>ChineseMDDiag: </b>" + ChineseMDDiag + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>WesternMDDiag: </b>" + WesternMDDiag + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>CureMethod: </b>" + CureMethod + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>Drug: </b>" + Drug + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>Future: </b>" + Future + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>Note: </b>" + Note + "</span></P>";
+            strx = strx + "<P class=\"MsoNormal\"><span>" + strInd + "&nbsp;&nbsp;<b>Doctor_IDX: </b>" + Doctor_IDX.ToString() + "</span></P>";
+
+            if (next != null)
+                strx += next.ToHTML(nind);
+            return strx;
+        }
+        public string ToTagString(int nind)
+        {
+            string strx = "";
+            string strInd;
+            if (!(IDX > 0)) return strx;
+            strInd = "";
+            for (int i = 0; i < nind; i++) strInd += " ";
+            strx += strInd + "*Cure:<<" + IDX.ToString() + "@" + "MDCure:" + IDX.ToString() + ">>\r\n";
+            strx += strInd + "  ID: " + ID.ToString() + "\r\n";
+            strx += strInd + "  VisitDate: " + VisitDate.ToString() + "\r\n";
+            strx += strInd + "  Seq: " + Seq.ToString() + "\r\n";
+            strx += strInd + "  MainApply: " + MainApply + "\r\n";
+            strx += strInd + "  History: " + History + "\r\n";
+            strx += strInd + "  PhysicalExam: " + PhysicalExam + "\r\n";
+            strx += strInd + "  Tongue: " + Tongue + "\r\n";
+            strx += strInd + "  Pulse: " + Pulse + "\r\n";
+            strx += strInd + "  Allergy: " + Allergy + "\r\n";
+            strx += strInd + "  ChemCheck: " + ChemCheck + "\r\n";
+            strx += strInd + "  Symptom: " + Symptom + "\r\n";
+            strx += strInd + "  CurePlan: " + CurePlan + "\r\n";
+            strx += strInd + "  CurrentHandle: " + CurrentHandle + "\r\n";
+            strx += strInd + "  ChineseMDDiag: " + ChineseMDDiag + "\r\n";
+            strx += strInd + "  WesternMDDiag: " + WesternMDDiag + "\r\n";
+            strx += strInd + "  CureMethod: " + CureMethod + "\r\n";
+            strx += strInd + "  Drug: " + Drug + "\r\n";
+            strx += strInd + "  Future: " + Future + "\r\n";
+            strx += strInd + "  Note: " + Note + "\r\n";
+            strx += strInd + "  Doctor_IDX: " + Doctor_IDX.ToString() + "\r\n";
+
+            if (next != null)
+                strx += next.ToTagString(nind);
+            return strx;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+
+
+using System.ServiceModel;
+
+using Com.Torvilio.Acupuncture;
+using Com.Torvilio.XHelper;
+namespace Com.Torvilio.Acupuncture_WCF
+{
+    [Serializable]
+    public partial class Acupuncture_WCF
+    {
+    }
+}
