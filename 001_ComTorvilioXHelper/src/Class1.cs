@@ -5,6 +5,10 @@ using System.IO;
 
 namespace Com.Torvilio.XHelper
 {
+    /// <summary>Values of a record's XCurrent field (1 marks the record in use).</summary>
+    public enum XCURRENT { VALID = 1 }
+    /// <summary>Values of a record's XStatus field (2 is what a new record starts with).</summary>
+    public enum XSTATUS { DRAFT = 2 }
     public class Helper
     {
         public static bool fDebug = false;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
 using System.Collections.Generic;
-using Com.Torvilio.XCmpnt;
 using Com.Torvilio.MDGlobal;
 namespace Com.Torvilio.Acupuncture {
 [Serializable]

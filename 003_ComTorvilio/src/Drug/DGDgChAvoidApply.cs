@@ -31,8 +31,8 @@ namespace Com.Torvilio.Drug
 		{
 			for (DGDgChAvoidApply pGs = this; pGs != null; pGs = pGs.next)
 			{
-				pGs.ChAvoidApply_Value = Helper.RemoveLink(pGs.ChAvoidApply_Value);
-				pGs.ChAvoidApply_Value = Helper.SetLink(pGs.ChAvoidApply_Value, aList);
+				pGs.ChAvoidApply_Value = Helper.RemoveLink(ref pGs.ChAvoidApply_Value);
+				pGs.ChAvoidApply_Value = Helper.SetLink(ref pGs.ChAvoidApply_Value, aList);
 			}
 		}
 		public DGDrugChapter aParent = null;              //父项  

@@ -17,5 +17,9 @@ namespace Com.Torvilio.MDGlobal
 
         public static String dbConnectionString;
         public static String dbConnectionString2;        
+        /// <summary>Values of a record's XCurrent field.</summary>
+        public enum XCurrent { Current = 1 }
+        /// <summary>Values of a record's XStatus field; a new record starts at 2.</summary>
+        public enum XStatus { IDLE = 2 }
     }
 }

@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Net;
 using Com.Torvilio.MDGlobal;
-using XHelper;
 
 namespace Com.Torvilio.User
 {

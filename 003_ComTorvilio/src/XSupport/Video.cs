@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
-using XHelper.NET;
 
 namespace Com.Torvilio.XSupport 
 {

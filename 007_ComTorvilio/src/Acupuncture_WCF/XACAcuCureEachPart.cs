@@ -3,7 +3,6 @@ namespace Com.Torvilio.Acupuncture_WCF {
 	using System.Collections.ObjectModel;
 
 
-	using ChineseMD;
 	using WelnoLio.CoreVM;
 
 	/// <summary>

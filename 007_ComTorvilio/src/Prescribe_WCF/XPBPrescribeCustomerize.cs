@@ -1,8 +1,6 @@
 using System;
-using System.Data.Entity;
 using System.Collections.ObjectModel;
 using System.ServiceModel;
-using System.ServiceModel.Web;
 using WelnoLio.CoreVM;
 
 namespace Com.Torvilio.Prescribe_WCF

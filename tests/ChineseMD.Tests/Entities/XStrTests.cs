@@ -1,0 +1,48 @@
+using Com.Torvilio.Drug;
+using Com.Torvilio.MDGlobal;
+using Xunit;
+
+namespace ChineseMD.Tests.Entities
+{
+    public class XStrTests
+    {
+        [Fact]
+        public void RemoveDBTagKeepsEachTagsNameAndLeavesOthersAlone()
+        {
+            Assert.Equal("Ginseng and Licorice", XStr.RemoveDBTag("<<Ginseng@Dx:3>> and <<Licorice@Dx:9>>"));
+            // A tag without '@' or without ">>" stops the rewriting there.
+            Assert.Equal("a <<b>> <<c@Dx:1>>", XStr.RemoveDBTag("a <<b>> <<c@Dx:1>>"));
+            Assert.Equal("x <<y@Dx:1", XStr.RemoveDBTag("x <<y@Dx:1"));
+        }
+
+        [Fact]
+        public void GetDBTagStrListsTheTagNames()
+        {
+            Assert.Equal("Ginseng,Licorice", XStr.GetDBTagStr("<<Ginseng@Dx:3>> and << Licorice @Dx:9>>"));
+            Assert.Null(XStr.GetDBTagStr("no tags"));
+        }
+
+        [Fact]
+        public void GetSubstrCutsBetweenKeyAndEnd()
+        {
+            Assert.Equal("x", XStr.GetSubstr("a=[x]", "[", "]", true));
+            Assert.Equal("[x", XStr.GetSubstr("a=[x]", "[", "]", false));
+            Assert.Equal("xyz", XStr.GetSubstr("a=[xyz", "[", "]", true));
+            Assert.Null(XStr.GetSubstr("a=x", "[", "]", true));
+        }
+
+        [Fact]
+        public void EntityRendersItsFieldsAsText()
+        {
+            var rec = new DGDgSeCharacter { IDX = 5, SeCharacter_From = "Book", SeCharacter_Value = "Sweet" };
+            rec.next = new DGDgSeCharacter { IDX = 6, SeCharacter_From = "Note", SeCharacter_Value = "Warm" };
+
+            string text = rec.ToString(2, 0);
+
+            Assert.Equal("  *IDX: 5\r\n  SeCharacter_From: Book\r\n  SeCharacter_Value: Sweet\r\n\r\n"
+                       + "  *IDX: 6\r\n  SeCharacter_From: Note\r\n  SeCharacter_Value: Warm\r\n", text);
+            Assert.Contains("  XCurrent: 1\r\n", rec.ToString(2, 1));
+            Assert.Equal("", new DGDgSeCharacter().ToString(2, 1));
+        }
+    }
+}
