@@ -141,7 +141,7 @@ namespace TagFile
 
             string sTypeUpper = sType.ToUpper();
 
-            ObservableCollection<XSubjectX> oList = XBook_WCF.XBook_WCF.XSubjectX_ListDB(dbTConnectStr, 0, 10, ref errMsg);
+            ObservableCollection<XSubjectX> oList = XBook_WCF.XSubjectX_ListDB(dbTConnectStr, 0, 10, out errMsg);
             foreach (XSubjectX oSub in oList)
             {
                 // "ALL" matches every type; otherwise the type name is compared

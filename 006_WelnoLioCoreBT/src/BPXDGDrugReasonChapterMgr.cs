@@ -15,7 +15,6 @@ using Newtonsoft.Json;
 using System.Collections.Specialized;  // add for class NameValueCollection
 
 
-using ChineseMD.CVClass;
 using WelnoLio.CoreBT.XLog;
 
 using Com.Torvilio.Reason_WCF;

@@ -15,7 +15,6 @@ using Newtonsoft.Json;
 using System.Collections.Specialized;  // add for class NameValueCollection
 
 
-using ChineseMD.CVClass;
 using WelnoLio.CoreBT.XLog;
 
 using Com.Torvilio.Song_WCF;
@@ -81,15 +80,15 @@ namespace WelnoLio.CoreBT
             return null;
         }
         /// <summary>
-        /// Returns the first summary with that IDX across all chapters. A chapter is skipped only
-        /// when its drug list is null; its summary list is not tested.
+        /// Returns the first summary with that IDX across all chapters. A chapter is skipped when
+        /// its summary list is null.
         /// </summary>
         public static XDGSongSummary FindSummary(int idx)
         {
             if (aXDGSongChapterList == null || aXDGSongChapterList.Count <= 0) return null;
             foreach (XDGSongChapter c in aXDGSongChapterList)
             {
-                if (c.aSongDrug == null) continue;
+                if (c.aSongSummary == null) continue;
                 foreach (XDGSongSummary m in c.aSongSummary)
                 {
                     if (m.IDX == idx) return m;
@@ -147,8 +146,8 @@ namespace WelnoLio.CoreBT
             return aXDGSongDrugFind;
         }
         /// <summary>
-        /// As with drugs, a chapter-name match returns all of that chapter's summaries. The skip
-        /// test looks at the drug list, so a null summary list in a chapter that has drugs throws.
+        /// As with drugs, a chapter-name match returns all of that chapter's summaries. A chapter
+        /// whose summary list is null is skipped.
         /// </summary>
         public static ObservableCollection<XDGSongSummary> FindSummaryByStr(string str)
         {
@@ -156,7 +155,7 @@ namespace WelnoLio.CoreBT
             ObservableCollection<XDGSongSummary> aXDGSongSummaryFind = new ObservableCollection<XDGSongSummary>();
             foreach (XDGSongChapter c in aXDGSongChapterList)
             {
-                if (c.aSongDrug == null) continue;
+                if (c.aSongSummary == null) continue;
                 foreach (XDGSongSummary m in c.aSongSummary)
                 {
                     if (c.Chapter.IndexOf(str) >= 0 ||

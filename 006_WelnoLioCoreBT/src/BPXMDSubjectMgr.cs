@@ -6,7 +6,6 @@ using System.Linq;
 using System.IO;
 using Newtonsoft.Json;
 
-using Com.Torvilio.XDatabase_WCF;
 
 using WelnoLio.CoreBT.XLog;
 

@@ -12,10 +12,9 @@ namespace WelnoLio.CoreBT
     public class BPXMDSuggestionMgr
     {
         /// <summary>
-        /// This prefix comes from the "User" entry, the same one BPXMDUserMgr uses, so suggestions
-        /// and users share key space in the store.
+        /// Suggestions have a prefix of their own, apart from the users of BPXMDUserMgr.
         /// </summary>
-        public static string sPrefix = IDXCount.aObjPrefixList["User"];
+        public static string sPrefix = IDXCount.aObjPrefixList["Suggestion"];
         public static ObservableCollection<XMDSuggestion> aXMDSuggestionList = new ObservableCollection<XMDSuggestion>();
         /// <summary>
         /// Reads every stored object under the prefix as a suggestion and appends it; without

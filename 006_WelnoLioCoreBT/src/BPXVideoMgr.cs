@@ -1,13 +1,10 @@
 // XVideoMgr.cs
 
-using B_Plus_tree;
 using System;
 using System.IO;
-using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Collections.ObjectModel;
 using Com.Torvilio.XSupport_WCF; //XHead_WCF,XHead
-using B_Plus_tree;
 using Newtonsoft.Json;
 using WelnoLio.CoreBT;
 
@@ -15,35 +12,16 @@ using WelnoLio.CoreBT;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 
-using Com.Torvilio.XDict_WCF;
-using Com.Torvilio.RD_WCF;
 
 using Com.Torvilio.XSupport_WCF;
 using Com.Torvilio.Patient_WCF;
-using Com.Torvilio.HBS_WCF;
-using Com.Torvilio.CMM_WCF;
-using Com.Torvilio.CMM2_WCF;
-using Com.Torvilio.Dict_WCF;
-using Com.Torvilio.MDM_WCF;
-using Com.Torvilio.SysTable_WCF;
 using Com.Torvilio.Pair_WCF;
 using WelnoLio.CoreBT;
 using WelnoLio.CoreBT.XLog;
-using Com.Torvilio.XDict_WCF;
-using Com.Torvilio.RD_WCF;
-using Com.Torvilio.FTS_WCF;
-using Com.Torvilio.MDM_WCF;
 using Com.Torvilio.Patient_WCF;
 using Com.Torvilio.Pair_WCF;
 using Com.Torvilio.XSupport_WCF;
-using Com.Torvilio.CMM2_WCF;
-using Com.Torvilio.CMMX_WCF;
-using Com.Torvilio.Dict_WCF;
-using Com.Torvilio.HBS_WCF;
-using Com.Torvilio.CMM_WCF;
-using Com.Torvilio.SysTable_WCF;
 using System.Linq.Expressions;
-using System.Windows.Documents;
 using WelnoLio.CoreVM;
 
 

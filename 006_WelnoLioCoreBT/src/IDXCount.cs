@@ -38,6 +38,7 @@ namespace WelnoLio.CoreBT
                 {"User","MD020_"},
                 {"XArticle","MD021_"},
                 {"XBook","MD022_"},
+                {"Suggestion","MD023_"},
                 {"DiscussionCategory","MD024_"},
                 {"Discussion","MD025_"},
                 {"Role","MD026_"},

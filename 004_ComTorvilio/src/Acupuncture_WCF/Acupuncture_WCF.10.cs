@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Com.Torvilio.Acupuncture;
 using System.Data.SqlClient;
-using XHelper;
 using System.Data.OleDb;
 using System.Data.Common;
 

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 
 namespace Com.Torvilio.Acupuncture_WCF
 {
-	[Serializable]
 	public partial class Acupuncture_WCF
 	{
 		public static Com.Torvilio.Acupuncture.ACAcuPathEachLow ACAcuPathEachLow_VM2MList(ObservableCollection<XACAcuPathEachLow> aList)

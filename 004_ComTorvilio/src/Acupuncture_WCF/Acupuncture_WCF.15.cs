@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Com.Torvilio.ChineseMedicine;
-using Com.Torvilio.VM;
 using Com.Torvilio.XHelper;
 using Com.Torvilio.Acupuncture;
 

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Data.SqlClient;
 using System.Runtime.Serialization.Json;
 
-using XMySqlPermit;
 
 namespace Com.Torvilio.Acupuncture_WCF
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 
-using Com.Torvilio.Accurate;
 using Com.Torvilio.Acupuncture;
 
 using Com.Torvilio.XHelper;

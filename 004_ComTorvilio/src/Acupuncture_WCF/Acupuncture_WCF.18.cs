@@ -1,11 +1,9 @@
 using System;
 using System.Collections.ObjectModel;
-using Com.Torvilio.Resource;
 using Com.Torvilio.Acupuncture;
 
 namespace Com.Torvilio.Acupuncture_WCF
 {
-    [Serializable]
     public partial class Acupuncture_WCF
     {
         #region ACAcuPunchSection

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.ObjectModel;
-using Com.Torvilio.CMSQL;
 using Com.Torvilio.Acupuncture;
-using adotest;
 
 namespace Com.Torvilio.Acupuncture_WCF {
-    [Serializable]
     public partial class Acupuncture_WCF {
 
         public static ACAcuPunchSubSection ACAcuPunchSubSection_VM2MList(ObservableCollection<XACAcuPunchSubSection> aList) {

@@ -8,7 +8,6 @@ using Com.Torvilio.Acupuncture;
 using Com.Torvilio.XHelper;
 namespace Com.Torvilio.Acupuncture_WCF
 {
-    [Serializable]
     public partial class Acupuncture_WCF
     {
     }

@@ -4,11 +4,7 @@ using System.Collections.ObjectModel;
 using System.Data.SqlClient;
 using System.ServiceModel;
 
-using XXMReader;
-using Torvilio.ACAcuSubPart;
-using Torvilio.ACAcuPunchPoint;
 
-using Com.Torvilio.MainMethod;
 
 namespace Com.Torvilio.Acupuncture_WCF
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Com.Torvilio.VModel;
 using Com.Torvilio.Acupuncture;
 using Com.Torvilio.XHelper;
 

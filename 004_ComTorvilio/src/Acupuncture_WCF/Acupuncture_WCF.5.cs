@@ -4,8 +4,7 @@ using System.Linq;
 using Com.Torvilio.Acupuncture;
 namespace Com.Torvilio.Acupuncture_WCF
 {
-    [Serializable]
-    public class Acupuncture_WCF
+    public partial class Acupuncture_WCF
     {
         #region ACAcuCureEachChapter
         //9 ACAcuCureEachChapter[]:嵌套ACAcuCureEachSection[]:通过函数实现，IDX绝对不一样

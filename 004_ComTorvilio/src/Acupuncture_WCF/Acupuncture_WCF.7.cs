@@ -14,7 +14,6 @@ namespace Com.Torvilio.Acupuncture_WCF
     /// Acu_Drugs:針灸用藥工具
     /// AcuUsing: 針灸療法用針工具
     /// </summary>
-    [Serializable]
     public partial class Acupuncture_WCF
     {
         #region AcuCureTypeSubSection

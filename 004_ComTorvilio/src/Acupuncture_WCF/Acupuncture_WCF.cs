@@ -209,6 +209,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             tmp.XWritePrvg = s.XWritePrvg;
             tmp.XCurrent = s.XCurrent;
             tmp.XStatus = s.XStatus;
+            tmp.iSeq = s.iSeq;
 
             if (s.A12PathChapter != null) tmp.A12PathChapter = s.A12PathChapter;
             else tmp.A12PathChapter = "";
@@ -238,6 +239,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             tmp.XWritePrvg = s.XWritePrvg;
             tmp.XCurrent = s.XCurrent;
             tmp.XStatus = s.XStatus;
+            tmp.iSeq = s.iSeq;
 
             if (s.A12PathChapter != null) tmp.A12PathChapter = s.A12PathChapter;
             else tmp.A12PathChapter = "";

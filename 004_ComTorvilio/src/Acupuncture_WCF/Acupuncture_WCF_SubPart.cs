@@ -1,8 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
-using Com.Torvilio.CMSQL;
 using Com.Torvilio.Acupuncture;
-using adotest;
 
 namespace Com.Torvilio.Acupuncture_WCF {
     public partial class Acupuncture_WCF {

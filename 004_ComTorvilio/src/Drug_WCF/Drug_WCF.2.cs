@@ -3,8 +3,6 @@ using System.Collections.ObjectModel;
 
 using System.Linq;
 
-using Com.UH;
-using Com.UH.TypeConver;
 
 using Com.Torvilio.Drug;
 

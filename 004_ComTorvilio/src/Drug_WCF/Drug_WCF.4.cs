@@ -266,6 +266,7 @@ namespace Com.Torvilio.Drug_WCF
             if (s.SeName != null) d.SeName = s.SeName; else d.SeName = "";
             if (s.SePictureFile != null) d.SePictureFile = s.SePictureFile; else d.SePictureFile = "";
             if (s.SeVideoFile != null) d.SeVideoFile = s.SeVideoFile; else d.SeVideoFile = "";
+            d.iSeq = s.iSeq;
             d.aDgSeCharacter = DgSeCharacter_VM2MList(s.aDgSeCharacter); // DgSeCharacter
             d.aDrug = Drug_VM2MList(s.aDrug); // Drug
             return d;
@@ -289,6 +290,7 @@ namespace Com.Torvilio.Drug_WCF
             if (s.SeName != null) d.SeName = s.SeName; else d.SeName = "";
             if (s.SePictureFile != null) d.SePictureFile = s.SePictureFile; else d.SePictureFile = "";
             if (s.SeVideoFile != null) d.SeVideoFile = s.SeVideoFile; else d.SeVideoFile = "";
+            d.iSeq = s.iSeq;
             d.aDgSeCharacter = DGDgSeCharacter_M2VMList(s.aDgSeCharacter); // DgSeCharacter
             d.aDrug = DGDrug_M2VMList(s.aDrug); // Drug
             return d;

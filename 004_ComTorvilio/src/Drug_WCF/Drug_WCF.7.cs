@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using Com.Torvilio.Drug;
-using Com.Torvilio.Core;
 
 namespace Com.Torvilio.Drug_WCF
 {

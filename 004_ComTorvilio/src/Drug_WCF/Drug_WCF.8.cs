@@ -3,8 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.ServiceModel;
 using System.Data.SqlClient;
-using System.ServiceModel.Web;
-using XHelper;
 
 namespace Com.Torvilio.Drug_WCF
 {

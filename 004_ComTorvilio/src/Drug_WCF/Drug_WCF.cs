@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Com.Torvilio.Drug;
-using Com.Torvilio.CrossCut;
 
 namespace Com.Torvilio.Drug_WCF
 {

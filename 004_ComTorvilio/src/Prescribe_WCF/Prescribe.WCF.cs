@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Data.SqlClient;
-using Com.Torvilio.Core;
 using Com.Torvilio.Prescribe;
 using System.Collections.ObjectModel;
 

@@ -2,7 +2,6 @@ using Com.Torvilio.Prescribe;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using ViewModelGlobal;
 
 namespace Com.Torvilio.Prescribe_WCF {
     public partial class Prescribe_WCF {

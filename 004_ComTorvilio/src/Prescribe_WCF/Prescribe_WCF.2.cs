@@ -4,8 +4,6 @@ using Microsoft.Win32;
 using System.Xml.Serialization;
 using System.Linq;
 using Com.Torvilio.Prescribe;
-using static helper.XHelper.Lib.MyMdXler;
-using Com.Torvilio.font;
 
 namespace Com.Torvilio.Prescribe_WCF
 {

@@ -1,6 +1,5 @@
 using System;
 using Com.Torvilio.Prescribe;
-using XHelper;
 using System.Collections.ObjectModel;
 namespace Com.Torvilio.Prescribe_WCF
 {

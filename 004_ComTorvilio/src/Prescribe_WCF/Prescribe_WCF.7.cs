@@ -3,7 +3,6 @@ using System.Linq;
 using System.ServiceModel;
 using System.Collections.ObjectModel;
 
-using MyConn;
 using Com.Torvilio.Prescribe;
 
 namespace Com.Torvilio.Prescribe_WCF

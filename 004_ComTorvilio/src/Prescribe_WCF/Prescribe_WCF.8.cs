@@ -1,10 +1,6 @@
 using System;
-using TORVILIO.DB_Conn;
-using Com.Torvilio.DataObject;
 using Com.Torvilio.Prescribe;
-using Com.Torvilio.ApplicationBase;
 using System.Collections.ObjectModel;
-using XPBODA;
 
 
 namespace Com.Torvilio.Prescribe_WCF

@@ -8,7 +8,6 @@ using static Com.Torvilio.Prescribe.PBPrescribeCureApply;
 using static Com.Torvilio.Prescribe.PBPrescribeCureStudy;
 
 namespace Com.Torvilio.Prescribe_WCF {
-    [System.SerializableAttribute()]
     public partial class Prescribe_WCF  {
         //===============================Study==========================
 

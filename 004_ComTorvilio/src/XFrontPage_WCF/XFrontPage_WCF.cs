@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 
-using XHelper;
 
 using Com.Torvilio.XFrontPage;
 

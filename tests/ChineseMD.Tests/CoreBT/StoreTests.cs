@@ -1,0 +1,98 @@
+using System.IO;
+using System.Linq;
+using Com.Torvilio.Drug_WCF;
+using Com.Torvilio.Patient_WCF;
+using Com.Torvilio.User_WCF;
+using WelnoLio.CoreBT;
+using WelnoLio.CoreBT.XLog;
+using Xunit;
+
+namespace ChineseMD.Tests.CoreBT
+{
+    public class StoreTests : StoreTest
+    {
+        [Fact]
+        public void SavedRecordIsReloadedAfterReopenAndRemoveTakesItOut()
+        {
+            string dir = Start("store");
+            Assert.True(File.Exists(Path.Combine(dir, "D_Test-T.dat")));
+            Assert.True(File.Exists(Path.Combine(dir, "D_Test-B.dat")));
+            Assert.Empty(BPXMDPatientMgr.aXMDPatientList);
+
+            int idx = BPXMDPatientMgr.Save(new XMDPatient { Name = "Li", Phone = "123" });
+            Start("store");
+            XMDPatient p = Assert.Single(BPXMDPatientMgr.aXMDPatientList);
+            Assert.Equal((idx, "Li", "123"), (p.IDX, p.Name, p.Phone));
+
+            BPXMDPatientMgr.Delete(idx, true);
+            Start("store");
+            Assert.Empty(BPXMDPatientMgr.aXMDPatientList);
+        }
+
+        [Fact]
+        public void IdxNumbersGoOnAfterReopen()
+        {
+            Start("store");
+            Assert.Equal(1, BPXMDPatientMgr.Save(new XMDPatient { Name = "A" }));
+            Assert.Equal(2, BPXMDPatientMgr.Save(new XMDPatient { Name = "B" }));
+            Start("store");
+            Assert.Equal(3, BPXMDPatientMgr.Save(new XMDPatient { Name = "C" }));
+        }
+
+        [Fact]
+        public void UsersAndSuggestionsAreKeptApart()
+        {
+            Start("store");
+            BPXMDUserMgr.Save(new XMDUser { UserID = "doc" });
+            BPXMDSuggestionMgr.Save(new XMDSuggestion { Subject = "more herbs" });
+            Start("store");
+            Assert.Equal("doc", Assert.Single(BPXMDUserMgr.aXMDUserList).UserID);
+            Assert.Equal("more herbs", Assert.Single(BPXMDSuggestionMgr.aXMDSuggestionList).Subject);
+        }
+
+        [Fact]
+        public void JsonExportLoadsIntoANewStore()
+        {
+            Start("a");
+            BPXMDPatientMgr.Save(new XMDPatient { Name = "Li" });
+            BPXMDDoctorMgr.Save(new XMDDoctor { Name = "Wang" });
+            string json = Path.Combine(Root, "json");
+            BPAppMgr.SaveAll2JsonFile(json);
+
+            Start("b");
+            BPAppMgr.LoadJsonFile2All(json);
+            BPAppMgr.SaveAll();
+            Start("b");
+            Assert.Equal("Li", Assert.Single(BPXMDPatientMgr.aXMDPatientList).Name);
+            Assert.Equal("Wang", Assert.Single(BPXMDDoctorMgr.aXMDDoctorList).Name);
+
+            Start("c");
+            BPAppMgr.LoadJsonFile(json, "MDPatient", "MDPatient.json");
+            BPAppMgr.LoadJsonFile(json, "NOSUCHTYPE", "MDPatient.json");
+            Assert.Empty(BPXMDPatientMgr.aXMDPatientList);
+            BPAppMgr.LoadJsonFile(json, "MDPATIENT", "MDPatient.json");
+            Assert.Equal("Li", Assert.Single(BPXMDPatientMgr.aXMDPatientList).Name);
+            Assert.Empty(BPXMDDoctorMgr.aXMDDoctorList);
+        }
+
+        [Fact]
+        public void SavedQueryIsKeptAcrossReopenAndGetsItsType()
+        {
+            Start("store");
+            XQueryFilterMgr.Save(new XQueryFilter { QName = "warm", QString = "warm herbs" });
+            Start("store");
+            Assert.Equal("warm herbs", XQueryFilterMgr.FindByName("Drug", "warm").QString);
+            Assert.Single(XQueryFilterMgr.ListByType("Drug"));
+        }
+
+        [Fact]
+        public void LogManagerWritesItsLine()
+        {
+            string log = Path.Combine(Root, "own.log");
+            XLogMgr.Open(log);
+            XLogMgr.Write("line {0}", 7);
+            XLogMgr.Close();
+            Assert.Equal("line 7", File.ReadAllLines(log).Last());
+        }
+    }
+}
