@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Com.Torvilio.Acupuncture_WCF;
 using static ChineseMDS.WHelper;
+using EvriVo;
 
 namespace ChineseMDS
 {

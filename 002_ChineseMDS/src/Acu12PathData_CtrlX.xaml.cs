@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using static ChineseMDS.CtrlVar;
 
 namespace ChineseMDS
 {

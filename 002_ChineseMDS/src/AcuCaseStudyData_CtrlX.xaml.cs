@@ -1,5 +1,4 @@
 using Com.Torvilio.Acupuncture_WCF;
-using RW_XB;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using ChineseBTDBS;
-using ChineseMD;
 
 namespace ChineseMDS
 {

@@ -2,10 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Com.Torvilio.CoreVM;
-using Com.Torvilio.Component;
 using Com.Torvilio.Acupuncture_WCF;
-using Com.Torvilio.Dallanor_WCF;
 
 namespace ChineseMDS
 {

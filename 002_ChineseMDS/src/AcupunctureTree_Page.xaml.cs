@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using ChineseMD_Admin.Acupuncture;
 using Com.Torvilio.Acupuncture_WCF;
 
 namespace ChineseMDS

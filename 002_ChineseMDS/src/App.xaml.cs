@@ -1,7 +1,6 @@
 using ChineseMDS;
 using System;
 using System.Windows;
-using static ChineseMDCore.XGlobal;
 
 namespace ChineseMDS
 {

@@ -4,7 +4,6 @@ using System.Windows.Threading;
 
 using Com.Torvilio.XFrontPage_WCF;
 using Com.Torvilio.XSupport_WCF; 
-using ChineseMD.Component;
 using WelnoLio.CoreBT;
 
 namespace ChineseMDS {

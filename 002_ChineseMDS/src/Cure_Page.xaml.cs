@@ -9,8 +9,6 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using WelnoLio.CoreBT;
-using ChineseMD.McResource;
-using ChineseMD.Component;
 using Com.Torvilio.Patient_WCF;
 using Microsoft.Win32;
 

@@ -1,9 +1,3 @@
-using ChineseMDCore;
-using ChineseMDM;
-using ChineseMDService;
-using ChineseMDS.RS;
-using ChineseMDH;
-using ChineseMDControl.XControl;
 
 namespace ChineseMDS
 {

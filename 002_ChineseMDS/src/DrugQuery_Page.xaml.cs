@@ -6,17 +6,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using Com.Bow.CoreCWF;
 using WelnoLio.CoreBT;
 using Com.Torvilio.Drug_WCF;
 
-using RS = Com.Bow.CoreCWF.RS_Common;
 using RSX = ChineseMDS.RS_ChineseMDS;
-using ChineseMD.Component.SUBMIT;
 using ChineseMDS;
-using Com.WCF.DBS.Web;
-using WelnoLio.CoreBT.Processor.DrugCommon;
-using WelnoLio.CoreBT.Processor.XCommon;
 
 namespace ChineseMDS
 {

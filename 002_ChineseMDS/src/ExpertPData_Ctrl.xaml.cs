@@ -1,4 +1,3 @@
-using ChineseMD.Component;
 using Com.Torvilio.ExpertP_WCF;
 using System;
 using System.Collections.Generic;

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Com.Torvilio.Device_WCF;
-using Com.Torvilio.Test_WCF;
 using System.Net.NetworkInformation;
 using Com.Torvilio.User_WCF;
 using System.Security.Cryptography;

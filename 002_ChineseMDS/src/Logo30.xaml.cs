@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 
 using WelnoLio.CoreBT.XLog;
-using WelnoLio.CoreBT.XSys;
 
 namespace ChineseMDS
 {

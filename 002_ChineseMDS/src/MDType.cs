@@ -1,4 +1,3 @@
-using static ChineseMDCore.XGlobal;
 
 namespace ChineseMDS
 {

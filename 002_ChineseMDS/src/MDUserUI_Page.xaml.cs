@@ -5,15 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
-using Com.Torvilio.MetaData_WCF;
-using Com.Torvilio.MetaData_WCF.Entities;
-using Com.Torvilio.MetaData_WCF.Collections;
-using Com.Torvilio.MetaData_WCF.Common;
-using Com.Torvilio.MetaData.Web;
-using Com.Torvilio.MDM.Core;
-using Com.Torvilio.MDM.Core.Entities;
-using Com.Torvilio.Service.Core.Entities;
-using Com.Torvilio.Service.Interfaces.MetaData;
 
 using Com.Torvilio.User_WCF;
 using Com.Torvilio.XSupport_WCF;

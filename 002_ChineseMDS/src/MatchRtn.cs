@@ -1,13 +1,9 @@
 using System.Windows;
 using System.Runtime.CompilerServices;
-using ChineseMDCore;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls;
 using System.Media;
 using System.Windows.Media.Animation;
-using ChineseMD.Component;
-using static ChineseMDS.XMDHelper;
-using static ChineseMDCore.XGlobal;
 
 namespace ChineseMDS
 {

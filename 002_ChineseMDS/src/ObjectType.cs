@@ -1,4 +1,3 @@
-using ChineseMDCore;
 
 namespace ChineseMDS
 {

@@ -44,7 +44,7 @@ namespace ChineseMDS
             }
             catch (Exception ex)
             {
-                XLog.XLogMgr.XLogging("FileError", 1, 1, Com.Torvilio.XSupport_WCF.XSeverity.XSeverity_Error, ex.ToString(), "ERROR");
+                XLog.XLogMgr.XLogging("FileError", 1, 1, Com.Torvilio.XSupport_WCF.XSeverity.Error, ex.ToString(), "ERROR");
                 return false;
             }
         }
@@ -295,7 +295,7 @@ namespace ChineseMDS
             {
                 // Clearing Source makes the next call count as a first load again.
                 aPictureCtrl.pictureBoxD.Source = null;
-                XLog.XLogMgr.XLogging("FileError", 1, 1, Com.Torvilio.XSupport_WCF.XSeverity.XSeverity_Error, ex.ToString(), "ERROR");
+                XLog.XLogMgr.XLogging("FileError", 1, 1, Com.Torvilio.XSupport_WCF.XSeverity.Error, ex.ToString(), "ERROR");
             }
         }
 

@@ -1,4 +1,3 @@
-using AMS_TC;
 using Com.Torvilio.Drug_WCF;
 using System;
 using System.Windows;
@@ -892,9 +891,9 @@ namespace ChineseMDS
                 }
             }
             //97.10.20: 配合影音0
-            int iActive = PictureHelper.GetPictureFiles(PrPicture, GlobalVarX.PictureDir, 
+            string iActive = PictureHelper.GetPictureFiles(PrPicture, GlobalVarX.PictureDir, 
                 aPrescriptionDataMgr.aXPBPrescribePrescrip.PrPictureFile, "", "");
-            // This runs after GetPictureFiles because it uses the index that call returned.
+            // This runs after GetPictureFiles because it uses the file that call returned.
             PictureHelper.SetPlayerSource(PrPicture.aPictureCtrl, GlobalVarX.PictureDir, iActive);
             VideoHelper.SetVideoCtrlData(amXPlayV, aPrescriptionDataMgr.aXPBPrescribePrescrip.PrVideoFile, 
                 RS_ChineseMDS.RS_Prescription, aPrescriptionDataMgr.aXPBPrescribePrescrip.PrName);

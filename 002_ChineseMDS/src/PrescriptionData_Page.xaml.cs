@@ -3,9 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Media;
 
-using ChineseMD;
 
-using WHelperNSP;
 
 namespace ChineseMDS
 {

@@ -6,13 +6,8 @@ using System.Windows.Documents;
 using System.Windows.Input;
 
 
-using ChineseMD.Component;
 using WelnoLio.CoreBT;
-using WelnoLio.CoreBT.Util;
 
-using ReusableCL;
-using CoreBT;
-using WPFX;
 using ChineseMDS;
 using WelnoLio.CoreVM;
 

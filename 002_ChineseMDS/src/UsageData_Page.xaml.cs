@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
-using ChineseMD;
-using ChineseMD.Component;
 
 namespace ChineseMDS
 {

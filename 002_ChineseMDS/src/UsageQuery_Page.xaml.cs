@@ -6,12 +6,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using ChineseMD;
 
 using Com.Torvilio.Drug_WCF;
 using Com.Torvilio.Usage_WCF;
 using WelnoLio.CoreBT;
-using WelnoLio.CoreVM.Talker;
 
 namespace ChineseMDS
 {

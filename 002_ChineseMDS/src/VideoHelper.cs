@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using Com.Torvilio.XSupport_WCF;
-using Torvilio.bsFrm;
 
 namespace ChineseMDS
 {

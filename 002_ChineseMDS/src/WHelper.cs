@@ -1,5 +1,4 @@
 using Com.Torvilio.XSupport_WCF;
-using WelnoLio.CoreBT.BXPFiles;
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -8,11 +7,7 @@ using System.Collections.ObjectModel;
 using System.Collections;
 using System.Net;
 using System.Windows.Controls;
-using ChineseMD.Component;
 using System.IO;
-using WelnoLio.CoreVM.ViewModelBase;
-using WelnoLio.CoreVM.ViewModelBXF;
-using WelnoLio.CoreBT.BXPMetaData;
 using WelnoLio.CoreBT;
 using WelnoLio.CoreBT.XLog;
 

@@ -6,7 +6,6 @@ using System.Windows.Threading;
 
 using System.Windows.Controls;//for WPF project
 using WelnoLio.CoreBT;
-using ChineseMD.Component;
 namespace ChineseMDS {
     public partial class XFrontPageDisplay : UserControl {
         /// <summary>

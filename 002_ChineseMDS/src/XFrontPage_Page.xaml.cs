@@ -7,7 +7,6 @@ using System.Windows.Threading;
 
 using Com.Torvilio.XFrontPage_WCF;
 using Com.Torvilio.XSupport_WCF;
-using ChineseMD.Component;
 using WelnoLio.CoreBT;
 namespace ChineseMDS {   
     public partial class XFrontPage_Page : UserControl {

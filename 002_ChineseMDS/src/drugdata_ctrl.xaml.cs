@@ -8,6 +8,7 @@ using Com.Torvilio.Drug_WCF;
 
 namespace ChineseMDS
 {
+    using ChineseMD_TC = ChineseMDS;
     public partial class DrugData_Ctrl : UserControl
     {
         /// <summary>

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using WelnoLio.CoreBT;
 using WelnoLio.CoreVM;
 using Com.Torvilio.Pair_WCF;
-using ChineseMD.Component;
 using System.Windows.Documents;
 
 namespace ChineseMDS

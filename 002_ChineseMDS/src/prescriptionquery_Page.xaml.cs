@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using WelnoLio.CoreVM;
-using ChineseMD.Component;
 using System.Collections.ObjectModel;
 using Com.Torvilio.Drug_WCF;
 using WelnoLio.CoreBT;

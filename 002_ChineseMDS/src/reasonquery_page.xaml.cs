@@ -4,11 +4,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Collections.Generic;
-using Com.Torvilio.QueryFilter_WCF;
 using Com.Torvilio.Drug_WCF;
 using Com.Torvilio.Reason_WCF;
 using ChineseMDS;
-using Com.Torvilio.CoreVM;
 
 namespace ChineseMDS
 {

@@ -8,6 +8,7 @@ namespace EvriVo
     using System.Text;
     using System.Windows;
     using System.Windows.Threading;
+    using ChineseMDS;
 
     /// <summary>
     /// 存储任务窗口切换列表信息
@@ -135,7 +136,7 @@ namespace EvriVo
             return true;
         }
 
-        public void Add(string panelName, Grid aPanel, Grid aPanel2, int setByFunc) {
+        public void Add(string panelName, Grid aPanel, Grid aPanel2 = null, int setByFunc = 0) {
             int fLastIdx = -1;
             int fLastIdx2 = -1;
             int i = 0;
