@@ -13,7 +13,7 @@ namespace ChineseMDS
     /// </summary>
     public class ThumbnailManager
     {
-        public static int ThumbnailWidth = 640;
+        private const int ThumbnailWidth = 640;
         private static Dictionary<string, ImageSource> thumbnails = new Dictionary<string, ImageSource>();
 
         public ThumbnailManager(bool bClean)
