@@ -134,9 +134,7 @@ namespace Com.Torvilio.XHelper
             int idx = 0;
             foreach (SubjectXX SObj in aList)
             {
-                // This is a substring test, not equality: a stored tag that contains sTag counts
-                // as a match, so a shorter tag can resolve to an earlier, longer entry.
-                if (SObj.Tag.IndexOf(sTag) >= 0) return idx;
+                if (SObj.Tag == sTag) return idx;
                 idx++;
             }
             return -1;

@@ -19,7 +19,8 @@ namespace ChineseMDS
             // password.
             if (e.Args.Length >= 1)
             {
-                strAppName = e.Args[0];
+                // A first argument without a prefix names the store.
+                if (!e.Args[0].StartsWith("/")) strAppName = e.Args[0];
                 // Starts at 0, so the first argument is also tested for a prefix. Prefixes are
                 // case-sensitive, and a repeated prefix overwrites earlier values.
                 for (int i = 0; i < e.Args.Length; i++)
@@ -40,6 +41,11 @@ namespace ChineseMDS
                     }
                 }
             }
+            if (strAppName != "") GlobalVarX.sAppName = strAppName;
+            // Pictures, videos and downloads are read under the working directory, which holds DB\.
+            GlobalVarX.AppDirectory = Environment.CurrentDirectory.TrimEnd('\\') + "\\";
+            GlobalVarX.PictureDir = GlobalVarX.AppDirectory + GlobalVarX.PictureDir;
+            GlobalVarX.VideoDir = GlobalVarX.AppDirectory + GlobalVarX.VideoDir;
             CHMain window = new CHMain(strUser, strPassword);
             // Position is set before Show.
             window.Left = 2;

@@ -132,6 +132,8 @@ namespace ChineseMDS
                 case "XFrontPage": Navigate(new XFrontPage_Page(), true, false); break;
                 case "XFrontPageTree": Navigate(new XFrontPageTree_Page(), true, false); break;
                 case "XMDXBook": Navigate(new XMDXBook_Page(), true, false); break;
+                case "LibraryPicture": PictureHelper.ShowPictureDlgX(""); break;
+                case "LibraryVideo": VideoHelper.ShowVideoDialog(""); break;
                 case "DrugTree": Navigate(new DrugTree_Page(), true, false); break;
                 case "DrugTree5": Navigate(new DrugTreeOne_Page(5), true, false); break;
                 case "DrugTree6": Navigate(new DrugTreeOne_Page(6), true, false); break;
@@ -188,6 +190,7 @@ namespace ChineseMDS
         /// <summary>
         /// Opens the data page for object type sType (a class name of 003 such as "DGDrug" or
         /// "PBPrescribePrescrip") at record iIdx; a page of that kind already open shows it instead.
+        /// The usage and prescription pages get the name without "DGDrugUsage" / "PBPrescribe".
         /// </summary>
         public void ShowDataDialog(string sType, int iIdx)
         {
@@ -198,13 +201,13 @@ namespace ChineseMDS
             else if (sType.StartsWith("DGDrugReason"))
                 TopShow("DGDrugReason", RS_ChineseMDS.RS_mnuReasonTree, () => new ReasonData_Page(sType, iIdx), p => p.XTopShowReasonData(sType, iIdx));
             else if (sType.StartsWith("DGDrugUsage"))
-                TopShow("DGDrugUsage", RS_ChineseMDS.RS_mnuUsageTree, () => new UsageData_Page(sType, iIdx), p => p.XTopShowUsageData(sType, iIdx));
+                TopShow("DGDrugUsage", RS_ChineseMDS.RS_mnuUsageTree, () => new UsageData_Page(sType.Substring(11), iIdx), p => p.XTopShowUsageData(sType.Substring(11), iIdx));
             else if (sType.StartsWith("DGExpertP"))
                 TopShow("DGExpertP", RS_ChineseMDS.RS_mnuExpertPTree, () => new ExpertPData_Page(sType, iIdx), p => p.XTopShowExpertPData(sType, iIdx));
             else if (sType.StartsWith("DGSong"))
                 TopShow("DGSong", RS_ChineseMDS.RS_mnuSongTree, () => new SongData_Page(sType, iIdx), p => p.XTopShowSongData(sType, iIdx));
             else if (sType.StartsWith("PBPrescribe"))
-                TopShow("PBPrescribe", RS_ChineseMDS.RS_mnuPrescriptionTree, () => new PrescriptionData_Page(sType, iIdx), p => p.XTopShowPrescriptionData(sType, iIdx));
+                TopShow("PBPrescribe", RS_ChineseMDS.RS_mnuPrescriptionTree, () => new PrescriptionData_Page(sType.Substring(11), iIdx), p => p.XTopShowPrescriptionData(sType.Substring(11), iIdx));
             else if (sType.StartsWith("DG"))
                 TopShow("DG", RS_ChineseMDS.RS_mnuDrugTreeT, () => new DrugData_Page(sType, iIdx), p => p.XTopShowDrugData(sType, iIdx));
         }

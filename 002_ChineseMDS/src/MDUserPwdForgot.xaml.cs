@@ -24,6 +24,13 @@ namespace ChineseMDS
                 this.tbUser.Text = GlobalVarX.cMDUser.UserID;
                 this.tbQuestion.Text = GlobalVarX.cMDUser.PasswordQuestion;
             }
+            else
+            {
+                // Nobody has logged in, so the store is closed: read the users as Login does.
+                WelnoLio.CoreBT.BPAppMgr.OpenBT(GlobalVarX.btDirectory, GlobalVarX.sAppName);
+                WelnoLio.CoreBT.BPXMDUserMgr.LoadAll(true);
+                WelnoLio.CoreBT.BPAppMgr.CloseBT();
+            }
         }
 
         private void btnClose_Click(object sender, RoutedEventArgs e)

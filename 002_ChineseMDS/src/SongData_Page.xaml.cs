@@ -58,6 +58,7 @@ namespace ChineseMDS
             aSongDataMgr.Init();
             SongDataCtrl.aSongDataMgr = aSongDataMgr;
             SongSongList2CB();
+            TopShowSongData(igDataType, igDataIdx);
         }
 
         public void ParentShow(object o)

@@ -32,6 +32,7 @@ namespace ChineseMDS
 
             timer.Interval = TimeSpan.FromSeconds(0.1);
             timer.Tick += new EventHandler(timer_Tick);
+            XMDXBook_ShowInTreeView();
         }
   
         public void XMDXBook_ShowInTreeView()

@@ -101,6 +101,7 @@ namespace ChineseMDS
             {
                 DrugDataCtrl.XShowDrug(iIdx);
             }
+            GlobalVarX.tp.iSelectAble = 1;
         }
         private void btnLocalClear_Click(object sender, RoutedEventArgs e)
         {
@@ -109,8 +110,7 @@ namespace ChineseMDS
         private void cbTrack_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Selection changes only act while GlobalVarX.tp.iSelectAble is non-zero;
-            // TopShowDrugData sets it to 0, so history picks are ignored until something else sets
-            // it again.
+            // TopShowDrugData sets it to 0 while it shows a record and back to 1 once it is shown.
             if (GlobalVarX.tp.iSelectAble == 0 || cbTrack.SelectedItem == null) return;
             ComboBoxItem aItem = (ComboBoxItem)cbTrack.SelectedItem;
             // A history entry's text is "type:index", e.g. "1:42" shows section 42; a missing

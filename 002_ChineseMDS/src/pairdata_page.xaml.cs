@@ -47,6 +47,7 @@ namespace ChineseMDS
             PairDataCtrl.sParent = this.GetType().ToString();
             // Selection handlers stay inert until this point.
             GlobalVarX.tp.iSelectAble = 1;
+            TopShowPairData(igDataType, igDataIdx);
         }
 
         public void ParentDisplay(object o)

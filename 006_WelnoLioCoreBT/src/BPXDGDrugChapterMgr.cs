@@ -286,8 +286,6 @@ namespace WelnoLio.CoreBT
         public static void MergeIntoWhole()
         {
             List<string> aMergeIntoMap = ReadChapterMap();
-            // Calls FindSectionMapByChapter further down iterate this list, so a missing
-            // DrugSectionMap.txt, which yields null here, throws.
             List<string> aSectionMap = ReadSectionMap();
 
             List<XDGDrugChapter> aLastComonSenseList = new List<XDGDrugChapter>();
@@ -503,6 +501,8 @@ namespace WelnoLio.CoreBT
         /// </summary>
         public static List<string> FindSectionMapByChapter(List<string> aSectionNameMapList, string chNames)
         {
+            if (aSectionNameMapList == null) return null;
+
             List<string> aList = new List<string>() { };
             string[] aChNames = chNames.Split(' ');
             foreach (var map in aSectionNameMapList)

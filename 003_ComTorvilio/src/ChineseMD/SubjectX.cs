@@ -186,7 +186,13 @@ namespace Com.Torvilio.ChineseMD
         public int GetDB(string connStr, int iID)
         {
             string myQuery = "SELECT * FROM SubjectX WHERE IDX=" + iID.ToString();
-            GetDBbySql(connStr, myQuery);
+            List<SubjectX> lsSubj = GetDBbySql(connStr, myQuery);
+            if ((lsSubj != null) && (lsSubj.Count > 0))
+            {
+                SubjectX s = lsSubj[0];
+                IDX = s.IDX; ObjName = s.ObjName; ObjProp = s.ObjProp; DBBook = s.DBBook;
+                DBTable = s.DBTable; DBProp = s.DBProp; DBIDX = s.DBIDX; DBValue = s.DBValue;
+            }
             return 1;
         }
 

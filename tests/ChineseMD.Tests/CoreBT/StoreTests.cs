@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using Com.Torvilio.Drug_WCF;
@@ -56,6 +57,9 @@ namespace ChineseMD.Tests.CoreBT
             Start("a");
             BPXMDPatientMgr.Save(new XMDPatient { Name = "Li" });
             BPXMDDoctorMgr.Save(new XMDDoctor { Name = "Wang" });
+            BPXDGDrugChapterMgr.Save(new XDGDrugChapter { ChName = "Herbs", aDrugSection = new ObservableCollection<XDGDrugSection> {
+                new XDGDrugSection { SeName = "Warm", aDrug = new ObservableCollection<XDGDrug> { new XDGDrug { DgName = "Ginger" }, new XDGDrug { DgName = "Cinnamon" } } } } });
+            Assert.False(File.Exists("DrugSectionMap.txt"));
             string json = Path.Combine(Root, "json");
             BPAppMgr.SaveAll2JsonFile(json);
 
@@ -65,6 +69,9 @@ namespace ChineseMD.Tests.CoreBT
             Start("b");
             Assert.Equal("Li", Assert.Single(BPXMDPatientMgr.aXMDPatientList).Name);
             Assert.Equal("Wang", Assert.Single(BPXMDDoctorMgr.aXMDDoctorList).Name);
+            XDGDrugSection se = Assert.Single(BPXDGDrugChapterMgr.aXDGDrugChapterList.First(c => c.ChName == "Herbs").aDrugSection);
+            Assert.Equal("Warm", se.SeName);
+            Assert.Equal(new[] { "Ginger", "Cinnamon" }, se.aDrug.Select(d => d.DgName));
 
             Start("c");
             BPAppMgr.LoadJsonFile(json, "MDPatient", "MDPatient.json");

@@ -28,6 +28,15 @@ namespace ChineseMD.Tests.XHelper
         }
 
         [Fact]
+        public void SetLinkGivesAShorterSubjectItsOwnTagBesideALongerOneHoldingIt()
+        {
+            var subjects = new List<SubjectXX> { new SubjectXX("Dx", 7, "Red Ginseng"), new SubjectXX("Dx", 3, "Ginseng") };
+            string line = "Red Ginseng and Ginseng";
+
+            Assert.Equal("<<Red Ginseng@Dx:7>> and <<Ginseng@Dx:3>>", Helper.SetLink(ref line, subjects));
+        }
+
+        [Fact]
         public void RemoveLinkKeepsUnclosedAndUntaggedBrackets()
         {
             string s = "a <<b>> c <<d@Dx:1>> e << f";
