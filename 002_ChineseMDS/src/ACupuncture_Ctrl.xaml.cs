@@ -557,7 +557,7 @@ namespace ChineseMDS
 			}
 			else if (sType.IndexOf("Acu12PathKey") >= 0)
 			{
-				aAcupunctureDataMgr.Find12PathKey((sObject as XACAcu12PathSubPart).IDX);
+				aAcupunctureDataMgr.Find12PathKey((sObject as XACAcu12PathKey).IDX);
 				if (aAcupunctureDataMgr.aA12PathKey != null) Acu12PathOVPartData.ShowACAcu12PathKeyUI(GlobalVarX.tp.iAddTrack);
 			}
 			else if (sType.IndexOf("AcuCaseStudyChapter") >= 0)
