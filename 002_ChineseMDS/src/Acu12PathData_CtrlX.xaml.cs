@@ -256,10 +256,8 @@ namespace ChineseMDS
                     // both write to the same tab, the later one winning.
                     if (aObject.iSeq == 1)
                     {
-                        // Sequences 1 and 3 show the current sub-section's text from the data
-                        // manager, while sequence 2 shows the text of the looped sub-section
-                        // itself.
-                        tbA12PathPartContent.Text = this.aParent.aAcupunctureDataMgr.aA12PathSubSection.A12PathSubSectionContent;
+                        // Each sequence shows the text of the looped sub-section itself.
+                        tbA12PathPartContent.Text = aObject.A12PathSubSectionContent;
                         // Part 0 feeds the sub-part list and part 1 the key list, so fewer than
                         // two parts leaves this tab's lists as they were.
                         if (aObject.aAcu12PathPart == null || aObject.aAcu12PathPart.Count < 2) continue;
@@ -282,7 +280,7 @@ namespace ChineseMDS
                     }
                     else if (aObject.iSeq == 3)
                     {
-                        tbA12PathPartContent3.Text = this.aParent.aAcupunctureDataMgr.aA12PathSubSection.A12PathSubSectionContent;
+                        tbA12PathPartContent3.Text = aObject.A12PathSubSectionContent;
                         if (aObject.aAcu12PathPart == null || aObject.aAcu12PathPart.Count < 2) continue;
                         if (iSelSubPart < 0) iSelSubPart = aObject.aAcu12PathPart[0].aAcu12PathSubPart[0].IDX;
                         if (iSelKey < 0) iSelKey = aObject.aAcu12PathPart[1].aAcu12PathSubPart[0].IDX;
