@@ -220,7 +220,7 @@ namespace ChineseMDS
                     else aParent.aAcupunctureDataMgr.aA12PathKey = null;
                 }
 
-                aParent.Acu12PathData.DisplayA12PartData(aParent.aAcupunctureDataMgr.aA12PathSubSection.IDX, iPart, iSubPart, iKey);
+                aParent.Acu12PathData.DisplayA12PartData(aParent.aAcupunctureDataMgr.aA12PathSubSection != null ? aParent.aAcupunctureDataMgr.aA12PathSubSection.IDX : -1, iPart, iSubPart, iKey);
             }
         }
 
