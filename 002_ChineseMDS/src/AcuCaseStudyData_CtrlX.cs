@@ -135,10 +135,13 @@ namespace ChineseMDS
             string sc = cbi.Content.ToString();
             string[] parts = sc.Split(':');
             int gid = System.Int32.Parse(parts[0]);
-            // The section handler sets the current section but does not call XShowACUObject and
-            // does not refill subsections or cases.
+            // The section handler sets the current section but does not call XShowACUObject; the
+            // section view refills subsections and cases. iSelectAble is 0 meanwhile, because the
+            // section view also refills this combo box.
             aParent.aAcupunctureDataMgr.aCaseStudySection = aParent.aAcupunctureDataMgr.FindCaseStudySection(gid);
-            ShowACAcuCaseStudyCaseUI(0, 1);
+            GlobalVarX.tp.iSelectAble = 0;
+            ShowACAcuCaseStudySectionUI(0);
+            GlobalVarX.tp.iSelectAble = 1;
         }
 
         private void splitContainer4_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -174,16 +177,16 @@ namespace ChineseMDS
             if (aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection != null)
             {
                 CaseStudySection2CB(cbCaseStudyCaseSection, aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection, "");
-                // Indexing [0] assumes each non-null collection has at least one element; an empty
-                // list throws here.
-                if (aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection[0].aAcuCaseStudySubSection != null)
+                // Indexing [0] is done only on collections that have at least one element.
+                if (aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection.Count > 0 && aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection[0].aAcuCaseStudySubSection != null)
                 {
                     CaseStudySubSection2CB(cbCaseStudyCaseSubSection, aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection[0].aAcuCaseStudySubSection, "");
-                    if (aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection[0].aAcuCaseStudySubSection[0].aAcuCaseStudyCase != null)
+                    if (aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection[0].aAcuCaseStudySubSection.Count > 0 && aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection[0].aAcuCaseStudySubSection[0].aAcuCaseStudyCase != null && aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection[0].aAcuCaseStudySubSection[0].aAcuCaseStudyCase.Count > 0)
                     {
                         CaseStudyCase2CB(cbCaseStudyCaseCase, aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection[0].aAcuCaseStudySubSection[0].aAcuCaseStudyCase, "");
-                        // The current case is moved to the first case of the first subsection, but
-                        // the current section and subsection fields are not updated.
+                        // The current section, subsection and case are moved to the first of each.
+                        aParent.aAcupunctureDataMgr.aCaseStudySection = aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection[0];
+                        aParent.aAcupunctureDataMgr.aCaseStudySubSection = aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection[0].aAcuCaseStudySubSection[0];
                         aParent.aAcupunctureDataMgr.aCaseStudyCase = aParent.aAcupunctureDataMgr.aCaseStudyChapter.aAcuCaseStudySection[0].aAcuCaseStudySubSection[0].aAcuCaseStudyCase[0];
                         blload = true;
                     }
@@ -222,9 +225,10 @@ namespace ChineseMDS
             if (aParent.aAcupunctureDataMgr.aCaseStudySection.aAcuCaseStudySubSection != null)
             {
                 CaseStudySubSection2CB(cbCaseStudyCaseSubSection, aParent.aAcupunctureDataMgr.aCaseStudySection.aAcuCaseStudySubSection, "");
-                if (aParent.aAcupunctureDataMgr.aCaseStudySection.aAcuCaseStudySubSection[0].aAcuCaseStudyCase != null)
+                if (aParent.aAcupunctureDataMgr.aCaseStudySection.aAcuCaseStudySubSection.Count > 0 && aParent.aAcupunctureDataMgr.aCaseStudySection.aAcuCaseStudySubSection[0].aAcuCaseStudyCase != null && aParent.aAcupunctureDataMgr.aCaseStudySection.aAcuCaseStudySubSection[0].aAcuCaseStudyCase.Count > 0)
                 {
                     CaseStudyCase2CB(cbCaseStudyCaseCase, aParent.aAcupunctureDataMgr.aCaseStudySection.aAcuCaseStudySubSection[0].aAcuCaseStudyCase, "");
+                    aParent.aAcupunctureDataMgr.aCaseStudySubSection = aParent.aAcupunctureDataMgr.aCaseStudySection.aAcuCaseStudySubSection[0];
                     aParent.aAcupunctureDataMgr.aCaseStudyCase = aParent.aAcupunctureDataMgr.aCaseStudySection.aAcuCaseStudySubSection[0].aAcuCaseStudyCase[0];
                     blload = true;
                 }
@@ -262,7 +266,7 @@ namespace ChineseMDS
             {
                 tstr = aParent.aAcupunctureDataMgr.aCaseStudySubSection.IDX.ToString() + ": " + aParent.aAcupunctureDataMgr.aCaseStudySubSection.CaseStudySubSectionName;
                 CaseStudySubSection2CB(cbCaseStudyCaseSubSection, aParent.aAcupunctureDataMgr.aCaseStudySection.aAcuCaseStudySubSection, tstr);
-                if (aParent.aAcupunctureDataMgr.aCaseStudySubSection.aAcuCaseStudyCase != null)
+                if (aParent.aAcupunctureDataMgr.aCaseStudySubSection.aAcuCaseStudyCase != null && aParent.aAcupunctureDataMgr.aCaseStudySubSection.aAcuCaseStudyCase.Count > 0)
                 {
                     CaseStudyCase2CB(cbCaseStudyCaseCase, aParent.aAcupunctureDataMgr.aCaseStudySubSection.aAcuCaseStudyCase, "");
                     aParent.aAcupunctureDataMgr.aCaseStudyCase = aParent.aAcupunctureDataMgr.aCaseStudySubSection.aAcuCaseStudyCase[0];
