@@ -194,12 +194,21 @@ namespace ChineseMDS
                     CureEachSubSection2CB(cbCureEachPartSubSection, aParent.aAcupunctureDataMgr.aCureEachSection, sSelSubSection);
                 if (aParent.aAcupunctureDataMgr.aCureEachSubSection != null)
                 {
+                    aParent.aAcupunctureDataMgr.aCureEachPart = null;
                     CureEachPart2CB(cbCureEachPartPart, aParent.aAcupunctureDataMgr.aCureEachSubSection, sSelPart);
                     // aCureEachPart has just been set by CureEachPart2CB to the matched part, or
-                    // to the first part. A subsection with no parts leaves the previous part in
-                    // place, and its text is shown again.
+                    // to the first part. A subsection with no parts leaves no current part, and
+                    // the part text boxes are emptied.
                     if (aParent.aAcupunctureDataMgr.aCureEachPart != null)
                         DisplayCureEachPartData();
+                    else
+                    {
+                        tbCureEachPartContent.Text = "";
+                        tbCureEachEffective.Text = "";
+                        tbCureEachDiagnosis.Text = "";
+                        tbCureEachPrescription.Text = "";
+                        tbCureEachPresTheory.Text = "";
+                    }
                 }
             }
             catch (Exception ex)
