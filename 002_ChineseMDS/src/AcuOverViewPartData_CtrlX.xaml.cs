@@ -77,15 +77,15 @@ namespace ChineseMDS
 
       // This text uses the same "IDX: Name" form as the combo items, so OverViewSection2CB can
       // select the matching entry by string.
-      sChapter = aParent.aAcupunctureDataMgr.aOverViewSection.IDX.ToString() + ": " + XStr.RemoveDBTag(aParent.aAcupunctureDataMgr.aOverViewSection.OverViewSectionName);
+      sChapter = aParent.aAcupunctureDataMgr.aOverViewSection.IDX.ToString() + ": " + aParent.aAcupunctureDataMgr.aOverViewSection.OverViewSectionName;
       aParent.AcuOverViewSectionData.OverViewSection2CB(ref cbOverViewPartSection, aParent.aAcupunctureDataMgr.aOverViewChapter, sChapter);
 
       // The subsection list is built from the current section and the part list from the current
       // subsection, so each combo box shows only the children of the level above.
-      sChapter = aParent.aAcupunctureDataMgr.aOverViewSubSection.IDX.ToString() + ": " + XStr.RemoveDBTag(aParent.aAcupunctureDataMgr.aOverViewSubSection.OverViewSubSectionName);
+      sChapter = aParent.aAcupunctureDataMgr.aOverViewSubSection.IDX.ToString() + ": " + aParent.aAcupunctureDataMgr.aOverViewSubSection.OverViewSubSectionName;
       aParent.AcuOverViewSectionData.OverViewSubSection2CB(cbOverViewPartSubSection, aParent.aAcupunctureDataMgr.aOverViewSection, sChapter);
 
-      sChapter = aParent.aAcupunctureDataMgr.aOverViewPart.IDX.ToString() + ": " + XStr.RemoveDBTag(aParent.aAcupunctureDataMgr.aOverViewPart.OverViewPartName);
+      sChapter = aParent.aAcupunctureDataMgr.aOverViewPart.IDX.ToString() + ": " + aParent.aAcupunctureDataMgr.aOverViewPart.OverViewPartName;
       aParent.AcuOverViewSectionData.OverViewPart2CB(cbOverViewPartPart, aParent.aAcupunctureDataMgr.aOverViewSubSection, sChapter);
 
       tbOverViewPartContent.Text = aParent.aAcupunctureDataMgr.aOverViewPart.OverViewPartContent;
