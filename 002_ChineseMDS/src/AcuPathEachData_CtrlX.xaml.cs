@@ -268,8 +268,8 @@ namespace ChineseMDS
             // StatusWait has not been called yet.
             if (aParent.aAcupunctureDataMgr.aPathEachChapter == null) return;
 
-            // Every path after this line reaches StatusNormal. Any new early return should sit
-            // before this call.
+            // Every path after this line reaches StatusNormal. Any early return after this call
+            // must call StatusNormal first.
             GlobalVarX.tp.StatusWait();
             // Lower levels are cleared first, so a section, subsection or Jin record from the
             // previous chapter does not stay current.
@@ -291,6 +291,7 @@ namespace ChineseMDS
             }
 
             tbPathEachChapter2.Text = aParent.aAcupunctureDataMgr.aPathEachChapter.PathEachChapterName;
+            if (aParent.aAcupunctureDataMgr.aPathEachSubSection == null) { GlobalVarX.tp.StatusNormal(); return; }
             string sSelect = aParent.aAcupunctureDataMgr.aPathEachSection.IDX.ToString() + ": " + aParent.aAcupunctureDataMgr.aPathEachSection.PathEachSectionName;
             PathEachSection2CB(cbPathEachSection, aParent.aAcupunctureDataMgr.aPathEachChapter, sSelect);
             sSelect = aParent.aAcupunctureDataMgr.aPathEachSubSection.IDX.ToString() + ": " + aParent.aAcupunctureDataMgr.aPathEachSubSection.PathEachSubSectionName;
