@@ -225,7 +225,8 @@ namespace ChineseMDS
             aParent.aAcupunctureDataMgr.aPointEachSection = aParent.aAcupunctureDataMgr.aPointEachChapter.aAcuPointEachSection[0];
 
             // 處理 SubSection
-            if (aParent.aAcupunctureDataMgr.aPointEachSection.aAcuPointEachSubSection == null)
+            if (aParent.aAcupunctureDataMgr.aPointEachSection.aAcuPointEachSubSection == null ||
+                aParent.aAcupunctureDataMgr.aPointEachSection.aAcuPointEachSubSection.Count <= 0)
             {
                 // With no subsection list there is nothing below the section, so both lower levels
                 // are reset. The null checks further down then skip their combos.
@@ -236,7 +237,8 @@ namespace ChineseMDS
             {
                 // 處理 Point
                 aParent.aAcupunctureDataMgr.aPointEachSubSection = aParent.aAcupunctureDataMgr.aPointEachSection.aAcuPointEachSubSection[0];
-                if (aParent.aAcupunctureDataMgr.aPointEachSubSection.aAcuPointEachPoint == null)
+                if (aParent.aAcupunctureDataMgr.aPointEachSubSection.aAcuPointEachPoint == null ||
+                    aParent.aAcupunctureDataMgr.aPointEachSubSection.aAcuPointEachPoint.Count <= 0)
                     aParent.aAcupunctureDataMgr.aPointEachPoint = null;
                 else
                     aParent.aAcupunctureDataMgr.aPointEachPoint = aParent.aAcupunctureDataMgr.aPointEachSubSection.aAcuPointEachPoint[0];
@@ -255,8 +257,16 @@ namespace ChineseMDS
             }
             if (aParent.aAcupunctureDataMgr.aPointEachPoint != null)
             {
+                labelPEPoint.Visibility = Visibility.Visible;
+                cbPointEachPoint.Visibility = Visibility.Visible;
                 string sPoint = aParent.aAcupunctureDataMgr.aPointEachPoint.IDX + ": " + aParent.aAcupunctureDataMgr.aPointEachPoint.PEPName;
                 PEPPoint2CB(cbPointEachPoint, aParent.aAcupunctureDataMgr.aPointEachSubSection, sPoint, null);
+            }
+            else
+            {
+                labelPEPoint.Visibility = Visibility.Hidden;
+                cbPointEachPoint.Visibility = Visibility.Hidden;
+                ClearField();
             }
 
             // 顯示章節內容
@@ -281,7 +291,8 @@ namespace ChineseMDS
             GlobalVarX.tp.StatusWait();
 
             // 處理 SubSection
-            if (aParent.aAcupunctureDataMgr.aPointEachSection.aAcuPointEachSubSection == null)
+            if (aParent.aAcupunctureDataMgr.aPointEachSection.aAcuPointEachSubSection == null ||
+                aParent.aAcupunctureDataMgr.aPointEachSection.aAcuPointEachSubSection.Count <= 0)
             {
                 aParent.aAcupunctureDataMgr.aPointEachSubSection = null;
                 aParent.aAcupunctureDataMgr.aPointEachPoint = null;
@@ -290,7 +301,8 @@ namespace ChineseMDS
             {
                 // 處理 Point
                 aParent.aAcupunctureDataMgr.aPointEachSubSection = aParent.aAcupunctureDataMgr.aPointEachSection.aAcuPointEachSubSection[0];
-                if (aParent.aAcupunctureDataMgr.aPointEachSubSection.aAcuPointEachPoint == null)
+                if (aParent.aAcupunctureDataMgr.aPointEachSubSection.aAcuPointEachPoint == null ||
+                    aParent.aAcupunctureDataMgr.aPointEachSubSection.aAcuPointEachPoint.Count <= 0)
                     aParent.aAcupunctureDataMgr.aPointEachPoint = null;
                 else
                     aParent.aAcupunctureDataMgr.aPointEachPoint = aParent.aAcupunctureDataMgr.aPointEachSubSection.aAcuPointEachPoint[0];
@@ -308,11 +320,12 @@ namespace ChineseMDS
                 PEPSubSection2CB(cbPointEachPointSubSection, aParent.aAcupunctureDataMgr.aPointEachSection, sSubSection, tbPEPSubSectionContent);
             }
             // Without a point, the point label and combo are hidden rather than emptied, and the
-            // field display is left as it is.
+            // fields, picture and video are cleared.
             if (aParent.aAcupunctureDataMgr.aPointEachPoint == null)
             {
                 labelPEPoint.Visibility = Visibility.Hidden;
                 cbPointEachPoint.Visibility = Visibility.Hidden;
+                ClearField();
             }
             else
             {
