@@ -991,7 +991,7 @@ namespace ChineseMDS
             return null;  // Not foud
         }
         /// <summary>
-        /// On a hit here, only the chapter field is assigned before the section is returned.
+        /// On a hit here, the chapter and section fields are assigned before the section is returned.
         /// </summary>
         public XACAcuCaseStudySection FindCaseStudySection(int idx)
         {
@@ -1002,6 +1002,7 @@ namespace ChineseMDS
                     if (c1.IDX == idx)
                     {
                         aCaseStudyChapter = c;
+                        aCaseStudySection = c1;
                         return c1;
                     }
                 }
@@ -1009,8 +1010,8 @@ namespace ChineseMDS
             return null;  // Not foud
         }
         /// <summary>
-        /// On a hit here, the chapter and section fields are assigned before the subsection is
-        /// returned.
+        /// On a hit here, the chapter, section and subsection fields are assigned before the
+        /// subsection is returned.
         /// </summary>
         public XACAcuCaseStudySubSection FindCaseStudySubSection(int idx)
         {
@@ -1024,6 +1025,7 @@ namespace ChineseMDS
                         {
                             aCaseStudyChapter = c;
                             aCaseStudySection = c1;
+                            aCaseStudySubSection = c2;
                             return c2;
                         }
                     }
