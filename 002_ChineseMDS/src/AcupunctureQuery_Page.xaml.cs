@@ -777,9 +777,9 @@ namespace ChineseMDS
             if (this.ckQCaseStudyCaseSelectPoint.IsChecked.GetValueOrDefault()) tandor += "1"; else tandor += "0"; // 5#
             // An empty name is passed when nothing is selected in the combo box.
             string tOldName = "";
-            // The name is the second ':' part of the selected entry. An entry without a ':' throws
-            // on this index.
-            if (this.cbQueryList.SelectedItem != null) { ComboBoxItem tcbi = (ComboBoxItem)this.cbQueryList.SelectedItem; string[] tstrs = tcbi.Content.ToString().Split(new char[] { ':' }); tOldName = tstrs[1].Trim(); }
+            // The name is the second ':' part of the selected entry. An entry without a ':' leaves
+            // the name empty.
+            if (this.cbQueryList.SelectedItem != null) { ComboBoxItem tcbi = (ComboBoxItem)this.cbQueryList.SelectedItem; string[] tstrs = tcbi.Content.ToString().Split(new char[] { ':' }); if (tstrs.Length > 1) tOldName = tstrs[1].Trim(); }
             // The list is reloaded only when the save reports success, so the combo box shows the
             // saved query.
             if (QueryFilter_SF.SaveQueryFilter("Acupuncture", tOldName, tsqstring, tandor, this.aQueryFilter))
