@@ -1037,9 +1037,10 @@ namespace ChineseMDS
             // node, it returns silently.
             TreeViewItem mnp = FindTreeViewItemByObject(aSubSection);
             if (mnp == null) return;
-            // All four lists must be non-null here: foreach on a null list throws. The order of
+            // Each of the four lists is optional, and a null list adds no children. The order of
             // the added children (Jin, Low, Dif, Jix) differs from the order used when the tree is
             // first built.
+            if (aSubSection.aAcuPathEachJin != null)
             foreach(XACAcuPathEachJin aJin in aSubSection.aAcuPathEachJin)
             {
                 // Nodes added here get no MouseEnter handler, unlike nodes made during the full
@@ -1049,6 +1050,7 @@ namespace ChineseMDS
                 mn.Header = aJin.IDX.ToString() + " : " + aJin.JinName;
                 mnp.Items.Add(mn);
             }
+            if (aSubSection.aAcuPathEachLow != null)
             foreach (XACAcuPathEachLow aLow in aSubSection.aAcuPathEachLow)
             {
                 TreeViewItem mn = new TreeViewItem();
@@ -1056,6 +1058,7 @@ namespace ChineseMDS
                 mn.Header = aLow.IDX.ToString() + " : " + aLow.LowName;
                 mnp.Items.Add(mn);
             }
+            if (aSubSection.aAcuPathEachDif != null)
             foreach (XACAcuPathEachDif aDif in aSubSection.aAcuPathEachDif)
             {
                 TreeViewItem mn = new TreeViewItem();
@@ -1063,6 +1066,7 @@ namespace ChineseMDS
                 mn.Header = aDif.IDX.ToString() + " : " + aDif.DifName;
                 mnp.Items.Add(mn);
             }
+            if (aSubSection.aAcuPathEachJix != null)
             foreach (XACAcuPathEachJix aJix in aSubSection.aAcuPathEachJix)
             {
                 TreeViewItem mn = new TreeViewItem();
