@@ -369,8 +369,8 @@ namespace ChineseMDS
         }
 
         /// <summary>
-        /// iopt 1 saves as new with IDX 0. Any other value takes IDX from tbIDX on the Patient tab,
-        /// not tbIDXCure; an empty box gives 0.
+        /// iopt 1 saves as new with IDX 0. Any other value takes IDX from tbIDXCure on the Cure tab;
+        /// an empty box gives 0.
         /// </summary>
         private void SaveMDCureUI(int iopt)
         {
@@ -381,8 +381,8 @@ namespace ChineseMDS
             }
             else
             { //Save
-                if (tbIDX.Text != "")
-                    aCure.IDX = Int32.Parse(tbIDX.Text.Trim());
+                if (tbIDXCure.Text != "")
+                    aCure.IDX = Int32.Parse(tbIDXCure.Text.Trim());
                 else
                     aCure.IDX = 0;
             }
