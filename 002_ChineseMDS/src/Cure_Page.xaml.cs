@@ -300,17 +300,17 @@ namespace ChineseMDS {
 
         /// <summary>
         /// Builds a cure from the form. Int32.Parse and DateTime.Parse throw on empty or
-        /// non-numeric text, so the IDX, ID, Seq and date boxes must hold valid values. A cleared
-        /// form does not satisfy this.
+        /// non-numeric text, so the IDX and date boxes must hold valid values, while an empty ID
+        /// or Seq box reads as 0. A cleared form does not satisfy this.
         /// </summary>
         public XMDCure SaveFromUI()
         {
             XMDCure aCure = new XMDCure();
 
             aCure.IDX = Int32.Parse(tbIDXCure.Text);
-            aCure.ID = Int32.Parse(tbIDCure.Text);
+            aCure.ID = tbIDCure.Text == "" ? 0 : Int32.Parse(tbIDCure.Text);
             aCure.VisitDate = DateTime.Parse(tbVisitDate.Text);
-            aCure.Seq = Int32.Parse(tbSeq.Text);
+            aCure.Seq = tbSeq.Text == "" ? 0 : Int32.Parse(tbSeq.Text);
             aCure.MainApply = tbMainApply.Text;
             aCure.History = tbHistory.Text;
             aCure.PhysicalExam = tbPhysicalExam.Text;
