@@ -245,14 +245,14 @@ namespace ChineseMDS
                     // other sources are skipped.
                     if(iXSource>=0 && cs.XSource_IDX != iXSource) continue;
 
-                    // Every test below must pass, so a chapter is listed only when its name and
-                    // each of its text groups contain the general term.
-                    if (cs.ChName.IndexOf(sall) == -1) continue;
-                    if (!QueryFilter_SF.MatchDgChDefinition(cs.aDgChDefinition, sall)) continue;
-                    if (!QueryFilter_SF.MatchDgChCharacter(cs.aDgChCharacter, sall)) continue;
-                    if (!QueryFilter_SF.MatchDgChApply(cs.aDgChApply, sall)) continue;
-                    if (!QueryFilter_SF.MatchDgChAvoidApply(cs.aDgChAvoidApply, sall)) continue;
-                    if (!QueryFilter_SF.MatchDgChCurrentStudy(cs.aDgChCurrentStudy, sall)) continue;
+                    // A chapter is listed when its name or any of its text groups contains the
+                    // general term.
+                    if (cs.ChName.IndexOf(sall) == -1 &&
+                        !QueryFilter_SF.MatchDgChDefinition(cs.aDgChDefinition, sall) &&
+                        !QueryFilter_SF.MatchDgChCharacter(cs.aDgChCharacter, sall) &&
+                        !QueryFilter_SF.MatchDgChApply(cs.aDgChApply, sall) &&
+                        !QueryFilter_SF.MatchDgChAvoidApply(cs.aDgChAvoidApply, sall) &&
+                        !QueryFilter_SF.MatchDgChCurrentStudy(cs.aDgChCurrentStudy, sall)) continue;
                     aTarget.Add(cs);
                 }
                 if (aTarget != null)
@@ -283,8 +283,8 @@ namespace ChineseMDS
                     foreach (XDGDrugSection se in cs.aDrugSection)
                     {
                         if (iXSource >= 0 && se.XSource_IDX != iXSource) continue;
-                        if (se.SeName.IndexOf(sall) == -1) continue;
-                        if (!QueryFilter_SF.MatchDgSeCharacter(se.aDgSeCharacter, sall)) continue;
+                        if (se.SeName.IndexOf(sall) == -1 &&
+                            !QueryFilter_SF.MatchDgSeCharacter(se.aDgSeCharacter, sall)) continue;
                         aTarget.Add(se);
                     }
                 }
