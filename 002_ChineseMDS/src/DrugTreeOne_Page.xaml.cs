@@ -69,13 +69,13 @@ namespace ChineseMDS
             {
                 XDGDrugChapter aChapter = (XDGDrugChapter)o;
                 if (aChapter != null)
-                    DrugDataOneCtrl.XShowDrug(aChapter.IDX);
+                    DrugDataOneCtrl.XShowChapter(aChapter.IDX);
             }
             else if (ptype.IndexOf("Section") >= 0)
             {
                 XDGDrugSection aSection = (XDGDrugSection)o;
                 if (aSection != null)
-                    DrugDataOneCtrl.XShowDrug(aSection.IDX);
+                    DrugDataOneCtrl.XShowSection(aSection.IDX);
             }
             else
             {
