@@ -76,7 +76,7 @@ namespace EvriVo
             foreach (XPANELITEM pItem in XPanelNameList){
                 // A name matches either in full or with its first five characters left off, so
                 // callers may look a panel up without that prefix.
-                if (pItem.panelName == panelName || pItem.panelName.Substring(5) == panelName){
+                if (pItem.panelName == panelName || (pItem.panelName.Length >= 5 && pItem.panelName.Substring(5) == panelName)){
                     return i;
                 }
                 i++;
@@ -90,7 +90,7 @@ namespace EvriVo
         public int Find(string panelName) {// find from XPanelNameList and set curPanelXXXX
             int i = 0;
             foreach (XPANELITEM pItem in XPanelNameList){
-                if (pItem.panelName == panelName || pItem.panelName.Substring(5) == panelName){
+                if (pItem.panelName == panelName || (pItem.panelName.Length >= 5 && pItem.panelName.Substring(5) == panelName)){
                     curPanelName = pItem.panelName;
                     curPanelIdx = pItem.panelIdx;
                     curPanelIdx2 = pItem.panelIdx2;
@@ -212,10 +212,11 @@ namespace EvriVo
             if(idx < 0) return null;
             if(removeKey) idx+=skey.Length;
 
-            // The search for send starts one character past idx. For example, with sstr "a=1;b",
-            // skey "a=", send ";" and removeKey true, idx becomes 2, idx2 is 3, and the result is
-            // "1". If send is not found, everything from idx to the end is returned.
-            int idx2 = sstr.IndexOf(send, idx+1);
+            // The search for send starts one character past idx, or at idx when removeKey is
+            // true. For example, with sstr "a=1;b", skey "a=", send ";" and removeKey true, idx
+            // becomes 2, idx2 is 3, and the result is "1". If send is not found, everything from
+            // idx to the end is returned.
+            int idx2 = sstr.IndexOf(send, removeKey ? idx : idx+1);
             if(idx2 >= idx) return sstr.Substring(idx, idx2-idx);
             return sstr.Substring(idx);
         }
