@@ -1,6 +1,7 @@
 using Com.Torvilio.ExpertP_WCF;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -97,7 +98,7 @@ namespace ChineseMDS
             if (itype == 0)
             {
                 aExpertPDataMgr.aXDGExpertPChapter = aExpertPDataMgr.FindExpertPChapter(iIdx);
-                if (cbTChapter != null)   // UI Display
+                if ((cbTChapter != null) && (aExpertPDataMgr.aXDGExpertPChapter != null))   // UI Display
                 {
                     WHelper.ComboBoxSetSelect(ref cbTChapter, aExpertPDataMgr.aXDGExpertPChapter.IDX + " : " + aExpertPDataMgr.aXDGExpertPChapter.ChName);
                 }
@@ -107,6 +108,7 @@ namespace ChineseMDS
             else if (itype == 1)
             {
                 aExpertPDataMgr.aXDGExpertPSection = aExpertPDataMgr.FindExpertPSection(iIdx);
+                if (aExpertPDataMgr.aXDGExpertPSection == null) { GlobalVarX.tp.StatusNormal(); return; }
                 // The section and sub-section combos are refilled before ComboBoxSetSelect runs,
                 // so the text it looks for is among the items.
                 cbTSection.Items.Clear();
@@ -157,7 +159,7 @@ namespace ChineseMDS
             if (aExpertPDataMgr.aXDGExpertPChapter == null) return;
             iShowMode = 0;  //0: like Section
             if (aExpertPDataMgr.aXDGExpertPChapter.aExpertPSection != null)
-                aExpertPDataMgr.aXDGExpertPSection = aExpertPDataMgr.aXDGExpertPChapter.aExpertPSection[0];
+                aExpertPDataMgr.aXDGExpertPSection = aExpertPDataMgr.aXDGExpertPChapter.aExpertPSection.FirstOrDefault();
             else aExpertPDataMgr.aXDGExpertPSection = null;
 
             ShowDGExpertPChapterUI(GlobalVarX.tp.iAddTrack);
@@ -179,6 +181,7 @@ namespace ChineseMDS
             if (cbTSection != null) cbTSection.Items.Clear();
             int iindex = 0;
             int ikey = 0;
+            if (aExpertPDataMgr.aXDGExpertPChapter.aExpertPSection != null)
             foreach (XDGExpertPSection aSection in aExpertPDataMgr.aXDGExpertPChapter.aExpertPSection)
             {
                 WHelper.AddComboBoxItem(ref cbExpertPSection, aSection.IDX + ": " + aSection.SeSection + ": " + aSection.SeName, aSection);
