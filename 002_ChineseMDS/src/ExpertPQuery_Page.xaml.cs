@@ -240,10 +240,8 @@ namespace ChineseMDS
         {
             lbResultList.Items.Clear();
 
-            // Clearing the per-field boxes before querying leaves the general query text as the
-            // only input the search reads. This is because the field boxes are always empty by the
-            // time QueryFetchExpertPSubSection runs.
-            ClearQueryFields();
+            // The per-field boxes are left as typed so that QueryFetchExpertPSubSection can read
+            // them when no general query is given.
 
             if (iall == 1)
             {
@@ -287,10 +285,9 @@ namespace ChineseMDS
                         foreach (XDGExpertPSubSection ee in dd.aExpertPSubSection)
                         {
                             int ireturn = -1;
-                            // The matcher receives the whole subsection list of the section, not
-                            // ee. Its result and ireturn are then refined by the author match for
-                            // each ee.
-                            MatchRtn ret = QueryFilter_SF.MatchExpertPSubSection(dd.aExpertPSubSection,
+                            // The matcher receives a list holding only ee. Its result and ireturn
+                            // are then refined by the author match for each ee.
+                            MatchRtn ret = QueryFilter_SF.MatchExpertPSubSection(new ObservableCollection<XDGExpertPSubSection> { ee },
                            generalname, ckQuerySSeName.IsChecked.Value,
                            generalname, ckQuerySSeSymName.IsChecked.Value,
                            generalname, ckQuerySSeMainCure.IsChecked.Value,
@@ -323,7 +320,7 @@ namespace ChineseMDS
                         {
                             int ireturn = -1;
 
-                            MatchRtn ret =  QueryFilter_SF.MatchExpertPSubSection(dd.aExpertPSubSection,
+                            MatchRtn ret =  QueryFilter_SF.MatchExpertPSubSection(new ObservableCollection<XDGExpertPSubSection> { ee },
                            tbQuerySSeName.Text.Trim(), ckQuerySSeName.IsChecked.Value,
                            tbQuerySSeSymName.Text.Trim(), ckQuerySSeSymName.IsChecked.Value,
                            tbQuerySSeMainCure.Text.Trim(), ckQuerySSeMainCure.IsChecked.Value,
@@ -381,8 +378,7 @@ namespace ChineseMDS
         }
 
         /// <summary>
-        /// tbGeneralQ is not cleared here, so both the clear button and FetchExpertP keep the
-        /// general query.
+        /// tbGeneralQ is not cleared here, so the clear button keeps the general query.
         /// </summary>
         private void ClearQueryFields()
         {
