@@ -50,6 +50,7 @@ namespace ChineseMDS
             this.tbWrite.Text = aRole.WritePrivilege.ToString();
             this.tbDelete.Text = aRole.DeletePrivilege.ToString();
             this.tbGroupName.Text = aRole.GroupName;
+            this.tbDescription.Text = aRole.Description;
             this.tbIDX.Text = aRole.IDX.ToString();
 
             this.lbUsers.Items.Clear();
@@ -73,6 +74,16 @@ namespace ChineseMDS
                 return;
             }
 
+            int _read, _write, _exec, _delete;
+            if (!int.TryParse(this.tbRead.Text.Trim(), out _read) ||
+                !int.TryParse(this.tbWrite.Text.Trim(), out _write) ||
+                !int.TryParse(this.tbExecute.Text.Trim(), out _exec) ||
+                !int.TryParse(this.tbDelete.Text.Trim(), out _delete))
+            {
+                MessageBox.Show("Privilege values must be whole numbers");
+                return;
+            }
+
             XMDRole aXMDRole = null;
             aXMDRole = MDUserRoleMgr.FindMDRoleByName(_roleName);
             if (aXMDRole == null) aXMDRole = new XMDRole();
@@ -80,10 +91,10 @@ namespace ChineseMDS
             aXMDRole.Name = this.tbName.Text.Trim();
             aXMDRole.GroupName = this.tbGroupName.Text.Trim();
             aXMDRole.Description = this.tbDescription.Text.Trim();
-            aXMDRole.ReadPrivilege = int.Parse(this.tbRead.Text.Trim());
-            aXMDRole.WritePrivilege = int.Parse(this.tbWrite.Text.Trim());
-            aXMDRole.ExecPrivilege = int.Parse(this.tbExecute.Text.Trim());
-            aXMDRole.DeletePrivilege = int.Parse(this.tbDelete.Text.Trim());
+            aXMDRole.ReadPrivilege = _read;
+            aXMDRole.WritePrivilege = _write;
+            aXMDRole.ExecPrivilege = _exec;
+            aXMDRole.DeletePrivilege = _delete;
 
             MDUserRoleMgr.SaveMDRole(aXMDRole);
         }
