@@ -111,36 +111,44 @@ namespace ChineseMDS
                return;
             }
 
-            GlobalVarX.cMDUser.UserID               = sName;
-            GlobalVarX.cMDUser.EMail                = tbEMail.Text.Trim();
-            GlobalVarX.cMDUser.Password             = tbPassword.Text.Trim();
-            GlobalVarX.cMDUser.PasswordQuestion     = tbPasswordQuestion.Text.Trim();
-            GlobalVarX.cMDUser.PasswordAnswer       = tbPasswordAnswer.Text.Trim();
-            GlobalVarX.cMDUser.Phone                = tbPhone.Text.Trim();
-            GlobalVarX.cMDUser.WorkPhone            = tbWorkPhone.Text;
-            GlobalVarX.cMDUser.Address              = tbAddress.Text.Trim();
-            GlobalVarX.cMDUser.City                 = tbCity.Text.Trim();
-            GlobalVarX.cMDUser.State                = tbState.Text.Trim();
-            GlobalVarX.cMDUser.Zip                  = tbZip.Text.Trim();
-            GlobalVarX.cMDUser.FirstName            = tbFirstName.Text.Trim();
-            GlobalVarX.cMDUser.LastName             = tbLastName.Text;
-            GlobalVarX.cMDUser.Note                 = tbNote.Text;
-            GlobalVarX.cMDUser.BirthDate            = tbBirthDay.Text.ToString();
+            Com.Torvilio.User_WCF.XMDUser  aUser = GlobalVarX.cMDUser;
+
+            if(iNew==1)
+            {
+               aUser = new Com.Torvilio.User_WCF.XMDUser();
+               aUser.XParent_IDX = GlobalVarX.cMDUser.XParent_IDX;
+            }
+
+            aUser.UserID               = sName;
+            aUser.EMail                = tbEMail.Text.Trim();
+            aUser.Password             = tbPassword.Text.Trim();
+            aUser.PasswordQuestion     = tbPasswordQuestion.Text.Trim();
+            aUser.PasswordAnswer       = tbPasswordAnswer.Text.Trim();
+            aUser.Phone                = tbPhone.Text.Trim();
+            aUser.WorkPhone            = tbWorkPhone.Text;
+            aUser.Address              = tbAddress.Text.Trim();
+            aUser.City                 = tbCity.Text.Trim();
+            aUser.State                = tbState.Text.Trim();
+            aUser.Zip                  = tbZip.Text.Trim();
+            aUser.FirstName            = tbFirstName.Text.Trim();
+            aUser.LastName             = tbLastName.Text;
+            aUser.Note                 = tbNote.Text;
+            aUser.BirthDate            = tbBirthDay.Text.ToString();
             
             if( cbSex.SelectedItem != null )
             {
                ComboBoxItem  cbi = (ComboBoxItem)cbSex.SelectedItem;
 
-               GlobalVarX.cMDUser.Sex = cbi.Content.ToString();
+               aUser.Sex = cbi.Content.ToString();
             }
             else
-                GlobalVarX.cMDUser.Sex                = null;
+                aUser.Sex                = null;
 
             if(iNew==1)
-               GlobalVarX.cMDUser.IDX = -1;  // clear index
+               aUser.IDX = -1;  // clear index
 
             // Save User Data
-            MDUserRoleMgr.SaveMDUser(GlobalVarX.cMDUser);
+            MDUserRoleMgr.SaveMDUser(aUser);
 
             Close();
         }
