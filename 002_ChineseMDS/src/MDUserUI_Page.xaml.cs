@@ -168,7 +168,7 @@ namespace ChineseMDS
             cbRole.Items.Clear();
             int iSel = 0;
             WHelper.AddComboBoxItem(ref cbRole, "");
-            int i = 0;
+            int i = 1;
             foreach (XMDRole role in MDUserRoleMgr.aXMDRoleList)
             {
                 if (iRoleIDX == role.IDX)
