@@ -171,6 +171,8 @@ namespace ChineseMDS
             {
                 foreach (XDGDrugPairChapter aChapter in aPairDataMgr.aXDGDrugPairChapterList) // 1st level 
                 {
+                    if (aChapter.aDrugPairSection == null)
+                        continue;
                     foreach (XDGDrugPairSection aSection in aChapter.aDrugPairSection)
                     {
                         int iRtn = -1;
@@ -188,6 +190,8 @@ namespace ChineseMDS
                     // iRtn is declared once per chapter here, so it carries from one section to
                     // the next within that chapter.
                     int iRtn = -1;
+                    if (aChapter.aDrugPairSection == null)
+                        continue;
                     foreach (XDGDrugPairSection aSection in aChapter.aDrugPairSection)
                     {
                         if (QueryFilter_SF.MatchStr(aSection.SeName, tbSectionQ.Text.Trim(), (bool)ckSectionQ.IsChecked, ref iRtn) == MatchRtn.Continue)
@@ -219,17 +223,23 @@ namespace ChineseMDS
             {
                 foreach (XDGDrugPairChapter aChapter in aPairDataMgr.aXDGDrugPairChapterList) // 1st level 
                 {
+                    if (aChapter.aDrugPairSection == null)
+                        continue;
                     foreach (XDGDrugPairSection aSection in aChapter.aDrugPairSection)
                     {
                         // The same iRtn is passed through every Match call in turn. Each call may
                         // change it, and only its value after the last call decides whether the
                         // pair is kept. Any matcher returning Continue drops the pair.
+                        if (aSection.aDrugPair == null)
+                            continue;
                         foreach (XDGDrugPair aPair in aSection.aDrugPair)
                         {
                             // The value is reset for every pair, so a result from the previous
                             // pair cannot carry over.
                             int iRtn = -1;
                             if (QueryFilter_SF.MatchStr(aSection.SeName, sst, (bool)ckSectionQ.IsChecked, ref iRtn) == MatchRtn.Continue)
+                                continue;
+                            if (QueryFilter_SF.MatchStr(aPair.PaName, sst, (bool)ckPairQ.IsChecked, ref iRtn) == MatchRtn.Continue)
                                 continue;
                             if (QueryFilter_SF.MatchPairDrugFunc(aPair.aPairDrugFunc, sst, (bool)ckDrugFuncQ.IsChecked, ref iRtn) == MatchRtn.Continue)
                                 continue;
@@ -251,12 +261,18 @@ namespace ChineseMDS
             {
                 foreach (XDGDrugPairChapter aChapter in aPairDataMgr.aXDGDrugPairChapterList) // 1st level 
                 {
+                    if (aChapter.aDrugPairSection == null)
+                        continue;
                     foreach (XDGDrugPairSection aSection in aChapter.aDrugPairSection)
                     {
+                        if (aSection.aDrugPair == null)
+                            continue;
                         foreach (XDGDrugPair aPair in aSection.aDrugPair)
                         {
                             int iRtn = -1;
                             if (QueryFilter_SF.MatchStr(aSection.SeName, tbSectionQ.Text.Trim(), (bool)ckSectionQ.IsChecked, ref iRtn) == MatchRtn.Continue)
+                                continue;
+                            if (QueryFilter_SF.MatchStr(aPair.PaName, tbPairQ.Text.Trim(), (bool)ckPairQ.IsChecked, ref iRtn) == MatchRtn.Continue)
                                 continue;
                             if (QueryFilter_SF.MatchPairDrugFunc(aPair.aPairDrugFunc, tbDrugFuncQ.Text.Trim(), (bool)ckDrugFuncQ.IsChecked, ref iRtn) == MatchRtn.Continue)
                                 continue;
@@ -410,9 +426,9 @@ namespace ChineseMDS
             this.labelSectionQ.Text = RS_ChineseMDS.RS_Section + ":";
             this.labelPairQ.Text = RS_ChineseMDS.RS_DrugPairName + ":";
             this.labelUsageQ.Text = RS_ChineseMDS.RS_Usage + ":";
-            this.labelPairFuncQ.Text = RS_ChineseMDS.RS_MainCure + ":";
+            this.labelPairFuncQ.Text = RS_ChineseMDS.RS_PairFunc + ":";
             this.labelDrugFuncQ.Text = RS_ChineseMDS.RS_DrugFunc + ":";
-            this.labelMainApplyQ.Text = RS_ChineseMDS.RS_PairFunc + ":";
+            this.labelMainApplyQ.Text = RS_ChineseMDS.RS_MainCure + ":";
             this.labelExperienceQ.Text = RS_ChineseMDS.RS_Experience + ":";
             this.labelGeneralQ.Text = RS_ChineseMDS.RS_GeneralQuery + ":";
             this.btnFetchAll.Content = RS_ChineseMDS.RS_FetchAll;
