@@ -81,9 +81,9 @@ namespace ChineseMDS
         // Get
         public void XMDPatient_GetByFilter(int ID,string sName,string sSex,int iBegAge, int iEndAge, int iBegIdx, int iCurrent)
         {
-            // The row count shown in the tooltip comes from the result stored in MDPatientDataMgr.
-            MDPatientDataMgr.aXMDPatientList = WelnoLio.CoreBT.BPXMDPatientMgr.FindByFilter(ID, sName, sSex, iBegAge, iEndAge, iBegIdx, iCurrent);
-            nPatientCount=MDPatientDataMgr.aXMDPatientList.Count;
+            // The row count shown in the tooltip comes from the result stored in this page's list.
+            aXMDPatientList = WelnoLio.CoreBT.BPXMDPatientMgr.FindByFilter(ID, sName, sSex, iBegAge, iEndAge, iBegIdx, iCurrent);
+            nPatientCount=aXMDPatientList.Count;
             ToolTipService.SetToolTip(tbFilter, "Total Patient: " + nPatientCount.ToString());
             ShowXMDPatientList(lvPatientList);
         }
