@@ -652,6 +652,8 @@ namespace ChineseMDS
                 }
                 lvComponent.ItemsSource = strRow;
             }
+            else
+                lvComponent.ItemsSource = null;
             //4.處方解釋
             if(  aPrescriptionDataMgr.aXPBPrescribePrescrip.aPrescribeExplain != null)
             {
@@ -763,6 +765,8 @@ namespace ChineseMDS
                 }
                 lvPrescribeCompare.ItemsSource = strRow;
             }
+            else
+                lvPrescribeCompare.ItemsSource = null;
             //===========
             if (aPrescriptionDataMgr.aXPBPrescribePrescrip.aPrescribeTableCompare != null)
             {
@@ -803,6 +807,8 @@ namespace ChineseMDS
                 }
                 lvPrescribeTableCompare.ItemsSource = strRow;
             }
+            else
+                lvPrescribeTableCompare.ItemsSource = null;
             //===========
             if (aPrescriptionDataMgr.aXPBPrescribePrescrip.aPrescribeCureStudy != null)
             {
@@ -830,6 +836,8 @@ namespace ChineseMDS
                 }
                 lvPrescribeCureStudy.ItemsSource = strRow; 
             }
+            else
+                lvPrescribeCureStudy.ItemsSource = null;
 
             //===========
             //8.經文使用註解
@@ -870,6 +878,8 @@ namespace ChineseMDS
                 }
                 lvApplyCustomerize.ItemsSource = strRow;
             }
+            else
+                lvApplyCustomerize.ItemsSource = null;
             tbOrigCureContent.Text = "";
             if (aPrescriptionDataMgr.aXPBPrescribePrescrip.aPrescribeOrigCure != null)
             {
@@ -1101,8 +1111,8 @@ namespace ChineseMDS
         private void ClearAllFields()
         {
             // Only text fields and the picture file list are cleared here. Grid item sources keep
-            // their rows until a Show method assigns a new list, and that happens only when the
-            // matching collection is non-null.
+            // their rows until a Show method assigns a new list; the prescription grids are
+            // emptied when the matching collection is null.
             tbAdapt.Text = ""; tbAdaptApplyType.Text = ""; tbApplyAttention.Text = ""; tbApplyCurrentApply.Text = "";
             tbApplyUseNote.Text = ""; tbAvoidApply.Text = ""; tbChAdapt.Text = ""; tbChapName.Text = "";
             tbChapter.Text = ""; tbChAvoidApplyX.Text = ""; tbChCureMethod.Text = ""; tbChCureMethodX.Text = "";
@@ -1215,6 +1225,8 @@ namespace ChineseMDS
         private void lvPrescribeCompare_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (GlobalVarX.tp.iSelectAble == 0 || lvPrescribeCompare.SelectedItem == null)
+                return;
+            if (aPrescriptionDataMgr.aXPBPrescribePrescrip == null || aPrescriptionDataMgr.aXPBPrescribePrescrip.aPrescribeCompare == null)
                 return;
             // The boxes are cleared first, so they stay empty when no entry matches the selected
             // IDX.
