@@ -22,10 +22,11 @@ namespace ChineseMDS
         /// </summary>
         public static bool MatchDgChDefinition(ObservableCollection<XDGDgChDefinition> aList, string sFilter)
         {
-            // There is no null guard, so the list must not be null. An empty list gives false.
+            // A null or empty list gives false.
             // IndexOf is culture-sensitive and case-sensitive. An empty filter matches at index 0,
             // so any non-empty list gives true.
             bool isY = false;
+            if (aList == null) return false;
             foreach (XDGDgChDefinition aRow in aList)
             {
                 // Tags are stripped before comparing, so markup in the stored value cannot block
@@ -45,9 +46,9 @@ namespace ChineseMDS
         /// </summary>
         public static bool MatchDgChCharacter(ObservableCollection<XDGDgChCharacter> aList, string sFilter)
         {
-            // The list must not be null. An empty list gives false, and an empty filter matches
-            // any row.
+            // A null or empty list gives false, and an empty filter matches any row.
             bool isY = false;
+            if (aList == null) return false;
             foreach (XDGDgChCharacter aRow in aList)
             {
                 if (XStr.RemoveDBTag(aRow.ChCharacter_Value).IndexOf(sFilter) >= 0)
@@ -65,9 +66,9 @@ namespace ChineseMDS
         /// </summary>
         public static bool MatchDgChApply(ObservableCollection<XDGDgChApply> aList, string sFilter)
         {
-            // The list must not be null. An empty list gives false, and an empty filter matches
-            // any row.
+            // A null or empty list gives false, and an empty filter matches any row.
             bool isY = false;
+            if (aList == null) return false;
             foreach (XDGDgChApply aRow in aList)
             {
                 if (XStr.RemoveDBTag(aRow.ChApply_Value).IndexOf(sFilter) >= 0)
@@ -85,9 +86,9 @@ namespace ChineseMDS
         /// </summary>
         public static bool MatchDgChAvoidApply(ObservableCollection<XDGDgChAvoidApply> aList, string sFilter)
         {
-            // The list must not be null. An empty list gives false, and an empty filter matches
-            // any row.
+            // A null or empty list gives false, and an empty filter matches any row.
             bool isY = false;
+            if (aList == null) return false;
             foreach (XDGDgChAvoidApply aRow in aList)
             {
                 if (XStr.RemoveDBTag(aRow.ChAvoidApply_Value).IndexOf(sFilter) >= 0)
@@ -105,9 +106,9 @@ namespace ChineseMDS
         /// </summary>
         public static bool MatchDgChCurrentStudy(ObservableCollection<XDGDgChCurrentStudy> aList, string sFilter)
         {
-            // The list must not be null. An empty list gives false, and an empty filter matches
-            // any row.
+            // A null or empty list gives false, and an empty filter matches any row.
             bool isY = false;
+            if (aList == null) return false;
             foreach (XDGDgChCurrentStudy aRow in aList)
             {
                 if (XStr.RemoveDBTag(aRow.ChCurrentStudy_Value).IndexOf(sFilter) >= 0)
@@ -125,9 +126,9 @@ namespace ChineseMDS
         /// </summary>
         public static bool MatchDgSeCharacter(ObservableCollection<XDGDgSeCharacter> aList, string sFilter)
         {
-            // The list must not be null. An empty list gives false, and an empty filter matches
-            // any row.
+            // A null or empty list gives false, and an empty filter matches any row.
             bool isY = false;
+            if (aList == null) return false;
             foreach (XDGDgSeCharacter aRow in aList)
             {
                 if (XStr.RemoveDBTag(aRow.SeCharacter_Value).IndexOf(sFilter) >= 0)
@@ -334,7 +335,8 @@ namespace ChineseMDS
             , ref int ifind)
         {
             bool isY = false;
-            if (string.IsNullOrEmpty(sChem) | (aList == null)) return MatchRtn.DoNothing;
+            if ((string.IsNullOrEmpty(sChem) & string.IsNullOrEmpty(sWork) & string.IsNullOrEmpty(sReport)
+                & string.IsNullOrEmpty(sReaction)) | (aList == null)) return MatchRtn.DoNothing;
 
             foreach (XDGDrugResearch aRow in aList)
             {
@@ -348,7 +350,7 @@ namespace ChineseMDS
                 }
                 if (!string.IsNullOrEmpty(sWork))
                 {
-                    if (XStr.RemoveDBTag(aRow.DrChem).IndexOf(sWork) > -1)
+                    if (XStr.RemoveDBTag(aRow.DrWork).IndexOf(sWork) > -1)
                     {
                         if (!iWork) isY = true;
                         break;
@@ -356,7 +358,7 @@ namespace ChineseMDS
                 }
                 if (!string.IsNullOrEmpty(sReport))
                 {
-                    if (XStr.RemoveDBTag(aRow.DrChem).IndexOf(sReport) > -1)
+                    if (XStr.RemoveDBTag(aRow.DrReport).IndexOf(sReport) > -1)
                     {
                         if (!iReport) isY = true;
                         break;
@@ -364,7 +366,7 @@ namespace ChineseMDS
                 }
                 if (!string.IsNullOrEmpty(sReaction))
                 {
-                    if (XStr.RemoveDBTag(aRow.DrChem).IndexOf(sReaction) > -1)
+                    if (XStr.RemoveDBTag(aRow.DrReaction).IndexOf(sReaction) > -1)
                     {
                         if (!iReaction) isY = true;
                         break;
