@@ -127,6 +127,7 @@ namespace ChineseMDS
           
             // Cleared before filling so switching chapters does not mix drug lists.
             this.cbDrugList.Items.Clear();
+            if (aReasonDataMgr.aXDGDrugReasonChapter.aDrugReasonDrug != null)
             foreach (XDGDrugReasonDrug ac in aReasonDataMgr.aXDGDrugReasonChapter.aDrugReasonDrug)
             {
                 // Items read "IDX: name", e.g. "12: name"; cbDrugList_SelectedIndexChanged splits
