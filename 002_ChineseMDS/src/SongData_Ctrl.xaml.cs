@@ -134,6 +134,7 @@ namespace ChineseMDS
             // Copied into a new list so SetupLVDrugList receives a plain List whatever collection
             // type aSongDataMgr.aXDGSongChapter.aSongDrug is.
             List<Com.Torvilio.Song_WCF.XDGSongDrug> tmp = new List<Com.Torvilio.Song_WCF.XDGSongDrug>();
+            if (aSongDataMgr.aXDGSongChapter.aSongDrug != null)
             foreach (Com.Torvilio.Song_WCF.XDGSongDrug aXDGSongDrug in aSongDataMgr.aXDGSongChapter.aSongDrug)
             {
                 tmp.Add(aXDGSongDrug);
