@@ -182,6 +182,7 @@ namespace ChineseMDS
                         if (s < 0) s = 0;
                         this.axMPlayW.Position = TimeSpan.FromSeconds(s);
 
+                        SetTimer();
                         this.axMPlayW.Play();
                         this.CurrentState = MediaState.Playing;
                     }
@@ -198,6 +199,7 @@ namespace ChineseMDS
                         if (s > this.axMPlayW.NaturalDuration.TimeSpan.TotalSeconds) s = this.axMPlayW.NaturalDuration.TimeSpan.TotalSeconds;
                         this.axMPlayW.Position = TimeSpan.FromSeconds(s);
 
+                        SetTimer();
                         this.axMPlayW.Play();
                         this.CurrentState = MediaState.Playing;
                     }
