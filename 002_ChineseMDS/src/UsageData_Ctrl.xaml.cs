@@ -363,6 +363,7 @@ namespace ChineseMDS
             lbUsageClass.Items.Clear();
             lvUsageDrug.ItemsSource = null;
             int i = 0;
+            if (aUsageDataMgr.aXDGDrugUsageSection.aDrugUsageClass != null)
             foreach (XDGDrugUsageClass aClass in aUsageDataMgr.aXDGDrugUsageSection.aDrugUsageClass)
             {
                 WHelper.AddListBoxItem(ref lbUsageClass, aClass.IDX + ": " + aClass.ClTag + ": " + aClass.ClName, aClass);
@@ -620,10 +621,10 @@ namespace ChineseMDS
             aUsageDataMgr.aXDGDrugUsageSection = aUsageDataMgr.FindUsageSection(iIdx);
             if (aUsageDataMgr.aXDGDrugUsageSection != null)
             {
-                // Only the first class of the section is taken, without a count check. A section
-                // whose class list is empty or null throws here, unlike XShowSectionByIdx, which
-                // checks both.
-                aUsageDataMgr.aXDGDrugUsageClass = aUsageDataMgr.aXDGDrugUsageSection.aDrugUsageClass[0];
+                // The first class of the section becomes current only when the class list is
+                // non-empty. The section is shown either way, unlike XShowSectionByIdx.
+                if (aUsageDataMgr.aXDGDrugUsageSection.aDrugUsageClass != null && aUsageDataMgr.aXDGDrugUsageSection.aDrugUsageClass.Count > 0)
+                    aUsageDataMgr.aXDGDrugUsageClass = aUsageDataMgr.aXDGDrugUsageSection.aDrugUsageClass[0];
                 this.ShowDGDrugUsageSectionUI(GlobalVarX.tp.iAddTrack);
             }
         }
