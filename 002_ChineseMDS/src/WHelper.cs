@@ -683,8 +683,7 @@ namespace ChineseMDS
                 s1 = GlobalVarX.AppDirectory + "Temp\\"+sFileName;
                 if (File.Exists(s1))
                 {
-                    // A file already in the temp folder plays at once with no download, so a
-                    // partial file left by an earlier failed download is played as it stands.
+                    // A file already in the temp folder plays at once with no download.
                     PlayVideo(s1);
                 }
                 else
@@ -729,9 +728,7 @@ namespace ChineseMDS
             // The target path travels on the WebClient itself through its QueryString, so each
             // completed download plays its own file even when several downloads were started.
             string sFile = (string)((WebClient)sender).QueryString["sTempFileX"];
-            // PlayVideo runs before the cancel and error checks, so a cancelled or failed download
-            // is still handed to the player as if it had finished.
-            PlayVideo(sFile);
+            // A cancelled or failed download is removed and reported instead of being played.
             if (e.Cancelled)
             {
                 Console.WriteLine("File download cancelled.");
@@ -741,6 +738,14 @@ namespace ChineseMDS
             {
                 Console.WriteLine(e.Error.ToString());
             }
+            if (e.Cancelled || e.Error != null)
+            {
+                File.Delete(sFile);
+                aVideoCtrl.gLoad.Visibility = Visibility.Hidden;
+                MessageBox.Show("The video could not be downloaded.");
+                return;
+            }
+            PlayVideo(sFile);
         }
         public void PlayVideo(string sFile)
         {
