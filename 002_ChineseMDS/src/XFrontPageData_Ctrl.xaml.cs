@@ -126,6 +126,8 @@ namespace ChineseMDS
             tbPPictureFile.Text = aXFrontPage.PictureFileName;
             tbPVideoFile.Text = aXFrontPage.VideoFileName;
             tbContent.Text = aXFrontPage.Content;
+            tbAuthor.Text = aXFrontPage.Author;
+            tbPublisher.Text = aXFrontPage.Publisher;
             GlobalVarX.tp.iSelectAble = 1;
         }
 
@@ -138,9 +140,8 @@ namespace ChineseMDS
             string[] sray = cbi.Content.ToString().Split(new char[] { ':' });
             // int.Parse throws if the item text does not start with a number.
             int cateidx = int.Parse(sray[0]);
-            // The parsed number is a category IDX but is looked up among page IDXs, and the result
-            // may be null.
-            aXFrontPage = oFindXMDXFrontPageByIDX(cateidx);
+            // The parsed number is a category IDX and becomes the parent of the edited page.
+            if (aXFrontPage != null) aXFrontPage.XParent_IDX = cateidx;
 
             if (pParentDisplay != null) pParentDisplay(aXFrontPage);
 
