@@ -41,8 +41,9 @@ namespace ChineseMDS {
             try {
                 // The cache must be set before Load adds any pages.
                 FrontPageFlow.Cache = new ThumbnailManager( GlobalVarX.CoverFlowClean );
-                Load("CoverFlow");//Load Home Cover Flow
+                if ( FrontPageFlow.Count == 0 ) Load("CoverFlow");//Load Home Cover Flow
         
+                timer.Tick -= timer_Tick;
                 timer.Tick += new EventHandler(timer_Tick);
                 // CoverFlowTime is in seconds, so a value of 5 gives a 5000 ms interval; zero
                 // makes the interval zero.
