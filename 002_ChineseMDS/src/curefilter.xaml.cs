@@ -18,6 +18,7 @@ namespace ChineseMDS
         public string sFilter = string.Empty;
         public ObservableCollection<XQueryFilter> aQueryFilterList = new ObservableCollection<XQueryFilter>();
         public XQueryFilter aQueryFilter = new XQueryFilter();
+        private bool bSaved = false;
 
         public CureFilter()
         {
@@ -90,6 +91,7 @@ namespace ChineseMDS
 
         private void Save()
         {
+            bSaved = false;
             // An empty name stops the save. A name made only of spaces passes this check and is
             // then trimmed to empty by MakeQueryFilter.
             if (tbQQName.Text == "") MessageBox.Show("Must give the Query Filter Name");
@@ -100,6 +102,7 @@ namespace ChineseMDS
                 aQueryFilter = MakeQueryFilter();
                 if (QueryFilter_SF.SaveQueryFilter2("MDCure", aQueryFilter.QName, aQueryFilter.QString, aQueryFilter.AndOr, aQueryFilter))
                 {
+                    bSaved = true;
                     // The combo is rebuilt only when the save reports success, so a failed save
                     // leaves the old list showing.
                     ShowQueryList();
@@ -300,9 +303,10 @@ namespace ChineseMDS
 
         private void btnQOk_Click(object sender, RoutedEventArgs e)
         {
-            // Save() can show a message or fail without signalling it, and the dialog still closes
-            // with DialogResult true.
+            // The dialog closes with DialogResult true only when Save() stored the filter;
+            // otherwise it stays open.
             Save();
+            if (!bSaved) return;
             this.DialogResult = true;
             this.Close();
         }
