@@ -45,18 +45,17 @@ namespace ChineseMDS
         }
 
         /// <summary>
-        /// The index check guards against SelectedIndex being -1, which happens when a search finds
-        /// nothing or the list is cleared.
+        /// The selected row's own entry is shown, whatever the grid's sort order; nothing is shown
+        /// when no row is selected, which happens when a search finds nothing.
         /// </summary>
         private void dgPictureFileW_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // The grid index is used directly as a list index, which holds only while the grid
-            // shows the list unsorted and unfiltered.
-            if (dgPictureFileW.SelectedIndex >= 0 && dgPictureFileW.SelectedIndex < aFileList.Count)
+            XFILECNT aItem = dgPictureFileW.SelectedItem as XFILECNT;
+            if (aItem != null)
             {               
-                labelVName.Content = RS_ChineseMDS.RS_Name + ": " + aFileList[dgPictureFileW.SelectedIndex].sName;
-                labelVType.Content = RS_ChineseMDS.RS_Type + ": " + aFileList[dgPictureFileW.SelectedIndex].sType;
-                SetPictureFile(aFileList[dgPictureFileW.SelectedIndex].sFile);
+                labelVName.Content = RS_ChineseMDS.RS_Name + ": " + aItem.sName;
+                labelVType.Content = RS_ChineseMDS.RS_Type + ": " + aItem.sType;
+                SetPictureFile(aItem.sFile);
             }
         }
 
@@ -104,11 +103,14 @@ namespace ChineseMDS
             // top.
             if (iSelectedIndex < 0) iSelectedIndex = 0;
             int idx = -1;
-            for (int i = iSelectedIndex; i < aFileList.Count; i++)
+            if (aFileList == null) return idx;
+            for (int i = iSelectedIndex; i < dgPictureFileW.Items.Count; i++)
             {
-                if (aFileList[i].sType.ToUpper().IndexOf(sfilter) >= 0 ||
-                    aFileList[i].sName.ToUpper().IndexOf(sfilter) >= 0 ||
-                    aFileList[i].sFile.ToUpper().IndexOf(sfilter) >= 0)
+                XFILECNT aItem = dgPictureFileW.Items[i] as XFILECNT;
+                if (aItem == null) continue;
+                if (aItem.sType.ToUpper().IndexOf(sfilter) >= 0 ||
+                    aItem.sName.ToUpper().IndexOf(sfilter) >= 0 ||
+                    aItem.sFile.ToUpper().IndexOf(sfilter) >= 0)
                 {
                     idx = i; break;
                 }
@@ -117,8 +119,8 @@ namespace ChineseMDS
             // When nothing matches, idx stays -1 and the selection is cleared, so the next search
             // starts again from the top.
             dgPictureFileW.SelectedIndex = idx;
-            if (idx >= 0 && idx < aFileList.Count)
-                dgPictureFileW.ScrollIntoView(aFileList[idx]);
+            if (idx >= 0 && idx < dgPictureFileW.Items.Count)
+                dgPictureFileW.ScrollIntoView(dgPictureFileW.Items[idx]);
 
             return idx;
         }
@@ -152,7 +154,7 @@ namespace ChineseMDS
                         if (iSelectedIndex >= 0 && iSelectedIndex < aFileList.Count)
                         {
                             dgPictureFileW.SelectedIndex = iSelectedIndex;
-                            dgPictureFileW.ScrollIntoView(aFileList[iSelectedIndex]);
+                            dgPictureFileW.ScrollIntoView(dgPictureFileW.Items[iSelectedIndex]);
                         }
                     }; break;
                 case "btnNext":
@@ -163,7 +165,7 @@ namespace ChineseMDS
                         if (iSelectedIndex >= 0 && iSelectedIndex < aFileList.Count)
                         {
                             dgPictureFileW.SelectedIndex = iSelectedIndex;
-                            dgPictureFileW.ScrollIntoView(aFileList[iSelectedIndex]);
+                            dgPictureFileW.ScrollIntoView(dgPictureFileW.Items[iSelectedIndex]);
                         }
                         
                     }; break;
