@@ -169,16 +169,16 @@ namespace ChineseMDS
                         // Each MatchStr call can update ik. A prescription is kept only if no
                         // check returns Continue and ik ends up equal to 1.
                         int ik = 0;
-                        if (QueryFilter_SF.MatchStr(aPrescribePrescrip.PrName, tbNameQ.Text.Trim(), (bool)ckNameQ.IsChecked, ref ik) == MatchRtn.Continue) continue;
-                        if (QueryFilter_SF.MatchStr(aPrescribePrescrip.PrSong, tbSongQ.Text.Trim(), (bool)ckSongQ.IsChecked, ref ik) == MatchRtn.Continue) continue;
-                        if (QueryFilter_SF.MatchStr(aPrescribePrescrip.PrUseMethod, tbUseMethodQ.Text.Trim(), (bool)ckUseMethodQ.IsChecked, ref ik) == MatchRtn.Continue) continue;
-                        if (QueryFilter_SF.MatchStr(aPrescribePrescrip.PrFunctionality, tbFunctionalityQ.Text.Trim(), (bool)ckFunctionalityQ.IsChecked, ref ik) == MatchRtn.Continue) continue;
-                        if (QueryFilter_SF.MatchStr(aPrescribePrescrip.PrMainApply, tbMainApplyQ.Text.Trim(), (bool)ckMainApplyQ.IsChecked, ref ik) == MatchRtn.Continue) continue;
-                        if (QueryFilter_SF.MatchPrescribeComponent2(aPrescribePrescrip.aPrescribeComponent, tbComponentQ.Text.Trim(), (bool)ckComponentQ.IsChecked, ref ik) == MatchRtn.Continue) continue;
-                        if (QueryFilter_SF.MatchPrescribeExplain2(aPrescribePrescrip.aPrescribeExplain, tbExplainQ.Text.Trim(), (bool)ckExplainQ.IsChecked, ref ik) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchStr(aPrescribePrescrip.PrName, tbNameQ.Text.Trim(), ckNameQ.IsChecked.GetValueOrDefault(), ref ik) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchStr(aPrescribePrescrip.PrSong, tbSongQ.Text.Trim(), ckSongQ.IsChecked.GetValueOrDefault(), ref ik) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchStr(aPrescribePrescrip.PrUseMethod, tbUseMethodQ.Text.Trim(), ckUseMethodQ.IsChecked.GetValueOrDefault(), ref ik) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchStr(aPrescribePrescrip.PrFunctionality, tbFunctionalityQ.Text.Trim(), ckFunctionalityQ.IsChecked.GetValueOrDefault(), ref ik) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchStr(aPrescribePrescrip.PrMainApply, tbMainApplyQ.Text.Trim(), ckMainApplyQ.IsChecked.GetValueOrDefault(), ref ik) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchPrescribeComponent2(aPrescribePrescrip.aPrescribeComponent, tbComponentQ.Text.Trim(), ckComponentQ.IsChecked.GetValueOrDefault(), ref ik) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchPrescribeExplain2(aPrescribePrescrip.aPrescribeExplain, tbExplainQ.Text.Trim(), ckExplainQ.IsChecked.GetValueOrDefault(), ref ik) == MatchRtn.Continue) continue;
                         // The warning box is matched against the cure-apply collection, not a
                         // warning field.
-                        if (QueryFilter_SF.MatchPrescribeCureApply2(aPrescribePrescrip.aPrescribeCureApply, tbUseWarningQ.Text.Trim(), (bool)ckUseWarningQ.IsChecked, ref ik) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchPrescribeCureApply2(aPrescribePrescrip.aPrescribeCureApply, tbUseWarningQ.Text.Trim(), ckUseWarningQ.IsChecked.GetValueOrDefault(), ref ik) == MatchRtn.Continue) continue;
                         if (ik == 1)
                         {
                             if (!aPrescribePrescripListMatch.Contains(aPrescribePrescrip)) aPrescribePrescripListMatch.Add(aPrescribePrescrip);
