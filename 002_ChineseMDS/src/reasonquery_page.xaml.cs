@@ -58,7 +58,7 @@ namespace ChineseMDS
 			if (iall == 1)
 			{
 				// Fetch-all lists each chapter followed by its drugs. Drug lines here carry the
-				// chapter's IDX, while QueryFetchReasonDrug writes the drug's own IDX.
+				// drug's own IDX, as QueryFetchReasonDrug writes.
 				foreach (XDGDrugReasonChapter aC in aReasonDataMgr.aXDGDrugReasonChapterList)
 				{
 					WHelper.AddListBoxItem(ref lbResultList, "0: " + aC.IDX.ToString() + ": " + RS_ChineseMDS.RS_Chapter + ": " + aC.ChName, true);
@@ -66,7 +66,7 @@ namespace ChineseMDS
 					if (aC.aDrugReasonDrug == null) continue;
 					foreach (XDGDrugReasonDrug g in aC.aDrugReasonDrug)
 					{
-						WHelper.AddListBoxItem(ref lbResultList, "1: " + aC.IDX.ToString() + ": " + RS_ChineseMDS.RS_Drug + ": " + g.DgName, true);
+						WHelper.AddListBoxItem(ref lbResultList, "1: " + g.IDX.ToString() + ": " + RS_ChineseMDS.RS_Drug + ": " + g.DgName, true);
 					}
 				}
 			}
