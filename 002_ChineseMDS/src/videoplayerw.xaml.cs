@@ -41,16 +41,17 @@ namespace ChineseMDS
         }
 
         /// <summary>
-        /// SelectedItem being non-null means SelectedIndex is within range, and that index is used
-        /// into aFileList on the basis that the grid order matches the list.
+        /// The selected row's own entry is the one whose details are shown and whose video is
+        /// played, whatever the grid's sort order.
         /// </summary>
         private void dgVideoFileW_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (dgVideoFileW.SelectedItem != null)
+            XFILECNT aItem = dgVideoFileW.SelectedItem as XFILECNT;
+            if (aItem != null)
             {               
-                labelVName.Content = RS_ChineseMDS.RS_Name + ": " + aFileList[dgVideoFileW.SelectedIndex].sName;
-                labelVType.Content = RS_ChineseMDS.RS_Type + ": " + aFileList[dgVideoFileW.SelectedIndex].sType;
-                SetVideoFile(aFileList[dgVideoFileW.SelectedIndex].sFile);
+                labelVName.Content = RS_ChineseMDS.RS_Name + ": " + aItem.sName;
+                labelVType.Content = RS_ChineseMDS.RS_Type + ": " + aItem.sType;
+                SetVideoFile(aItem.sFile);
             }
         }
 
@@ -103,19 +104,22 @@ namespace ChineseMDS
             iSelectedIndex++;
             if (iSelectedIndex < 0) iSelectedIndex = 0;
             int idx = -1;
-            for (int i = iSelectedIndex; i < aFileList.Count; i++)
+            for (int i = iSelectedIndex; i < dgVideoFileW.Items.Count; i++)
             {
-                if (aFileList[i].sType.ToUpper().IndexOf(sfilter) >= 0 ||
-                    aFileList[i].sName.ToUpper().IndexOf(sfilter) >= 0 ||
-                    aFileList[i].sFile.ToUpper().IndexOf(sfilter) >= 0)
+                object oItem = dgVideoFileW.Items[i];
+                if (!(oItem is XFILECNT)) continue;
+                XFILECNT aItem = (XFILECNT)oItem;
+                if (aItem.sType.ToUpper().IndexOf(sfilter) >= 0 ||
+                    aItem.sName.ToUpper().IndexOf(sfilter) >= 0 ||
+                    aItem.sFile.ToUpper().IndexOf(sfilter) >= 0)
                 {
                     idx = i; break;
                 }
             }
 
             dgVideoFileW.SelectedIndex = idx;
-            if (idx >= 0 && idx < aFileList.Count)
-                dgVideoFileW.ScrollIntoView(aFileList[idx]);
+            if (idx >= 0 && idx < dgVideoFileW.Items.Count)
+                dgVideoFileW.ScrollIntoView(dgVideoFileW.Items[idx]);
 
             return idx;
         }
@@ -144,7 +148,7 @@ namespace ChineseMDS
                         if (iSelectedIndex >= 0 && iSelectedIndex < aFileList.Count)
                         {
                             dgVideoFileW.SelectedIndex = iSelectedIndex;
-                            dgVideoFileW.ScrollIntoView(aFileList[iSelectedIndex]);
+                            dgVideoFileW.ScrollIntoView(dgVideoFileW.Items[iSelectedIndex]);
                         }
                     }; break;
                 case "btnNext":
@@ -156,7 +160,7 @@ namespace ChineseMDS
                         if (iSelectedIndex >= 0 && iSelectedIndex < aFileList.Count)
                         {
                             dgVideoFileW.SelectedIndex = iSelectedIndex;
-                            dgVideoFileW.ScrollIntoView(aFileList[iSelectedIndex]);
+                            dgVideoFileW.ScrollIntoView(dgVideoFileW.Items[iSelectedIndex]);
                         }
                         
                     }; break;
