@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
+using System.Security;
 using Com.Torvilio.XHelper;
 using Com.Torvilio.MDGlobal;
 
@@ -132,29 +133,29 @@ namespace Com.Torvilio.Acupuncture
             // Null fields are left out entirely. An empty string still produces an attribute with
             // an empty value.
             if (JixName != null)
-                strX += "JixName='" + this.JixName + "' ";
+                strX += "JixName='" + SecurityElement.Escape(this.JixName) + "' ";
             if (JixCirculate != null)
-                strX += "JixCirculate='" + this.JixCirculate + "' ";
+                strX += "JixCirculate='" + SecurityElement.Escape(this.JixCirculate) + "' ";
             if (JixBasePoint != null)
-                strX += "JixBasePoint='" + this.JixBasePoint + "' ";
+                strX += "JixBasePoint='" + SecurityElement.Escape(this.JixBasePoint) + "' ";
             if (JixJoinPoint != null)
-                strX += "JixJoinPoint='" + this.JixJoinPoint + "' ";
+                strX += "JixJoinPoint='" + SecurityElement.Escape(this.JixJoinPoint) + "' ";
             if (JixFootNote != null)
-                strX += "JixFootNote='" + this.JixFootNote + "' ";
+                strX += "JixFootNote='" + SecurityElement.Escape(this.JixFootNote) + "' ";
             if (JixExplain != null)
-                strX += "JixExplain='" + this.JixExplain + "' ";
+                strX += "JixExplain='" + SecurityElement.Escape(this.JixExplain) + "' ";
             if (JixSymptom != null)
-                strX += "JixSymptom='" + this.JixSymptom + "' ";
+                strX += "JixSymptom='" + SecurityElement.Escape(this.JixSymptom) + "' ";
             if (JixFootNote2 != null)
-                strX += "JixFootNote2='" + this.JixFootNote2 + "' ";
+                strX += "JixFootNote2='" + SecurityElement.Escape(this.JixFootNote2) + "' ";
             if (JixExplain2 != null)
-                strX += "JixExplain2='" + this.JixExplain2 + "' ";
+                strX += "JixExplain2='" + SecurityElement.Escape(this.JixExplain2) + "' ";
             if (JixNote != null)
-                strX += "JixNote='" + this.JixNote + "' ";
+                strX += "JixNote='" + SecurityElement.Escape(this.JixNote) + "' ";
             if (JixPictureFile != null)
-                strX += "JixPictureFile='" + this.JixPictureFile + "' ";
+                strX += "JixPictureFile='" + SecurityElement.Escape(this.JixPictureFile) + "' ";
             if (JixVideoFile != null)
-                strX += "JixVideoFile='" + this.JixVideoFile + "' ";
+                strX += "JixVideoFile='" + SecurityElement.Escape(this.JixVideoFile) + "' ";
 
             strX += "/>";
 
@@ -385,8 +386,7 @@ namespace Com.Torvilio.Acupuncture
             return iPost;
         }
         /// <summary>
-        /// Works on this.IDX, this.XCurrent and this.XStatus. The arguments iIDX, iCurrent and
-        /// iStatus are not sent. iIDX only decides whether anything runs: a value of 0 or less
+        /// Sends iIDX, iCurrent and iStatus to the procedure. An iIDX of 0 or less
         /// returns 0 without calling the procedure.
         /// </summary>
         public int CopyDB(string connStr, int iIDX, int iCurrent, int iStatus)
@@ -403,17 +403,17 @@ namespace Com.Torvilio.Acupuncture
 
             // IDX
             SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            parameterIDX.Value = this.IDX;
+            parameterIDX.Value = iIDX;
             myCommand.Parameters.Add(parameterIDX);
 
             // XCurrent
             SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            parameterXCurrent.Value = this.XCurrent;
+            parameterXCurrent.Value = iCurrent;
             myCommand.Parameters.Add(parameterXCurrent);
 
             // XStatus
             SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            parameterXStatus.Value = this.XStatus;
+            parameterXStatus.Value = iStatus;
             myCommand.Parameters.Add(parameterXStatus);
 
             // Execute the command
@@ -427,8 +427,8 @@ namespace Com.Torvilio.Acupuncture
         }
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
-            string myQuery = "SELECT * from [AcuPathEachJin] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() +
-                " AND [JinName] = N'" + (sName ?? "").Replace("'", "''") + "' AND [JinCirculate] = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+            string myQuery = "SELECT * from [AcuPathEachJix] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() +
+                " AND [JixName] = N'" + (sName ?? "").Replace("'", "''") + "' AND [JixCirculate] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
             ACAcuPathEachJix aP = new ACAcuPathEachJix();
             aP.GetDBbySql(connStr, myQuery, 0, -1);
             return aP.IDX;
@@ -908,7 +908,7 @@ namespace Com.Torvilio.Acupuncture
             myQuery += " AcuPathEachJix.IDX,AcuPathEachJix.XSource_IDX,AcuPathEachJix.XParent_IDX,AcuPathEachJix.XParent_TBL,AcuPathEachJix.XParent_OBJ,AcuPathEachJix.XCreateTime,AcuPathEachJix.XTime,AcuPathEachJix.XOwner,AcuPathEachJix.XReadPrvg,AcuPathEachJix.XWritePrvg,AcuPathEachJix.XCurrent,AcuPathEachJix.XStatus,AcuPathEachJix.JixName from AcuPathEachJix WHERE XCurrent = 1 ";if (sFilter != null && sFilter != "")
                 myQuery += sFilter + " AND AcuPathEachJix.XCurrent = 1";
             else
-                myQuery += " WHERE AcuPathEachJix.XCurrent = 1";
+                myQuery += " AND AcuPathEachJix.XCurrent = 1";
 
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
@@ -1184,7 +1184,7 @@ namespace Com.Torvilio.Acupuncture
         /// </summary>
         public void FindByJixName(string connStr, string sValue, int iSource, ArrayList aList)
         {
-            string myQuery = "SELECT IDX from AcuPathEachJix where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND JixName = '" + (sValue ?? "").Replace("'", "''") + "'";
+            string myQuery = "SELECT IDX from AcuPathEachJix where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND JixName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
@@ -1208,7 +1208,7 @@ namespace Com.Torvilio.Acupuncture
         {
             string myQuery = "SELECT * from AcuPathEachJix where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() +
                 (iParent >0 ? string.Format(" AND XParent_IDX=" + iParent.ToString() + "") : "")  +
-                " AND JixName = '" + (sValue ?? "").Replace("'", "''") + "'";
+                " AND JixName = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, myQuery, 0,-1);
         }
 
@@ -1389,18 +1389,18 @@ namespace Com.Torvilio.Acupuncture
 
             strX += "<P class=\"MsoNormal\"><span>" + strS + "<b>*AcuPathEachJix: </b></span>" +
             "<a href=\"ACAcuPathEachJix:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixName: </b>" + JixName + "</span></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixCirculate: </b>" + JixCirculate + "</span></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixBasePoint: </b>" + JixBasePoint + "</span></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixJoinPoint: </b>" + JixJoinPoint + "</span></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixFootNote: </b>" + JixFootNote + "</span></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixExplain: </b>" + JixExplain + "</span></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixSymptom: </b>" + JixSymptom + "</span></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixFootNote2: </b>" + JixFootNote2 + "</span></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixExplain2: </b>" + JixExplain2 + "</span></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixNote: </b>" + JixNote + "</span></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixPictureFile: </b>" + JixPictureFile + "</span></P>";
-            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixVideoFile: </b>" + JixVideoFile + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixName: </b>" + System.Net.WebUtility.HtmlEncode(JixName) + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixCirculate: </b>" + System.Net.WebUtility.HtmlEncode(JixCirculate) + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixBasePoint: </b>" + System.Net.WebUtility.HtmlEncode(JixBasePoint) + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixJoinPoint: </b>" + System.Net.WebUtility.HtmlEncode(JixJoinPoint) + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixFootNote: </b>" + System.Net.WebUtility.HtmlEncode(JixFootNote) + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixExplain: </b>" + System.Net.WebUtility.HtmlEncode(JixExplain) + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixSymptom: </b>" + System.Net.WebUtility.HtmlEncode(JixSymptom) + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixFootNote2: </b>" + System.Net.WebUtility.HtmlEncode(JixFootNote2) + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixExplain2: </b>" + System.Net.WebUtility.HtmlEncode(JixExplain2) + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixNote: </b>" + System.Net.WebUtility.HtmlEncode(JixNote) + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(JixPictureFile) + "</span></P>";
+            strX += "<P class=\"MsoNormal\"><span>" + strS + "&nbsp;&nbsp;<b>JixVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(JixVideoFile) + "</span></P>";
             if (next != null)
                 strX += next.ToHTML(nind);
 
