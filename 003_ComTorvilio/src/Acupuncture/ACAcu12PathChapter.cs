@@ -172,13 +172,13 @@ namespace Com.Torvilio.Acupuncture
             cmd.Parameters.Add(pRETURN_VALUE);
 
             SqlParameter pIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-            pIDX.Value = this.IDX;
+            pIDX.Value = iIDX;
             cmd.Parameters.Add(pIDX);
             SqlParameter pXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-            pXCurrent.Value = this.XCurrent;
+            pXCurrent.Value = iCurrent;
             cmd.Parameters.Add(pXCurrent);
             SqlParameter pXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-            pXStatus.Value = this.XStatus;
+            pXStatus.Value = iStatus;
             cmd.Parameters.Add(pXStatus);
 
             conn.Open();
@@ -452,7 +452,7 @@ namespace Com.Torvilio.Acupuncture
             if (nMax > 0) myQuery += " TOP " + nMax.ToString();
             myQuery += " " + GetDBHeadFields()+" from Acu12PathChapter WHERE XCurrent = 1 ";
             if ((sFilter != null) && sFilter != "") myQuery += sFilter + " AND Acu12PathChapter.XCurrent = 1";
-            else myQuery += " WHERE Acu12PathChapter.XCurrent = 1";
+            else myQuery += " AND Acu12PathChapter.XCurrent = 1";
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -614,7 +614,7 @@ namespace Com.Torvilio.Acupuncture
         {
             String myQuery = "SELECT * from Acu12PathChapter where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() +
                 (iParent > 0 ? String.Format(" AND XParent_IDX="+ iParent.ToString() + "") : "") +
-                " AND A12PathChapterName = '" + (sName == null ? "" : sName.Replace("'", "''")) + "'";
+                " AND A12PathChapterName = N'" + (sName == null ? "" : sName.Replace("'", "''")) + "'";
             GetDBbySql(connStr, myQuery, 0, -1);
         }
 
@@ -717,11 +717,11 @@ namespace Com.Torvilio.Acupuncture
             String t = "";
             for (int i = 0; i < nind; i++) t += "&nbsp;";
             s += "<P class=\"MsoNormal\"><span>" + t + "<b>*Acu12PathChapter: </b></span><a href=\"ACAcu12PathChapter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>A12PathChapter: </b>" + A12PathChapter + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>A12PathChapterName: </b>" + A12PathChapterName + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>A12PathChapterContent: </b>" + A12PathChapterContent + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>A12PathChapterPictureFile: </b>" + A12PathChapterPictureFile + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>A12PathChapterVideoFile: </b>" + A12PathChapterVideoFile + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>A12PathChapter: </b>" + System.Net.WebUtility.HtmlEncode(A12PathChapter) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>A12PathChapterName: </b>" + System.Net.WebUtility.HtmlEncode(A12PathChapterName) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>A12PathChapterContent: </b>" + System.Net.WebUtility.HtmlEncode(A12PathChapterContent) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>A12PathChapterPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathChapterPictureFile) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>A12PathChapterVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathChapterVideoFile) + "</span></P>";
             s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>iSeq: </b>" + iSeq.ToString() + "</span></P>";
 
             if (aAcu12PathSection != null)
