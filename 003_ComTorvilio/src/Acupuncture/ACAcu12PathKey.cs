@@ -102,11 +102,11 @@ namespace Com.Torvilio.Acupuncture {
 				strXML = strXML + "XStatus='" + XStatus.ToString() + "' "; 
 			}
 
-			if(A12PathKeySeq != null) strXML = strXML + "A12PathKeySeq='" + A12PathKeySeq + "' ";
-			if(A12PathKeyName != null) strXML = strXML + "A12PathKeyName='" + A12PathKeyName + "' ";
-			if(A12PathKeyContent != null) strXML = strXML + "A12PathKeyContent='" + A12PathKeyContent + "' ";
-			if(A12PathKeyPictureFile != null) strXML = strXML + "A12PathKeyPictureFile='" + A12PathKeyPictureFile + "' ";
-			if(A12PathKeyVideoFile != null) strXML = strXML + "A12PathKeyVideoFile='" + A12PathKeyVideoFile + "' ";
+			if(A12PathKeySeq != null) strXML = strXML + "A12PathKeySeq='" + System.Security.SecurityElement.Escape(A12PathKeySeq) + "' ";
+			if(A12PathKeyName != null) strXML = strXML + "A12PathKeyName='" + System.Security.SecurityElement.Escape(A12PathKeyName) + "' ";
+			if(A12PathKeyContent != null) strXML = strXML + "A12PathKeyContent='" + System.Security.SecurityElement.Escape(A12PathKeyContent) + "' ";
+			if(A12PathKeyPictureFile != null) strXML = strXML + "A12PathKeyPictureFile='" + System.Security.SecurityElement.Escape(A12PathKeyPictureFile) + "' ";
+			if(A12PathKeyVideoFile != null) strXML = strXML + "A12PathKeyVideoFile='" + System.Security.SecurityElement.Escape(A12PathKeyVideoFile) + "' ";
 
 			strXML = strXML + "/>";
 
@@ -264,15 +264,15 @@ namespace Com.Torvilio.Acupuncture {
 			myCommand.Parameters.Add(parameterRV);
 
 			SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			paramIDX.Value = IDX;
+			paramIDX.Value = iIDX;
 			myCommand.Parameters.Add(paramIDX);
 
 			SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			paramXCurrent.Value = XCurrent;
+			paramXCurrent.Value = iCurrent;
 			myCommand.Parameters.Add(paramXCurrent);
 
 			SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			paramXStatus.Value = XStatus;
+			paramXStatus.Value = iStatus;
 			myCommand.Parameters.Add(paramXStatus);
 
 			myConnection.Open();
@@ -730,7 +730,7 @@ namespace Com.Torvilio.Acupuncture {
 		public void FindByA12PathKeyName(string connStr, string sValue, int iSource, int iParent,ArrayList aList)
 		{
 			string myQuery = "SELECT IDX from Acu12PathKey where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + 
-				" AND A12PathKeyName = '" + (sValue ?? "").Replace("'", "''") + "'";
+				" AND A12PathKeyName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 			
 			SqlConnection myConnection = new SqlConnection(connStr);
 			SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
@@ -748,7 +748,7 @@ namespace Com.Torvilio.Acupuncture {
 		public void FindByA12PathKeyName(string connStr, string sValue, int iSource, int iParent)
 		{
 			string myQuery = "SELECT * from Acu12PathKey where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + 
-				((iParent > 0) ? String.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + "  AND A12PathKeyName = '" + (sValue ?? "").Replace("'", "''") + "'";
+				((iParent > 0) ? String.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + "  AND A12PathKeyName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 
 			GetDBbySql(connStr, myQuery, 0, -1);
 		}
@@ -842,11 +842,11 @@ namespace Com.Torvilio.Acupuncture {
 			for(int ic=0; ic<nind; ic++) sBlank += "&nbsp;";
 
 			sStr = sStr + "<P class=\"MsoNormal\"><span>" + sBlank + "<b>*Acu12PathKey: </b></span><a href=\"ACAcu12PathKey:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			sStr = sStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathKeySeq: </b>" + A12PathKeySeq + "</span></P>";
-			sStr = sStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathKeyName: </b>" + A12PathKeyName + "</span></P>";
-			sStr = sStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathKeyContent: </b>" + A12PathKeyContent + "</span></P>";
-			sStr = sStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathKeyPictureFile: </b>" + A12PathKeyPictureFile + "</span></P>";
-			sStr = sStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathKeyVideoFile: </b>" + A12PathKeyVideoFile + "</span></P>";
+			sStr = sStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathKeySeq: </b>" + System.Net.WebUtility.HtmlEncode(A12PathKeySeq) + "</span></P>";
+			sStr = sStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathKeyName: </b>" + System.Net.WebUtility.HtmlEncode(A12PathKeyName) + "</span></P>";
+			sStr = sStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathKeyContent: </b>" + System.Net.WebUtility.HtmlEncode(A12PathKeyContent) + "</span></P>";
+			sStr = sStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathKeyPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathKeyPictureFile) + "</span></P>";
+			sStr = sStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathKeyVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathKeyVideoFile) + "</span></P>";
 
 			if(next != null) sStr = sStr + next.ToHTML(nind);
 
