@@ -106,11 +106,11 @@ public class ACAcu12PathPart
 			strXML += "XCurrent='" + XCurrent.ToString() + "' ";
 			strXML += "XStatus='" + XStatus.ToString() + "' ";
 		}
-		if (A12PathPartSeq != null)      strXML += "A12PathPartSeq='" + A12PathPartSeq + "' ";
-		if (A12PathPartName != null)      strXML += "A12PathPartName='" + A12PathPartName + "' ";
-		if (A12PathPartContent != null)      strXML += "A12PathPartContent='" + A12PathPartContent + "' ";
-		if (A12PathPartPictureFile != null)      strXML += "A12PathPartPictureFile='" + A12PathPartPictureFile + "' ";
-		if (A12PathPartVideoFile != null)      strXML += "A12PathPartVideoFile='" + A12PathPartVideoFile + "' ";
+		if (A12PathPartSeq != null)      strXML += "A12PathPartSeq='" + System.Security.SecurityElement.Escape(A12PathPartSeq) + "' ";
+		if (A12PathPartName != null)      strXML += "A12PathPartName='" + System.Security.SecurityElement.Escape(A12PathPartName) + "' ";
+		if (A12PathPartContent != null)      strXML += "A12PathPartContent='" + System.Security.SecurityElement.Escape(A12PathPartContent) + "' ";
+		if (A12PathPartPictureFile != null)      strXML += "A12PathPartPictureFile='" + System.Security.SecurityElement.Escape(A12PathPartPictureFile) + "' ";
+		if (A12PathPartVideoFile != null)      strXML += "A12PathPartVideoFile='" + System.Security.SecurityElement.Escape(A12PathPartVideoFile) + "' ";
 		strXML += "/>";
 
 		if (aAcu12PathSubPart != null) strXML += aAcu12PathSubPart.ToXML(iOne, "Acu12PathSubPartList", iHead);
@@ -238,13 +238,13 @@ public class ACAcu12PathPart
 		myCmd.Parameters.Add(retPara);
 
 	    System.Data.SqlClient.SqlParameter pIDX = new System.Data.SqlClient.SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-	    pIDX.Value = IDX;
+	    pIDX.Value = iIDX;
 	    myCmd.Parameters.Add(pIDX);
 	    System.Data.SqlClient.SqlParameter pXCurrent = new System.Data.SqlClient.SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-	    pXCurrent.Value = XCurrent;
+	    pXCurrent.Value = iCurrent;
 	    myCmd.Parameters.Add(pXCurrent);
 	    System.Data.SqlClient.SqlParameter pXStatus = new System.Data.SqlClient.SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-	    pXStatus.Value = XStatus;
+	    pXStatus.Value = iStatus;
 	    myCmd.Parameters.Add(pXStatus);
 
 	    myConn.Open();
@@ -701,7 +701,7 @@ public class ACAcu12PathPart
     {
 		string x = "SELECT * from Acu12PathPart where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() +
 			(iParent > 0  ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") +
-			"  AND A12PathPartName = '" + (sValue ?? "").Replace("'", "''") + "'";
+			"  AND A12PathPartName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 		GetDBbySql(connStr, x, 0, -1);
 
 	}
@@ -800,11 +800,11 @@ public class ACAcu12PathPart
         string x = "";
         for(int i = 0; i < nind; i++) x += "&nbsp;";
         htm = htm + "<P class=\"MsoNormal\"><span>" + x + "<b>*Acu12PathPart: </b></span><a href=\"ACAcu12PathPart:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-        htm = htm + "<P class=\"MsoNormal\"><span>" + x + "&nbsp;&nbsp;<b>A12PathPartSeq: </b>" + A12PathPartSeq + "</span></P>";
-        htm = htm + "<P class=\"MsoNormal\"><span>" + x + "&nbsp;&nbsp;<b>A12PathPartName: </b>" + A12PathPartName + "</span></P>";
-        htm = htm + "<P class=\"MsoNormal\"><span>" + x + "&nbsp;&nbsp;<b>A12PathPartContent: </b>" + A12PathPartContent + "</span></P>";
-        htm = htm + "<P class=\"MsoNormal\"><span>" + x + "&nbsp;&nbsp;<b>A12PathPartPictureFile: </b>" + A12PathPartPictureFile + "</span></P>";
-        htm = htm + "<P class=\"MsoNormal\"><span>" + x + "&nbsp;&nbsp;<b>A12PathPartVideoFile: </b>" + A12PathPartVideoFile + "</span></P>";
+        htm = htm + "<P class=\"MsoNormal\"><span>" + x + "&nbsp;&nbsp;<b>A12PathPartSeq: </b>" + System.Net.WebUtility.HtmlEncode(A12PathPartSeq) + "</span></P>";
+        htm = htm + "<P class=\"MsoNormal\"><span>" + x + "&nbsp;&nbsp;<b>A12PathPartName: </b>" + System.Net.WebUtility.HtmlEncode(A12PathPartName) + "</span></P>";
+        htm = htm + "<P class=\"MsoNormal\"><span>" + x + "&nbsp;&nbsp;<b>A12PathPartContent: </b>" + System.Net.WebUtility.HtmlEncode(A12PathPartContent) + "</span></P>";
+        htm = htm + "<P class=\"MsoNormal\"><span>" + x + "&nbsp;&nbsp;<b>A12PathPartPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathPartPictureFile) + "</span></P>";
+        htm = htm + "<P class=\"MsoNormal\"><span>" + x + "&nbsp;&nbsp;<b>A12PathPartVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathPartVideoFile) + "</span></P>";
         if (aAcu12PathSubPart != null)
         {
         	htm += aAcu12PathSubPart.ToHTML(nind + 2);
