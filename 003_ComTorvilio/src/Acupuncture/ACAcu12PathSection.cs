@@ -123,11 +123,11 @@ namespace Com.Torvilio.Acupuncture
                 s += "XCurrent='" + XCurrent.ToString() + "' ";
                 s += "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (A12PathSection != null) s += "A12PathSection='" + A12PathSection + "' ";
-            if (A12PathSectionName != null) s += "A12PathSectionName='" + A12PathSectionName + "' ";
-            if (A12PathSectionContent != null) s += "A12PathSectionContent='" + A12PathSectionContent + "' ";
-            if (A12PathSectionPictureFile != null) s += "A12PathSectionPictureFile='" + A12PathSectionPictureFile + "' ";
-            if (A12PathSectionVideoFile != null) s += "A12PathSectionVideoFile='" + A12PathSectionVideoFile + "' ";
+            if (A12PathSection != null) s += "A12PathSection='" + System.Security.SecurityElement.Escape(A12PathSection) + "' ";
+            if (A12PathSectionName != null) s += "A12PathSectionName='" + System.Security.SecurityElement.Escape(A12PathSectionName) + "' ";
+            if (A12PathSectionContent != null) s += "A12PathSectionContent='" + System.Security.SecurityElement.Escape(A12PathSectionContent) + "' ";
+            if (A12PathSectionPictureFile != null) s += "A12PathSectionPictureFile='" + System.Security.SecurityElement.Escape(A12PathSectionPictureFile) + "' ";
+            if (A12PathSectionVideoFile != null) s += "A12PathSectionVideoFile='" + System.Security.SecurityElement.Escape(A12PathSectionVideoFile) + "' ";
             s += "iSeq='" + iSeq.ToString() + "' ";
             s += "/>";
 
@@ -278,15 +278,15 @@ namespace Com.Torvilio.Acupuncture
             aCommand.Parameters.Add(parameterRetVal);
 
             SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            parameterIDX.Value = IDX;
+            parameterIDX.Value = iIDX;
             aCommand.Parameters.Add(parameterIDX);
 
             SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            parameterXCurrent.Value = XCurrent;
+            parameterXCurrent.Value = iCurrent;
             aCommand.Parameters.Add(parameterXCurrent);
 
             SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            parameterXStatus.Value = XStatus;
+            parameterXStatus.Value = iStatus;
             aCommand.Parameters.Add(parameterXStatus);
 
             myConn.Open();
@@ -885,7 +885,7 @@ namespace Com.Torvilio.Acupuncture
         }
         public void FindByA12PathSectionName(String connStr, String sValue, int iSource, int iParent)
         {
-            String sQuery = "SELECT * from Acu12PathSection where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + ((iParent>0)?String.Format(" AND XParent_IDX="+iParent.ToString()):"") + "  AND A12PathSectionName = '" + (sValue ?? "").Replace("'", "''") + "'";
+            String sQuery = "SELECT * from Acu12PathSection where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + ((iParent>0)?String.Format(" AND XParent_IDX="+iParent.ToString()):"") + "  AND A12PathSectionName = N'" + (sValue ?? "").Replace("'", "''") + "'";
             this.GetDBbySql(connStr, sQuery, 0, -1);
         }
 
@@ -994,11 +994,11 @@ namespace Com.Torvilio.Acupuncture
 
             s += "<P class=\"MsoNormal\"><span>" + ns + "<b>*Acu12PathSection: </b></span><a href=\"ACAcu12PathSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
 
-            s += "<P class=\"MsoNormal\"><span>" + ns + "&nbsp;&nbsp;<b>A12PathSection: </b>" + A12PathSection + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ns + "&nbsp;&nbsp;<b>A12PathSectionName: </b>" + A12PathSectionName + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ns + "&nbsp;&nbsp;<b>A12PathSectionContent: </b>" + A12PathSectionContent + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ns + "&nbsp;&nbsp;<b>A12PathSectionPictureFile: </b>" + A12PathSectionPictureFile + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ns + "&nbsp;&nbsp;<b>A12PathSectionVideoFile: </b>" + A12PathSectionVideoFile + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ns + "&nbsp;&nbsp;<b>A12PathSection: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSection) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ns + "&nbsp;&nbsp;<b>A12PathSectionName: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSectionName) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ns + "&nbsp;&nbsp;<b>A12PathSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSectionContent) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ns + "&nbsp;&nbsp;<b>A12PathSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSectionPictureFile) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ns + "&nbsp;&nbsp;<b>A12PathSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSectionVideoFile) + "</span></P>";
             s += "<P class=\"MsoNormal\"><span>" + ns + "&nbsp;&nbsp;<b>iSeq: </b>" + iSeq.ToString() + "</span></P>";
             if (aAcu12PathSubSection != null)
             {
