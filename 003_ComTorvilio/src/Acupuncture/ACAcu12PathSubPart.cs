@@ -121,11 +121,11 @@ namespace Com.Torvilio.Acupuncture
                 sXML = sXML + "XCurrent='" + XCurrent.ToString() + "' ";
                 sXML = sXML + "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (A12PathSubPartSeq != null) sXML = sXML + "A12PathSubPartSeq='" + A12PathSubPartSeq + "' ";
-            if (A12PathSubPartName != null) sXML = sXML + "A12PathSubPartName='" + A12PathSubPartName + "' ";
-            if (A12PathSubPartContent != null) sXML = sXML + "A12PathSubPartContent='" + A12PathSubPartContent + "' ";
-            if (A12PathSubPartPictureFile != null) sXML = sXML + "A12PathSubPartPictureFile='" + A12PathSubPartPictureFile + "' ";
-            if (A12PathSubPartVideoFile != null) sXML = sXML + "A12PathSubPartVideoFile='" + A12PathSubPartVideoFile + "' ";
+            if (A12PathSubPartSeq != null) sXML = sXML + "A12PathSubPartSeq='" + System.Security.SecurityElement.Escape(A12PathSubPartSeq) + "' ";
+            if (A12PathSubPartName != null) sXML = sXML + "A12PathSubPartName='" + System.Security.SecurityElement.Escape(A12PathSubPartName) + "' ";
+            if (A12PathSubPartContent != null) sXML = sXML + "A12PathSubPartContent='" + System.Security.SecurityElement.Escape(A12PathSubPartContent) + "' ";
+            if (A12PathSubPartPictureFile != null) sXML = sXML + "A12PathSubPartPictureFile='" + System.Security.SecurityElement.Escape(A12PathSubPartPictureFile) + "' ";
+            if (A12PathSubPartVideoFile != null) sXML = sXML + "A12PathSubPartVideoFile='" + System.Security.SecurityElement.Escape(A12PathSubPartVideoFile) + "' ";
             sXML = sXML + "/>";
             // Key children are written inside this record's element under their own list tag.
             if (aAcu12PathKey != null) sXML = sXML + aAcu12PathKey.ToXML(iOne, "Acu12PathKeyList", iHead);
@@ -270,7 +270,7 @@ namespace Com.Torvilio.Acupuncture
         }
         /// <summary>
         /// Returns 0 without touching the database when iIDX is not positive. Otherwise the copy
-        /// procedure is called with this record's own IDX, XCurrent and XStatus, and whatever the
+        /// procedure is called with iIDX, iCurrent and iStatus, and whatever the
         /// procedure returns is passed back.
         /// </summary>
         public int CopyDB(string connStr, int iIDX, int iCurrent, int iStatus)
@@ -285,15 +285,15 @@ namespace Com.Torvilio.Acupuncture
 		    myCommand.Parameters.Add(myParm); 
 		
 		    SqlParameter pIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            pIDX.Value = IDX;
+            pIDX.Value = iIDX;
 		    myCommand.Parameters.Add(pIDX);
 		
 		    SqlParameter pXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            pXCurrent.Value = XCurrent;
+            pXCurrent.Value = iCurrent;
 		    myCommand.Parameters.Add(pXCurrent);
 		
 		    SqlParameter pXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            pXStatus.Value = XStatus;
+            pXStatus.Value = iStatus;
 		    myCommand.Parameters.Add(pXStatus);
 			
             myConnection.Open();       
@@ -831,7 +831,7 @@ namespace Com.Torvilio.Acupuncture
         /// Single quotes are doubled so the name stays one SQL string literal.
         /// </summary>
         public void FindByA12PathSubPartName(string connStr, string sValue, int iSource, int iParent) {
-            string sCmd = "SELECT * from Acu12PathSubPart where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? String.Format(" AND XParent_IDX=" + iParent .ToString() ): "") + "  AND A12PathSubPartName = '" + (sValue ?? "").Replace("'", "''") + "'";
+            string sCmd = "SELECT * from Acu12PathSubPart where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? String.Format(" AND XParent_IDX=" + iParent .ToString() ): "") + "  AND A12PathSubPartName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 			GetDBbySql(connStr, sCmd, 0, -1);
         }
 
@@ -939,11 +939,11 @@ namespace Com.Torvilio.Acupuncture
             for (int i = 0; i < nind; i++)
                 sBlank += "&nbsp;";
             sMsg = sMsg + "<P class=\"MsoNormal\"><span>" + sBlank + "<b>*Acu12PathSubPart: </b></span><a href=\"ACAcu12PathSubPart:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            sMsg = sMsg + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathSubPartSeq: </b>" + A12PathSubPartSeq + "</span></P>";
-            sMsg = sMsg + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathSubPartName: </b>" + A12PathSubPartName + "</span></P>";
-            sMsg = sMsg + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathSubPartContent: </b>" + A12PathSubPartContent + "</span></P>";
-            sMsg = sMsg + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathSubPartPictureFile: </b>" + A12PathSubPartPictureFile + "</span></P>";
-            sMsg = sMsg + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathSubPartVideoFile: </b>" + A12PathSubPartVideoFile + "</span></P>";
+            sMsg = sMsg + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathSubPartSeq: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSubPartSeq) + "</span></P>";
+            sMsg = sMsg + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathSubPartName: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSubPartName) + "</span></P>";
+            sMsg = sMsg + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathSubPartContent: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSubPartContent) + "</span></P>";
+            sMsg = sMsg + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathSubPartPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSubPartPictureFile) + "</span></P>";
+            sMsg = sMsg + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>A12PathSubPartVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSubPartVideoFile) + "</span></P>";
             if (aAcu12PathKey != null) {
                 sMsg = sMsg + aAcu12PathKey.ToHTML(nind + 2);
             }
