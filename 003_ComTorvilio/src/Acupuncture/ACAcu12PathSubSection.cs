@@ -137,11 +137,11 @@ namespace Com.Torvilio.Acupuncture
                 cTop += "XCurrent='" + XCurrent.ToString() + "' ";
                 cTop += "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (A12PathSubSection != null) cTop += "A12PathSubSection='" + A12PathSubSection + "' ";
-            if (A12PathSubSectionName != null) cTop += "A12PathSubSectionName='" + A12PathSubSectionName + "' ";
-            if (A12PathSubSectionContent != null) cTop += "A12PathSubSectionContent='" + A12PathSubSectionContent + "' ";
-            if (A12PathSubSectionPictureFile != null) cTop += "A12PathSubSectionPictureFile='" + A12PathSubSectionPictureFile + "' ";
-            if (A12PathSubSectionVideoFile != null) cTop += "A12PathSubSectionVideoFile='" + A12PathSubSectionVideoFile + "' ";
+            if (A12PathSubSection != null) cTop += "A12PathSubSection='" + System.Security.SecurityElement.Escape(A12PathSubSection) + "' ";
+            if (A12PathSubSectionName != null) cTop += "A12PathSubSectionName='" + System.Security.SecurityElement.Escape(A12PathSubSectionName) + "' ";
+            if (A12PathSubSectionContent != null) cTop += "A12PathSubSectionContent='" + System.Security.SecurityElement.Escape(A12PathSubSectionContent) + "' ";
+            if (A12PathSubSectionPictureFile != null) cTop += "A12PathSubSectionPictureFile='" + System.Security.SecurityElement.Escape(A12PathSubSectionPictureFile) + "' ";
+            if (A12PathSubSectionVideoFile != null) cTop += "A12PathSubSectionVideoFile='" + System.Security.SecurityElement.Escape(A12PathSubSectionVideoFile) + "' ";
             cTop += "iSeq='" + iSeq.ToString() + "' ";
             cTop += "/>";
             // Parts are wrapped in an Acu12PathPartList element inside this node's element.
@@ -299,15 +299,15 @@ namespace Com.Torvilio.Acupuncture
             myCommand.Parameters.Add(myParm);
 
             SqlParameter parmIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-            parmIDX.Value = IDX;
+            parmIDX.Value = iIDX;
             myCommand.Parameters.Add(parmIDX);
 
             SqlParameter parmXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-            parmXCurrent.Value = XCurrent;
+            parmXCurrent.Value = iCurrent;
             myCommand.Parameters.Add(parmXCurrent);
 
             SqlParameter parmXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-            parmXStatus.Value = XStatus;
+            parmXStatus.Value = iStatus;
             myCommand.Parameters.Add(parmXStatus);
 
             myConnection.Open();
@@ -741,7 +741,7 @@ namespace Com.Torvilio.Acupuncture
             if (sFilter != null && sFilter != "")
                 str += sFilter + " AND Acu12PathSubSection.XCurrent = 1";
             else
-                str += " WHERE Acu12PathSubSection.XCurrent = 1";
+                str += " AND Acu12PathSubSection.XCurrent = 1";
             GetDBHeadbySql(connStr, str, cLevel, maxLevel);
             return (1);
         }
@@ -1079,11 +1079,11 @@ namespace Com.Torvilio.Acupuncture
             for(int i=0; i < nind; i++) pStr += "&nbsp;";
 
             outStr += "<P class=\"MsoNormal\"><span>" + pStr+ "<b>*Acu12PathSubSection: </b></span>" + "<a href=\"ACAcu12PathSubSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            outStr += "<P class=\"MsoNormal\"><span>" + pStr + "&nbsp;&nbsp;<b>A12PathSubSection: </b>" + A12PathSubSection + "</span></P>";
-            outStr += "<P class=\"MsoNormal\"><span>" + pStr + "&nbsp;&nbsp;<b>A12PathSubSectionName: </b>" + A12PathSubSectionName + "</span></P>";
-            outStr += "<P class=\"MsoNormal\"><span>" + pStr + "&nbsp;&nbsp;<b>A12PathSubSectionContent: </b>" + A12PathSubSectionContent + "</span></P>";
-            outStr += "<P class=\"MsoNormal\"><span>" + pStr + "&nbsp;&nbsp;<b>A12PathSubSectionPictureFile: </b>" + A12PathSubSectionPictureFile + "</span></P>";
-            outStr += "<P class=\"MsoNormal\"><span>" + pStr + "&nbsp;&nbsp;<b>A12PathSubSectionVideoFile: </b>" + A12PathSubSectionVideoFile + "</span></P>";
+            outStr += "<P class=\"MsoNormal\"><span>" + pStr + "&nbsp;&nbsp;<b>A12PathSubSection: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSubSection) + "</span></P>";
+            outStr += "<P class=\"MsoNormal\"><span>" + pStr + "&nbsp;&nbsp;<b>A12PathSubSectionName: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSubSectionName) + "</span></P>";
+            outStr += "<P class=\"MsoNormal\"><span>" + pStr + "&nbsp;&nbsp;<b>A12PathSubSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSubSectionContent) + "</span></P>";
+            outStr += "<P class=\"MsoNormal\"><span>" + pStr + "&nbsp;&nbsp;<b>A12PathSubSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSubSectionPictureFile) + "</span></P>";
+            outStr += "<P class=\"MsoNormal\"><span>" + pStr + "&nbsp;&nbsp;<b>A12PathSubSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(A12PathSubSectionVideoFile) + "</span></P>";
             outStr += "<P class=\"MsoNormal\"><span>" + pStr + "&nbsp;&nbsp;<b>iSeq: </b>" + iSeq.ToString() + "</span></P>";
 
             if(aAcu12PathPart != null)
