@@ -128,37 +128,37 @@ namespace Com.Torvilio.Acupuncture
                 s += "XStatus='"+XStatus.ToString() + "' ";
             }
             if (CaseStudyCaseTag != null)
-                s += "CaseStudyCaseTag='" + CaseStudyCaseTag +"' ";
+                s += "CaseStudyCaseTag='" + System.Security.SecurityElement.Escape(CaseStudyCaseTag) +"' ";
             if (CaseStudyCasePatient != null)
-                s += "CaseStudyCasePatient='" + CaseStudyCasePatient +"' ";
+                s += "CaseStudyCasePatient='" + System.Security.SecurityElement.Escape(CaseStudyCasePatient) +"' ";
             if (CaseStudyCaseInDate != null)
-                s += "CaseStudyCaseInDate='" + CaseStudyCaseInDate +"' ";
+                s += "CaseStudyCaseInDate='" + System.Security.SecurityElement.Escape(CaseStudyCaseInDate) +"' ";
             if (CaseStudyCaseInPatDate != null)
-                s += "CaseStudyCaseInPatDate='" + CaseStudyCaseInPatDate +"' ";
+                s += "CaseStudyCaseInPatDate='" + System.Security.SecurityElement.Escape(CaseStudyCaseInPatDate) +"' ";
             if (CaseStudyCaseMRN != null)
-                s += "CaseStudyCaseMRN='" + CaseStudyCaseMRN +"' ";
+                s += "CaseStudyCaseMRN='" + System.Security.SecurityElement.Escape(CaseStudyCaseMRN) +"' ";
             if (CaseStudyCaseDescription != null)
-                s += "CaseStudyCaseDescription='" + CaseStudyCaseDescription +"' ";
+                s += "CaseStudyCaseDescription='" + System.Security.SecurityElement.Escape(CaseStudyCaseDescription) +"' ";
             if (CaseStudyCaseSickHistory != null)
-                s += "CaseStudyCaseSickHistory='" + CaseStudyCaseSickHistory +"' ";
+                s += "CaseStudyCaseSickHistory='" + System.Security.SecurityElement.Escape(CaseStudyCaseSickHistory) +"' ";
             if (CaseStudyCaseCheck != null)
-                s += "CaseStudyCaseCheck='" + CaseStudyCaseCheck +"' ";
+                s += "CaseStudyCaseCheck='" + System.Security.SecurityElement.Escape(CaseStudyCaseCheck) +"' ";
             if (CaseStudyCaseSymptom != null)
-                s += "CaseStudyCaseSymptom='" + CaseStudyCaseSymptom +"' ";
+                s += "CaseStudyCaseSymptom='" + System.Security.SecurityElement.Escape(CaseStudyCaseSymptom) +"' ";
             if (CaseStudyCaseIdentify != null)
-                s += "CaseStudyCaseIdentify='" + CaseStudyCaseIdentify +"' ";
+                s += "CaseStudyCaseIdentify='" + System.Security.SecurityElement.Escape(CaseStudyCaseIdentify) +"' ";
             if (CaseStudyCaseCureRule != null)
-                s += "CaseStudyCaseCureRule='" + CaseStudyCaseCureRule +"' ";
+                s += "CaseStudyCaseCureRule='" + System.Security.SecurityElement.Escape(CaseStudyCaseCureRule) +"' ";
             if (CaseStudyCaseSelectPoint != null)
-                s += "CaseStudyCaseSelectPoint='" + CaseStudyCaseSelectPoint +"' ";
+                s += "CaseStudyCaseSelectPoint='" + System.Security.SecurityElement.Escape(CaseStudyCaseSelectPoint) +"' ";
             if (CaseStudyCaseOperate != null)
-                s += "CaseStudyCaseOperate='" + CaseStudyCaseOperate +"' ";
+                s += "CaseStudyCaseOperate='" + System.Security.SecurityElement.Escape(CaseStudyCaseOperate) +"' ";
             if (CaseStudyCaseHistory != null)
-                s += "CaseStudyCaseHistory='" + CaseStudyCaseHistory +"' ";
+                s += "CaseStudyCaseHistory='" + System.Security.SecurityElement.Escape(CaseStudyCaseHistory) +"' ";
             if (CaseStudyCasePictureFile != null)
-                s += "CaseStudyCasePictureFile='" + CaseStudyCasePictureFile +"' ";
+                s += "CaseStudyCasePictureFile='" + System.Security.SecurityElement.Escape(CaseStudyCasePictureFile) +"' ";
             if (CaseStudyCaseVideoFile != null)
-                s += "CaseStudyCaseVideoFile='" + CaseStudyCaseVideoFile +"' ";
+                s += "CaseStudyCaseVideoFile='" + System.Security.SecurityElement.Escape(CaseStudyCaseVideoFile) +"' ";
             s += "/>";
 
 
@@ -1276,22 +1276,22 @@ namespace Com.Torvilio.Acupuncture
             string ss = "";
             for (int k = 0; k < nind; k++) ss += "&nbsp;";
             s += "<P class=\"MsoNormal\"><span>" + ss + "<b>*AcuCaseStudyCase: </b></span><a href=\"ACAcuCaseStudyCase:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseTag: </b>" + CaseStudyCaseTag + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCasePatient: </b>" + CaseStudyCasePatient + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseInDate: </b>" + CaseStudyCaseInDate + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseInPatDate: </b>" + CaseStudyCaseInPatDate + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseMRN: </b>" + CaseStudyCaseMRN + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseDescription: </b>" + CaseStudyCaseDescription + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseSickHistory: </b>" + CaseStudyCaseSickHistory + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseCheck: </b>" + CaseStudyCaseCheck + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseSymptom: </b>" + CaseStudyCaseSymptom + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseIdentify: </b>" + CaseStudyCaseIdentify + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseCureRule: </b>" + CaseStudyCaseCureRule + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseSelectPoint: </b>" + CaseStudyCaseSelectPoint + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseOperate: </b>" + CaseStudyCaseOperate + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseHistory: </b>" + CaseStudyCaseHistory + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCasePictureFile: </b>" + CaseStudyCasePictureFile + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseVideoFile: </b>" + CaseStudyCaseVideoFile + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseTag: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseTag) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCasePatient: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCasePatient) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseInDate: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseInDate) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseInPatDate: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseInPatDate) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseMRN: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseMRN) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseDescription: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseDescription) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseSickHistory: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseSickHistory) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseCheck: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseCheck) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseSymptom: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseSymptom) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseIdentify: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseIdentify) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseCureRule: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseCureRule) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseSelectPoint: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseSelectPoint) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseOperate: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseOperate) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseHistory: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseHistory) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCasePictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCasePictureFile) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CaseStudyCaseVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyCaseVideoFile) + "</span></P>";
             if (next != null)
                 s += next.ToHTML(nind);
             return s;
