@@ -106,11 +106,11 @@ namespace Com.Torvilio.Acupuncture
                 str = str + "XCurrent='" + XCurrent.ToString() + "' ";
                 str = str + "XStatus='" + XStatus.ToString() + "' ";
             }
-			if( CaseStudySection != null) str = str + "CaseStudySection='" + CaseStudySection  + "' " ;
-			if( CaseStudySectionName != null) str = str + "CaseStudySectionName='" + CaseStudySectionName  + "' " ;
-			if( CaseStudySectionContent != null) str = str + "CaseStudySectionContent='" + CaseStudySectionContent  + "' " ;
-			if( CaseStudySectionPictureFile != null) str = str + "CaseStudySectionPictureFile='" + CaseStudySectionPictureFile  + "' " ;
-			if( CaseStudySectionVideoFile != null) str = str + "CaseStudySectionVideoFile='" + CaseStudySectionVideoFile  + "' " ;
+			if( CaseStudySection != null) str = str + "CaseStudySection='" + System.Security.SecurityElement.Escape(CaseStudySection)  + "' " ;
+			if( CaseStudySectionName != null) str = str + "CaseStudySectionName='" + System.Security.SecurityElement.Escape(CaseStudySectionName)  + "' " ;
+			if( CaseStudySectionContent != null) str = str + "CaseStudySectionContent='" + System.Security.SecurityElement.Escape(CaseStudySectionContent)  + "' " ;
+			if( CaseStudySectionPictureFile != null) str = str + "CaseStudySectionPictureFile='" + System.Security.SecurityElement.Escape(CaseStudySectionPictureFile)  + "' " ;
+			if( CaseStudySectionVideoFile != null) str = str + "CaseStudySectionVideoFile='" + System.Security.SecurityElement.Escape(CaseStudySectionVideoFile)  + "' " ;
 			str = str + "/>";
 			if(aAcuCaseStudySubSection != null)
 				str = str + aAcuCaseStudySubSection.ToXML(iOne, "AcuCaseStudySubSectionList", iHead);
@@ -505,7 +505,7 @@ namespace Com.Torvilio.Acupuncture
             if (sFilter != null && sFilter != "")
                 myQuery = myQuery + sFilter + " AND AcuCaseStudySection.XCurrent = 1";
             else
-                myQuery = myQuery + " WHERE AcuCaseStudySection.XCurrent = 1";
+                myQuery = myQuery + " AND AcuCaseStudySection.XCurrent = 1";
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -678,7 +678,7 @@ namespace Com.Torvilio.Acupuncture
         {
             String myQuery = "SELECT * from AcuCaseStudySection where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() +
                 (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "" ) +
-                " AND CaseStudySectionName = '" + (sValue ?? "").Replace("'", "''") + "'";
+                " AND CaseStudySectionName = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, myQuery, 0, -1);
         }
 
@@ -779,11 +779,11 @@ namespace Com.Torvilio.Acupuncture
             for (int i = 0; i < nind; i++)
                 str1 = str1 + "&nbsp;";
             strOut = strOut + "<P class=\"MsoNormal\"><span>" + str1 + "<b>*AcuCaseStudySection: </b></span><a href=\"ACAcuCaseStudySection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            strOut = strOut + "<P class=\"MsoNormal\"><span>" + str1 + "&nbsp;&nbsp;<b>CaseStudySection: </b>" + CaseStudySection + "</span></P>";
-            strOut = strOut + "<P class=\"MsoNormal\"><span>" + str1 + "&nbsp;&nbsp;<b>CaseStudySectionName: </b>" + CaseStudySectionName + "</span></P>";
-            strOut = strOut + "<P class=\"MsoNormal\"><span>" + str1 + "&nbsp;&nbsp;<b>CaseStudySectionContent: </b>" + CaseStudySectionContent + "</span></P>";
-            strOut = strOut + "<P class=\"MsoNormal\"><span>" + str1 + "&nbsp;&nbsp;<b>CaseStudySectionPictureFile: </b>" + CaseStudySectionPictureFile + "</span></P>";
-            strOut = strOut + "<P class=\"MsoNormal\"><span>" + str1 + "&nbsp;&nbsp;<b>CaseStudySectionVideoFile: </b>" + CaseStudySectionVideoFile + "</span></P>";
+            strOut = strOut + "<P class=\"MsoNormal\"><span>" + str1 + "&nbsp;&nbsp;<b>CaseStudySection: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudySection) + "</span></P>";
+            strOut = strOut + "<P class=\"MsoNormal\"><span>" + str1 + "&nbsp;&nbsp;<b>CaseStudySectionName: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudySectionName) + "</span></P>";
+            strOut = strOut + "<P class=\"MsoNormal\"><span>" + str1 + "&nbsp;&nbsp;<b>CaseStudySectionContent: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudySectionContent) + "</span></P>";
+            strOut = strOut + "<P class=\"MsoNormal\"><span>" + str1 + "&nbsp;&nbsp;<b>CaseStudySectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudySectionPictureFile) + "</span></P>";
+            strOut = strOut + "<P class=\"MsoNormal\"><span>" + str1 + "&nbsp;&nbsp;<b>CaseStudySectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudySectionVideoFile) + "</span></P>";
             if (this.aAcuCaseStudySubSection != null)
             { 
                 strOut = strOut + this.aAcuCaseStudySubSection.ToHTML(nind + 2);
