@@ -100,11 +100,11 @@ namespace Com.Torvilio.Acupuncture
             }
             // TAG-XML-Ln -Begin
 
-            if (CureEachChapter != null) myStr += "CureEachChapter='" + CureEachChapter + "' ";
-            if (CureEachChapterName != null) myStr += "CureEachChapterName='" + CureEachChapterName + "' ";
-            if (CureEachChapterContent != null) myStr += "CureEachChapterContent='" + CureEachChapterContent + "' ";
-            if (CureEachChapterPictureFile != null) myStr += "CureEachChapterPictureFile='" + CureEachChapterPictureFile + "' ";
-            if (CureEachChapterVideoFile != null) myStr += "CureEachChapterVideoFile='" + CureEachChapterVideoFile + "' ";
+            if (CureEachChapter != null) myStr += "CureEachChapter='" + System.Security.SecurityElement.Escape(CureEachChapter) + "' ";
+            if (CureEachChapterName != null) myStr += "CureEachChapterName='" + System.Security.SecurityElement.Escape(CureEachChapterName) + "' ";
+            if (CureEachChapterContent != null) myStr += "CureEachChapterContent='" + System.Security.SecurityElement.Escape(CureEachChapterContent) + "' ";
+            if (CureEachChapterPictureFile != null) myStr += "CureEachChapterPictureFile='" + System.Security.SecurityElement.Escape(CureEachChapterPictureFile) + "' ";
+            if (CureEachChapterVideoFile != null) myStr += "CureEachChapterVideoFile='" + System.Security.SecurityElement.Escape(CureEachChapterVideoFile) + "' ";
             // TAG-XML-Ln -End
             myStr += "/>";
 
@@ -240,13 +240,13 @@ namespace Com.Torvilio.Acupuncture
             parameter1.Direction = ParameterDirection.ReturnValue;
             myCmd.Parameters.Add(parameter1);
             SqlParameter parameter2 = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            parameter2.Value = this.IDX;
+            parameter2.Value = iIDX;
             myCmd.Parameters.Add(parameter2);
             SqlParameter parameter3 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            parameter3.Value = this.XCurrent;
+            parameter3.Value = iCurrent;
             myCmd.Parameters.Add(parameter3);
             SqlParameter parameter4 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            parameter4.Value = this.XStatus;
+            parameter4.Value = iStatus;
             myCmd.Parameters.Add(parameter4);
 
             myConn.Open();
@@ -576,7 +576,7 @@ namespace Com.Torvilio.Acupuncture
             if (nMax > 0) myQuery += " TOP " + nMax.ToString();
             myQuery +=                    " AcuCureEachChapter.IDX,AcuCureEachChapter.XSource_IDX,AcuCureEachChapter.XParent_IDX,AcuCureEachChapter.XParent_TBL,AcuCureEachChapter.XParent_OBJ,AcuCureEachChapter.XCreateTime,AcuCureEachChapter.XTime,AcuCureEachChapter.XOwner,AcuCureEachChapter.XReadPrvg,AcuCureEachChapter.XWritePrvg,AcuCureEachChapter.XCurrent,AcuCureEachChapter.XStatus,AcuCureEachChapter.CureEachChapterName from AcuCureEachChapter WHERE XCurrent = 1 ";
             if (sFilter != null && sFilter != "") myQuery += sFilter + " AND AcuCureEachChapter.XCurrent = 1";
-            else myQuery += " WHERE AcuCureEachChapter.XCurrent = 1";
+            else myQuery += " AND AcuCureEachChapter.XCurrent = 1";
 
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 
@@ -800,7 +800,7 @@ namespace Com.Torvilio.Acupuncture
 			string myQuery = "SELECT * from AcuCureEachChapter where XCurrent = 1 AND XSource_IDX="
 							 + iSource.ToString()
 							 + (iParent > 0? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "")
-							 + " AND CureEachChapterName = '"
+							 + " AND CureEachChapterName = N'"
 							 + (sValue ?? "").Replace("'", "''")
 							 + "'"
 							 ;
@@ -915,11 +915,11 @@ namespace Com.Torvilio.Acupuncture
             string sh = "";
             for (int j = 0; j < nind; j ++) sh = sh + "&nbsp;";
             rp += "<P class=\"MsoNormal\"><span>" + sh + "<b>*AcuCureEachChapter: </b></span><a href=\"ACAcuCureEachChapter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            rp += "<P class=\"MsoNormal\"><span>" + sh + "&nbsp;&nbsp;<b>CureEachChapter: </b>" + CureEachChapter + "</span></P>";
-            rp += "<P class=\"MsoNormal\"><span>" + sh + "&nbsp;&nbsp;<b>CureEachChapterName: </b>" + CureEachChapterName + "</span></P>";
-            rp += "<P class=\"MsoNormal\"><span>" + sh + "&nbsp;&nbsp;<b>CureEachChapterContent: </b>" + CureEachChapterContent + "</span></P>";
-            rp += "<P class=\"MsoNormal\"><span>" + sh + "&nbsp;&nbsp;<b>CureEachChapterPictureFile: </b>" + CureEachChapterPictureFile + "</span></P>";
-            rp += "<P class=\"MsoNormal\"><span>" + sh + "&nbsp;&nbsp;<b>CureEachChapterVideoFile: </b>" + CureEachChapterVideoFile + "</span></P>";
+            rp += "<P class=\"MsoNormal\"><span>" + sh + "&nbsp;&nbsp;<b>CureEachChapter: </b>" + System.Net.WebUtility.HtmlEncode(CureEachChapter) + "</span></P>";
+            rp += "<P class=\"MsoNormal\"><span>" + sh + "&nbsp;&nbsp;<b>CureEachChapterName: </b>" + System.Net.WebUtility.HtmlEncode(CureEachChapterName) + "</span></P>";
+            rp += "<P class=\"MsoNormal\"><span>" + sh + "&nbsp;&nbsp;<b>CureEachChapterContent: </b>" + System.Net.WebUtility.HtmlEncode(CureEachChapterContent) + "</span></P>";
+            rp += "<P class=\"MsoNormal\"><span>" + sh + "&nbsp;&nbsp;<b>CureEachChapterPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CureEachChapterPictureFile) + "</span></P>";
+            rp += "<P class=\"MsoNormal\"><span>" + sh + "&nbsp;&nbsp;<b>CureEachChapterVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CureEachChapterVideoFile) + "</span></P>";
             if (aAcuCureEachSection != null)
             {
                 rp += this.aAcuCureEachSection.ToHTML(nind + 2);
