@@ -146,23 +146,23 @@ namespace Com.Torvilio.Acupuncture
 			}
 
             if ( CureEachPartSeq != null )
-			    sXML += @"CureEachPartSeq='" + CureEachPartSeq + @"' ";
+			    sXML += @"CureEachPartSeq='" + System.Security.SecurityElement.Escape(CureEachPartSeq) + @"' ";
             if ( CureEachPartName != null )
-			    sXML += @"CureEachPartName='" + CureEachPartName + @"' ";
+			    sXML += @"CureEachPartName='" + System.Security.SecurityElement.Escape(CureEachPartName) + @"' ";
             if ( CureEachPartContent != null )
-			    sXML += @"CureEachPartContent='" + CureEachPartContent + @"' ";
+			    sXML += @"CureEachPartContent='" + System.Security.SecurityElement.Escape(CureEachPartContent) + @"' ";
             if ( CureEachEffective != null )
-			    sXML += @"CureEachEffective='" + CureEachEffective + @"' ";
+			    sXML += @"CureEachEffective='" + System.Security.SecurityElement.Escape(CureEachEffective) + @"' ";
             if ( CureEachDiagnosis != null )
-			    sXML += @"CureEachDiagnosis='" + CureEachDiagnosis + @"' ";
+			    sXML += @"CureEachDiagnosis='" + System.Security.SecurityElement.Escape(CureEachDiagnosis) + @"' ";
             if ( CureEachPrescription != null )
-			    sXML += @"CureEachPrescription='" + CureEachPrescription + @"' ";
+			    sXML += @"CureEachPrescription='" + System.Security.SecurityElement.Escape(CureEachPrescription) + @"' ";
             if ( CureEachPresTheory != null )
-			    sXML += @"CureEachPresTheory='" + CureEachPresTheory + @"' ";
+			    sXML += @"CureEachPresTheory='" + System.Security.SecurityElement.Escape(CureEachPresTheory) + @"' ";
             if ( CureEachPartPictureFile != null )
-			    sXML += @"CureEachPartPictureFile='" + CureEachPartPictureFile + @"' ";
+			    sXML += @"CureEachPartPictureFile='" + System.Security.SecurityElement.Escape(CureEachPartPictureFile) + @"' ";
             if ( CureEachPartVideoFile != null )
-			    sXML += @"CureEachPartVideoFile='" + CureEachPartVideoFile + @"' ";
+			    sXML += @"CureEachPartVideoFile='" + System.Security.SecurityElement.Escape(CureEachPartVideoFile) + @"' ";
 			
 			sXML += @"/>";
 
@@ -373,15 +373,15 @@ namespace Com.Torvilio.Acupuncture
             objMyCommand.Parameters.Add(objParam1);
 
             SqlParameter iIDX1 = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            iIDX1.Value = this.IDX;
+            iIDX1.Value = iIDX;
             objMyCommand.Parameters.Add(iIDX1);
 
             SqlParameter iCurrent1 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            iCurrent1.Value = this.XCurrent;
+            iCurrent1.Value = iCurrent;
             objMyCommand.Parameters.Add(iCurrent1);
 
             SqlParameter iStatus1 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            iStatus1.Value = this.XStatus;
+            iStatus1.Value = iStatus;
             objMyCommand.Parameters.Add(iStatus1);
 
             objMyConnx.Open();
@@ -884,7 +884,7 @@ namespace Com.Torvilio.Acupuncture
 			if (sFilter != null && sFilter != "")
 				myQuery += sFilter + @" AND AcuCureEachPart.XCurrent = 1";
 			else
-				myQuery += @" WHERE AcuCureEachPart.XCurrent = 1";
+				myQuery += @" AND AcuCureEachPart.XCurrent = 1";
 
 
             GetDBHeadbySql(
@@ -1135,7 +1135,7 @@ namespace Com.Torvilio.Acupuncture
 			
 			myQuery = @"SELECT IDX from AcuCureEachPart where XCurrent = 1 " 
 				    + @" AND XSource_IDX=" + iSource.ToString()
-				    + @" AND CureEachPartName = '" + (sValue ?? "").Replace("'", "''") + @"'";
+				    + @" AND CureEachPartName = N'" + (sValue ?? "").Replace("'", "''") + @"'";
 
 			SqlConnection objMyConnx = new SqlConnection( connStr );
 
@@ -1167,7 +1167,7 @@ namespace Com.Torvilio.Acupuncture
                     + @"XCurrent = 1 "
                     + @"AND XSource_IDX=" + iSource.ToString()
 				    + (iParent > 0 ? String.Format(@" AND XParent_IDX=" + iParent.ToString()):"")
-				    + @" AND CureEachPartName = '" + (sValue ?? "").Replace("'", "''") + @"'";
+				    + @" AND CureEachPartName = N'" + (sValue ?? "").Replace("'", "''") + @"'";
 
             GetDBbySql(
                 connStr,
@@ -1306,25 +1306,25 @@ namespace Com.Torvilio.Acupuncture
 				+ IDX.ToString() + @"</a></P>");
 
 			sDump += ("<P class=\"MsoNormal\"><span>" + byOne 
-				+ @"&nbsp;&nbsp;<b>CureEachPartSeq: </b>" + CureEachPartSeq + @"</span></P>");
+				+ @"&nbsp;&nbsp;<b>CureEachPartSeq: </b>" + System.Net.WebUtility.HtmlEncode(CureEachPartSeq) + @"</span></P>");
 			sDump += ("<P class=\"MsoNormal\"><span>" + byOne 
-				+ @"&nbsp;&nbsp;<b>CureEachPartName: </b>" + CureEachPartName + @"</span></P>");
+				+ @"&nbsp;&nbsp;<b>CureEachPartName: </b>" + System.Net.WebUtility.HtmlEncode(CureEachPartName) + @"</span></P>");
 			sDump += ("<P class=\"MsoNormal\"><span>" + byOne 
-				+ @"&nbsp;&nbsp;<b>CureEachPartContent: </b>" + CureEachPartContent + @"</span></P>");
+				+ @"&nbsp;&nbsp;<b>CureEachPartContent: </b>" + System.Net.WebUtility.HtmlEncode(CureEachPartContent) + @"</span></P>");
 			sDump += ("<P class=\"MsoNormal\"><span>" + byOne 
-				+ @"&nbsp;&nbsp;<b>CureEachEffective: </b>" + CureEachEffective + @"</span></P>");
+				+ @"&nbsp;&nbsp;<b>CureEachEffective: </b>" + System.Net.WebUtility.HtmlEncode(CureEachEffective) + @"</span></P>");
 			sDump += ("<P class=\"MsoNormal\"><span>" + byOne 
-				+ @"&nbsp;&nbsp;<b>CureEachDiagnosis: </b>" + CureEachDiagnosis + @"</span></P>");
+				+ @"&nbsp;&nbsp;<b>CureEachDiagnosis: </b>" + System.Net.WebUtility.HtmlEncode(CureEachDiagnosis) + @"</span></P>");
 			sDump += ("<P class=\"MsoNormal\"><span>" + byOne 
-				+ @"&nbsp;&nbsp;<b>CureEachPrescription: </b>" + CureEachPrescription 
+				+ @"&nbsp;&nbsp;<b>CureEachPrescription: </b>" + System.Net.WebUtility.HtmlEncode(CureEachPrescription) 
 				+ @"</span></P>");
 			sDump += ("<P class=\"MsoNormal\"><span>" + byOne 
-				+ @"&nbsp;&nbsp;<b>CureEachPresTheory: </b>" + CureEachPresTheory + @"</span></P>");
+				+ @"&nbsp;&nbsp;<b>CureEachPresTheory: </b>" + System.Net.WebUtility.HtmlEncode(CureEachPresTheory) + @"</span></P>");
 			sDump += ("<P class=\"MsoNormal\"><span>" + byOne 
-				+ @"&nbsp;&nbsp;<b>CureEachPartPictureFile: </b>" + CureEachPartPictureFile 
+				+ @"&nbsp;&nbsp;<b>CureEachPartPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CureEachPartPictureFile) 
 				+ @"</span></P>");
 			sDump += ("<P class=\"MsoNormal\"><span>" + byOne 
-				+ @"&nbsp;&nbsp;<b>CureEachPartVideoFile: </b>" + CureEachPartVideoFile + @"</span></P>");
+				+ @"&nbsp;&nbsp;<b>CureEachPartVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CureEachPartVideoFile) + @"</span></P>");
 			if ( next != null )
 				sDump += next.ToHTML(nind);
 	
