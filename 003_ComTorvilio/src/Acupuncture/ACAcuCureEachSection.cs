@@ -102,11 +102,11 @@ namespace Com.Torvilio.Acupuncture {
 				myStr+="XCurrent='"+XCurrent.ToString()+"' ";
 				myStr+="XStatus='"+XStatus.ToString()+"' ";
 			}
-			if(CureEachSection!=null)myStr+="CureEachSection='"+CureEachSection+"' ";
-			if(CureEachSectionName!=null)myStr+="CureEachSectionName='"+CureEachSectionName+"' ";
-			if(CureEachSectionContent!=null)myStr+="CureEachSectionContent='"+CureEachSectionContent+"' ";
-			if(CureEachSectionPictureFile!=null)myStr+="CureEachSectionPictureFile='"+CureEachSectionPictureFile+"' ";
-			if(CureEachSectionVideoFile!=null)myStr+="CureEachSectionVideoFile='"+CureEachSectionVideoFile+"' ";
+			if(CureEachSection!=null)myStr+="CureEachSection='"+System.Security.SecurityElement.Escape(CureEachSection)+"' ";
+			if(CureEachSectionName!=null)myStr+="CureEachSectionName='"+System.Security.SecurityElement.Escape(CureEachSectionName)+"' ";
+			if(CureEachSectionContent!=null)myStr+="CureEachSectionContent='"+System.Security.SecurityElement.Escape(CureEachSectionContent)+"' ";
+			if(CureEachSectionPictureFile!=null)myStr+="CureEachSectionPictureFile='"+System.Security.SecurityElement.Escape(CureEachSectionPictureFile)+"' ";
+			if(CureEachSectionVideoFile!=null)myStr+="CureEachSectionVideoFile='"+System.Security.SecurityElement.Escape(CureEachSectionVideoFile)+"' ";
 			myStr+="/>";
 			if(aAcuCureEachSubSection!=null) myStr+=aAcuCureEachSubSection.ToXML(iOne,"AcuCureEachSubSectionList",iHead);
 			myStr+="</ACAcuCureEachSection> ";
@@ -208,13 +208,13 @@ namespace Com.Torvilio.Acupuncture {
 			paramReturn.Direction=ParameterDirection.ReturnValue;
 			myCommand.Parameters.Add(paramReturn);
 			SqlParameter paramIDX= new SqlParameter("@IDX",SqlDbType.Int,4);
-			paramIDX.Value=IDX;
+			paramIDX.Value=iIDX;
 			myCommand.Parameters.Add(paramIDX);
 			SqlParameter paramXCurrent= new SqlParameter("@XCurrent",SqlDbType.Int,4);
-			paramXCurrent.Value=XCurrent;
+			paramXCurrent.Value=iCurrent;
 			myCommand.Parameters.Add(paramXCurrent);
 			SqlParameter paramXStatus= new SqlParameter("@XStatus",SqlDbType.Int,4);
-			paramXStatus.Value=XStatus;
+			paramXStatus.Value=iStatus;
 			myCommand.Parameters.Add(paramXStatus);
 			myConn.Open();
 			myCommand.ExecuteNonQuery();
@@ -579,7 +579,7 @@ namespace Com.Torvilio.Acupuncture {
 		public void FindByCureEachSectionName(string connStr, string sValue,int iSource,int iParent) {
 			string myQuery="SELECT * from AcuCureEachSection where XCurrent = 1 AND XSource_IDX="+iSource.ToString()+
 				(iParent>0?String.Format(" AND XParent_IDX={0}",iParent):"")+
-				" AND CureEachSectionName = '"+(sValue??"").Replace("'","''")+"'";
+				" AND CureEachSectionName = N'"+(sValue??"").Replace("'","''")+"'";
 			GetDBbySql(connStr,myQuery,0,-1);
 		}
 
@@ -662,15 +662,15 @@ namespace Com.Torvilio.Acupuncture {
 			string sind="";
 			for(int i=0;i<nind;i++) sind+="&nbsp;";
 			myStr+="<P class=\"MsoNormal\"><span>"+sind+"<b>*AcuCureEachSection: </b></span><a href=\"ACAcuCureEachSection:"+this.IDX.ToString()+"\">"+this.IDX.ToString()+"</a></P>";
-			myStr+="<P class=\"MsoNormal\"><span>"+sind+"&nbsp;&nbsp;<b>CureEachSection: </b>"+this.CureEachSection+"</span></P>";
+			myStr+="<P class=\"MsoNormal\"><span>"+sind+"&nbsp;&nbsp;<b>CureEachSection: </b>"+System.Net.WebUtility.HtmlEncode(this.CureEachSection)+"</span></P>";
 
-			myStr+="<P class=\"MsoNormal\"><span>"+sind+"&nbsp;&nbsp;<b>CureEachSectionName: </b>"+this.CureEachSectionName+"</span></P>";
+			myStr+="<P class=\"MsoNormal\"><span>"+sind+"&nbsp;&nbsp;<b>CureEachSectionName: </b>"+System.Net.WebUtility.HtmlEncode(this.CureEachSectionName)+"</span></P>";
 
-			myStr+="<P class=\"MsoNormal\"><span>"+sind+"&nbsp;&nbsp;<b>CureEachSectionContent: </b>"+this.CureEachSectionContent+"</span></P>";
+			myStr+="<P class=\"MsoNormal\"><span>"+sind+"&nbsp;&nbsp;<b>CureEachSectionContent: </b>"+System.Net.WebUtility.HtmlEncode(this.CureEachSectionContent)+"</span></P>";
 
-			myStr+="<P class=\"MsoNormal\"><span>"+sind+"&nbsp;&nbsp;<b>CureEachSectionPictureFile: </b>"+this.CureEachSectionPictureFile+"</span></P>";
+			myStr+="<P class=\"MsoNormal\"><span>"+sind+"&nbsp;&nbsp;<b>CureEachSectionPictureFile: </b>"+System.Net.WebUtility.HtmlEncode(this.CureEachSectionPictureFile)+"</span></P>";
 
-			myStr+="<P class=\"MsoNormal\"><span>"+sind+"&nbsp;&nbsp;<b>CureEachSectionVideoFile: </b>"+this.CureEachSectionVideoFile+"</span></P>";
+			myStr+="<P class=\"MsoNormal\"><span>"+sind+"&nbsp;&nbsp;<b>CureEachSectionVideoFile: </b>"+System.Net.WebUtility.HtmlEncode(this.CureEachSectionVideoFile)+"</span></P>";
 
 			if(this.aAcuCureEachSubSection!=null) { myStr+=this.aAcuCureEachSubSection.ToHTML(nind+2); }
 			if(this.next!=null) myStr+=this.next.ToHTML(nind);
