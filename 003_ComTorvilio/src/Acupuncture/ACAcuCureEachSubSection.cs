@@ -97,11 +97,11 @@ namespace Com.Torvilio.Acupuncture {
 				sXml = sXml + "XCurrent='" + XCurrent.ToString() + "' ";
 				sXml = sXml + "XStatus='" + XStatus.ToString() + "' ";
 			}
-            if (CureEachSubSection != null) sXml = sXml + "CureEachSubSection='" + CureEachSubSection + "' ";
-            if (CureEachSubSectionName != null) sXml = sXml + "CureEachSubSectionName='" + CureEachSubSectionName + "' ";
-            if (CureEachSubSectionContent != null) sXml = sXml + "CureEachSubSectionContent='" + CureEachSubSectionContent + "' ";
-            if (CureEachSubSectionPictureFile != null) sXml = sXml + "CureEachSubSectionPictureFile='" + CureEachSubSectionPictureFile + "' ";
-            if (CureEachSubSectionVideoFile != null) sXml = sXml + "CureEachSubSectionVideoFile='" + CureEachSubSectionVideoFile + "' ";
+            if (CureEachSubSection != null) sXml = sXml + "CureEachSubSection='" + System.Security.SecurityElement.Escape(CureEachSubSection) + "' ";
+            if (CureEachSubSectionName != null) sXml = sXml + "CureEachSubSectionName='" + System.Security.SecurityElement.Escape(CureEachSubSectionName) + "' ";
+            if (CureEachSubSectionContent != null) sXml = sXml + "CureEachSubSectionContent='" + System.Security.SecurityElement.Escape(CureEachSubSectionContent) + "' ";
+            if (CureEachSubSectionPictureFile != null) sXml = sXml + "CureEachSubSectionPictureFile='" + System.Security.SecurityElement.Escape(CureEachSubSectionPictureFile) + "' ";
+            if (CureEachSubSectionVideoFile != null) sXml = sXml + "CureEachSubSectionVideoFile='" + System.Security.SecurityElement.Escape(CureEachSubSectionVideoFile) + "' ";
             sXml = sXml + "/>";
             if (aAcuCureEachPart != null) sXml = sXml + aAcuCureEachPart.ToXML(iOne, "AcuCureEachPartList", iHead);
             sXml = sXml + "</ACAcuCureEachSubSection> ";
@@ -222,13 +222,13 @@ namespace Com.Torvilio.Acupuncture {
             parameterRET.Direction = ParameterDirection.ReturnValue;
             DBCmd.Parameters.Add(parameterRET);
             SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            parameterIDX.Value = IDX;
+            parameterIDX.Value = iIDX;
             DBCmd.Parameters.Add(parameterIDX);
             SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            parameterXCurrent.Value = XCurrent;
+            parameterXCurrent.Value = iCurrent;
             DBCmd.Parameters.Add(parameterXCurrent);
             SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            parameterXStatus.Value = XStatus;
+            parameterXStatus.Value = iStatus;
             DBCmd.Parameters.Add(parameterXStatus);
             dbConnection.Open();
             DBCmd.ExecuteNonQuery();
@@ -681,7 +681,7 @@ namespace Com.Torvilio.Acupuncture {
         {
 			string sParent = iParent > 0 ? String.Format(" AND XParent_IDX=" + iParent.ToString())  : "";
             string myQuery = "SELECT * from AcuCureEachSubSection where XCurrent = 1 AND XSource_IDX=" + iSource.ToString()
-			     + sParent + " AND CureEachSubSectionName = '" + (sValue ?? "").Replace("'", "''") + "'";
+			     + sParent + " AND CureEachSubSectionName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 			GetDBbySql(connStr, myQuery, 0, -1);
         }
 
@@ -774,11 +774,11 @@ namespace Com.Torvilio.Acupuncture {
 			for(int i = 0; i < nind; i++) sind += "&nbsp;";
 
 		    sRet=sRet + sFormat + sind + "<b>*AcuCureEachSubSection: </b></span><a href=\"ACAcuCureEachSubSection:" + IDX.ToString()+"\">" + IDX.ToString() + "</a></P>";
-		    sRet=sRet + sFormat + sind + "&nbsp;&nbsp;<b>CureEachSubSection: </b>" + CureEachSubSection + sEFormat;
-		    sRet=sRet + sFormat + sind + "&nbsp;&nbsp;<b>CureEachSubSectionName: </b>" + CureEachSubSectionName + sEFormat;
-		    sRet=sRet + sFormat + sind + "&nbsp;&nbsp;<b>CureEachSubSectionContent: </b>" + CureEachSubSectionContent + sEFormat;
-		    sRet=sRet + sFormat + sind + "&nbsp;&nbsp;<b>CureEachSubSectionPictureFile: </b>" + CureEachSubSectionPictureFile + sEFormat;
-		    sRet=sRet + sFormat + sind + "&nbsp;&nbsp;<b>CureEachSubSectionVideoFile: </b>" + CureEachSubSectionVideoFile + sEFormat;
+		    sRet=sRet + sFormat + sind + "&nbsp;&nbsp;<b>CureEachSubSection: </b>" + System.Net.WebUtility.HtmlEncode(CureEachSubSection) + sEFormat;
+		    sRet=sRet + sFormat + sind + "&nbsp;&nbsp;<b>CureEachSubSectionName: </b>" + System.Net.WebUtility.HtmlEncode(CureEachSubSectionName) + sEFormat;
+		    sRet=sRet + sFormat + sind + "&nbsp;&nbsp;<b>CureEachSubSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(CureEachSubSectionContent) + sEFormat;
+		    sRet=sRet + sFormat + sind + "&nbsp;&nbsp;<b>CureEachSubSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CureEachSubSectionPictureFile) + sEFormat;
+		    sRet=sRet + sFormat + sind + "&nbsp;&nbsp;<b>CureEachSubSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CureEachSubSectionVideoFile) + sEFormat;
 			if(aAcuCureEachPart != null) {
 			  sRet=sRet + aAcuCureEachPart.ToHTML(nind+2);
 			}
