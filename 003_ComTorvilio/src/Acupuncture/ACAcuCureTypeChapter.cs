@@ -84,11 +84,11 @@ namespace Com.Torvilio.Acupuncture
 				sXML += "XCurrent='" + XCurrent.ToString() + "' ";
 				sXML += "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if (CureTypeChapter != null) sXML += "CureTypeChapter='" + CureTypeChapter + "' ";
-			if (CureTypeChapterName != null) sXML += "CureTypeChapterName='" + CureTypeChapterName + "' ";
-			if (CureTypeChapterContent != null) sXML += "CureTypeChapterContent='" + CureTypeChapterContent + "' ";
-			if (CureTypeChapterPictureFile != null) sXML += "CureTypeChapterPictureFile='" + CureTypeChapterPictureFile + "' ";
-			if (CureTypeChapterVideoFile != null) sXML += "CureTypeChapterVideoFile='" + CureTypeChapterVideoFile + "' ";
+			if (CureTypeChapter != null) sXML += "CureTypeChapter='" + System.Security.SecurityElement.Escape(CureTypeChapter) + "' ";
+			if (CureTypeChapterName != null) sXML += "CureTypeChapterName='" + System.Security.SecurityElement.Escape(CureTypeChapterName) + "' ";
+			if (CureTypeChapterContent != null) sXML += "CureTypeChapterContent='" + System.Security.SecurityElement.Escape(CureTypeChapterContent) + "' ";
+			if (CureTypeChapterPictureFile != null) sXML += "CureTypeChapterPictureFile='" + System.Security.SecurityElement.Escape(CureTypeChapterPictureFile) + "' ";
+			if (CureTypeChapterVideoFile != null) sXML += "CureTypeChapterVideoFile='" + System.Security.SecurityElement.Escape(CureTypeChapterVideoFile) + "' ";
 			sXML += "/>";
 
 			if (aAcuCureTypeSection != null) sXML += aAcuCureTypeSection.ToXML(iOne, "AcuCureTypeSectionList", iHead);
@@ -204,13 +204,13 @@ namespace Com.Torvilio.Acupuncture
 			param1.Direction = ParameterDirection.ReturnValue;
 			aCommand.Parameters.Add(param1);
 			SqlParameter param3 = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			param3.Value = IDX;
+			param3.Value = iIDX;
 			aCommand.Parameters.Add(param3);
 			SqlParameter param4 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			param4.Value = XCurrent;
+			param4.Value = iCurrent;
 			aCommand.Parameters.Add(param4);
 			SqlParameter param5 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			param5.Value = XStatus;
+			param5.Value = iStatus;
 			aCommand.Parameters.Add(param5);
 
 			aConnect.Open();
@@ -494,7 +494,7 @@ namespace Com.Torvilio.Acupuncture
 			if (nMax > 0) myQuery += " TOP " + nMax.ToString();
 			myQuery += " AcuCureTypeChapter.IDX,AcuCureTypeChapter.XSource_IDX,AcuCureTypeChapter.XParent_IDX,AcuCureTypeChapter.XParent_TBL,AcuCureTypeChapter.XParent_OBJ,AcuCureTypeChapter.XCreateTime,AcuCureTypeChapter.XTime,AcuCureTypeChapter.XOwner,AcuCureTypeChapter.XReadPrvg,AcuCureTypeChapter.XWritePrvg,AcuCureTypeChapter.XCurrent,AcuCureTypeChapter.XStatus,AcuCureTypeChapter.CureTypeChapterName from AcuCureTypeChapter WHERE XCurrent = 1 ";
 			if (sFilter != null && sFilter != "") myQuery += sFilter + " AND AcuCureTypeChapter.XCurrent = 1";
-			else myQuery += " WHERE AcuCureTypeChapter.XCurrent = 1";
+			else myQuery += " AND AcuCureTypeChapter.XCurrent = 1";
 			GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 			return 1;
 		}
@@ -780,11 +780,11 @@ namespace Com.Torvilio.Acupuncture
 			string cBlank = "";
 			for (int n = 0; n < nind; n++) cBlank += "&nbsp;";
 			cStr += "<P class=\"MsoNormal\"><span>" + cBlank + "<b>*AcuCureTypeChapter: </b></span><a href=\"ACAcuCureTypeChapter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			cStr += "<P class=\"MsoNormal\"><span>" + cBlank + "&nbsp;&nbsp;<b>CureTypeChapter: </b>" + CureTypeChapter + "</span></P>";
-			cStr += "<P class=\"MsoNormal\"><span>" + cBlank + "&nbsp;&nbsp;<b>CureTypeChapterName: </b>" + CureTypeChapterName + "</span></P>";
-			cStr += "<P class=\"MsoNormal\"><span>" + cBlank + "&nbsp;&nbsp;<b>CureTypeChapterContent: </b>" + CureTypeChapterContent + "</span></P>";
-			cStr += "<P class=\"MsoNormal\"><span>" + cBlank + "&nbsp;&nbsp;<b>CureTypeChapterPictureFile: </b>" + CureTypeChapterPictureFile + "</span></P>";
-			cStr += "<P class=\"MsoNormal\"><span>" + cBlank + "&nbsp;&nbsp;<b>CureTypeChapterVideoFile: </b>" + CureTypeChapterVideoFile + "</span></P>";
+			cStr += "<P class=\"MsoNormal\"><span>" + cBlank + "&nbsp;&nbsp;<b>CureTypeChapter: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeChapter) + "</span></P>";
+			cStr += "<P class=\"MsoNormal\"><span>" + cBlank + "&nbsp;&nbsp;<b>CureTypeChapterName: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeChapterName) + "</span></P>";
+			cStr += "<P class=\"MsoNormal\"><span>" + cBlank + "&nbsp;&nbsp;<b>CureTypeChapterContent: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeChapterContent) + "</span></P>";
+			cStr += "<P class=\"MsoNormal\"><span>" + cBlank + "&nbsp;&nbsp;<b>CureTypeChapterPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeChapterPictureFile) + "</span></P>";
+			cStr += "<P class=\"MsoNormal\"><span>" + cBlank + "&nbsp;&nbsp;<b>CureTypeChapterVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeChapterVideoFile) + "</span></P>";
 
 			if (aAcuCureTypeSection != null)
 			{
