@@ -82,8 +82,7 @@ public ACAcuCureTypeKey()
    }
    /// <summary>
    /// A nonzero iOne renders only this record. Zero also appends the rest of the chain. iHead &gt;
-   /// 0 adds the bookkeeping attributes. Values are inserted without escaping, so a quote in any
-   /// field produces malformed XML.
+   /// 0 adds the bookkeeping attributes. Text values are escaped for attribute use.
    /// </summary>
    public string ToXML (int iOne, string sTag, int iHead)
    {
@@ -109,11 +108,11 @@ public ACAcuCureTypeKey()
          aS += "XCurrent='" + XCurrent.ToString () + "' ";
          aS += "XStatus='" + XStatus.ToString () + "' ";
       }
-      if (CureTypeKeySeq != null) aS += "CureTypeKeySeq='" + CureTypeKeySeq + "' ";
-      if (CureTypeKeyName != null) aS += "CureTypeKeyName='" + CureTypeKeyName + "' ";
-      if (CureTypeKeyContent != null) aS += "CureTypeKeyContent='" + CureTypeKeyContent + "' ";
-      if (CureTypeKeyPictureFile != null) aS += "CureTypeKeyPictureFile='" + CureTypeKeyPictureFile + "' ";
-      if (CureTypeKeyVideoFile != null) aS += "CureTypeKeyVideoFile='" + CureTypeKeyVideoFile + "' ";
+      if (CureTypeKeySeq != null) aS += "CureTypeKeySeq='" + System.Security.SecurityElement.Escape(CureTypeKeySeq) + "' ";
+      if (CureTypeKeyName != null) aS += "CureTypeKeyName='" + System.Security.SecurityElement.Escape(CureTypeKeyName) + "' ";
+      if (CureTypeKeyContent != null) aS += "CureTypeKeyContent='" + System.Security.SecurityElement.Escape(CureTypeKeyContent) + "' ";
+      if (CureTypeKeyPictureFile != null) aS += "CureTypeKeyPictureFile='" + System.Security.SecurityElement.Escape(CureTypeKeyPictureFile) + "' ";
+      if (CureTypeKeyVideoFile != null) aS += "CureTypeKeyVideoFile='" + System.Security.SecurityElement.Escape(CureTypeKeyVideoFile) + "' ";
       aS += "/>";
       aS += "</ACAcuCureTypeKey> ";
       if (iOne == 0 && next != null) aS += " " + next.ToXML (iOne, "", iHead);
@@ -215,14 +214,14 @@ public ACAcuCureTypeKey()
       parameterReturnValue.Direction = ParameterDirection.ReturnValue;
       myCommand.Parameters.Add(parameterReturnValue);
       SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int,4);
-      // The procedure is sent this record's own IDX, XCurrent and XStatus.
-      parameterIDX.Value = IDX;
+      // The procedure is sent the given iIDX, iCurrent and iStatus.
+      parameterIDX.Value = iIDX;
       myCommand.Parameters.Add(parameterIDX);
       SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int,4);
-      parameterXCurrent.Value = XCurrent;
+      parameterXCurrent.Value = iCurrent;
       myCommand.Parameters.Add(parameterXCurrent);
       SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int,4);
-      parameterXStatus.Value = XStatus;
+      parameterXStatus.Value = iStatus;
       myCommand.Parameters.Add(parameterXStatus);
       myConnection.Open();
       myCommand.ExecuteNonQuery();
@@ -235,7 +234,7 @@ public ACAcuCureTypeKey()
 	  // Only current rows under the given parent count as a match. The name is escaped inline by
 	  // doubling quotes, and the content is passed through Helper.MakeGoodSqlValue. If no row
 	  // matches, the new record keeps IDX 0, so the caller receives 0.
-	  string sQ = "SELECT * from AcuCureTypeKey where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND CureTypeKeyName = N'" + (sName ?? "").Replace ("'", "''") + "' AND CureTypeKeyContent = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+	  string sQ = "SELECT * from AcuCureTypeKey where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND CureTypeKeyName = N'" + (sName ?? "").Replace ("'", "''") + "' AND CureTypeKeyContent = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
       ACAcuCureTypeKey p = new ACAcuCureTypeKey ();
       // Passing 0 and -1 as the level arguments is the form the other find calls in this class
       // use.
@@ -611,7 +610,7 @@ return 1;
    {
       // This match is scoped by XSource_IDX, not by parent, and only IDs are collected. Quotes in
       // the name are doubled inline.
-      string myQuery = "SELECT IDX from AcuCureTypeKey where XCurrent = 1 AND XSource_IDX=" + iSource.ToString () + " AND CureTypeKeyName = '" + (sValue ?? "").Replace ("'", "''") + "'" ;
+      string myQuery = "SELECT IDX from AcuCureTypeKey where XCurrent = 1 AND XSource_IDX=" + iSource.ToString () + " AND CureTypeKeyName = N'" + (sValue ?? "").Replace ("'", "''") + "'" ;
       SqlConnection myConnection = new SqlConnection(connStr);
       SqlCommand myCommand = new SqlCommand(myQuery,myConnection);
       myConnection.Open();
@@ -627,7 +626,7 @@ return 1;
    {
       // A parent of 0 or less leaves out the parent condition, so matches from every parent under
       // the source are loaded into this chain.
-      string myQuery = "SELECT * from AcuCureTypeKey where XCurrent = 1 AND XSource_IDX=" + iSource.ToString () + (iParent > 0 ? string.Format (" AND XParent_IDX=" + iParent.ToString ()) : "") + " AND CureTypeKeyName = '" + (sValue ?? "").Replace ("'", "''") + "'" ;
+      string myQuery = "SELECT * from AcuCureTypeKey where XCurrent = 1 AND XSource_IDX=" + iSource.ToString () + (iParent > 0 ? string.Format (" AND XParent_IDX=" + iParent.ToString ()) : "") + " AND CureTypeKeyName = N'" + (sValue ?? "").Replace ("'", "''") + "'" ;
       GetDBbySql (connStr, myQuery, 0, -1);
    }
    /// <summary>
@@ -720,13 +719,13 @@ return 1;
       for (int i=0;i<nind;i++)
          sBlk += "&nbsp;";
       // The link uses the class name and the key as its target, so a handler can resolve it back
-      // to this record. Field values are inserted without HTML encoding.
+      // to this record. Field values are HTML-encoded.
       aS += "<P class=\"MsoNormal\"><span>" + sBlk + "<b>*AcuCureTypeKey: </b></span><a href=\"ACAcuCureTypeKey:" + IDX.ToString () + "\">" + IDX.ToString() + "</a></P>";
-      aS += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureTypeKeySeq: </b>" + CureTypeKeySeq + "</span></P>";
-      aS += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureTypeKeyName: </b>" + CureTypeKeyName + "</span></P>";
-      aS += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureTypeKeyContent: </b>" + CureTypeKeyContent + "</span></P>";
-      aS += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureTypeKeyPictureFile: </b>" + CureTypeKeyPictureFile + "</span></P>";
-      aS += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureTypeKeyVideoFile: </b>" + CureTypeKeyVideoFile + "</span></P>";
+      aS += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureTypeKeySeq: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeKeySeq) + "</span></P>";
+      aS += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureTypeKeyName: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeKeyName) + "</span></P>";
+      aS += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureTypeKeyContent: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeKeyContent) + "</span></P>";
+      aS += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureTypeKeyPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeKeyPictureFile) + "</span></P>";
+      aS += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureTypeKeyVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeKeyVideoFile) + "</span></P>";
       if (next != null) aS += next.ToHTML(nind);
       return(aS);
    }
