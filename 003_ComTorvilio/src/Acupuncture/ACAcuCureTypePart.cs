@@ -115,15 +115,15 @@ namespace Com.Torvilio.Acupuncture
 			xret += "XCurrent='" + XCurrent.ToString() + "' ";
 			xret += "XStatus='" + XStatus.ToString() + "' ";
 		}
-			if (CureTypePartSeq != null)xret += "CureTypePartSeq='" + CureTypePartSeq + "' ";
+			if (CureTypePartSeq != null)xret += "CureTypePartSeq='" + System.Security.SecurityElement.Escape(CureTypePartSeq) + "' ";
 	
-			if (CureTypePartName != null)xret += "CureTypePartName='" + CureTypePartName + "' ";
+			if (CureTypePartName != null)xret += "CureTypePartName='" + System.Security.SecurityElement.Escape(CureTypePartName) + "' ";
 	
-			if (CureTypePartContent != null)xret += "CureTypePartContent='" + CureTypePartContent + "' ";
+			if (CureTypePartContent != null)xret += "CureTypePartContent='" + System.Security.SecurityElement.Escape(CureTypePartContent) + "' ";
 	
-			if (CureTypePartPictureFile != null)xret += "CureTypePartPictureFile='" + CureTypePartPictureFile + "' ";
+			if (CureTypePartPictureFile != null)xret += "CureTypePartPictureFile='" + System.Security.SecurityElement.Escape(CureTypePartPictureFile) + "' ";
 	
-			if (CureTypePartVideoFile != null)xret += "CureTypePartVideoFile='" + CureTypePartVideoFile + "' ";
+			if (CureTypePartVideoFile != null)xret += "CureTypePartVideoFile='" + System.Security.SecurityElement.Escape(CureTypePartVideoFile) + "' ";
 	
 			xret += "/>";
 			if (aAcuCureTypeSubPart != null)
@@ -670,7 +670,7 @@ namespace Com.Torvilio.Acupuncture
 			if(IsDistinct) sql+=" DISTINCT";
 			if (nMax > 0) sql += " TOP " + nMax.ToString();
 			sql += " AcuCureTypePart.IDX,AcuCureTypePart.XSource_IDX,AcuCureTypePart.XParent_IDX,AcuCureTypePart.XParent_TBL,AcuCureTypePart.XParent_OBJ,AcuCureTypePart.XCreateTime,AcuCureTypePart.XTime,AcuCureTypePart.XOwner,AcuCureTypePart.XReadPrvg,AcuCureTypePart.XWritePrvg,AcuCureTypePart.XCurrent,AcuCureTypePart.XStatus,AcuCureTypePart.CureTypePartName from AcuCureTypePart WHERE XCurrent = 1 ";
-			if (sFilter != null && sFilter != "")sql += sFilter + " AND AcuCureTypePart.XCurrent = 1";  else sql += " WHERE AcuCureTypePart.XCurrent = 1";
+			if (sFilter != null && sFilter != "")sql += sFilter + " AND AcuCureTypePart.XCurrent = 1";  else sql += " AND AcuCureTypePart.XCurrent = 1";
 			GetDBHeadbySql(connStr, sql, cLevel, maxLevel);
 			return 1;
 		}
@@ -846,7 +846,7 @@ namespace Com.Torvilio.Acupuncture
 
 		public void FindByCureTypePartName(string connStr, string sValue, int iSource, int iParent)
 		{
-			string sql = "SELECT * from AcuCureTypePart where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND CureTypePartName = '" + (sValue ?? "").Replace("'", "''") + "'";
+			string sql = "SELECT * from AcuCureTypePart where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND CureTypePartName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 			GetDBbySql(connStr, sql, 0, -1);
 		}
 		#region helpers
@@ -985,15 +985,15 @@ namespace Com.Torvilio.Acupuncture
 
 			sRet += "<P class=\"MsoNormal\"><span>" + sb + "<b>*AcuCureTypePart: </b></span><a href=\"ACAcuCureTypePart:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
 	
-			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>CureTypePartSeq: </b>" + CureTypePartSeq + "</span></P>";
+			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>CureTypePartSeq: </b>" + System.Net.WebUtility.HtmlEncode(CureTypePartSeq) + "</span></P>";
 	
-			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>CureTypePartName: </b>" + CureTypePartName + "</span></P>";
+			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>CureTypePartName: </b>" + System.Net.WebUtility.HtmlEncode(CureTypePartName) + "</span></P>";
 	
-			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>CureTypePartContent: </b>" + CureTypePartContent + "</span></P>";
+			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>CureTypePartContent: </b>" + System.Net.WebUtility.HtmlEncode(CureTypePartContent) + "</span></P>";
 	
-			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>CureTypePartPictureFile: </b>" + CureTypePartPictureFile + "</span></P>";
+			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>CureTypePartPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CureTypePartPictureFile) + "</span></P>";
 	
-			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>CureTypePartVideoFile: </b>" + CureTypePartVideoFile + "</span></P>";
+			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>CureTypePartVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CureTypePartVideoFile) + "</span></P>";
 			if (aAcuCureTypeSubPart != null)
 			{
 		
