@@ -109,11 +109,11 @@ namespace Com.Torvilio.Acupuncture
 				sXml += "XCurrent='" + XCurrent.ToString() + "' ";
 				sXml += "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if (CureTypeSection != null) sXml += "CureTypeSection='" + CureTypeSection + "' ";
-			if (CureTypeSectionName != null) sXml += "CureTypeSectionName='" + CureTypeSectionName + "' ";
-			if (CureTypeSectionContent != null) sXml += "CureTypeSectionContent='" + CureTypeSectionContent + "' ";
-			if (CureTypeSectionPictureFile != null) sXml += "CureTypeSectionPictureFile='" + CureTypeSectionPictureFile + "' ";
-			if (CureTypeSectionVideoFile != null) sXml += "CureTypeSectionVideoFile='" + CureTypeSectionVideoFile + "' ";
+			if (CureTypeSection != null) sXml += "CureTypeSection='" + System.Security.SecurityElement.Escape(CureTypeSection) + "' ";
+			if (CureTypeSectionName != null) sXml += "CureTypeSectionName='" + System.Security.SecurityElement.Escape(CureTypeSectionName) + "' ";
+			if (CureTypeSectionContent != null) sXml += "CureTypeSectionContent='" + System.Security.SecurityElement.Escape(CureTypeSectionContent) + "' ";
+			if (CureTypeSectionPictureFile != null) sXml += "CureTypeSectionPictureFile='" + System.Security.SecurityElement.Escape(CureTypeSectionPictureFile) + "' ";
+			if (CureTypeSectionVideoFile != null) sXml += "CureTypeSectionVideoFile='" + System.Security.SecurityElement.Escape(CureTypeSectionVideoFile) + "' ";
 
 			sXml += "/>";
 
@@ -245,13 +245,13 @@ namespace Com.Torvilio.Acupuncture
 			myCommand.Parameters.Add(paramRtnV);
 
 			SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			paramIDX.Value = IDX;
+			paramIDX.Value = iIDX;
 			myCommand.Parameters.Add(paramIDX);
 			SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			paramXCurrent.Value = XCurrent;
+			paramXCurrent.Value = iCurrent;
 			myCommand.Parameters.Add(paramXCurrent);
 			SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			paramXStatus.Value = XStatus;
+			paramXStatus.Value = iStatus;
 			myCommand.Parameters.Add(paramXStatus);
 			myConnection.Open();
 			myCommand.ExecuteNonQuery();
@@ -632,7 +632,7 @@ namespace Com.Torvilio.Acupuncture
 			if(sFilter != null && sFilter != "") 
 				myQuery += sFilter + " AND AcuCureTypeSection.XCurrent = 1";
 			else
-				myQuery += " WHERE AcuCureTypeSection.XCurrent = 1";
+				myQuery += " AND AcuCureTypeSection.XCurrent = 1";
 			GetDBHeadbySql(connStr,myQuery,cLevel,maxLevel);
 			return 1;
 		}
@@ -853,7 +853,7 @@ namespace Com.Torvilio.Acupuncture
 				+ "AND XSource_IDX=" + iSource.ToString() 
 				+ ((iParent > 0) ? String.Format(" AND XParent_IDX=" + iParent.ToString() ) : "")
 
-				+ " AND CureTypeSectionName = '" + (sValue ?? "").Replace("'", "''") + "'" ;
+				+ " AND CureTypeSectionName = N'" + (sValue ?? "").Replace("'", "''") + "'" ;
 			GetDBbySql(connStr,myQuery,0,-1);
 		}
 
@@ -953,11 +953,11 @@ namespace Com.Torvilio.Acupuncture
 			for (int i = 0; i < nind; i++) ss += "&nbsp;";
 			ret += "<P class=\"MsoNormal\"><span>" + ss + "<b>*AcuCureTypeSection: </b></span>" + 
 				"<a href=\"ACAcuCureTypeSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CureTypeSection: </b>" +  CureTypeSection + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CureTypeSectionName: </b>" +  CureTypeSectionName + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CureTypeSectionContent: </b>" +  CureTypeSectionContent + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CureTypeSectionPictureFile: </b>" +  CureTypeSectionPictureFile + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CureTypeSectionVideoFile: </b>" +  CureTypeSectionVideoFile + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CureTypeSection: </b>" +  System.Net.WebUtility.HtmlEncode(CureTypeSection) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CureTypeSectionName: </b>" +  System.Net.WebUtility.HtmlEncode(CureTypeSectionName) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CureTypeSectionContent: </b>" +  System.Net.WebUtility.HtmlEncode(CureTypeSectionContent) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CureTypeSectionPictureFile: </b>" +  System.Net.WebUtility.HtmlEncode(CureTypeSectionPictureFile) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>CureTypeSectionVideoFile: </b>" +  System.Net.WebUtility.HtmlEncode(CureTypeSectionVideoFile) + "</span></P>";
 
 			if (aAcuCureTypeSubSection != null)
 			{
