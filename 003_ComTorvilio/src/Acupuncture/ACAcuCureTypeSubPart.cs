@@ -151,11 +151,11 @@ namespace Com.Torvilio.Acupuncture
 				sRet = sRet + "XCurrent='" + XCurrent.ToString() + "' ";
 				sRet = sRet + "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if (CureTypeSubPartSeq != null) sRet = sRet + "CureTypeSubPartSeq='" + CureTypeSubPartSeq + "' ";
-			if (CureTypeSubPartName != null) sRet = sRet + "CureTypeSubPartName='" + CureTypeSubPartName + "' ";
-			if (CureTypeSubPartContent != null) sRet = sRet + "CureTypeSubPartContent='" + CureTypeSubPartContent + "' ";
-			if (CureTypeSubPartPictureFile != null) sRet = sRet + "CureTypeSubPartPictureFile='" + CureTypeSubPartPictureFile + "' ";
-			if (CureTypeSubPartVideoFile != null) sRet = sRet + "CureTypeSubPartVideoFile='" + CureTypeSubPartVideoFile + "' ";
+			if (CureTypeSubPartSeq != null) sRet = sRet + "CureTypeSubPartSeq='" + System.Security.SecurityElement.Escape(CureTypeSubPartSeq) + "' ";
+			if (CureTypeSubPartName != null) sRet = sRet + "CureTypeSubPartName='" + System.Security.SecurityElement.Escape(CureTypeSubPartName) + "' ";
+			if (CureTypeSubPartContent != null) sRet = sRet + "CureTypeSubPartContent='" + System.Security.SecurityElement.Escape(CureTypeSubPartContent) + "' ";
+			if (CureTypeSubPartPictureFile != null) sRet = sRet + "CureTypeSubPartPictureFile='" + System.Security.SecurityElement.Escape(CureTypeSubPartPictureFile) + "' ";
+			if (CureTypeSubPartVideoFile != null) sRet = sRet + "CureTypeSubPartVideoFile='" + System.Security.SecurityElement.Escape(CureTypeSubPartVideoFile) + "' ";
 			sRet = sRet + "/>";
 			// The key chain is nested inside this record's element under the AcuCureTypeKeyList
 			// tag, with the same iOne and iHead.
@@ -297,8 +297,8 @@ namespace Com.Torvilio.Acupuncture
 		/// <param name="connStr"> database connection string</param>
 		/// <returns>return id</returns>
 		public int CopyDB(string connStr, int iIDX, int iCurrent, int iStatus) {
-			// iIDX only decides whether the copy runs. The procedure receives this instance's IDX,
-			// XCurrent and XStatus.
+			// A non-positive iIDX skips the copy. The procedure receives iIDX, iCurrent and
+			// iStatus.
 			if (iIDX <= 0) return 0;
 			SqlConnection conn = new SqlConnection(connStr);
 			SqlCommand comm = new SqlCommand("AcuCureTypeSubPartCopy", conn);
@@ -308,15 +308,15 @@ namespace Com.Torvilio.Acupuncture
 			comm.Parameters.Add(retval);
 			// parameter: @IDX
 			SqlParameter pIDX = new SqlParameter("@IDX", (SqlDbType)(SqlDbType.Int), 4);
-			pIDX.Value = IDX;
+			pIDX.Value = iIDX;
 			comm.Parameters.Add(pIDX);
 			// parameter: @XCurrent
 			SqlParameter pXCurrent = new SqlParameter("@XCurrent", (SqlDbType)(SqlDbType.Int), 4);
-			pXCurrent.Value = XCurrent;
+			pXCurrent.Value = iCurrent;
 			comm.Parameters.Add(pXCurrent);
 			// parameter: @XStatus
 			SqlParameter pXStatus = new SqlParameter("@XStatus", (SqlDbType)(SqlDbType.Int), 4);
-			pXStatus.Value = XStatus;
+			pXStatus.Value = iStatus;
 			comm.Parameters.Add(pXStatus);
 			conn.Open();
 			comm.ExecuteNonQuery();
@@ -672,7 +672,7 @@ namespace Com.Torvilio.Acupuncture
 			if (sFilter != null && sFilter != "")
 				myQuery = myQuery + sFilter + " AND AcuCureTypeSubPart.XCurrent = 1";
 			else
-				myQuery = myQuery + " WHERE AcuCureTypeSubPart.XCurrent = 1";
+				myQuery = myQuery + " AND AcuCureTypeSubPart.XCurrent = 1";
 			this.GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel );
 			return 1;
 		}
@@ -898,7 +898,7 @@ namespace Com.Torvilio.Acupuncture
 		public void FindByCureTypeSubPartName(string connStr, string sValue, int iSource, int iParent) {
 			// The parent condition is added only for a positive iParent. Single quotes in the name
 			// are doubled. The match is loaded in full with unlimited key depth.
-			string myQuery = "SELECT * from AcuCureTypeSubPart where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent>0?String.Format(" AND XParent_IDX=" + iParent.ToString()):"") + " AND CureTypeSubPartName = '" + (sValue ?? "").Replace("'", "''") + "'";
+			string myQuery = "SELECT * from AcuCureTypeSubPart where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent>0?String.Format(" AND XParent_IDX=" + iParent.ToString()):"") + " AND CureTypeSubPartName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 			this.GetDBbySql(connStr, myQuery, 0, -1);
 		}
 		/// <summary>
@@ -1001,11 +1001,11 @@ namespace Com.Torvilio.Acupuncture
 			for (int ni=0; ni<nind; ni++) sInd = sInd + "&nbsp;";
 			// The link target has the form ACAcuCureTypeSubPart:IDX, e.g. ACAcuCureTypeSubPart:12.
 			sRet = sRet + "<P class=\"MsoNormal\"><span>" + sInd + "<b>*AcuCureTypeSubPart: </b></span><a href=\"ACAcuCureTypeSubPart:" + IDX + "\">" + IDX + "</a></P>";
-			sRet = sRet + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CureTypeSubPartSeq: </b>" + CureTypeSubPartSeq + "</span></P>";
-			sRet = sRet + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CureTypeSubPartName: </b>" + CureTypeSubPartName + "</span></P>";
-			sRet = sRet + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CureTypeSubPartContent: </b>" + CureTypeSubPartContent + "</span></P>";
-			sRet = sRet + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CureTypeSubPartPictureFile: </b>" + CureTypeSubPartPictureFile + "</span></P>";
-			sRet = sRet + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CureTypeSubPartVideoFile: </b>" + CureTypeSubPartVideoFile + "</span></P>";
+			sRet = sRet + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CureTypeSubPartSeq: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeSubPartSeq) + "</span></P>";
+			sRet = sRet + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CureTypeSubPartName: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeSubPartName) + "</span></P>";
+			sRet = sRet + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CureTypeSubPartContent: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeSubPartContent) + "</span></P>";
+			sRet = sRet + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CureTypeSubPartPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeSubPartPictureFile) + "</span></P>";
+			sRet = sRet + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CureTypeSubPartVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeSubPartVideoFile) + "</span></P>";
 			if (aAcuCureTypeKey != null) {
 				sRet = sRet + aAcuCureTypeKey.ToHTML(nind+2);
 			}
