@@ -94,11 +94,11 @@ namespace Com.Torvilio.Acupuncture {
 				sm = sm + "XCurrent='" + XCurrent.ToString() + "' ";
 				sm = sm + "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if (CureTypeSubSection != null) sm = sm + "CureTypeSubSection='" + CureTypeSubSection + "' ";
-			if (CureTypeSubSectionName != null) sm = sm + "CureTypeSubSectionName='" + CureTypeSubSectionName + "' ";
-			if (CureTypeSubSectionContent != null) sm = sm + "CureTypeSubSectionContent='" + CureTypeSubSectionContent + "' ";
-			if (CureTypeSubSectionPictureFile != null) sm = sm + "CureTypeSubSectionPictureFile='" + CureTypeSubSectionPictureFile + "' ";
-			if (CureTypeSubSectionVideoFile != null) sm = sm + "CureTypeSubSectionVideoFile='" + CureTypeSubSectionVideoFile + "' ";
+			if (CureTypeSubSection != null) sm = sm + "CureTypeSubSection='" + System.Security.SecurityElement.Escape(CureTypeSubSection) + "' ";
+			if (CureTypeSubSectionName != null) sm = sm + "CureTypeSubSectionName='" + System.Security.SecurityElement.Escape(CureTypeSubSectionName) + "' ";
+			if (CureTypeSubSectionContent != null) sm = sm + "CureTypeSubSectionContent='" + System.Security.SecurityElement.Escape(CureTypeSubSectionContent) + "' ";
+			if (CureTypeSubSectionPictureFile != null) sm = sm + "CureTypeSubSectionPictureFile='" + System.Security.SecurityElement.Escape(CureTypeSubSectionPictureFile) + "' ";
+			if (CureTypeSubSectionVideoFile != null) sm = sm + "CureTypeSubSectionVideoFile='" + System.Security.SecurityElement.Escape(CureTypeSubSectionVideoFile) + "' ";
 			sm += "/>";
 			if (aAcuCureTypePart != null) sm += aAcuCureTypePart.ToXML(iOne, "AcuCureTypePartList", iHead);
 			sm += "</ACAcuCureTypeSubSection> ";
@@ -208,13 +208,13 @@ namespace Com.Torvilio.Acupuncture {
 			p0.Direction = System.Data.ParameterDirection.ReturnValue;
 			cmd.Parameters.Add(p0);
 			SqlParameter p1 = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-			p1.Value = IDX;
+			p1.Value = iIDX;
 			cmd.Parameters.Add(p1);
 			SqlParameter p2 = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-			p2.Value = XCurrent;
+			p2.Value = iCurrent;
 			cmd.Parameters.Add(p2);
 			SqlParameter p3 = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-			p3.Value = XStatus;
+			p3.Value = iStatus;
 			cmd.Parameters.Add(p3);
 			sqlConnection.Open();
 			cmd.ExecuteNonQuery();
@@ -473,7 +473,7 @@ namespace Com.Torvilio.Acupuncture {
 			if (nMax > 0) qString = qString + " TOP " + nMax.ToString();
 			qString += " AcuCureTypeSubSection.IDX,AcuCureTypeSubSection.XSource_IDX,AcuCureTypeSubSection.XParent_IDX,AcuCureTypeSubSection.XParent_TBL,AcuCureTypeSubSection.XParent_OBJ,AcuCureTypeSubSection.XCreateTime,AcuCureTypeSubSection.XTime,AcuCureTypeSubSection.XOwner,AcuCureTypeSubSection.XReadPrvg,AcuCureTypeSubSection.XWritePrvg,AcuCureTypeSubSection.XCurrent,AcuCureTypeSubSection.XStatus,AcuCureTypeSubSection.CureTypeSubSectionName from AcuCureTypeSubSection WHERE XCurrent = 1 ";
 			if (sFilter != null && sFilter != "") qString = qString + sFilter + " AND AcuCureTypeSubSection.XCurrent = 1";
-			else qString += " WHERE AcuCureTypeSubSection.XCurrent = 1";
+			else qString += " AND AcuCureTypeSubSection.XCurrent = 1";
 			GetDBHeadbySql(connStr, qString, cLevel, maxLevel);
 			return 1;
 		}
@@ -617,7 +617,7 @@ namespace Com.Torvilio.Acupuncture {
 		public void FindByCureTypeSubSectionName(string connStr, string sValue, int iSource, int iParent) {
 			string qString = "SELECT * from AcuCureTypeSubSection where XCurrent = 1 AND XSource_IDX=" + iSource.ToString()
 				+ (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "")
-				+ " AND CureTypeSubSectionName = '" + (sValue ?? "").Replace("'", "''") + "'";
+				+ " AND CureTypeSubSectionName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 			GetDBbySql(connStr, qString, 0, -1);
 		}
 		#endregion
