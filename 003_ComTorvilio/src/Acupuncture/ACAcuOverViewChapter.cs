@@ -91,11 +91,11 @@ namespace Com.Torvilio.Acupuncture
 				sRes += "XCurrent='" + XCurrent.ToString() + "' ";
 				sRes += "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if(OverViewChapter != null) sRes += "OverViewChapter='" + OverViewChapter + "' ";
-			if(OverViewChapterName != null) sRes += "OverViewChapterName='" + OverViewChapterName + "' ";
-			if(OverViewChapterContent != null) sRes += "OverViewChapterContent='" + OverViewChapterContent + "' ";
-			if(OverViewChapterPictureFile != null) sRes += "OverViewChapterPictureFile='" + OverViewChapterPictureFile + "' ";
-			if(OverViewChapterVideoFile != null) sRes += "OverViewChapterVideoFile='" + OverViewChapterVideoFile + "' ";
+			if(OverViewChapter != null) sRes += "OverViewChapter='" + System.Security.SecurityElement.Escape(OverViewChapter) + "' ";
+			if(OverViewChapterName != null) sRes += "OverViewChapterName='" + System.Security.SecurityElement.Escape(OverViewChapterName) + "' ";
+			if(OverViewChapterContent != null) sRes += "OverViewChapterContent='" + System.Security.SecurityElement.Escape(OverViewChapterContent) + "' ";
+			if(OverViewChapterPictureFile != null) sRes += "OverViewChapterPictureFile='" + System.Security.SecurityElement.Escape(OverViewChapterPictureFile) + "' ";
+			if(OverViewChapterVideoFile != null) sRes += "OverViewChapterVideoFile='" + System.Security.SecurityElement.Escape(OverViewChapterVideoFile) + "' ";
 
             sRes += "/>";
 
@@ -210,13 +210,13 @@ namespace Com.Torvilio.Acupuncture
             returnValue.Direction = ParameterDirection.ReturnValue;
             myCommand.Parameters.Add(returnValue);
             SqlParameter prm_IDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            prm_IDX.Value = IDX;
+            prm_IDX.Value = iIDX;
             myCommand.Parameters.Add(prm_IDX);
 			SqlParameter prm_XCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			prm_XCurrent.Value = XCurrent;
+			prm_XCurrent.Value = iCurrent;
 			myCommand.Parameters.Add(prm_XCurrent);
 			SqlParameter prm_XStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			prm_XStatus.Value = XStatus;
+			prm_XStatus.Value = iStatus;
 			myCommand.Parameters.Add(prm_XStatus);
 				
             myConn.Open();
@@ -715,7 +715,7 @@ namespace Com.Torvilio.Acupuncture
         {
             string sqlQuery = "SELECT * from AcuOverViewChapter where XCurrent = 1 AND XSource_IDX=" + iSource.ToString()
                 + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "")
-                + " AND OverViewChapterName = '" + (sValue ?? "").Replace("'", "''") + "'";
+                + " AND OverViewChapterName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 
             GetDBbySql(connStr, sqlQuery, 0, -1);
         }
@@ -833,11 +833,11 @@ namespace Com.Torvilio.Acupuncture
             for (int iii = 0; iii < nind; iii++) sspc += "&nbsp;";
             sret += "<P class=\"MsoNormal\"><span>" + sspc + "<b>*AcuOverViewChapter: </b></span>"
                 + "<a href=\"ACAcuOverViewChapter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-		    sret += "<P class=\"MsoNormal\"><span>" + sspc + "&nbsp;&nbsp;<b>OverViewChapter: </b>" + OverViewChapter + "</span></P>";		
-		    sret += "<P class=\"MsoNormal\"><span>" + sspc + "&nbsp;&nbsp;<b>OverViewChapterName: </b>" + OverViewChapterName + "</span></P>";		
-		    sret += "<P class=\"MsoNormal\"><span>" + sspc + "&nbsp;&nbsp;<b>OverViewChapterContent: </b>" + OverViewChapterContent + "</span></P>";		
-		    sret += "<P class=\"MsoNormal\"><span>" + sspc + "&nbsp;&nbsp;<b>OverViewChapterPictureFile: </b>" + OverViewChapterPictureFile + "</span></P>";		
-		    sret += "<P class=\"MsoNormal\"><span>" + sspc + "&nbsp;&nbsp;<b>OverViewChapterVideoFile: </b>" + OverViewChapterVideoFile + "</span></P>";					
+		    sret += "<P class=\"MsoNormal\"><span>" + sspc + "&nbsp;&nbsp;<b>OverViewChapter: </b>" + System.Net.WebUtility.HtmlEncode(OverViewChapter) + "</span></P>";		
+		    sret += "<P class=\"MsoNormal\"><span>" + sspc + "&nbsp;&nbsp;<b>OverViewChapterName: </b>" + System.Net.WebUtility.HtmlEncode(OverViewChapterName) + "</span></P>";		
+		    sret += "<P class=\"MsoNormal\"><span>" + sspc + "&nbsp;&nbsp;<b>OverViewChapterContent: </b>" + System.Net.WebUtility.HtmlEncode(OverViewChapterContent) + "</span></P>";		
+		    sret += "<P class=\"MsoNormal\"><span>" + sspc + "&nbsp;&nbsp;<b>OverViewChapterPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(OverViewChapterPictureFile) + "</span></P>";		
+		    sret += "<P class=\"MsoNormal\"><span>" + sspc + "&nbsp;&nbsp;<b>OverViewChapterVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(OverViewChapterVideoFile) + "</span></P>";					
             
 			if(aAcuOverViewSection != null)
 			{
