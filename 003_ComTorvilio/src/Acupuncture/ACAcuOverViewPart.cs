@@ -120,15 +120,15 @@ namespace Com.Torvilio.Acupuncture
 			}
 			
 			stmp = OverViewPartTag;
-			if (stmp != null) mydata = mydata + "OverViewPartTag=\'" + stmp + "\' ";
+			if (stmp != null) mydata = mydata + "OverViewPartTag=\'" + System.Security.SecurityElement.Escape(stmp) + "\' ";
 			stmp = OverViewPartName;
-			if (stmp != null) mydata = mydata + "OverViewPartName=\'" + stmp + "\' ";
+			if (stmp != null) mydata = mydata + "OverViewPartName=\'" + System.Security.SecurityElement.Escape(stmp) + "\' ";
 			stmp = OverViewPartContent;
-			if (stmp != null) mydata = mydata + "OverViewPartContent=\'" + stmp + "\' ";
+			if (stmp != null) mydata = mydata + "OverViewPartContent=\'" + System.Security.SecurityElement.Escape(stmp) + "\' ";
 			stmp = OverViewPartPictureFile;
-			if (stmp != null) mydata = mydata + "OverViewPartPictureFile=\'" + stmp + "\' ";
+			if (stmp != null) mydata = mydata + "OverViewPartPictureFile=\'" + System.Security.SecurityElement.Escape(stmp) + "\' ";
 			stmp = OverViewPartVideoFile;
-			if (stmp != null) mydata = mydata + "OverViewPartVideoFile=\'" + stmp + "\' ";
+			if (stmp != null) mydata = mydata + "OverViewPartVideoFile=\'" + System.Security.SecurityElement.Escape(stmp) + "\' ";
 			
 			mydata += "/>";
 			mydata += "</ACAcuOverViewPart> ";
@@ -295,16 +295,16 @@ namespace Com.Torvilio.Acupuncture
 			//-----------------------------------------------
 			// IDX SearchOnly
 			SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			parameterIDX.Value = IDX;
+			parameterIDX.Value = iIDX;
 			myCommand.Parameters.Add(parameterIDX);
 			// XCurrent  [int]
 			SqlParameter parameterXCurrent0 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			parameterXCurrent0.Value = XCurrent;
+			parameterXCurrent0.Value = iCurrent;
 			myCommand.Parameters.Add(parameterXCurrent0);
     		
 			// XStatus  [int]
 			SqlParameter parameterXStatus0 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			parameterXStatus0.Value = XStatus;
+			parameterXStatus0.Value = iStatus;
 			myCommand.Parameters.Add(parameterXStatus0);
 			//-----------------------------------------------
 			
@@ -318,7 +318,7 @@ namespace Com.Torvilio.Acupuncture
 
 		public Int32 FindByName(string connStr, string sName, string sContent, Int32 iParent)
 		{
-			string sql = "SELECT * from [AcuOverViewPart] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [OverViewPartName] = N\'" + (sName ?? "").Replace("'", "''") + "\' AND [OverViewPartContent] = \'" + Helper.MakeGoodSqlValue(sContent) + "\'";
+			string sql = "SELECT * from [AcuOverViewPart] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [OverViewPartName] = N\'" + (sName ?? "").Replace("'", "''") + "\' AND [OverViewPartContent] = N\'" + Helper.MakeGoodSqlValue(sContent) + "\'";
 			ACAcuOverViewPart mt = new ACAcuOverViewPart();
 			mt.GetDBbySql(connStr, sql, 0, -1);
 			return (mt.IDX);
@@ -809,7 +809,7 @@ namespace Com.Torvilio.Acupuncture
 		{
 			string sql = "SELECT * from AcuOverViewPart where XCurrent = 1 " +
 			"AND XSource_IDX=" + iSource.ToString() + ((iParent>0) ? string.Format(" AND XParent_IDX="+iParent.ToString()):"") + 
-			" AND OverViewPartName = \'" + (sValue ?? "").Replace("'", "''") + "\'";
+			" AND OverViewPartName = N\'" + (sValue ?? "").Replace("'", "''") + "\'";
 			
 			GetDBbySql(connStr, sql, 0, -1);
 		}
@@ -907,11 +907,11 @@ namespace Com.Torvilio.Acupuncture
 			string sIndent = "";
 			for (int i = 0; i < nind; i++) sIndent = sIndent + "&nbsp;";
 			sOut = sOut + "<P class=\"MsoNormal\"><span>" + sIndent + "<b>*AcuOverViewPart: </b></span>" + "<a href=\"ACAcuOverViewPart:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			sOut = sOut + "<P class=\"MsoNormal\"><span>" + sIndent + "&nbsp;&nbsp;<b>OverViewPartTag: </b>" + this.OverViewPartTag + "</span></P>";
-			sOut = sOut + "<P class=\"MsoNormal\"><span>" + sIndent + "&nbsp;&nbsp;<b>OverViewPartName: </b>" + this.OverViewPartName + "</span></P>";
-			sOut = sOut + "<P class=\"MsoNormal\"><span>" + sIndent + "&nbsp;&nbsp;<b>OverViewPartContent: </b>" + this.OverViewPartContent + "</span></P>";
-			sOut = sOut + "<P class=\"MsoNormal\"><span>" + sIndent + "&nbsp;&nbsp;<b>OverViewPartPictureFile: </b>" + this.OverViewPartPictureFile + "</span></P>";
-			sOut = sOut + "<P class=\"MsoNormal\"><span>" + sIndent + "&nbsp;&nbsp;<b>OverViewPartVideoFile: </b>" + this.OverViewPartVideoFile + "</span></P>";
+			sOut = sOut + "<P class=\"MsoNormal\"><span>" + sIndent + "&nbsp;&nbsp;<b>OverViewPartTag: </b>" + System.Net.WebUtility.HtmlEncode(this.OverViewPartTag) + "</span></P>";
+			sOut = sOut + "<P class=\"MsoNormal\"><span>" + sIndent + "&nbsp;&nbsp;<b>OverViewPartName: </b>" + System.Net.WebUtility.HtmlEncode(this.OverViewPartName) + "</span></P>";
+			sOut = sOut + "<P class=\"MsoNormal\"><span>" + sIndent + "&nbsp;&nbsp;<b>OverViewPartContent: </b>" + System.Net.WebUtility.HtmlEncode(this.OverViewPartContent) + "</span></P>";
+			sOut = sOut + "<P class=\"MsoNormal\"><span>" + sIndent + "&nbsp;&nbsp;<b>OverViewPartPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(this.OverViewPartPictureFile) + "</span></P>";
+			sOut = sOut + "<P class=\"MsoNormal\"><span>" + sIndent + "&nbsp;&nbsp;<b>OverViewPartVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(this.OverViewPartVideoFile) + "</span></P>";
 			
 			if (next != null) sOut += next.ToHTML(nind);
 			return (sOut);
