@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
+using System.Security;
 
 using Com.Torvilio.MDGlobal;
 using Com.Torvilio.XHelper;
@@ -101,11 +102,11 @@ namespace Com.Torvilio.Acupuncture
                 sRet += ("XCurrent='" + XCurrent.ToString() + "' ");
                 sRet += ("XStatus='" + XStatus.ToString() + "' ");
             }
-            if (OverViewSection != null) sRet += ("OverViewSection='" + OverViewSection + "' ");
-            if (OverViewSectionName != null) sRet += ("OverViewSectionName='" + OverViewSectionName + "' ");
-            if (OverViewSectionContent != null) sRet += ("OverViewSectionContent='" + OverViewSectionContent + "' ");
-            if (OverViewSectionPictureFile != null) sRet += ("OverViewSectionPictureFile='" + OverViewSectionPictureFile + "' ");
-            if (OverViewSectionVideoFile != null) sRet += ("OverViewSectionVideoFile='" + OverViewSectionVideoFile + "' ");
+            if (OverViewSection != null) sRet += ("OverViewSection='" + SecurityElement.Escape(OverViewSection) + "' ");
+            if (OverViewSectionName != null) sRet += ("OverViewSectionName='" + SecurityElement.Escape(OverViewSectionName) + "' ");
+            if (OverViewSectionContent != null) sRet += ("OverViewSectionContent='" + SecurityElement.Escape(OverViewSectionContent) + "' ");
+            if (OverViewSectionPictureFile != null) sRet += ("OverViewSectionPictureFile='" + SecurityElement.Escape(OverViewSectionPictureFile) + "' ");
+            if (OverViewSectionVideoFile != null) sRet += ("OverViewSectionVideoFile='" + SecurityElement.Escape(OverViewSectionVideoFile) + "' ");
             sRet += ("/>");
             if (aAcuOverViewSubSection != null) sRet += (aAcuOverViewSubSection.ToXML(iOne, "AcuOverViewSubSectionList", iHead));
             sRet += "</ACAcuOverViewSection> ";
@@ -227,13 +228,13 @@ namespace Com.Torvilio.Acupuncture
             isqlret.Direction = ParameterDirection.ReturnValue;
             myCommand.Parameters.Add(isqlret);
             SqlParameter para_iIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            para_iIDX.Value = IDX;
+            para_iIDX.Value = iIDX;
             myCommand.Parameters.Add(para_iIDX);
             SqlParameter para_iCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            para_iCurrent.Value = XCurrent;
+            para_iCurrent.Value = iCurrent;
             myCommand.Parameters.Add(para_iCurrent);
             SqlParameter para_iStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            para_iStatus.Value = XStatus;
+            para_iStatus.Value = iStatus;
             myCommand.Parameters.Add(para_iStatus);
 
             myConnection.Open();
@@ -672,7 +673,7 @@ namespace Com.Torvilio.Acupuncture
         // Method FindByOverViewSectionName
         public void FindByOverViewSectionName(string connStr, string sValue, int iSource, int iParent)
         {
-            String cmdStr = "SELECT * from AcuOverViewSection where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND OverViewSectionName = '" + (sValue ?? "").Replace("'", "''") + "'";
+            String cmdStr = "SELECT * from AcuOverViewSection where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND OverViewSectionName = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, cmdStr, 0, -1);
         }
         public ACAcuOverViewSection GetLast()
@@ -766,11 +767,11 @@ namespace Com.Torvilio.Acupuncture
             for (int i = 0; i < nind; i++)
                 sspace += "&nbsp;";
             sRet += ("<P class=\"MsoNormal\"><span>" + sspace + "<b>*AcuOverViewSection: </b></span>" + "<a href=\"ACAcuOverViewSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a>" + "</P>");
-            sRet += ("<P class=\"MsoNormal\"><span>" + sspace + "&nbsp;&nbsp;<b>OverViewSection: </b>" + OverViewSection + "</span></P>");
-            sRet += ("<P class=\"MsoNormal\"><span>" + sspace + "&nbsp;&nbsp;<b>OverViewSectionName: </b>" + OverViewSectionName + "</span></P>");
-            sRet += ("<P class=\"MsoNormal\"><span>" + sspace + "&nbsp;&nbsp;<b>OverViewSectionContent: </b>" + OverViewSectionContent + "</span></P>");
-            sRet += ("<P class=\"MsoNormal\"><span>" + sspace + "&nbsp;&nbsp;<b>OverViewSectionPictureFile: </b>" + OverViewSectionPictureFile + "</span></P>");
-            sRet += ("<P class=\"MsoNormal\"><span>" + sspace + "&nbsp;&nbsp;<b>OverViewSectionVideoFile: </b>" + OverViewSectionVideoFile + "</span></P>");
+            sRet += ("<P class=\"MsoNormal\"><span>" + sspace + "&nbsp;&nbsp;<b>OverViewSection: </b>" + System.Net.WebUtility.HtmlEncode(OverViewSection) + "</span></P>");
+            sRet += ("<P class=\"MsoNormal\"><span>" + sspace + "&nbsp;&nbsp;<b>OverViewSectionName: </b>" + System.Net.WebUtility.HtmlEncode(OverViewSectionName) + "</span></P>");
+            sRet += ("<P class=\"MsoNormal\"><span>" + sspace + "&nbsp;&nbsp;<b>OverViewSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(OverViewSectionContent) + "</span></P>");
+            sRet += ("<P class=\"MsoNormal\"><span>" + sspace + "&nbsp;&nbsp;<b>OverViewSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(OverViewSectionPictureFile) + "</span></P>");
+            sRet += ("<P class=\"MsoNormal\"><span>" + sspace + "&nbsp;&nbsp;<b>OverViewSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(OverViewSectionVideoFile) + "</span></P>");
             if (aAcuOverViewSubSection != null)
             {
                 sRet += (aAcuOverViewSubSection.ToHTML(nind + 2));
