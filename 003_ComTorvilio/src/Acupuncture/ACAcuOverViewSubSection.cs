@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Data.SqlClient;
 using System.Collections;
+using System.Security;
 using Com.Torvilio.XHelper;
 using Com.Torvilio.MDGlobal;
 
@@ -102,11 +103,11 @@ namespace Com.Torvilio.Acupuncture
                 ss = ss + "XStatus='" + XStatus.ToString() + "' ";
             }
 
-            if (OverViewSubSection != null) ss = ss + "OverViewSubSection='" + OverViewSubSection + "' ";
-            if (OverViewSubSectionName != null) ss = ss + "OverViewSubSectionName='" + OverViewSubSectionName + "' ";
-            if (OverViewSubSectionContent != null) ss = ss + "OverViewSubSectionContent='" + OverViewSubSectionContent + "' ";
-            if (OverViewSubSectionPictureFile != null) ss = ss + "OverViewSubSectionPictureFile='" + OverViewSubSectionPictureFile + "' ";
-            if (OverViewSubSectionVideoFile != null) ss = ss + "OverViewSubSectionVideoFile='" + OverViewSubSectionVideoFile + "' ";
+            if (OverViewSubSection != null) ss = ss + "OverViewSubSection='" + SecurityElement.Escape(OverViewSubSection) + "' ";
+            if (OverViewSubSectionName != null) ss = ss + "OverViewSubSectionName='" + SecurityElement.Escape(OverViewSubSectionName) + "' ";
+            if (OverViewSubSectionContent != null) ss = ss + "OverViewSubSectionContent='" + SecurityElement.Escape(OverViewSubSectionContent) + "' ";
+            if (OverViewSubSectionPictureFile != null) ss = ss + "OverViewSubSectionPictureFile='" + SecurityElement.Escape(OverViewSubSectionPictureFile) + "' ";
+            if (OverViewSubSectionVideoFile != null) ss = ss + "OverViewSubSectionVideoFile='" + SecurityElement.Escape(OverViewSubSectionVideoFile) + "' ";
             ss = ss + "/>";
             if (aAcuOverViewPart != null) ss = ss + aAcuOverViewPart.ToXML(iOne, "AcuOverViewPartList", iHead);
             ss = ss + "</ACAcuOverViewSubSection> ";
@@ -485,7 +486,7 @@ public string GetDBHeadFields()  {  return "AcuOverViewSubSection.IDX,AcuOverVie
              if (sFilter != null && sFilter != "")
                myQuery = myQuery + sFilter + " AND AcuOverViewSubSection.XCurrent = 1";
             else
-               myQuery += " WHERE AcuOverViewSubSection.XCurrent = 1";
+               myQuery += " AND AcuOverViewSubSection.XCurrent = 1";
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -740,11 +741,11 @@ public string GetDBHeadFields()  {  return "AcuOverViewSubSection.IDX,AcuOverVie
             sp = "";
             for (int ii = 0; ii < nind; ii++) sp += "&nbsp;" ;
             ss = ss + "<P class=\"MsoNormal\"><span>" + sp + "<b>*AcuOverViewSubSection: </b></span><a href=\"ACAcuOverViewSubSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            ss = ss + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>OverViewSubSection: </b>" + OverViewSubSection + "</span></P>";
-            ss = ss + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>OverViewSubSectionName: </b>" + OverViewSubSectionName + "</span></P>";
-            ss = ss + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>OverViewSubSectionContent: </b>" + OverViewSubSectionContent + "</span></P>";
-            ss = ss + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>OverViewSubSectionPictureFile: </b>" + OverViewSubSectionPictureFile + "</span></P>";
-            ss = ss + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>OverViewSubSectionVideoFile: </b>" + OverViewSubSectionVideoFile + "</span></P>";
+            ss = ss + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>OverViewSubSection: </b>" + System.Net.WebUtility.HtmlEncode(OverViewSubSection) + "</span></P>";
+            ss = ss + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>OverViewSubSectionName: </b>" + System.Net.WebUtility.HtmlEncode(OverViewSubSectionName) + "</span></P>";
+            ss = ss + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>OverViewSubSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(OverViewSubSectionContent) + "</span></P>";
+            ss = ss + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>OverViewSubSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(OverViewSubSectionPictureFile) + "</span></P>";
+            ss = ss + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>OverViewSubSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(OverViewSubSectionVideoFile) + "</span></P>";
             if (aAcuOverViewPart != null)
             {
                 ss = ss + aAcuOverViewPart.ToHTML(nind + 2);
