@@ -91,11 +91,11 @@ public class ACAcuPathEachChapter
              sXML += "XCurrent='" + XCurrent.ToString() + "' ";
              sXML += "XStatus='" + XStatus.ToString() + "' ";
          }
-         if (PathEachChapter != null) sXML += "PathEachChapter='" + PathEachChapter + "' ";
-         if (PathEachChapterName != null) sXML += "PathEachChapterName='" + PathEachChapterName + "' ";
-         if (PathEachChapterContent != null) sXML += "PathEachChapterContent='" + PathEachChapterContent + "' ";
-         if (PathEachChapterPictureFile != null) sXML += "PathEachChapterPictureFile='" + PathEachChapterPictureFile + "' ";
-         if (PathEachChapterVideoFile != null) sXML += "PathEachChapterVideoFile='" + PathEachChapterVideoFile + "' ";
+         if (PathEachChapter != null) sXML += "PathEachChapter='" + System.Security.SecurityElement.Escape(PathEachChapter) + "' ";
+         if (PathEachChapterName != null) sXML += "PathEachChapterName='" + System.Security.SecurityElement.Escape(PathEachChapterName) + "' ";
+         if (PathEachChapterContent != null) sXML += "PathEachChapterContent='" + System.Security.SecurityElement.Escape(PathEachChapterContent) + "' ";
+         if (PathEachChapterPictureFile != null) sXML += "PathEachChapterPictureFile='" + System.Security.SecurityElement.Escape(PathEachChapterPictureFile) + "' ";
+         if (PathEachChapterVideoFile != null) sXML += "PathEachChapterVideoFile='" + System.Security.SecurityElement.Escape(PathEachChapterVideoFile) + "' ";
          sXML += "/>";
          if (aAcuPathEachSection != null)
              sXML += aAcuPathEachSection.ToXML(iOne,"AcuPathEachSectionList",iHead);
@@ -237,13 +237,13 @@ public class ACAcuPathEachChapter
          paramRet.Direction = ParameterDirection.ReturnValue;
          cmd.Parameters.Add(paramRet);
          SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-         paramIDX.Value = this.IDX;
+         paramIDX.Value = iIDX;
          cmd.Parameters.Add(paramIDX);
          SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-         paramXCurrent.Value = this.XCurrent;
+         paramXCurrent.Value = iCurrent;
          cmd.Parameters.Add(paramXCurrent);
          SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-         paramXStatus.Value = this.XStatus;
+         paramXStatus.Value = iStatus;
          cmd.Parameters.Add(paramXStatus);
          conn.Open();
          cmd.ExecuteNonQuery();
@@ -687,7 +687,7 @@ public class ACAcuPathEachChapter
      public void FindByPathEachChapterName(String connStr, string sValue, int iSource, int iParent)
      {
          string myQuery = "SELECT * from AcuPathEachChapter where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + 
-             ( iParent>0? string.Format(" AND XParent_IDX=" +iParent.ToString()):"")+ " AND PathEachChapterName = '" + (sValue ?? "").Replace("'", "''") + "'";
+             ( iParent>0? string.Format(" AND XParent_IDX=" +iParent.ToString()):"")+ " AND PathEachChapterName = N'" + (sValue ?? "").Replace("'", "''") + "'";
          GetDBbySql(connStr, myQuery, 0, -1);
      }
 
@@ -783,11 +783,11 @@ public class ACAcuPathEachChapter
          string sYin = "";
          for (int i = 0; i < nind; i++) sYin += "&nbsp;";
          strRet += "<P class=\"MsoNormal\"><span>" + sYin + "<b>*AcuPathEachChapter: </b></span><a href=\"ACAcuPathEachChapter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapter: </b>" + PathEachChapter + "</span></P>";
-         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterName: </b>" + PathEachChapterName + "</span></P>";
-         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterContent: </b>" + PathEachChapterContent + "</span></P>";
-         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterPictureFile: </b>" + PathEachChapterPictureFile + "</span></P>";
-         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterVideoFile: </b>" + PathEachChapterVideoFile + "</span></P>";
+         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapter: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapter) + "</span></P>";
+         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterName: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterName) + "</span></P>";
+         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterContent: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterContent) + "</span></P>";
+         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterPictureFile) + "</span></P>";
+         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterVideoFile) + "</span></P>";
          if (aAcuPathEachSection != null)
          {
              strRet += aAcuPathEachSection.ToHTML(nind + 2);
