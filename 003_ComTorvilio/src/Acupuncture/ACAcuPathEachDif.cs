@@ -120,18 +120,18 @@ namespace Com.Torvilio.Acupuncture {
             sRet += "XCurrent='" + XCurrent.ToString() + "' ";
             sRet += "XStatus='" + XStatus.ToString() + "' ";
         }
-        if (DifName != null) sRet += "DifName='" + DifName + "' ";
-        if (DifCirculate != null) sRet += "DifCirculate='" + DifCirculate + "' ";
-        if (DifBasePoint != null) sRet += "DifBasePoint='" + DifBasePoint + "' ";
-        if (DifJoinPoint != null) sRet += "DifJoinPoint='" + DifJoinPoint + "' ";
-        if (DifFootNote != null) sRet += "DifFootNote='" + DifFootNote + "' ";
-        if (DifExplain != null) sRet += "DifExplain='" + DifExplain + "' ";
-        if (DifSymptom != null) sRet += "DifSymptom='" + DifSymptom + "' ";
-        if (DifFootNote2 != null) sRet += "DifFootNote2='" + DifFootNote2 + "' ";
-        if (DifExplain2 != null) sRet += "DifExplain2='" + DifExplain2 + "' ";
-        if (DifNote != null) sRet += "DifNote='" + DifNote + "' ";
-        if (DifPictureFile != null) sRet += "DifPictureFile='" + DifPictureFile + "' ";
-        if (DifVideoFile != null) sRet += "DifVideoFile='" + DifVideoFile + "' ";
+        if (DifName != null) sRet += "DifName='" + System.Security.SecurityElement.Escape(DifName) + "' ";
+        if (DifCirculate != null) sRet += "DifCirculate='" + System.Security.SecurityElement.Escape(DifCirculate) + "' ";
+        if (DifBasePoint != null) sRet += "DifBasePoint='" + System.Security.SecurityElement.Escape(DifBasePoint) + "' ";
+        if (DifJoinPoint != null) sRet += "DifJoinPoint='" + System.Security.SecurityElement.Escape(DifJoinPoint) + "' ";
+        if (DifFootNote != null) sRet += "DifFootNote='" + System.Security.SecurityElement.Escape(DifFootNote) + "' ";
+        if (DifExplain != null) sRet += "DifExplain='" + System.Security.SecurityElement.Escape(DifExplain) + "' ";
+        if (DifSymptom != null) sRet += "DifSymptom='" + System.Security.SecurityElement.Escape(DifSymptom) + "' ";
+        if (DifFootNote2 != null) sRet += "DifFootNote2='" + System.Security.SecurityElement.Escape(DifFootNote2) + "' ";
+        if (DifExplain2 != null) sRet += "DifExplain2='" + System.Security.SecurityElement.Escape(DifExplain2) + "' ";
+        if (DifNote != null) sRet += "DifNote='" + System.Security.SecurityElement.Escape(DifNote) + "' ";
+        if (DifPictureFile != null) sRet += "DifPictureFile='" + System.Security.SecurityElement.Escape(DifPictureFile) + "' ";
+        if (DifVideoFile != null) sRet += "DifVideoFile='" + System.Security.SecurityElement.Escape(DifVideoFile) + "' ";
         sRet += "/>";
 
 
@@ -304,15 +304,15 @@ namespace Com.Torvilio.Acupuncture {
         myCommand.Parameters.Add(parameterRet);
 
         SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-        parameterIDX.Value = IDX;
+        parameterIDX.Value = iIDX;
         myCommand.Parameters.Add(parameterIDX);
 
         SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-        parameterXCurrent.Value = XCurrent;
+        parameterXCurrent.Value = iCurrent;
         myCommand.Parameters.Add(parameterXCurrent);
 
         SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-        parameterXStatus.Value = XStatus;
+        parameterXStatus.Value = iStatus;
         myCommand.Parameters.Add(parameterXStatus);
 
         myConnection.Open();
@@ -324,7 +324,7 @@ namespace Com.Torvilio.Acupuncture {
     }
 
     public int FindByName(string connStr, string sName,string sContent, int iParent) {
-        string myQuery = "SELECT * from [AcuPathEachDif] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DifName] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DifCirculate] = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+        string myQuery = "SELECT * from [AcuPathEachDif] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DifName] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DifCirculate] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
         ACAcuPathEachDif acpeRes = new ACAcuPathEachDif();
         acpeRes.GetDBbySql(connStr, myQuery, 0, -1);
         return acpeRes.IDX;
@@ -770,7 +770,7 @@ namespace Com.Torvilio.Acupuncture {
     }     // end of GetDBbySql
 
     public void FindByDifName(string connStr, string sValue,int iSource, ArrayList aList) {
-        string myQuery = "SELECT IDX from AcuPathEachDif where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND DifName = '" + (sValue ?? "").Replace("'", "''") + "'";
+        string myQuery = "SELECT IDX from AcuPathEachDif where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND DifName = N'" + (sValue ?? "").Replace("'", "''") + "'";
         SqlConnection myConnection = new SqlConnection(connStr);
         SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
         myConnection.Open();
@@ -785,7 +785,7 @@ namespace Com.Torvilio.Acupuncture {
     public void FindByDifName(string connStr, string sValue, int iSource,int iParent) {
         string myQuery = "SELECT * from AcuPathEachDif where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() +
             (iParent > 0 ? String.Format(" AND XParent_IDX=" + iParent.ToString()) : "")
-            + " AND DifName = '" + (sValue ?? "").Replace("'", "''") + "'";
+            + " AND DifName = N'" + (sValue ?? "").Replace("'", "''") + "'";
         GetDBbySql(connStr, myQuery, 0, -1);
     }
 
@@ -879,18 +879,18 @@ namespace Com.Torvilio.Acupuncture {
         string sInd = "";
         for (int i = 0; i < nind; i++) sInd += "&nbsp;";
         ret += "<P class=\"MsoNormal\"><span>" + sInd + "<b>*AcuPathEachDif: </b></span><a href=\"ACAcuPathEachDif:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifName: </b>" + DifName + "</span></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifCirculate: </b>" + DifCirculate + "</span></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifBasePoint: </b>" + DifBasePoint + "</span></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifJoinPoint: </b>" + DifJoinPoint + "</span></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifFootNote: </b>" + DifFootNote + "</span></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifExplain: </b>" + DifExplain + "</span></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifSymptom: </b>" + DifSymptom + "</span></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifFootNote2: </b>" + DifFootNote2 + "</span></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifExplain2: </b>" + DifExplain2 + "</span></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifNote: </b>" + DifNote + "</span></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifPictureFile: </b>" + DifPictureFile + "</span></P>";
-        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifVideoFile: </b>" + DifVideoFile + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifName: </b>" + System.Net.WebUtility.HtmlEncode(DifName) + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifCirculate: </b>" + System.Net.WebUtility.HtmlEncode(DifCirculate) + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifBasePoint: </b>" + System.Net.WebUtility.HtmlEncode(DifBasePoint) + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifJoinPoint: </b>" + System.Net.WebUtility.HtmlEncode(DifJoinPoint) + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifFootNote: </b>" + System.Net.WebUtility.HtmlEncode(DifFootNote) + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifExplain: </b>" + System.Net.WebUtility.HtmlEncode(DifExplain) + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifSymptom: </b>" + System.Net.WebUtility.HtmlEncode(DifSymptom) + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifFootNote2: </b>" + System.Net.WebUtility.HtmlEncode(DifFootNote2) + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifExplain2: </b>" + System.Net.WebUtility.HtmlEncode(DifExplain2) + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifNote: </b>" + System.Net.WebUtility.HtmlEncode(DifNote) + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(DifPictureFile) + "</span></P>";
+        ret += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DifVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(DifVideoFile) + "</span></P>";
         if(next!=null) ret += next.ToHTML(nind);
         return ret;
     } // end
