@@ -240,43 +240,43 @@ namespace Com.Torvilio.Acupuncture
 				slXML += "XStatus='" + this.XStatus.ToString() + "' ";
 			}
 			if (this.JinName != null)
-				slXML += "JinName='" + this.JinName + "' ";
+				slXML += "JinName='" + System.Security.SecurityElement.Escape(this.JinName) + "' ";
 				
 				if (this.JinCirculate != null)
-				slXML += "JinCirculate='" + this.JinCirculate + "' ";
+				slXML += "JinCirculate='" + System.Security.SecurityElement.Escape(this.JinCirculate) + "' ";
 
 				if (this.JinBasePoint != null)
-				slXML += "JinBasePoint='" + this.JinBasePoint + "' ";
+				slXML += "JinBasePoint='" + System.Security.SecurityElement.Escape(this.JinBasePoint) + "' ";
 
 				if (this.JinJoinPoint != null)
-				slXML += "JinJoinPoint='" + this.JinJoinPoint + "' ";
+				slXML += "JinJoinPoint='" + System.Security.SecurityElement.Escape(this.JinJoinPoint) + "' ";
 
 				if (this.JinFootNote != null)
-				slXML += "JinFootNote='" + this.JinFootNote + "' ";
+				slXML += "JinFootNote='" + System.Security.SecurityElement.Escape(this.JinFootNote) + "' ";
 
 				if (this.JinExplain != null)
-				slXML += "JinExplain='" + this.JinExplain + "' ";
+				slXML += "JinExplain='" + System.Security.SecurityElement.Escape(this.JinExplain) + "' ";
 
 				if (this.JinSymptom != null)
-				slXML += "JinSymptom='" + this.JinSymptom + "' ";
+				slXML += "JinSymptom='" + System.Security.SecurityElement.Escape(this.JinSymptom) + "' ";
 
 				if (this.JinFootNote2 != null)
-				slXML += "JinFootNote2='" + this.JinFootNote2 + "' ";
+				slXML += "JinFootNote2='" + System.Security.SecurityElement.Escape(this.JinFootNote2) + "' ";
 
 				if (this.JinExplain2 != null)
-				slXML += "JinExplain2='" + this.JinExplain2 + "' ";
+				slXML += "JinExplain2='" + System.Security.SecurityElement.Escape(this.JinExplain2) + "' ";
 
 				if (this.JinNote != null)
-				slXML += "JinNote='" + this.JinNote + "' ";
+				slXML += "JinNote='" + System.Security.SecurityElement.Escape(this.JinNote) + "' ";
 
 				if (this.JinFunction != null)
-				slXML += "JinFunction='" + this.JinFunction + "' ";
+				slXML += "JinFunction='" + System.Security.SecurityElement.Escape(this.JinFunction) + "' ";
 
 				if (this.JinPictureFile != null)
-				slXML += "JinPictureFile='" + this.JinPictureFile + "' ";
+				slXML += "JinPictureFile='" + System.Security.SecurityElement.Escape(this.JinPictureFile) + "' ";
 
 				if (this.JinVideoFile != null)
-				slXML += "JinVideoFile='" + this.JinVideoFile + "' ";
+				slXML += "JinVideoFile='" + System.Security.SecurityElement.Escape(this.JinVideoFile) + "' ";
 
 			slXML += "/>";
 			slXML += "</ACAcuPathEachJin> ";
@@ -473,17 +473,17 @@ namespace Com.Torvilio.Acupuncture
 
 			SqlParameter
 				parameterIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-			parameterIDX.Value = IDX;
+			parameterIDX.Value = iIDX;
 			cmd.Parameters.Add(parameterIDX);
 
 			SqlParameter
 				parameterXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-			parameterXCurrent.Value = XCurrent;
+			parameterXCurrent.Value = iCurrent;
 			cmd.Parameters.Add(parameterXCurrent);
 
 			SqlParameter
 				parameterXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-			parameterXStatus.Value = XStatus;
+			parameterXStatus.Value = iStatus;
 			cmd.Parameters.Add(parameterXStatus);
 			conn.Open();
 			cmd.ExecuteNonQuery();
@@ -501,7 +501,7 @@ namespace Com.Torvilio.Acupuncture
 			String mysql;
 			mysql = "SELECT * from [AcuPathEachJin] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString()
 				+ " AND [JinName] = N'" + (sName ?? "").Replace("'", "''")
-				+ "' AND [JinCirculate] = '" + Helper.MakeGoodSqlValue(sContent)
+				+ "' AND [JinCirculate] = N'" + Helper.MakeGoodSqlValue(sContent)
 				+ "'";
 			ACAcuPathEachJin L = new ACAcuPathEachJin();
 			L.GetDBbySql(connStr, mysql, 0, -1);
@@ -966,7 +966,7 @@ namespace Com.Torvilio.Acupuncture
 			if (sFilter != null && sFilter != "")
 				mysql += sFilter + " AND AcuPathEachJin.XCurrent = 1";
 			else
-				mysql += " WHERE AcuPathEachJin.XCurrent = 1";
+				mysql += " AND AcuPathEachJin.XCurrent = 1";
 			GetDBHeadbySql(connStr, mysql, cLevel, maxLevel);
 			return 1;
 		}
@@ -1190,7 +1190,7 @@ namespace Com.Torvilio.Acupuncture
 		public void FindByJinName(string connStr, string sValue, int iSource, ArrayList aList)
 		{
 			String mysql;
-			mysql = "SELECT IDX from AcuPathEachJin where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND JinName = '" + (sValue ?? "").Replace("'", "''") + "'";
+			mysql = "SELECT IDX from AcuPathEachJin where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND JinName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 			SqlConnection conn = new SqlConnection(connStr);
 			SqlCommand cmd = new SqlCommand(mysql, conn);
 			conn.Open();
@@ -1209,7 +1209,7 @@ namespace Com.Torvilio.Acupuncture
 			String mysql;
 			mysql = "SELECT * from AcuPathEachJin where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() +
 				(iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()): "") +
-				" AND JinName = '" + (sValue ?? "").Replace("'", "''") + "'";
+				" AND JinName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 			this.GetDBbySql(connStr, mysql, 0, -1);
 		}
 
@@ -1320,19 +1320,19 @@ retstr += aln + "JinVideoFile: " + JinVideoFile + "\r\n";
 			string aln = "";
 			for ( int i = 0; i < nind; i++) aln += "&nbsp;";
 			retstr += @"<P class=""MsoNormal""><span>" + aln + "<b>*AcuPathEachJin: </b></span><a href=\"ACAcuPathEachJin:" + this.IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinName: </b>" + JinName + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinCirculate: </b>" + JinCirculate + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinBasePoint: </b>" + JinBasePoint + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinJoinPoint: </b>" + JinJoinPoint + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinFootNote: </b>" + JinFootNote + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinExplain: </b>" + JinExplain + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinSymptom: </b>" + JinSymptom + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinFootNote2: </b>" + JinFootNote2 + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinExplain2: </b>" + JinExplain2 + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinNote: </b>" + JinNote + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinFunction: </b>" + JinFunction + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinPictureFile: </b>" + JinPictureFile + "</span></P>";
-retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinVideoFile: </b>" + JinVideoFile + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinName: </b>" + System.Net.WebUtility.HtmlEncode(JinName) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinCirculate: </b>" + System.Net.WebUtility.HtmlEncode(JinCirculate) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinBasePoint: </b>" + System.Net.WebUtility.HtmlEncode(JinBasePoint) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinJoinPoint: </b>" + System.Net.WebUtility.HtmlEncode(JinJoinPoint) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinFootNote: </b>" + System.Net.WebUtility.HtmlEncode(JinFootNote) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinExplain: </b>" + System.Net.WebUtility.HtmlEncode(JinExplain) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinSymptom: </b>" + System.Net.WebUtility.HtmlEncode(JinSymptom) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinFootNote2: </b>" + System.Net.WebUtility.HtmlEncode(JinFootNote2) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinExplain2: </b>" + System.Net.WebUtility.HtmlEncode(JinExplain2) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinNote: </b>" + System.Net.WebUtility.HtmlEncode(JinNote) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinFunction: </b>" + System.Net.WebUtility.HtmlEncode(JinFunction) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(JinPictureFile) + "</span></P>";
+retstr += @"<P class=""MsoNormal""><span>" + aln + "&nbsp;&nbsp;<b>JinVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(JinVideoFile) + "</span></P>";
 			if (next != null)
 				retstr += next.ToHTML(nind);
 			return retstr;
