@@ -123,18 +123,18 @@ namespace Com.Torvilio.Acupuncture
                 s = s + "XCurrent='" + XCurrent.ToString() + "' ";
                 s = s + "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (LowName != null) s = s + "LowName='" + LowName + "' ";
-            if (LowCirculate != null) s = s + "LowCirculate='" + LowCirculate + "' ";
-            if (LowBasePoint != null) s = s + "LowBasePoint='" + LowBasePoint + "' ";
-            if (LowJoinPoint != null) s = s + "LowJoinPoint='" + LowJoinPoint + "' ";
-            if (LowFootNote != null) s = s + "LowFootNote='" + LowFootNote + "' ";
-            if (LowExplain != null) s = s + "LowExplain='" + LowExplain + "' ";
-            if (LowSymptom != null) s = s + "LowSymptom='" + LowSymptom + "' ";
-            if (LowFootNote2 != null) s = s + "LowFootNote2='" + LowFootNote2 + "' ";
-            if (LowExplain2 != null) s = s + "LowExplain2='" + LowExplain2 + "' ";
-            if (LowNote != null) s = s + "LowNote='" + LowNote + "' ";
-            if (LowPictureFile != null) s = s + "LowPictureFile='" + LowPictureFile + "' ";
-            if (LowVideoFile != null) s = s + "LowVideoFile='" + LowVideoFile + "' ";
+            if (LowName != null) s = s + "LowName='" + System.Security.SecurityElement.Escape(LowName) + "' ";
+            if (LowCirculate != null) s = s + "LowCirculate='" + System.Security.SecurityElement.Escape(LowCirculate) + "' ";
+            if (LowBasePoint != null) s = s + "LowBasePoint='" + System.Security.SecurityElement.Escape(LowBasePoint) + "' ";
+            if (LowJoinPoint != null) s = s + "LowJoinPoint='" + System.Security.SecurityElement.Escape(LowJoinPoint) + "' ";
+            if (LowFootNote != null) s = s + "LowFootNote='" + System.Security.SecurityElement.Escape(LowFootNote) + "' ";
+            if (LowExplain != null) s = s + "LowExplain='" + System.Security.SecurityElement.Escape(LowExplain) + "' ";
+            if (LowSymptom != null) s = s + "LowSymptom='" + System.Security.SecurityElement.Escape(LowSymptom) + "' ";
+            if (LowFootNote2 != null) s = s + "LowFootNote2='" + System.Security.SecurityElement.Escape(LowFootNote2) + "' ";
+            if (LowExplain2 != null) s = s + "LowExplain2='" + System.Security.SecurityElement.Escape(LowExplain2) + "' ";
+            if (LowNote != null) s = s + "LowNote='" + System.Security.SecurityElement.Escape(LowNote) + "' ";
+            if (LowPictureFile != null) s = s + "LowPictureFile='" + System.Security.SecurityElement.Escape(LowPictureFile) + "' ";
+            if (LowVideoFile != null) s = s + "LowVideoFile='" + System.Security.SecurityElement.Escape(LowVideoFile) + "' ";
             s = s + "/>";
 
             s = s + "</ACAcuPathEachLow> ";
@@ -346,15 +346,15 @@ namespace Com.Torvilio.Acupuncture
             comm.Parameters.Add(retval);
 
             SqlParameter myIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-            myIDX.Value = IDX;
+            myIDX.Value = iIDX;
             comm.Parameters.Add(myIDX);
 
             SqlParameter myXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-            myXCurrent.Value = XCurrent;
+            myXCurrent.Value = iCurrent;
             comm.Parameters.Add(myXCurrent);
 
             SqlParameter myXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-            myXStatus.Value = XStatus;
+            myXStatus.Value = iStatus;
             comm.Parameters.Add(myXStatus);
 
             conn.Open();
@@ -369,7 +369,7 @@ namespace Com.Torvilio.Acupuncture
             s = s + "SELECT * from [AcuPathEachLow] where XCurrent = 1";
             s = s + " AND XParent_IDX=" + iParent.ToString();
             s = s + " AND [LowName] = N'" + (sName ?? "").Replace("'", "''") + "'";
-            s = s + " AND [LowCirculate] = '" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
+            s = s + " AND [LowCirculate] = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
 
             ACAcuPathEachLow aP = new ACAcuPathEachLow();
             aP.GetDBbySql(connStr, s, 0, -1);
@@ -761,7 +761,7 @@ namespace Com.Torvilio.Acupuncture
             if (sFilter != null && sFilter != "")
                 s = s + "" + sFilter + " AND AcuPathEachLow.XCurrent = 1";
             else
-                s = s + " WHERE AcuPathEachLow.XCurrent = 1";
+                s = s + " AND AcuPathEachLow.XCurrent = 1";
 
             GetDBHeadbySql(connStr, s, cLevel, maxLevel);
             return 1;
@@ -949,7 +949,7 @@ namespace Com.Torvilio.Acupuncture
         }
         public void FindByLowName(string connStr, string sValue, int iSource, ArrayList aList)
         {
-            string sQuery = "SELECT IDX from AcuPathEachLow where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND LowName = '" + (sValue ?? "").Replace("'", "''") + "'";
+            string sQuery = "SELECT IDX from AcuPathEachLow where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND LowName = N'" + (sValue ?? "").Replace("'", "''") + "'";
             SqlConnection conn = new SqlConnection(connStr);
             SqlCommand comm = new SqlCommand(sQuery, conn);
             conn.Open();
@@ -966,7 +966,7 @@ namespace Com.Torvilio.Acupuncture
         public void FindByLowName(string connStr, string sValue, int iSource, int iParent)
         {
 
-            string sQuery = "SELECT * from AcuPathEachLow where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND LowName = '" + (sValue ?? "").Replace("'", "''") + "'";
+            string sQuery = "SELECT * from AcuPathEachLow where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND LowName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 
             GetDBbySql(connStr, sQuery, 0, -1);
 
@@ -1083,18 +1083,18 @@ namespace Com.Torvilio.Acupuncture
             for (int i = 0; i < nind; i++) se += "&nbsp;";
             s = s + "<P class=\"MsoNormal\"><span>" + se + "<b>*AcuPathEachLow: </b></span><a href=\"ACAcuPathEachLow:" + IDX.ToString() +
                 "\">" + IDX.ToString() + "</a></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowName: </b>" + LowName + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowCirculate: </b>" + LowCirculate + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowBasePoint: </b>" + LowBasePoint + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowJoinPoint: </b>" + LowJoinPoint + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowFootNote: </b>" + LowFootNote + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowExplain: </b>" + LowExplain + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowSymptom: </b>" + LowSymptom + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowFootNote2: </b>" + LowFootNote2 + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowExplain2: </b>" + LowExplain2 + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowNote: </b>" + LowNote + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowPictureFile: </b>" + LowPictureFile + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowVideoFile: </b>" + LowVideoFile + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowName: </b>" + System.Net.WebUtility.HtmlEncode(LowName) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowCirculate: </b>" + System.Net.WebUtility.HtmlEncode(LowCirculate) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowBasePoint: </b>" + System.Net.WebUtility.HtmlEncode(LowBasePoint) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowJoinPoint: </b>" + System.Net.WebUtility.HtmlEncode(LowJoinPoint) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowFootNote: </b>" + System.Net.WebUtility.HtmlEncode(LowFootNote) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowExplain: </b>" + System.Net.WebUtility.HtmlEncode(LowExplain) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowSymptom: </b>" + System.Net.WebUtility.HtmlEncode(LowSymptom) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowFootNote2: </b>" + System.Net.WebUtility.HtmlEncode(LowFootNote2) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowExplain2: </b>" + System.Net.WebUtility.HtmlEncode(LowExplain2) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowNote: </b>" + System.Net.WebUtility.HtmlEncode(LowNote) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(LowPictureFile) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + se + "&nbsp;&nbsp;<b>LowVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(LowVideoFile) + "</span></P>";
             if (next != null)
                 s += next.ToHTML(nind);
             return (s);
