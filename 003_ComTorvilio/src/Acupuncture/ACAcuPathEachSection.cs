@@ -94,11 +94,11 @@ for (ACAcuPathEachSection xxx = this; xxx != null; xxx = xxx.next) {
      sStr = sStr + "XCurrent='" + XCurrent.ToString () + "' ";
      sStr = sStr + "XStatus='" + XStatus.ToString () + "' ";
     }
-    if (PathEachSection != null) sStr = sStr + "PathEachSection='" + PathEachSection + "' ";
-    if (PathEachSectionName != null) sStr = sStr + "PathEachSectionName='" + PathEachSectionName + "' ";
-    if (PathEachSectionContent != null) sStr = sStr + "PathEachSectionContent='" + PathEachSectionContent + "' ";
-    if (PathEachSectionPictureFile != null) sStr = sStr + "PathEachSectionPictureFile='" + PathEachSectionPictureFile + "' ";
-    if (PathEachSectionVideoFile != null) sStr = sStr + "PathEachSectionVideoFile='" + PathEachSectionVideoFile + "' ";
+    if (PathEachSection != null) sStr = sStr + "PathEachSection='" + System.Security.SecurityElement.Escape (PathEachSection) + "' ";
+    if (PathEachSectionName != null) sStr = sStr + "PathEachSectionName='" + System.Security.SecurityElement.Escape (PathEachSectionName) + "' ";
+    if (PathEachSectionContent != null) sStr = sStr + "PathEachSectionContent='" + System.Security.SecurityElement.Escape (PathEachSectionContent) + "' ";
+    if (PathEachSectionPictureFile != null) sStr = sStr + "PathEachSectionPictureFile='" + System.Security.SecurityElement.Escape (PathEachSectionPictureFile) + "' ";
+    if (PathEachSectionVideoFile != null) sStr = sStr + "PathEachSectionVideoFile='" + System.Security.SecurityElement.Escape (PathEachSectionVideoFile) + "' ";
     sStr = sStr + "/>";
     if (aAcuPathEachSubSection != null) sStr = sStr + aAcuPathEachSubSection.ToXML (iOne, "AcuPathEachSubSectionList", iHead);
     sStr = sStr + "</" + "ACAcuPathEachSection" +  "> ";
@@ -216,15 +216,15 @@ xxx.aAcuPathEachSubSection.EditDB(connStr, fChild, fCheckName);
 
 		// Set the parameters for the stored procedure.
 		SqlParameter idxParameter = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-		idxParameter.Value = IDX;
+		idxParameter.Value = iIDX;
 		myCommand.Parameters.Add (idxParameter);
 
 		SqlParameter xCurrentParameter = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-		xCurrentParameter.Value = XCurrent;
+		xCurrentParameter.Value = iCurrent;
 		myCommand.Parameters.Add(xCurrentParameter);
 
 		SqlParameter xStatusParameter = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-		xStatusParameter.Value = XStatus;
+		xStatusParameter.Value = iStatus;
 		myCommand.Parameters.Add(xStatusParameter);
 
 		myConnection.Open();
@@ -490,7 +490,7 @@ xxx.aAcuPathEachSubSection.DeleteDB(connStr, fChild);
      if (nMax > 0) myQuery = myQuery + " TOP " + nMax.ToString ();
      myQuery = myQuery + " AcuPathEachSection.IDX,AcuPathEachSection.XSource_IDX,AcuPathEachSection.XParent_IDX,AcuPathEachSection.XParent_TBL,AcuPathEachSection.XParent_OBJ,AcuPathEachSection.XCreateTime,AcuPathEachSection.XTime,AcuPathEachSection.XOwner,AcuPathEachSection.XReadPrvg,AcuPathEachSection.XWritePrvg,AcuPathEachSection.XCurrent,AcuPathEachSection.XStatus,AcuPathEachSection.PathEachSectionName from AcuPathEachSection WHERE XCurrent = 1 ";
      if (sFilter != null && sFilter != "") myQuery = myQuery + sFilter + " AND AcuPathEachSection.XCurrent = 1";
-     else myQuery = myQuery + " WHERE AcuPathEachSection.XCurrent = 1";
+     else myQuery = myQuery + " AND AcuPathEachSection.XCurrent = 1";
      GetDBHeadbySql (connStr, myQuery, cLevel, maxLevel);
      return 1;
 
@@ -660,7 +660,7 @@ xxx.aAcuPathEachSubSection.DeleteDB(connStr, fChild);
   {
       String myQuery = "SELECT * from AcuPathEachSection where XCurrent = 1 "+ 
          "AND XSource_IDX=" + iSource.ToString() + ((iParent > 0) ? (" AND XParent_IDX=" + iParent.ToString ()): "") +
-      " AND PathEachSectionName = '" + (sValue ?? "").Replace ("'", "''") + "'";
+      " AND PathEachSectionName = N'" + (sValue ?? "").Replace ("'", "''") + "'";
       GetDBbySql (connStr, myQuery, 0, -1);
   }  
   public ACAcuPathEachSection GetLast () {
@@ -745,11 +745,11 @@ xxx.aAcuPathEachSubSection.DeleteDB(connStr, fChild);
     pStr = "";
     for (int i=0; i<nind; i++) pStr = pStr + "&nbsp;";
     myStr = myStr + "<P class=\"MsoNormal\"><span>"+pStr+"<b>*" + "AcuPathEachSection: </b></span><a href=\"ACAcuPathEachSection:"+IDX.ToString()+"\">" + IDX.ToString() + "</a></P>";
-    myStr = myStr + "<P class=\"MsoNormal\"><span>"+pStr+"&nbsp;&nbsp;<b>PathEachSection: </b>" + PathEachSection + "</span></P>";
-    myStr = myStr + "<P class=\"MsoNormal\"><span>"+pStr+"&nbsp;&nbsp;<b>PathEachSectionName: </b>" + PathEachSectionName + "</span></P>";
-    myStr = myStr + "<P class=\"MsoNormal\"><span>"+pStr+"&nbsp;&nbsp;<b>PathEachSectionContent: </b>" + PathEachSectionContent + "</span></P>";
-    myStr = myStr + "<P class=\"MsoNormal\"><span>"+pStr+"&nbsp;&nbsp;<b>PathEachSectionPictureFile: </b>" + PathEachSectionPictureFile + "</span></P>";
-    myStr = myStr + "<P class=\"MsoNormal\"><span>"+pStr+"&nbsp;&nbsp;<b>PathEachSectionVideoFile: </b>" + PathEachSectionVideoFile + "</span></P>";
+    myStr = myStr + "<P class=\"MsoNormal\"><span>"+pStr+"&nbsp;&nbsp;<b>PathEachSection: </b>" + System.Net.WebUtility.HtmlEncode(PathEachSection) + "</span></P>";
+    myStr = myStr + "<P class=\"MsoNormal\"><span>"+pStr+"&nbsp;&nbsp;<b>PathEachSectionName: </b>" + System.Net.WebUtility.HtmlEncode(PathEachSectionName) + "</span></P>";
+    myStr = myStr + "<P class=\"MsoNormal\"><span>"+pStr+"&nbsp;&nbsp;<b>PathEachSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(PathEachSectionContent) + "</span></P>";
+    myStr = myStr + "<P class=\"MsoNormal\"><span>"+pStr+"&nbsp;&nbsp;<b>PathEachSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PathEachSectionPictureFile) + "</span></P>";
+    myStr = myStr + "<P class=\"MsoNormal\"><span>"+pStr+"&nbsp;&nbsp;<b>PathEachSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PathEachSectionVideoFile) + "</span></P>";
     if (aAcuPathEachSubSection != null) {
         myStr = myStr + aAcuPathEachSubSection.ToHTML(nind + 2);
         }
