@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Data;
+using System.Security;
 
 using Com.Torvilio.XHelper;
 
@@ -117,11 +118,11 @@ public		ACAcuPathEachSubSection	next;
 				sRet += "XCurrent='" + XCurrent.ToString() + "' ";
 				sRet += "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if( PathEachSubSection != null ) sRet += "PathEachSubSection='" + PathEachSubSection + "' ";
-			if( PathEachSubSectionName != null ) sRet += "PathEachSubSectionName='" + PathEachSubSectionName + "' ";
-			if( PathEachSubSectionContent != null ) sRet += "PathEachSubSectionContent='" + PathEachSubSectionContent + "' ";
-			if( PathEachSubSectionPictureFile != null ) sRet += "PathEachSubSectionPictureFile='" + PathEachSubSectionPictureFile + "' ";
-			if( PathEachSubSectionVideoFile != null ) sRet += "PathEachSubSectionVideoFile='" + PathEachSubSectionVideoFile + "' ";
+			if( PathEachSubSection != null ) sRet += "PathEachSubSection='" + SecurityElement.Escape( PathEachSubSection ) + "' ";
+			if( PathEachSubSectionName != null ) sRet += "PathEachSubSectionName='" + SecurityElement.Escape( PathEachSubSectionName ) + "' ";
+			if( PathEachSubSectionContent != null ) sRet += "PathEachSubSectionContent='" + SecurityElement.Escape( PathEachSubSectionContent ) + "' ";
+			if( PathEachSubSectionPictureFile != null ) sRet += "PathEachSubSectionPictureFile='" + SecurityElement.Escape( PathEachSubSectionPictureFile ) + "' ";
+			if( PathEachSubSectionVideoFile != null ) sRet += "PathEachSubSectionVideoFile='" + SecurityElement.Escape( PathEachSubSectionVideoFile ) + "' ";
 			sRet += "/>";
 
 			if( aAcuPathEachJin != null ) sRet += aAcuPathEachJin.ToXML( iOne, "AcuPathEachJinList", iHead );
@@ -252,9 +253,9 @@ public		ACAcuPathEachSubSection	next;
 			SqlParameter RVal = new SqlParameter( "RETURN_VALUE", SqlDbType.Int, 4 );
 			RVal.Direction = ParameterDirection.ReturnValue;
 			sqlMyComm.Parameters.Add( RVal );
-				sqlMyComm.Parameters.Add( new SqlParameter( "@IDX", SqlDbType.Int, 4 ) ).Value = IDX;
-				sqlMyComm.Parameters.Add( new SqlParameter( "@XCurrent", SqlDbType.Int, 4 ) ).Value = XCurrent;
-				sqlMyComm.Parameters.Add( new SqlParameter( "@XStatus", SqlDbType.Int, 4 ) ).Value = XStatus;
+				sqlMyComm.Parameters.Add( new SqlParameter( "@IDX", SqlDbType.Int, 4 ) ).Value = iIDX;
+				sqlMyComm.Parameters.Add( new SqlParameter( "@XCurrent", SqlDbType.Int, 4 ) ).Value = iCurrent;
+				sqlMyComm.Parameters.Add( new SqlParameter( "@XStatus", SqlDbType.Int, 4 ) ).Value = iStatus;
 			sqlMyConn.Open();
 			sqlMyComm.ExecuteNonQuery();
 			int i = (int)RVal.Value;
@@ -750,7 +751,7 @@ public		ACAcuPathEachSubSection	next;
 		public void FindByPathEachSubSectionName(string connStr, string sValue, int iSource, int iParent)
 		{			string		qry = "SELECT * from AcuPathEachSubSection where XCurrent = 1 AND XSource_IDX="+iSource.ToString() 
 					+ (iParent > 0 ? string.Format( " AND XParent_IDX="+iParent.ToString() ) : "")
-					 + " AND PathEachSubSectionName = '"+(sValue ?? "").Replace( "'", "''" )+"'";
+					 + " AND PathEachSubSectionName = N'"+(sValue ?? "").Replace( "'", "''" )+"'";
 			GetDBbySql( connStr, qry, 0, -1 );
 		}
 		public ACAcuPathEachSubSection	GetLast()
@@ -866,15 +867,15 @@ public		ACAcuPathEachSubSection	next;
 			string	sSpace = "";
 			for( int i = 0; i < nind; i++ ) sSpace += "&nbsp;";
 			sRet += "<P class=\"MsoNormal\"><span>"+sSpace + "<b>*AcuPathEachSubSection: </b></span><a href=\"ACAcuPathEachSubSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			sRet += "<P class=\"MsoNormal\"><span>"+sSpace + "&nbsp;&nbsp;<b>PathEachSubSection: </b>" + PathEachSubSection;
+			sRet += "<P class=\"MsoNormal\"><span>"+sSpace + "&nbsp;&nbsp;<b>PathEachSubSection: </b>" + System.Net.WebUtility.HtmlEncode(PathEachSubSection);
 			sRet +=  "</span></P>";
-			sRet += "<P class=\"MsoNormal\"><span>"+sSpace + "&nbsp;&nbsp;<b>PathEachSubSectionName: </b>" + PathEachSubSectionName;
+			sRet += "<P class=\"MsoNormal\"><span>"+sSpace + "&nbsp;&nbsp;<b>PathEachSubSectionName: </b>" + System.Net.WebUtility.HtmlEncode(PathEachSubSectionName);
 			sRet +=  "</span></P>";
-			sRet += "<P class=\"MsoNormal\"><span>"+sSpace + "&nbsp;&nbsp;<b>PathEachSubSectionContent: </b>" + PathEachSubSectionContent;
+			sRet += "<P class=\"MsoNormal\"><span>"+sSpace + "&nbsp;&nbsp;<b>PathEachSubSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(PathEachSubSectionContent);
 			sRet +=  "</span></P>";
-			sRet += "<P class=\"MsoNormal\"><span>"+sSpace + "&nbsp;&nbsp;<b>PathEachSubSectionPictureFile: </b>" + PathEachSubSectionPictureFile;
+			sRet += "<P class=\"MsoNormal\"><span>"+sSpace + "&nbsp;&nbsp;<b>PathEachSubSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PathEachSubSectionPictureFile);
 			sRet +=  "</span></P>";
-			sRet += "<P class=\"MsoNormal\"><span>"+sSpace + "&nbsp;&nbsp;<b>PathEachSubSectionVideoFile: </b>" + PathEachSubSectionVideoFile;
+			sRet += "<P class=\"MsoNormal\"><span>"+sSpace + "&nbsp;&nbsp;<b>PathEachSubSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PathEachSubSectionVideoFile);
 			sRet +=  "</span></P>";
 			if( aAcuPathEachJin != null ) {
 				sRet += aAcuPathEachJin.ToHTML( nind + 2 );
