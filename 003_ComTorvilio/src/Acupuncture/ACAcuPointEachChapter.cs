@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Security;
 
 namespace Com.Torvilio.Acupuncture
 {
@@ -94,15 +95,15 @@ if(iHead>0) {
 	sOut += "XStatus='" + this.XStatus.ToString() + "' ";
 }
 	if (this.PointEachChapter != null)
-	sOut += "PointEachChapter='" + this.PointEachChapter + "' ";
+	sOut += "PointEachChapter='" + SecurityElement.Escape(this.PointEachChapter) + "' ";
 	if (this.PointEachChapterName != null)
-	sOut += "PointEachChapterName='" + this.PointEachChapterName + "' ";
+	sOut += "PointEachChapterName='" + SecurityElement.Escape(this.PointEachChapterName) + "' ";
 	if (this.PointEachChapterContent != null)
-	sOut += "PointEachChapterContent='" + this.PointEachChapterContent + "' ";
+	sOut += "PointEachChapterContent='" + SecurityElement.Escape(this.PointEachChapterContent) + "' ";
 	if (this.PointEachChapterPictureFile != null)
-	sOut += "PointEachChapterPictureFile='" + this.PointEachChapterPictureFile + "' ";
+	sOut += "PointEachChapterPictureFile='" + SecurityElement.Escape(this.PointEachChapterPictureFile) + "' ";
 	if (this.PointEachChapterVideoFile != null)
-	sOut += "PointEachChapterVideoFile='" + this.PointEachChapterVideoFile + "' ";
+	sOut += "PointEachChapterVideoFile='" + SecurityElement.Escape(this.PointEachChapterVideoFile) + "' ";
 sOut += "/>";
 if(aAcuPointEachSection!=null) sOut+=this.aAcuPointEachSection.ToXML(iOne,"AcuPointEachSectionList",iHead);
 sOut+="</ACAcuPointEachChapter> ";
@@ -207,14 +208,14 @@ myCommand.Parameters.Add(prmRet);
 
 // Fields in the data base
 SqlParameter prmIDX=new SqlParameter("@IDX", SqlDbType.Int,4);
-prmIDX.Value=this.IDX;
+prmIDX.Value=iIDX;
 myCommand.Parameters.Add(prmIDX);
 SqlParameter prmXCurrent=new SqlParameter("@XCurrent", SqlDbType.Int,4);
-prmXCurrent.Value=this.XCurrent;
+prmXCurrent.Value=iCurrent;
 myCommand.Parameters.Add(prmXCurrent);
 
 SqlParameter prmXStatus=new SqlParameter("@XStatus", SqlDbType.Int,4);
-prmXStatus.Value=this.XStatus;
+prmXStatus.Value=iStatus;
 myCommand.Parameters.Add(prmXStatus);
 
 myConnection0.Open();
@@ -451,7 +452,7 @@ string sqlCmd="SELECT ";
 if(IsDistinct) sqlCmd+=" DISTINCT";
 if(nMax>0)sqlCmd=sqlCmd+" TOP "+nMax.ToString();
 sqlCmd+=" AcuPointEachChapter.IDX,AcuPointEachChapter.XSource_IDX,AcuPointEachChapter.XParent_IDX,AcuPointEachChapter.XParent_TBL,AcuPointEachChapter.XParent_OBJ,AcuPointEachChapter.XCreateTime,AcuPointEachChapter.XTime,AcuPointEachChapter.XOwner,AcuPointEachChapter.XReadPrvg,AcuPointEachChapter.XWritePrvg,AcuPointEachChapter.XCurrent,AcuPointEachChapter.XStatus,AcuPointEachChapter.PointEachChapterName from AcuPointEachChapter WHERE XCurrent = 1 ";
-if(sFilter!=null && sFilter!="")sqlCmd=sqlCmd+sFilter+" AND AcuPointEachChapter.XCurrent = 1"; else sqlCmd+=" WHERE AcuPointEachChapter.XCurrent = 1";
+if(sFilter!=null && sFilter!="")sqlCmd=sqlCmd+sFilter+" AND AcuPointEachChapter.XCurrent = 1"; else sqlCmd+=" AND AcuPointEachChapter.XCurrent = 1";
 GetDBHeadbySql(connStr,sqlCmd,cLevel,maxLevel);
 return 1;
 }
@@ -594,7 +595,7 @@ return 1;
 	}
 
 	public void FindByPointEachChapterName( string connStr,string sValue,int iSource,int iParent) {
-	string sqlCmd="SELECT * from AcuPointEachChapter where XCurrent = 1 AND XSource_IDX=" + iSource.ToString()+((iParent>0)?string.Format(" AND XParent_IDX={0}",iParent):"")+" AND PointEachChapterName = '" + (sValue==null?"":sValue.Replace("'","''")) + "'";
+	string sqlCmd="SELECT * from AcuPointEachChapter where XCurrent = 1 AND XSource_IDX=" + iSource.ToString()+((iParent>0)?string.Format(" AND XParent_IDX={0}",iParent):"")+" AND PointEachChapterName = N'" + (sValue==null?"":sValue.Replace("'","''")) + "'";
 	GetDBbySql(connStr,sqlCmd,0,-1);
 	}
 
@@ -684,11 +685,11 @@ public string ToHTML(int nind){
 	string sInd="";
 	for(int i=0;i<nind;i++)sInd+="&nbsp;";
 	sOut=sOut+"<P class=\"MsoNormal\"><span>"+sInd+"<b>*AcuPointEachChapter: </b></span><a href=\"ACAcuPointEachChapter:"+IDX.ToString()+"\">"+IDX.ToString()+"</a></P>";
-	sOut=sOut+"<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PointEachChapter: </b>"+PointEachChapter+"</span></P>";
-	sOut=sOut+"<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PointEachChapterName: </b>"+PointEachChapterName+"</span></P>";
-	sOut=sOut+"<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PointEachChapterContent: </b>"+PointEachChapterContent+"</span></P>";
-	sOut=sOut+"<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PointEachChapterPictureFile: </b>"+PointEachChapterPictureFile+"</span></P>";
-	sOut=sOut+"<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PointEachChapterVideoFile: </b>"+PointEachChapterVideoFile+"</span></P>";
+	sOut=sOut+"<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PointEachChapter: </b>"+System.Net.WebUtility.HtmlEncode(PointEachChapter)+"</span></P>";
+	sOut=sOut+"<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PointEachChapterName: </b>"+System.Net.WebUtility.HtmlEncode(PointEachChapterName)+"</span></P>";
+	sOut=sOut+"<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PointEachChapterContent: </b>"+System.Net.WebUtility.HtmlEncode(PointEachChapterContent)+"</span></P>";
+	sOut=sOut+"<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PointEachChapterPictureFile: </b>"+System.Net.WebUtility.HtmlEncode(PointEachChapterPictureFile)+"</span></P>";
+	sOut=sOut+"<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PointEachChapterVideoFile: </b>"+System.Net.WebUtility.HtmlEncode(PointEachChapterVideoFile)+"</span></P>";
 	if(aAcuPointEachSection!=null) {
 	 sOut+=aAcuPointEachSection.ToHTML(nind+2);
 	}
