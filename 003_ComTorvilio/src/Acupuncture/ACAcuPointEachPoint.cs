@@ -171,24 +171,24 @@ namespace Com.Torvilio.Acupuncture
 	        xs = xs + "XCurrent='" + XCurrent.ToString() + "' ";
 	        xs = xs + "XStatus='" + XStatus.ToString() + "' ";
 	    }
-	    if (PointEachPointSeq != null) xs = xs + "PointEachPointSeq='" + PointEachPointSeq + "' ";
-	    if (PEPCode != null) xs = xs + "PEPCode='" + PEPCode + "' ";
-	    if (PEPName != null) xs = xs + "PEPName='" + PEPName + "' ";
-	    if (PEPProunce != null) xs = xs + "PEPProunce='" + PEPProunce + "' ";
-	    if (PEPNameFrom != null) xs = xs + "PEPNameFrom='" + PEPNameFrom + "' ";
-	    if (PEPOtherName != null) xs = xs + "PEPOtherName='" + PEPOtherName + "' ";
-	    if (PEPNameNote != null) xs = xs + "PEPNameNote='" + PEPNameNote + "' ";
-	    if (PEPFixPoint != null) xs = xs + "PEPFixPoint='" + PEPFixPoint + "' ";
-	    if (PEPPartialAu != null) xs = xs + "PEPPartialAu='" + PEPPartialAu + "' ";
-	    if (PEPFunction != null) xs = xs + "PEPFunction='" + PEPFunction + "' ";
-	    if (PEPMainCure != null) xs = xs + "PEPMainCure='" + PEPMainCure + "' ";
-	    if (PEPMethod != null) xs = xs + "PEPMethod='" + PEPMethod + "' ";
-	    if (PEPPair != null) xs = xs + "PEPPair='" + PEPPair + "' ";
-	    if (PEPExperience != null) xs = xs + "PEPExperience='" + PEPExperience + "' ";
-	    if (PEPDocNote != null) xs = xs + "PEPDocNote='" + PEPDocNote + "' ";
-	    if (PEPNote != null) xs = xs + "PEPNote='" + PEPNote + "' ";
-	    if (PEPPictureFile != null) xs = xs + "PEPPictureFile='" + PEPPictureFile + "' ";
-	    if (PEPVideoFile != null) xs = xs + "PEPVideoFile='" + PEPVideoFile + "' ";
+	    if (PointEachPointSeq != null) xs = xs + "PointEachPointSeq='" + System.Security.SecurityElement.Escape(PointEachPointSeq) + "' ";
+	    if (PEPCode != null) xs = xs + "PEPCode='" + System.Security.SecurityElement.Escape(PEPCode) + "' ";
+	    if (PEPName != null) xs = xs + "PEPName='" + System.Security.SecurityElement.Escape(PEPName) + "' ";
+	    if (PEPProunce != null) xs = xs + "PEPProunce='" + System.Security.SecurityElement.Escape(PEPProunce) + "' ";
+	    if (PEPNameFrom != null) xs = xs + "PEPNameFrom='" + System.Security.SecurityElement.Escape(PEPNameFrom) + "' ";
+	    if (PEPOtherName != null) xs = xs + "PEPOtherName='" + System.Security.SecurityElement.Escape(PEPOtherName) + "' ";
+	    if (PEPNameNote != null) xs = xs + "PEPNameNote='" + System.Security.SecurityElement.Escape(PEPNameNote) + "' ";
+	    if (PEPFixPoint != null) xs = xs + "PEPFixPoint='" + System.Security.SecurityElement.Escape(PEPFixPoint) + "' ";
+	    if (PEPPartialAu != null) xs = xs + "PEPPartialAu='" + System.Security.SecurityElement.Escape(PEPPartialAu) + "' ";
+	    if (PEPFunction != null) xs = xs + "PEPFunction='" + System.Security.SecurityElement.Escape(PEPFunction) + "' ";
+	    if (PEPMainCure != null) xs = xs + "PEPMainCure='" + System.Security.SecurityElement.Escape(PEPMainCure) + "' ";
+	    if (PEPMethod != null) xs = xs + "PEPMethod='" + System.Security.SecurityElement.Escape(PEPMethod) + "' ";
+	    if (PEPPair != null) xs = xs + "PEPPair='" + System.Security.SecurityElement.Escape(PEPPair) + "' ";
+	    if (PEPExperience != null) xs = xs + "PEPExperience='" + System.Security.SecurityElement.Escape(PEPExperience) + "' ";
+	    if (PEPDocNote != null) xs = xs + "PEPDocNote='" + System.Security.SecurityElement.Escape(PEPDocNote) + "' ";
+	    if (PEPNote != null) xs = xs + "PEPNote='" + System.Security.SecurityElement.Escape(PEPNote) + "' ";
+	    if (PEPPictureFile != null) xs = xs + "PEPPictureFile='" + System.Security.SecurityElement.Escape(PEPPictureFile) + "' ";
+	    if (PEPVideoFile != null) xs = xs + "PEPVideoFile='" + System.Security.SecurityElement.Escape(PEPVideoFile) + "' ";
 	    xs = xs + "/>";
 	    xs = xs + "</ACAcuPointEachPoint> ";
 
@@ -348,11 +348,11 @@ namespace Com.Torvilio.Acupuncture
 	    myParm.Direction = ParameterDirection.ReturnValue;
 	    myCommand.Parameters.Add(myParm);
 	    myCommand.Parameters.Add(new SqlParameter("@IDX", SqlDbType.Int, 4));
-	    myCommand.Parameters["@IDX"].Value = IDX;
+	    myCommand.Parameters["@IDX"].Value = iIDX;
 	    myCommand.Parameters.Add(new SqlParameter("@XCurrent", SqlDbType.Int, 4));
-	    myCommand.Parameters["@XCurrent"].Value = XCurrent;
+	    myCommand.Parameters["@XCurrent"].Value = iCurrent;
 	    myCommand.Parameters.Add(new SqlParameter("@XStatus", SqlDbType.Int, 4));
-	    myCommand.Parameters["@XStatus"].Value = XStatus;
+	    myCommand.Parameters["@XStatus"].Value = iStatus;
 	    myConnection.Open(); 
 	    myCommand.ExecuteNonQuery();
 	    int retVal = (int)myParm.Value;
@@ -888,7 +888,7 @@ namespace Com.Torvilio.Acupuncture
 	/// </summary>
 	public void FindByPEPName(string connStr, string sValue, int iSource, ArrayList aList)
 	{
-	    string myQuery = "SELECT IDX from AcuPointEachPoint where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND PEPName = '" + (sValue ?? "").Replace("'", "''") + "'";
+	    string myQuery = "SELECT IDX from AcuPointEachPoint where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND PEPName = N'" + (sValue ?? "").Replace("'", "''") + "'";
             SqlConnection conn = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, conn);
             conn.Open();
@@ -907,7 +907,7 @@ namespace Com.Torvilio.Acupuncture
 	/// </summary>
 	public void FindByPEPName(string connStr, string sValue, int iSource, int iParent)
 	{
-	    string myQuery = "SELECT * from AcuPointEachPoint where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND PEPName = '" + (sValue ?? "").Replace("'", "''") + "'";
+	    string myQuery = "SELECT * from AcuPointEachPoint where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND PEPName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 	    GetDBbySql(connStr, myQuery, 0, -1);
 	}
 
@@ -1047,24 +1047,24 @@ namespace Com.Torvilio.Acupuncture
       ind += "&nbsp;";
 
     s = s + "<P class=\"MsoNormal\"><span>" + ind + "<b>" + "*AcuPointEachPoint" + ": " + "</b>" + "</span>" + "<a href=\"" + "ACAcuPointEachPoint" + ":" + this.IDX.ToString() + "\">" + this.IDX.ToString() + "</a></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PointEachPointSeq" + ": " + "</b>" + this.PointEachPointSeq + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPCode" + ": " + "</b>" + this.PEPCode + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPName" + ": " + "</b>" + this.PEPName + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPProunce" + ": " + "</b>" + this.PEPProunce + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPNameFrom" + ": " + "</b>" + this.PEPNameFrom + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPOtherName" + ": " + "</b>" + this.PEPOtherName + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPNameNote" + ": " + "</b>" + this.PEPNameNote + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPFixPoint" + ": " + "</b>" + this.PEPFixPoint + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPPartialAu" + ": " + "</b>" + this.PEPPartialAu + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPFunction" + ": " + "</b>" + this.PEPFunction + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPMainCure" + ": " + "</b>" + this.PEPMainCure + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPMethod" + ": " + "</b>" + this.PEPMethod + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPPair" + ": " + "</b>" + this.PEPPair + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPExperience" + ": " + "</b>" + this.PEPExperience + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPDocNote" + ": " + "</b>" + this.PEPDocNote + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPNote" + ": " + "</b>" + this.PEPNote + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPPictureFile" + ": " + "</b>" + this.PEPPictureFile + "</span></P>";
-    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPVideoFile" + ": " + "</b>" + this.PEPVideoFile + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PointEachPointSeq" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PointEachPointSeq) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPCode" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPCode) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPName" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPName) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPProunce" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPProunce) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPNameFrom" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPNameFrom) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPOtherName" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPOtherName) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPNameNote" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPNameNote) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPFixPoint" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPFixPoint) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPPartialAu" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPPartialAu) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPFunction" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPFunction) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPMainCure" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPMainCure) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPMethod" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPMethod) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPPair" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPPair) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPExperience" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPExperience) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPDocNote" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPDocNote) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPNote" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPNote) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPPictureFile" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPPictureFile) + "</span></P>";
+    s = s + "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>" + "PEPVideoFile" + ": " + "</b>" + System.Net.WebUtility.HtmlEncode(this.PEPVideoFile) + "</span></P>";
 
     if (next != null) s += next.ToHTML( nind);
     return( s);
