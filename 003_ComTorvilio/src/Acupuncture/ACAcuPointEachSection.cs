@@ -112,15 +112,15 @@ namespace Com.Torvilio.Acupuncture
                 s += "XStatus='" + XStatus.ToString() + "' ";
             }
             if (PointEachSection != null)
-                s += "PointEachSection='" + PointEachSection + "' ";
+                s += "PointEachSection='" + System.Security.SecurityElement.Escape(PointEachSection) + "' ";
             if (PointEachSectionName != null)
-                s += "PointEachSectionName='" + PointEachSectionName + "' ";
+                s += "PointEachSectionName='" + System.Security.SecurityElement.Escape(PointEachSectionName) + "' ";
             if (PointEachSectionContent != null)
-                s += "PointEachSectionContent='" + PointEachSectionContent + "' ";
+                s += "PointEachSectionContent='" + System.Security.SecurityElement.Escape(PointEachSectionContent) + "' ";
             if (PointEachSectionPictureFile != null)
-                s += "PointEachSectionPictureFile='" + PointEachSectionPictureFile + "' ";
+                s += "PointEachSectionPictureFile='" + System.Security.SecurityElement.Escape(PointEachSectionPictureFile) + "' ";
             if (PointEachSectionVideoFile != null)
-                s += "PointEachSectionVideoFile='" + PointEachSectionVideoFile + "' ";
+                s += "PointEachSectionVideoFile='" + System.Security.SecurityElement.Escape(PointEachSectionVideoFile) + "' ";
             s += "/>";
             if (aAcuPointEachSubSection != null)
             {
@@ -246,13 +246,13 @@ namespace Com.Torvilio.Acupuncture
 			paraRet.Direction = ParameterDirection.ReturnValue;
 			cmd.Parameters.Add(paraRet);
 			SqlParameter parIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			parIDX.Value = IDX;
+			parIDX.Value = iIDX;
 			cmd.Parameters.Add(parIDX);
 			SqlParameter parXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			parXCurrent.Value = XCurrent;
+			parXCurrent.Value = iCurrent;
 			cmd.Parameters.Add(parXCurrent);
 			SqlParameter parXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			parXStatus.Value = XStatus;
+			parXStatus.Value = iStatus;
 			cmd.Parameters.Add(parXStatus);
 			conn.Open();
 			cmd.ExecuteNonQuery();
@@ -533,7 +533,7 @@ namespace Com.Torvilio.Acupuncture
 			myQuery += " AcuPointEachSection.IDX,AcuPointEachSection.XSource_IDX,AcuPointEachSection.XParent_IDX,AcuPointEachSection.XParent_TBL,AcuPointEachSection.XParent_OBJ,AcuPointEachSection.XCreateTime,AcuPointEachSection.XTime,AcuPointEachSection.XOwner,AcuPointEachSection.XReadPrvg,AcuPointEachSection.XWritePrvg,AcuPointEachSection.XCurrent,AcuPointEachSection.XStatus,AcuPointEachSection.PointEachSectionName from AcuPointEachSection WHERE XCurrent = 1 ";
 			if(sFilter != null && sFilter != "")
 				myQuery += sFilter +" AND AcuPointEachSection.XCurrent = 1";
-			else myQuery += " WHERE AcuPointEachSection.XCurrent = 1";
+			else myQuery += " AND AcuPointEachSection.XCurrent = 1";
 			GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 			return 1;
 		}
@@ -828,11 +828,11 @@ namespace Com.Torvilio.Acupuncture
 			string sind = "";
 			for (int iInd = 0; iInd < nind; iInd++) sind = sind + "&nbsp;";
 			s = s + "<P class=\"MsoNormal\"><span>" + sind + "<b>*AcuPointEachSection: </b></span><a href=\"ACAcuPointEachSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PointEachSection: </b>" + PointEachSection + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PointEachSectionName: </b>" + PointEachSectionName + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PointEachSectionContent: </b>" + PointEachSectionContent + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PointEachSectionPictureFile: </b>" + PointEachSectionPictureFile + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PointEachSectionVideoFile: </b>" + PointEachSectionVideoFile + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PointEachSection: </b>" + System.Net.WebUtility.HtmlEncode(PointEachSection) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PointEachSectionName: </b>" + System.Net.WebUtility.HtmlEncode(PointEachSectionName) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PointEachSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(PointEachSectionContent) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PointEachSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PointEachSectionPictureFile) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PointEachSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PointEachSectionVideoFile) + "</span></P>";
             if(aAcuPointEachSubSection != null)
             {
                 s = s + aAcuPointEachSubSection.ToHTML(nind + 2);
