@@ -99,11 +99,11 @@ namespace Com.Torvilio.Acupuncture {
                 s += "XCurrent='" + XCurrent + "' ";
                 s += "XStatus='" + XStatus + "' ";
             }
-            if (PointEachSubSection != null) s += "PointEachSubSection='" + PointEachSubSection + "' ";
-            if (PointEachSubSectionName != null) s += "PointEachSubSectionName='" + PointEachSubSectionName + "' ";
-            if (PointEachSubSectionContent != null) s += "PointEachSubSectionContent='" + PointEachSubSectionContent + "' ";
-            if (PointEachSubSectionPictureFile != null) s += "PointEachSubSectionPictureFile='" + PointEachSubSectionPictureFile + "' ";
-            if (PointEachSubSectionVideoFile != null) s += "PointEachSubSectionVideoFile='" + PointEachSubSectionVideoFile + "' ";
+            if (PointEachSubSection != null) s += "PointEachSubSection='" + System.Security.SecurityElement.Escape(PointEachSubSection) + "' ";
+            if (PointEachSubSectionName != null) s += "PointEachSubSectionName='" + System.Security.SecurityElement.Escape(PointEachSubSectionName) + "' ";
+            if (PointEachSubSectionContent != null) s += "PointEachSubSectionContent='" + System.Security.SecurityElement.Escape(PointEachSubSectionContent) + "' ";
+            if (PointEachSubSectionPictureFile != null) s += "PointEachSubSectionPictureFile='" + System.Security.SecurityElement.Escape(PointEachSubSectionPictureFile) + "' ";
+            if (PointEachSubSectionVideoFile != null) s += "PointEachSubSectionVideoFile='" + System.Security.SecurityElement.Escape(PointEachSubSectionVideoFile) + "' ";
             s += "/>";
             if ( aAcuPointEachPoint != null ) s += aAcuPointEachPoint.ToXML( iOne, "AcuPointEachPointList", iHead );
 
@@ -241,13 +241,13 @@ namespace Com.Torvilio.Acupuncture {
             aRet.Direction = System.Data.ParameterDirection.ReturnValue;
             aCmd.Parameters.Add(aRet);
             SqlParameter prmIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-            prmIDX.Value = IDX;
+            prmIDX.Value = iIDX;
             aCmd.Parameters.Add(prmIDX);
             SqlParameter prmXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-            prmXCurrent.Value = XCurrent;
+            prmXCurrent.Value = iCurrent;
             aCmd.Parameters.Add(prmXCurrent);
             SqlParameter prmXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-            prmXStatus.Value = XStatus;
+            prmXStatus.Value = iStatus;
             aCmd.Parameters.Add(prmXStatus);
 
 
@@ -848,11 +848,11 @@ namespace Com.Torvilio.Acupuncture {
             string ss = "";
             for ( int i = 0; i < nind; i++ ) ss += "&nbsp;";
             s += "<P class=\"MsoNormal\"><span>" + ss + "<b>*AcuPointEachSubSection: </b></span><a href=\"ACAcuPointEachSubSection:" + IDX + "\">" + IDX + "</a></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PointEachSubSection: </b>" + PointEachSubSection + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PointEachSubSectionName: </b>" + PointEachSubSectionName + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PointEachSubSectionContent: </b>" + PointEachSubSectionContent + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PointEachSubSectionPictureFile: </b>" + PointEachSubSectionPictureFile + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PointEachSubSectionVideoFile: </b>" + PointEachSubSectionVideoFile + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PointEachSubSection: </b>" + System.Net.WebUtility.HtmlEncode(PointEachSubSection) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PointEachSubSectionName: </b>" + System.Net.WebUtility.HtmlEncode(PointEachSubSectionName) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PointEachSubSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(PointEachSubSectionContent) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PointEachSubSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PointEachSubSectionPictureFile) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PointEachSubSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PointEachSubSectionVideoFile) + "</span></P>";
             if ( aAcuPointEachPoint != null ) {
                 s += aAcuPointEachPoint.ToHTML( nind + 2 );
             }
