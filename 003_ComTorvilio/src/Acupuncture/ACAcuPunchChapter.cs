@@ -97,11 +97,11 @@ namespace Com.Torvilio.Acupuncture
 				sRt +="XStatus='" + XStatus.ToString() + "' ";
 			}
 			
-			if (PunchChapter != null) sRt += "PunchChapter='" + PunchChapter + "' ";
-			if (PunchChapterName != null) sRt += "PunchChapterName='" + PunchChapterName + "' ";
-			if (PunchChapterContent != null) sRt += "PunchChapterContent='" + PunchChapterContent + "' ";
-			if (PunchChapterPictureFile != null) sRt += "PunchChapterPictureFile='" + PunchChapterPictureFile + "' ";
-			if (PunchChapterVideoFile != null) sRt += "PunchChapterVideoFile='" + PunchChapterVideoFile + "' ";
+			if (PunchChapter != null) sRt += "PunchChapter='" + System.Security.SecurityElement.Escape(PunchChapter) + "' ";
+			if (PunchChapterName != null) sRt += "PunchChapterName='" + System.Security.SecurityElement.Escape(PunchChapterName) + "' ";
+			if (PunchChapterContent != null) sRt += "PunchChapterContent='" + System.Security.SecurityElement.Escape(PunchChapterContent) + "' ";
+			if (PunchChapterPictureFile != null) sRt += "PunchChapterPictureFile='" + System.Security.SecurityElement.Escape(PunchChapterPictureFile) + "' ";
+			if (PunchChapterVideoFile != null) sRt += "PunchChapterVideoFile='" + System.Security.SecurityElement.Escape(PunchChapterVideoFile) + "' ";
 			sRt +="/>";
 			
 			if(aAcuPunchSection != null) sRt += aAcuPunchSection.ToXML(iOne, "AcuPunchSectionList", iHead);
@@ -230,14 +230,14 @@ namespace Com.Torvilio.Acupuncture
 			cmd.Parameters.Add(p_Ret);
 
 			SqlParameter p_IDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-				p_IDX.Value = IDX;
+				p_IDX.Value = iIDX;
 				cmd.Parameters.Add(p_IDX);
 				
 			SqlParameter p_XCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-				p_XCurrent.Value = XCurrent;
+				p_XCurrent.Value = iCurrent;
 				cmd.Parameters.Add(p_XCurrent);
 			SqlParameter p_XStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-				p_XStatus.Value = XStatus;
+				p_XStatus.Value = iStatus;
 				cmd.Parameters.Add(p_XStatus);
 			conn.Open();
 			cmd.ExecuteNonQuery();
@@ -699,7 +699,7 @@ namespace Com.Torvilio.Acupuncture
 		{
 			string mysql = "SELECT * from AcuPunchChapter where XCurrent = 1 AND XSource_IDX=" + iSource.ToString();
 			if(iParent > 0) mysql += string.Format(" AND XParent_IDX=" + iParent.ToString());
-			mysql += " AND PunchChapterName = '" + (sValue ?? "").Replace("'", "''") + "'";
+			mysql += " AND PunchChapterName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 			GetDBbySql(connStr, mysql, 0, -1);
 		}
 
@@ -817,11 +817,11 @@ namespace Com.Torvilio.Acupuncture
 			for(int i=0; i<nind; i++) sind += "&nbsp;";
 
              aa += "<P class=\"MsoNormal\"><span>" + sind + "<b>*AcuPunchChapter: </b></span><a href=\"ACAcuPunchChapter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			aa += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PunchChapter: </b>" + PunchChapter + "</span></P>";
-			aa += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PunchChapterName: </b>" + PunchChapterName + "</span></P>";
-			aa += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PunchChapterContent: </b>" + PunchChapterContent + "</span></P>";
-			aa += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PunchChapterPictureFile: </b>" + PunchChapterPictureFile + "</span></P>";
-			aa += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PunchChapterVideoFile: </b>" + PunchChapterVideoFile + "</span></P>";
+			aa += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PunchChapter: </b>" + System.Net.WebUtility.HtmlEncode(PunchChapter) + "</span></P>";
+			aa += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PunchChapterName: </b>" + System.Net.WebUtility.HtmlEncode(PunchChapterName) + "</span></P>";
+			aa += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PunchChapterContent: </b>" + System.Net.WebUtility.HtmlEncode(PunchChapterContent) + "</span></P>";
+			aa += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PunchChapterPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PunchChapterPictureFile) + "</span></P>";
+			aa += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PunchChapterVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PunchChapterVideoFile) + "</span></P>";
 
 
 			if(aAcuPunchSection != null)
