@@ -114,11 +114,11 @@ namespace Com.Torvilio.Acupuncture {
                 sXML += "XCurrent='" + XCurrent.ToString() + "' ";
                 sXML += "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (PunchPartSeq != null) sXML += "PunchPartSeq='" + PunchPartSeq + "' ";
-            if (PunchPartName != null) sXML += "PunchPartName='" + PunchPartName + "' ";
-            if (PunchPartContent != null) sXML += "PunchPartContent='" + PunchPartContent + "' ";
-            if (PunchPartPictureFile != null) sXML += "PunchPartPictureFile='" + PunchPartPictureFile + "' ";
-            if (PunchPartVideoFile != null) sXML += "PunchPartVideoFile='" + PunchPartVideoFile + "' ";
+            if (PunchPartSeq != null) sXML += "PunchPartSeq='" + System.Security.SecurityElement.Escape(PunchPartSeq) + "' ";
+            if (PunchPartName != null) sXML += "PunchPartName='" + System.Security.SecurityElement.Escape(PunchPartName) + "' ";
+            if (PunchPartContent != null) sXML += "PunchPartContent='" + System.Security.SecurityElement.Escape(PunchPartContent) + "' ";
+            if (PunchPartPictureFile != null) sXML += "PunchPartPictureFile='" + System.Security.SecurityElement.Escape(PunchPartPictureFile) + "' ";
+            if (PunchPartVideoFile != null) sXML += "PunchPartVideoFile='" + System.Security.SecurityElement.Escape(PunchPartVideoFile) + "' ";
             sXML += "/>";
 
             if (aAcuPunchSubPart != null) sXML += aAcuPunchSubPart.ToXML(iOne, "AcuPunchSubPartList", iHead);
@@ -249,13 +249,13 @@ namespace Com.Torvilio.Acupuncture {
             myCopyCommand.Parameters.Add(RETURN_VALUE);
 
             SqlParameter myA1 = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            myA1.Value = IDX;
+            myA1.Value = iIDX;
             myCopyCommand.Parameters.Add(myA1);
             SqlParameter myA2 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            myA2.Value = XCurrent;
+            myA2.Value = iCurrent;
             myCopyCommand.Parameters.Add(myA2);
             SqlParameter myA3 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            myA3.Value = XStatus;
+            myA3.Value = iStatus;
             myCopyCommand.Parameters.Add(myA3);
 
             Conn.Open();
@@ -690,7 +690,7 @@ namespace Com.Torvilio.Acupuncture {
         public void FindByPunchPartName(String connStr, String sValue, int iSource, int iParent) {
             String myQuery = "SELECT * from AcuPunchPart where XCurrent = 1 AND XSource_IDX=" + iSource.ToString()
                  + ((iParent > 0) ? (string.Format(" AND XParent_IDX=" + iParent.ToString())) : (""))
-                 + " AND PunchPartName = '" + (sValue ?? "").Replace("'", "''") + "'";
+                 + " AND PunchPartName = N'" + (sValue ?? "").Replace("'", "''") + "'";
             // The search passes maxLevel -1, so a matched row loads with all its sub-parts.
             GetDBbySql(connStr, myQuery, 0, -1);
         }
@@ -795,11 +795,11 @@ namespace Com.Torvilio.Acupuncture {
             for (int i = 0; i < nind; i++) sInd += "&nbsp;";
             // The link target has the form "ACAcuPunchPart:IDX", e.g. ACAcuPunchPart:7.
             sRet += "<P class=\"MsoNormal\"><span>" + sInd + "<b>*AcuPunchPart: </b></span><a href=\"ACAcuPunchPart:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>PunchPartSeq: </b>" + PunchPartSeq + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>PunchPartName: </b>" + PunchPartName + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>PunchPartContent: </b>" + PunchPartContent + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>PunchPartPictureFile: </b>" + PunchPartPictureFile + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>PunchPartVideoFile: </b>" + PunchPartVideoFile + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>PunchPartSeq: </b>" + System.Net.WebUtility.HtmlEncode(PunchPartSeq) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>PunchPartName: </b>" + System.Net.WebUtility.HtmlEncode(PunchPartName) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>PunchPartContent: </b>" + System.Net.WebUtility.HtmlEncode(PunchPartContent) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>PunchPartPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PunchPartPictureFile) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>PunchPartVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PunchPartVideoFile) + "</span></P>";
             if (aAcuPunchSubPart != null) {
                 sRet += aAcuPunchSubPart.ToHTML(nind + 2);
             }
