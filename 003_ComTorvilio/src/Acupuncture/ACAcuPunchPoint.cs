@@ -126,23 +126,23 @@ namespace Com.Torvilio.Acupuncture
                 sxml +=   "XCurrent='" + XCurrent.ToString() + "' ";
                 sxml +=   "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (PunchPointSeq != null) sxml += "PunchPointSeq='" + PunchPointSeq + "' ";
-            if (PPCode != null) sxml += "PPCode='" + PPCode + "' ";
-            if (PPName != null) sxml += "PPName='" + PPName + "' ";
-            if (PPProunce != null) sxml += "PPProunce='" + PPProunce + "' ";
-            if (PPNameFrom != null) sxml += "PPNameFrom='" + PPNameFrom + "' ";
-            if (PPOtherName != null) sxml += "PPOtherName='" + PPOtherName + "' ";
-            if (PPNameNote != null) sxml += "PPNameNote='" + PPNameNote + "' ";
-            if (PPFixPoint != null) sxml += "PPFixPoint='" + PPFixPoint + "' ";
-            if (PPPartialAu != null) sxml += "PPPartialAu='" + PPPartialAu + "' ";
-            if (PPFunction != null) sxml += "PPFunction='" + PPFunction + "' ";
-            if (PPMainCure != null) sxml += "PPMainCure='" + PPMainCure + "' ";
-            if (PPMethod != null) sxml += "PPMethod='" + PPMethod + "' ";
-            if (PPPair != null) sxml += "PPPair='" + PPPair + "' ";
-            if (PPDocNote != null) sxml += "PPDocNote='" + PPDocNote + "' ";
-            if (PPNote != null) sxml += "PPNote='" + PPNote + "' ";
-            if (PPPictureFile != null) sxml += "PPPictureFile='" + PPPictureFile + "' ";
-            if (PPVideoFile != null) sxml += "PPVideoFile='" + PPVideoFile + "' ";
+            if (PunchPointSeq != null) sxml += "PunchPointSeq='" + System.Security.SecurityElement.Escape(PunchPointSeq) + "' ";
+            if (PPCode != null) sxml += "PPCode='" + System.Security.SecurityElement.Escape(PPCode) + "' ";
+            if (PPName != null) sxml += "PPName='" + System.Security.SecurityElement.Escape(PPName) + "' ";
+            if (PPProunce != null) sxml += "PPProunce='" + System.Security.SecurityElement.Escape(PPProunce) + "' ";
+            if (PPNameFrom != null) sxml += "PPNameFrom='" + System.Security.SecurityElement.Escape(PPNameFrom) + "' ";
+            if (PPOtherName != null) sxml += "PPOtherName='" + System.Security.SecurityElement.Escape(PPOtherName) + "' ";
+            if (PPNameNote != null) sxml += "PPNameNote='" + System.Security.SecurityElement.Escape(PPNameNote) + "' ";
+            if (PPFixPoint != null) sxml += "PPFixPoint='" + System.Security.SecurityElement.Escape(PPFixPoint) + "' ";
+            if (PPPartialAu != null) sxml += "PPPartialAu='" + System.Security.SecurityElement.Escape(PPPartialAu) + "' ";
+            if (PPFunction != null) sxml += "PPFunction='" + System.Security.SecurityElement.Escape(PPFunction) + "' ";
+            if (PPMainCure != null) sxml += "PPMainCure='" + System.Security.SecurityElement.Escape(PPMainCure) + "' ";
+            if (PPMethod != null) sxml += "PPMethod='" + System.Security.SecurityElement.Escape(PPMethod) + "' ";
+            if (PPPair != null) sxml += "PPPair='" + System.Security.SecurityElement.Escape(PPPair) + "' ";
+            if (PPDocNote != null) sxml += "PPDocNote='" + System.Security.SecurityElement.Escape(PPDocNote) + "' ";
+            if (PPNote != null) sxml += "PPNote='" + System.Security.SecurityElement.Escape(PPNote) + "' ";
+            if (PPPictureFile != null) sxml += "PPPictureFile='" + System.Security.SecurityElement.Escape(PPPictureFile) + "' ";
+            if (PPVideoFile != null) sxml += "PPVideoFile='" + System.Security.SecurityElement.Escape(PPVideoFile) + "' ";
             sxml += "/>";
             sxml += "</ACAcuPunchPoint> ";
             if (iOne == 0 && next != null) sxml += " " + next.ToXML(iOne,"",iHead);
@@ -279,13 +279,13 @@ namespace Com.Torvilio.Acupuncture
             param00.Direction = System.Data.ParameterDirection.ReturnValue;
             myCommand.Parameters.Add(param00);
             System.Data.SqlClient.SqlParameter param01 = new System.Data.SqlClient.SqlParameter("@IDX", System.Data.SqlDbType.Int,4);
-            param01.Value = IDX;
+            param01.Value = iIDX;
             myCommand.Parameters.Add(param01);
             System.Data.SqlClient.SqlParameter param02 = new System.Data.SqlClient.SqlParameter("@XCurrent", System.Data.SqlDbType.Int,4);
-            param02.Value = XCurrent;
+            param02.Value = iCurrent;
             myCommand.Parameters.Add(param02);
             System.Data.SqlClient.SqlParameter param03 = new System.Data.SqlClient.SqlParameter("@XStatus", System.Data.SqlDbType.Int,4);
-            param03.Value = XStatus;
+            param03.Value = iStatus;
             myCommand.Parameters.Add(param03);
             myConnection.Open();
             myCommand.ExecuteNonQuery();
@@ -602,7 +602,7 @@ namespace Com.Torvilio.Acupuncture
             if (sFilter != null && sFilter != "")
                 Sgo += sFilter + " AND AcuPunchPoint.XCurrent = 1" ;
             else
-                Sgo += " WHERE AcuPunchPoint.XCurrent = 1";
+                Sgo += " AND AcuPunchPoint.XCurrent = 1";
             GetDBHeadbySql(connStr, Sgo, cLevel, maxLevel);
             return 1;
         }
@@ -757,7 +757,7 @@ namespace Com.Torvilio.Acupuncture
             Sgo += " from AcuPunchPoint";
             Sgo +=" where XCurrent = 1";
             Sgo +=" AND XSource_IDX="+iSource.ToString();
-            Sgo += " AND PPName = '"+(sValue ?? "").Replace("'", "''")+"'";
+            Sgo += " AND PPName = N'"+(sValue ?? "").Replace("'", "''")+"'";
             System.Data.SqlClient.SqlConnection myConnection = new System.Data.SqlClient.SqlConnection(connStr);
             System.Data.SqlClient.SqlCommand myCommand = new System.Data.SqlClient.SqlCommand(Sgo, myConnection);
             myConnection.Open();
@@ -778,7 +778,7 @@ namespace Com.Torvilio.Acupuncture
             Sgo +=" where XCurrent = 1";
             Sgo +=" AND XSource_IDX="+iSource.ToString();
             if (iParent > 0) Sgo += string.Format(" AND XParent_IDX=" + iParent.ToString());
-            Sgo += " AND PPName = '"+(sValue ?? "").Replace("'", "''")+"'";
+            Sgo += " AND PPName = N'"+(sValue ?? "").Replace("'", "''")+"'";
             GetDBbySql(connStr, Sgo, 0, -1);
         }
         //Memory Management
@@ -891,23 +891,23 @@ namespace Com.Torvilio.Acupuncture
             string stri="";
             for (int ii=0; ii<nind;ii++) stri=stri+"&nbsp;";
             strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "<b>*AcuPunchPoint: </b></span><a href=\"ACAcuPunchPoint:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PunchPointSeq: </b>" + PunchPointSeq + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPCode: </b>" + PPCode + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPName: </b>" + PPName + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPProunce: </b>" + PPProunce + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPNameFrom: </b>" + PPNameFrom + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPOtherName: </b>" + PPOtherName + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPNameNote: </b>" + PPNameNote + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPFixPoint: </b>" + PPFixPoint + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPPartialAu: </b>" + PPPartialAu + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPFunction: </b>" + PPFunction + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPMainCure: </b>" + PPMainCure + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPMethod: </b>" + PPMethod + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPPair: </b>" + PPPair + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPDocNote: </b>" + PPDocNote + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPNote: </b>" + PPNote + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPPictureFile: </b>" + PPPictureFile + "</span></P>";
-            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPVideoFile: </b>" + PPVideoFile + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PunchPointSeq: </b>" + System.Net.WebUtility.HtmlEncode(PunchPointSeq) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPCode: </b>" + System.Net.WebUtility.HtmlEncode(PPCode) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPName: </b>" + System.Net.WebUtility.HtmlEncode(PPName) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPProunce: </b>" + System.Net.WebUtility.HtmlEncode(PPProunce) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPNameFrom: </b>" + System.Net.WebUtility.HtmlEncode(PPNameFrom) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPOtherName: </b>" + System.Net.WebUtility.HtmlEncode(PPOtherName) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPNameNote: </b>" + System.Net.WebUtility.HtmlEncode(PPNameNote) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPFixPoint: </b>" + System.Net.WebUtility.HtmlEncode(PPFixPoint) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPPartialAu: </b>" + System.Net.WebUtility.HtmlEncode(PPPartialAu) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPFunction: </b>" + System.Net.WebUtility.HtmlEncode(PPFunction) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPMainCure: </b>" + System.Net.WebUtility.HtmlEncode(PPMainCure) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPMethod: </b>" + System.Net.WebUtility.HtmlEncode(PPMethod) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPPair: </b>" + System.Net.WebUtility.HtmlEncode(PPPair) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPDocNote: </b>" + System.Net.WebUtility.HtmlEncode(PPDocNote) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPNote: </b>" + System.Net.WebUtility.HtmlEncode(PPNote) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PPPictureFile) + "</span></P>";
+            strT = strT + "<P class=\"MsoNormal\"><span>" + stri + "&nbsp;&nbsp;<b>PPVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PPVideoFile) + "</span></P>";
             if (next != null) strT += next.ToHTML(nind);
             return strT;
         }
