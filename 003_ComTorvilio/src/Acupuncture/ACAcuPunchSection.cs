@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
 using System.Collections.Generic;
+using System.Security;
 using Com.Torvilio.MDGlobal;
 using Com.Torvilio.XHelper;
 namespace Com.Torvilio.Acupuncture
@@ -124,11 +125,11 @@ namespace Com.Torvilio.Acupuncture
                 sList = sList + "XCurrent='" + XCurrent.ToString() + "' ";
                 sList = sList + "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (PunchSection != null) sList = sList + "PunchSection='" + PunchSection + "' ";
-            if (PunchSectionName != null) sList = sList + "PunchSectionName='" + PunchSectionName + "' ";
-            if (PunchSectionContent != null) sList = sList + "PunchSectionContent='" + PunchSectionContent + "' ";
-            if (PunchSectionPictureFile != null) sList = sList + "PunchSectionPictureFile='" + PunchSectionPictureFile + "' ";
-            if (PunchSectionVideoFile != null) sList = sList + "PunchSectionVideoFile='" + PunchSectionVideoFile + "' ";
+            if (PunchSection != null) sList = sList + "PunchSection='" + SecurityElement.Escape(PunchSection) + "' ";
+            if (PunchSectionName != null) sList = sList + "PunchSectionName='" + SecurityElement.Escape(PunchSectionName) + "' ";
+            if (PunchSectionContent != null) sList = sList + "PunchSectionContent='" + SecurityElement.Escape(PunchSectionContent) + "' ";
+            if (PunchSectionPictureFile != null) sList = sList + "PunchSectionPictureFile='" + SecurityElement.Escape(PunchSectionPictureFile) + "' ";
+            if (PunchSectionVideoFile != null) sList = sList + "PunchSectionVideoFile='" + SecurityElement.Escape(PunchSectionVideoFile) + "' ";
 
             sList += "/>";
 
@@ -276,15 +277,15 @@ namespace Com.Torvilio.Acupuncture
             aCmd.Parameters.Add(aParam);
 
             SqlParameter aPIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            aPIDX.Value = IDX;
+            aPIDX.Value = iIDX;
             aCmd.Parameters.Add(aPIDX);
 
             SqlParameter aPCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            aPCurrent.Value = XCurrent;
+            aPCurrent.Value = iCurrent;
             aCmd.Parameters.Add(aPCurrent);
 
             SqlParameter aPStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            aPStatus.Value = XStatus;
+            aPStatus.Value = iStatus;
             aCmd.Parameters.Add(aPStatus);
 
             aConn.Open();
@@ -884,11 +885,11 @@ namespace Com.Torvilio.Acupuncture
             string sList2 = "";
             for (int i = 0; i < nind; i++) sList2 += "&nbsp;";
             sList = sList + "<P class=\"MsoNormal\"><span>" + sList2 + "<b>*AcuPunchSection: </b></span><a href=\"ACAcuPunchSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            sList = sList + "<P class=\"MsoNormal\"><span>" + sList2 + "&nbsp;&nbsp;<b>PunchSection: </b>" + PunchSection + "</span></P>";
-            sList = sList + "<P class=\"MsoNormal\"><span>" + sList2 + "&nbsp;&nbsp;<b>PunchSectionName: </b>" + PunchSectionName + "</span></P>";
-            sList = sList + "<P class=\"MsoNormal\"><span>" + sList2 + "&nbsp;&nbsp;<b>PunchSectionContent: </b>" + PunchSectionContent + "</span></P>";
-            sList = sList + "<P class=\"MsoNormal\"><span>" + sList2 + "&nbsp;&nbsp;<b>PunchSectionPictureFile: </b>" + PunchSectionPictureFile + "</span></P>";
-            sList = sList + "<P class=\"MsoNormal\"><span>" + sList2 + "&nbsp;&nbsp;<b>PunchSectionVideoFile: </b>" + PunchSectionVideoFile + "</span></P>";
+            sList = sList + "<P class=\"MsoNormal\"><span>" + sList2 + "&nbsp;&nbsp;<b>PunchSection: </b>" + System.Net.WebUtility.HtmlEncode(PunchSection) + "</span></P>";
+            sList = sList + "<P class=\"MsoNormal\"><span>" + sList2 + "&nbsp;&nbsp;<b>PunchSectionName: </b>" + System.Net.WebUtility.HtmlEncode(PunchSectionName) + "</span></P>";
+            sList = sList + "<P class=\"MsoNormal\"><span>" + sList2 + "&nbsp;&nbsp;<b>PunchSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(PunchSectionContent) + "</span></P>";
+            sList = sList + "<P class=\"MsoNormal\"><span>" + sList2 + "&nbsp;&nbsp;<b>PunchSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PunchSectionPictureFile) + "</span></P>";
+            sList = sList + "<P class=\"MsoNormal\"><span>" + sList2 + "&nbsp;&nbsp;<b>PunchSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PunchSectionVideoFile) + "</span></P>";
 
             // Children
 
