@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
 using System.Collections.Generic;
+using System.Security;
 using Com.Torvilio.XHelper;
 using Com.Torvilio.MDGlobal;
 
@@ -106,11 +107,11 @@ namespace Com.Torvilio.Acupuncture
 					str = str + "XCurrent='" + XCurrent.ToString() + "' ";
 					str = str + "XStatus='" + XStatus.ToString() + "' ";
 				}
-				if (PunchSubPartSeq != null) str = str + "PunchSubPartSeq='" + PunchSubPartSeq + "' ";
-				if (PunchSubPartName != null) str = str + "PunchSubPartName='" + PunchSubPartName + "' ";
-				if (PunchSubPartContent != null) str = str + "PunchSubPartContent='" + PunchSubPartContent + "' ";
-				if (PunchSubPartPictureFile != null) str = str + "PunchSubPartPictureFile='" + PunchSubPartPictureFile + "' ";
-				if (PunchSubPartVideoFile != null) str = str + "PunchSubPartVideoFile='" + PunchSubPartVideoFile + "' ";
+				if (PunchSubPartSeq != null) str = str + "PunchSubPartSeq='" + SecurityElement.Escape(PunchSubPartSeq) + "' ";
+				if (PunchSubPartName != null) str = str + "PunchSubPartName='" + SecurityElement.Escape(PunchSubPartName) + "' ";
+				if (PunchSubPartContent != null) str = str + "PunchSubPartContent='" + SecurityElement.Escape(PunchSubPartContent) + "' ";
+				if (PunchSubPartPictureFile != null) str = str + "PunchSubPartPictureFile='" + SecurityElement.Escape(PunchSubPartPictureFile) + "' ";
+				if (PunchSubPartVideoFile != null) str = str + "PunchSubPartVideoFile='" + SecurityElement.Escape(PunchSubPartVideoFile) + "' ";
 			str = str + "/>";
 			if (aAcuPunchPoint != null) str = str + aAcuPunchPoint.ToXML(iOne, "AcuPunchPointList", iHead);
 			str = str + "</" + "ACAcuPunchSubPart" + "> ";
@@ -232,13 +233,13 @@ namespace Com.Torvilio.Acupuncture
             parameterReturnValue.Direction = ParameterDirection.ReturnValue;
             cmd.Parameters.Add(parameterReturnValue);
 			SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			parameterIDX.Value = this.IDX;
+			parameterIDX.Value = iIDX;
 			cmd.Parameters.Add(parameterIDX);
 			SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			parameterXCurrent.Value = this.XCurrent;
+			parameterXCurrent.Value = iCurrent;
 			cmd.Parameters.Add(parameterXCurrent);
 			SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			parameterXStatus.Value = this.XStatus;
+			parameterXStatus.Value = iStatus;
 			cmd.Parameters.Add(parameterXStatus);
 			// Execute the command
 			conn.Open();
@@ -513,7 +514,7 @@ namespace Com.Torvilio.Acupuncture
 			if (IsDistinct) myQuery += " DISTINCT";
 			if (nMax > 0) myQuery += " TOP " + nMax.ToString();
 			myQuery += " AcuPunchSubPart.IDX,AcuPunchSubPart.XSource_IDX,AcuPunchSubPart.XParent_IDX,AcuPunchSubPart.XParent_TBL,AcuPunchSubPart.XParent_OBJ,AcuPunchSubPart.XCreateTime,AcuPunchSubPart.XTime,AcuPunchSubPart.XOwner,AcuPunchSubPart.XReadPrvg,AcuPunchSubPart.XWritePrvg,AcuPunchSubPart.XCurrent,AcuPunchSubPart.XStatus,AcuPunchSubPart.PunchSubPartName from AcuPunchSubPart WHERE XCurrent = 1 ";
-			if (sFilter != null && sFilter != "") myQuery += sFilter + " AND AcuPunchSubPart.XCurrent = 1"; else  myQuery += " WHERE AcuPunchSubPart.XCurrent = 1";
+			if (sFilter != null && sFilter != "") myQuery += sFilter + " AND AcuPunchSubPart.XCurrent = 1"; else  myQuery += " AND AcuPunchSubPart.XCurrent = 1";
 			this.GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 			return 1;
 		}
@@ -684,7 +685,7 @@ namespace Com.Torvilio.Acupuncture
         {
             string myQuery = "SELECT * from AcuPunchSubPart where XCurrent = 1 AND XSource_IDX=" + iSource.ToString()
 							+ (iParent>0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()):"") 
-							+ " AND PunchSubPartName = '" + (sValue ?? "").Replace("'", "''") + "'";
+							+ " AND PunchSubPartName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 			GetDBbySql(connStr, myQuery, 0, -1);
         }
 
@@ -778,11 +779,11 @@ namespace Com.Torvilio.Acupuncture
             string ss = "";
             for (int i = 0; i < nind; i++) ss += "&nbsp;";
 sString += "<" + "P class=\"MsoNormal\"><span>" + ss + "<b>*AcuPunchSubPart: </b></span><a href=\"ACAcuPunchSubPart:" + IDX + "\">" + IDX + "</a></" + "P>";
-sString += "<" + "P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PunchSubPartSeq: </b>" + PunchSubPartSeq + "</span></" + "P>";
-sString += "<" + "P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PunchSubPartName: </b>" + PunchSubPartName + "</span></" + "P>";
-sString += "<" + "P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PunchSubPartContent: </b>" + PunchSubPartContent + "</span></" + "P>";
-sString += "<" + "P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PunchSubPartPictureFile: </b>" + PunchSubPartPictureFile + "</span></" + "P>";
-sString += "<" + "P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PunchSubPartVideoFile: </b>" + PunchSubPartVideoFile + "</span></" + "P>";
+sString += "<" + "P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PunchSubPartSeq: </b>" + System.Net.WebUtility.HtmlEncode(PunchSubPartSeq) + "</span></" + "P>";
+sString += "<" + "P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PunchSubPartName: </b>" + System.Net.WebUtility.HtmlEncode(PunchSubPartName) + "</span></" + "P>";
+sString += "<" + "P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PunchSubPartContent: </b>" + System.Net.WebUtility.HtmlEncode(PunchSubPartContent) + "</span></" + "P>";
+sString += "<" + "P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PunchSubPartPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PunchSubPartPictureFile) + "</span></" + "P>";
+sString += "<" + "P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>PunchSubPartVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PunchSubPartVideoFile) + "</span></" + "P>";
             if (aAcuPunchPoint != null)
             {
                 sString += aAcuPunchPoint.ToHTML(nind + 2);
