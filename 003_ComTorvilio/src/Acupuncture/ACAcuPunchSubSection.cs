@@ -105,11 +105,11 @@ namespace Com.Torvilio.Acupuncture
                 strXml += "XCurrent='" + XCurrent.ToString() + "' ";
                 strXml += "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (PunchSubSection != null) strXml += "PunchSubSection='" + PunchSubSection + "' ";
-            if (PunchSubSectionName != null) strXml += "PunchSubSectionName='" + PunchSubSectionName + "' ";
-            if (PunchSubSectionContent != null) strXml += "PunchSubSectionContent='" + PunchSubSectionContent + "' ";
-            if (PunchSubSectionPictureFile != null) strXml += "PunchSubSectionPictureFile='" + PunchSubSectionPictureFile + "' ";
-            if (PunchSubSectionVideoFile != null) strXml += "PunchSubSectionVideoFile='" + PunchSubSectionVideoFile + "' ";
+            if (PunchSubSection != null) strXml += "PunchSubSection='" + System.Security.SecurityElement.Escape(PunchSubSection) + "' ";
+            if (PunchSubSectionName != null) strXml += "PunchSubSectionName='" + System.Security.SecurityElement.Escape(PunchSubSectionName) + "' ";
+            if (PunchSubSectionContent != null) strXml += "PunchSubSectionContent='" + System.Security.SecurityElement.Escape(PunchSubSectionContent) + "' ";
+            if (PunchSubSectionPictureFile != null) strXml += "PunchSubSectionPictureFile='" + System.Security.SecurityElement.Escape(PunchSubSectionPictureFile) + "' ";
+            if (PunchSubSectionVideoFile != null) strXml += "PunchSubSectionVideoFile='" + System.Security.SecurityElement.Escape(PunchSubSectionVideoFile) + "' ";
             strXml += "/>";
             if (aAcuPunchPart != null)
             {
@@ -511,7 +511,7 @@ namespace Com.Torvilio.Acupuncture
             myQuery += " " + GetDBHeadFields() + " from AcuPunchSubSection ";
             myQuery += "WHERE XCurrent = 1 ";
             if (sFilter != null && sFilter != "") myQuery += sFilter + " AND AcuPunchSubSection.XCurrent = 1";
-            else myQuery += " WHERE AcuPunchSubSection.XCurrent = 1";
+            else myQuery += " AND AcuPunchSubSection.XCurrent = 1";
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -675,7 +675,7 @@ namespace Com.Torvilio.Acupuncture
         {
             string myQuery = "SELECT * from AcuPunchSubSection where XCurrent = 1"
                  + " AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "")
-                + " AND PunchSubSectionName = '" + (sValue ?? "").Replace("'", "''") + "'";
+                + " AND PunchSubSectionName = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, myQuery, 0, -1);
         }
         // Get Last one
@@ -774,11 +774,11 @@ namespace Com.Torvilio.Acupuncture
             for (int i = 0; i < nind; i++) sx += "&nbsp;";
             sMyout += "<P class=\"MsoNormal\"><span>" + sx +"<b>*AcuPunchSubSection: </b></span><a href=\"ACAcuPunchSubSection:"
                   + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            sMyout += "<P class=\"MsoNormal\"><span>" + sx +"&nbsp;&nbsp;<b>PunchSubSection: </b>" + PunchSubSection + "</span></P>";
-            sMyout += "<P class=\"MsoNormal\"><span>" + sx +"&nbsp;&nbsp;<b>PunchSubSectionName: </b>" + PunchSubSectionName + "</span></P>";
-            sMyout += "<P class=\"MsoNormal\"><span>" + sx +"&nbsp;&nbsp;<b>PunchSubSectionContent: </b>" + PunchSubSectionContent + "</span></P>";
-            sMyout += "<P class=\"MsoNormal\"><span>" + sx +"&nbsp;&nbsp;<b>PunchSubSectionPictureFile: </b>" + PunchSubSectionPictureFile + "</span></P>";
-            sMyout += "<P class=\"MsoNormal\"><span>" + sx +"&nbsp;&nbsp;<b>PunchSubSectionVideoFile: </b>" + PunchSubSectionVideoFile + "</span></P>";
+            sMyout += "<P class=\"MsoNormal\"><span>" + sx +"&nbsp;&nbsp;<b>PunchSubSection: </b>" + System.Net.WebUtility.HtmlEncode(PunchSubSection) + "</span></P>";
+            sMyout += "<P class=\"MsoNormal\"><span>" + sx +"&nbsp;&nbsp;<b>PunchSubSectionName: </b>" + System.Net.WebUtility.HtmlEncode(PunchSubSectionName) + "</span></P>";
+            sMyout += "<P class=\"MsoNormal\"><span>" + sx +"&nbsp;&nbsp;<b>PunchSubSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(PunchSubSectionContent) + "</span></P>";
+            sMyout += "<P class=\"MsoNormal\"><span>" + sx +"&nbsp;&nbsp;<b>PunchSubSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PunchSubSectionPictureFile) + "</span></P>";
+            sMyout += "<P class=\"MsoNormal\"><span>" + sx +"&nbsp;&nbsp;<b>PunchSubSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PunchSubSectionVideoFile) + "</span></P>";
             if (aAcuPunchPart != null)
             {
                 sMyout += aAcuPunchPart.ToHTML(nind + 2);
