@@ -83,11 +83,11 @@ namespace Com.Torvilio.Acupuncture {
 			         ss = ss + "XCurrent='" + XCurrent.ToString () + "' ";
 			         ss = ss + "XStatus='" + XStatus.ToString () + "' ";
 			}
-			if (CaseStudyChapter != null) ss = ss + "CaseStudyChapter='" + CaseStudyChapter + "' ";
-			if (CaseStudyChapterName != null) ss = ss + "CaseStudyChapterName='" + CaseStudyChapterName + "' ";
-			if (CaseStudyChapterContent != null) ss = ss + "CaseStudyChapterContent='" + CaseStudyChapterContent + "' ";
-			if (CaseStudyChapterPictureFile != null) ss = ss + "CaseStudyChapterPictureFile='" + CaseStudyChapterPictureFile + "' ";
-			if (CaseStudyChapterVideoFile != null) ss = ss + "CaseStudyChapterVideoFile='" + CaseStudyChapterVideoFile + "' ";
+			if (CaseStudyChapter != null) ss = ss + "CaseStudyChapter='" + System.Security.SecurityElement.Escape (CaseStudyChapter) + "' ";
+			if (CaseStudyChapterName != null) ss = ss + "CaseStudyChapterName='" + System.Security.SecurityElement.Escape (CaseStudyChapterName) + "' ";
+			if (CaseStudyChapterContent != null) ss = ss + "CaseStudyChapterContent='" + System.Security.SecurityElement.Escape (CaseStudyChapterContent) + "' ";
+			if (CaseStudyChapterPictureFile != null) ss = ss + "CaseStudyChapterPictureFile='" + System.Security.SecurityElement.Escape (CaseStudyChapterPictureFile) + "' ";
+			if (CaseStudyChapterVideoFile != null) ss = ss + "CaseStudyChapterVideoFile='" + System.Security.SecurityElement.Escape (CaseStudyChapterVideoFile) + "' ";
 			ss = ss + "/>";
 			if (aAcuCaseStudySection != null) ss = ss + aAcuCaseStudySection.ToXML (iOne, "AcuCaseStudySectionList", iHead);
 			ss = ss + "</ACAcuCaseStudyChapter> ";
@@ -198,13 +198,13 @@ namespace Com.Torvilio.Acupuncture {
 			parameterReturnValue.Direction = ParameterDirection.ReturnValue;
 			myCommand.Parameters.Add (parameterReturnValue);
 			SqlParameter parameterIDX = new SqlParameter ("@IDX", SqlDbType.Int, 4);
-			parameterIDX.Value = IDX;
+			parameterIDX.Value = iIDX;
 			myCommand.Parameters.Add (parameterIDX);
 			SqlParameter parameterXCurrent = new SqlParameter ("@XCurrent", SqlDbType.Int, 4);
-			parameterXCurrent.Value = XCurrent;
+			parameterXCurrent.Value = iCurrent;
 			myCommand.Parameters.Add (parameterXCurrent);
 			SqlParameter parameterXStatus = new SqlParameter ("@XStatus", SqlDbType.Int, 4);
-			parameterXStatus.Value = XStatus;
+			parameterXStatus.Value = iStatus;
 			myCommand.Parameters.Add (parameterXStatus);
 
 			myConnection.Open ();
@@ -466,7 +466,7 @@ namespace Com.Torvilio.Acupuncture {
 			if (nMax > 0) sTop = sTop + " TOP " + nMax.ToString ();
 		   string sQuery = sTop + " AcuCaseStudyChapter.IDX,AcuCaseStudyChapter.XSource_IDX,AcuCaseStudyChapter.XParent_IDX,AcuCaseStudyChapter.XParent_TBL,AcuCaseStudyChapter.XParent_OBJ,AcuCaseStudyChapter.XCreateTime,AcuCaseStudyChapter.XTime,AcuCaseStudyChapter.XOwner,AcuCaseStudyChapter.XReadPrvg,AcuCaseStudyChapter.XWritePrvg,AcuCaseStudyChapter.XCurrent,AcuCaseStudyChapter.XStatus,AcuCaseStudyChapter.CaseStudyChapterName from AcuCaseStudyChapter WHERE XCurrent = 1 ";
 			if (sFilter != null && sFilter != "") sQuery = sQuery + sFilter + " AND AcuCaseStudyChapter.XCurrent = 1";
-			else sQuery = sQuery + " WHERE AcuCaseStudyChapter.XCurrent = 1";
+			else sQuery = sQuery + " AND AcuCaseStudyChapter.XCurrent = 1";
 			GetDBHeadbySql (connStr, sQuery, cLevel, maxLevel);
 			return 1;
 		}
@@ -626,7 +626,7 @@ namespace Com.Torvilio.Acupuncture {
 		public void FindByCaseStudyChapterName (string connStr, string sValue, int iSource, int iParent) {
 			string sQuery = "SELECT * from AcuCaseStudyChapter where XCurrent = 1 AND XSource_IDX=" + iSource.ToString () + 
 				(iParent>0 ? $" AND XParent_IDX=" + iParent.ToString () : "") +
-				" AND CaseStudyChapterName = '" + (sValue ?? "").Replace ("'", "''") + "'";
+				" AND CaseStudyChapterName = N'" + (sValue ?? "").Replace ("'", "''") + "'";
 			GetDBbySql (connStr, sQuery, 0, -1);
 		}
 
@@ -712,11 +712,11 @@ namespace Com.Torvilio.Acupuncture {
 			for (int i = 0; i < nind; i ++) sInd = sInd + "&nbsp;";
 			ss = ss + "<P class=\"MsoNormal\"><span>" + sInd + "<b>*AcuCaseStudyChapter: </b></span><a href=\"ACAcuCaseStudyChapter:" +
 				IDX.ToString () + "\">" + IDX.ToString () + "</a></P>";
-			ss = ss + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CaseStudyChapter: </b>" + CaseStudyChapter + "</span></P>";
-			ss = ss + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CaseStudyChapterName: </b>" + CaseStudyChapterName + "</span></P>";
-			ss = ss + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CaseStudyChapterContent: </b>" + CaseStudyChapterContent + "</span></P>";
-			ss = ss + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CaseStudyChapterPictureFile: </b>" + CaseStudyChapterPictureFile + "</span></P>";
-			ss = ss + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CaseStudyChapterVideoFile: </b>" + CaseStudyChapterVideoFile + "</span></P>";
+			ss = ss + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CaseStudyChapter: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyChapter) + "</span></P>";
+			ss = ss + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CaseStudyChapterName: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyChapterName) + "</span></P>";
+			ss = ss + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CaseStudyChapterContent: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyChapterContent) + "</span></P>";
+			ss = ss + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CaseStudyChapterPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyChapterPictureFile) + "</span></P>";
+			ss = ss + "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>CaseStudyChapterVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudyChapterVideoFile) + "</span></P>";
 			if (aAcuCaseStudySection != null) {
 				ss = ss + aAcuCaseStudySection.ToHTML (nind+2);
 			}
