@@ -100,18 +100,18 @@ namespace Com.Torvilio.ChineseMD
 
 
             if (ObjName != null)
-                sbuf += ("ObjName='" + ObjName + "' ");
+                sbuf += ("ObjName='" + System.Security.SecurityElement.Escape(ObjName) + "' ");
             if (ObjProp != null)
-                sbuf += ("ObjProp='" + ObjProp + "' ");
+                sbuf += ("ObjProp='" + System.Security.SecurityElement.Escape(ObjProp) + "' ");
             if (DBBook != null)
-                sbuf += ("DBBook='" + DBBook + "' ");
+                sbuf += ("DBBook='" + System.Security.SecurityElement.Escape(DBBook) + "' ");
             if (DBTable != null)
-                sbuf += ("DBTable='" + DBTable + "' ");
+                sbuf += ("DBTable='" + System.Security.SecurityElement.Escape(DBTable) + "' ");
             if (DBProp != null)
-                sbuf += ("DBProp='" + DBProp + "' ");
+                sbuf += ("DBProp='" + System.Security.SecurityElement.Escape(DBProp) + "' ");
             sbuf += ("DBIDX='" + DBIDX.ToString() + "' ");
             if (DBValue != null)
-                sbuf += ("DBValue='" + DBValue + "' ");
+                sbuf += ("DBValue='" + System.Security.SecurityElement.Escape(DBValue) + "' ");
             sbuf += ("/>");
 
             sbuf += ("</MDSubject> ");
@@ -230,9 +230,8 @@ namespace Com.Torvilio.ChineseMD
         }
 
         /// <summary>
-        /// Runs SUBJECTCopy for this record's IDX, sending this record's XCurrent and XStatus
-        /// fields. It returns 0 without touching the database when iIDX is 0 or less; otherwise it
-        /// returns the procedure's return value.
+        /// Runs SUBJECTCopy for iIDX, sending iCurrent and iStatus. It returns 0 without touching
+        /// the database when iIDX is 0 or less; otherwise it returns the procedure's return value.
         /// </summary>
         public int CopyDB(string connStr, int iIDX, int iCurrent, int iStatus)
         {
@@ -246,15 +245,15 @@ namespace Com.Torvilio.ChineseMD
 
             SqlParameter prm;
             prm = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-            prm.Value = IDX;
+            prm.Value = iIDX;
             cmd.Parameters.Add(prm);
 
             prm = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-            prm.Value = XCurrent;
+            prm.Value = iCurrent;
             cmd.Parameters.Add(prm);
 
             prm = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-            prm.Value = XStatus;
+            prm.Value = iStatus;
             cmd.Parameters.Add(prm);
 
             conn.Open();
@@ -275,8 +274,8 @@ namespace Com.Torvilio.ChineseMD
         /// </summary>
         public int FindByName(string connStr, int IDX, string sValue)
         {
-            string sql = "SELECT * from [SubjectX] where " +
-    " DBIDX = " + IDX.ToString() + " AND DBValue = '" + (sValue ?? "").Replace("'", "''") + "'";
+            string sql = "SELECT * from SUBJECT where " +
+    " DBIDX = " + IDX.ToString() + " AND DBValue = N'" + (sValue ?? "").Replace("'", "''") + "'";
 
             MDSubject mp = new MDSubject();
             mp.GetDBbySql(connStr, sql, 0, -1);
@@ -704,13 +703,13 @@ namespace Com.Torvilio.ChineseMD
                 nbuf += "&nbsp;";
             sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "<b>*SUBJECT: </b></span><a href=\"MDSubject:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>");
 
-                sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>ObjName: </b>" + ObjName + "</span></P>");
-            sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>ObjProp: </b>" + ObjProp + "</span></P>");
-            sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>DBBook: </b>" + DBBook + "</span></P>");
-            sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>DBTable: </b>" + DBTable + "</span></P>");
-            sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>DBProp: </b>" + DBProp + "</span></P>");
+                sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>ObjName: </b>" + System.Net.WebUtility.HtmlEncode(ObjName) + "</span></P>");
+            sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>ObjProp: </b>" + System.Net.WebUtility.HtmlEncode(ObjProp) + "</span></P>");
+            sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>DBBook: </b>" + System.Net.WebUtility.HtmlEncode(DBBook) + "</span></P>");
+            sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>DBTable: </b>" + System.Net.WebUtility.HtmlEncode(DBTable) + "</span></P>");
+            sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>DBProp: </b>" + System.Net.WebUtility.HtmlEncode(DBProp) + "</span></P>");
             sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>DBIDX: </b>" + DBIDX.ToString() + "</span></P>");
-            sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>DBValue: </b>" + DBValue + "</span></P>");
+            sbuf += ("<P class=\"MsoNormal\"><span>" + nbuf + "&nbsp;&nbsp;<b>DBValue: </b>" + System.Net.WebUtility.HtmlEncode(DBValue) + "</span></P>");
             if (next != null) sbuf += (next.ToHTML(nind));
             return sbuf;
         }
