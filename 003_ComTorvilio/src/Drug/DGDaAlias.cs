@@ -104,9 +104,9 @@ if(iHead > 0)
             sXML = sXML + "XStatus='" + XStatus.ToString() + "' ";
 }
     if(DaAlias_From != null)
-            sXML = sXML + "DaAlias_From='" + DaAlias_From + "' ";
+            sXML = sXML + "DaAlias_From='" + System.Security.SecurityElement.Escape(DaAlias_From) + "' ";
     if(DaAlias_Value != null)
-            sXML = sXML + "DaAlias_Value='" + DaAlias_Value + "' ";
+            sXML = sXML + "DaAlias_Value='" + System.Security.SecurityElement.Escape(DaAlias_Value) + "' ";
         sXML = sXML + "/>";
       sXML = sXML + "</DGDaAlias> ";
       if(iOne == 0 && next != null)
@@ -227,13 +227,13 @@ string Cmd = "";
             prmRet.Direction = ParameterDirection.ReturnValue;
             myCmd.Parameters.Add(prmRet);
             SqlParameter prmIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            prmIDX.Value = IDX;
+            prmIDX.Value = iIDX;
             myCmd.Parameters.Add(prmIDX);
             SqlParameter prmXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            prmXCurrent.Value = XCurrent;
+            prmXCurrent.Value = iCurrent;
             myCmd.Parameters.Add(prmXCurrent);
             SqlParameter prmXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            prmXStatus.Value = XStatus;
+            prmXStatus.Value = iStatus;
 
             myCmd.Parameters.Add(prmXStatus);
             Conn.Open();
@@ -726,8 +726,8 @@ public int GetDBbySql(string connStr, string myQuery, ArrayList aList, int  cLev
            for(int i = 0; i < nind; i++)
                 pad = pad + "&nbsp;";
           sReturn = sReturn + "<P class=\"MsoNormal\"><span>"+pad+"<b>*DaAlias: </b></span><a href=\"DGDaAlias:" + IDX.ToString() +"\">"  +  IDX.ToString() + "</a></P>";
-              sReturn = sReturn + "<P class=\"MsoNormal\"><span>" +pad+"&nbsp;&nbsp;<b>DaAlias_From: </b>" + DaAlias_From + "</span></P>";
-              sReturn = sReturn + "<P class=\"MsoNormal\"><span>" +pad+"&nbsp;&nbsp;<b>DaAlias_Value: </b>" + DaAlias_Value + "</span></P>";
+              sReturn = sReturn + "<P class=\"MsoNormal\"><span>" +pad+"&nbsp;&nbsp;<b>DaAlias_From: </b>" + System.Net.WebUtility.HtmlEncode(DaAlias_From) + "</span></P>";
+              sReturn = sReturn + "<P class=\"MsoNormal\"><span>" +pad+"&nbsp;&nbsp;<b>DaAlias_Value: </b>" + System.Net.WebUtility.HtmlEncode(DaAlias_Value) + "</span></P>";
            if(next != null)
                sReturn += next.ToHTML(nind);
 
