@@ -104,8 +104,8 @@ namespace Com.Torvilio.Drug
                 sXML += "XCurrent='" + XCurrent.ToString() + "' ";
                 sXML += "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (DaRelateDrug_From != null) sXML += "DaRelateDrug_From='" + DaRelateDrug_From + "' ";
-            if (DaRelateDrug_Value != null) sXML += "DaRelateDrug_Value='" + DaRelateDrug_Value + "' ";
+            if (DaRelateDrug_From != null) sXML += "DaRelateDrug_From='" + System.Security.SecurityElement.Escape(DaRelateDrug_From) + "' ";
+            if (DaRelateDrug_Value != null) sXML += "DaRelateDrug_Value='" + System.Security.SecurityElement.Escape(DaRelateDrug_Value) + "' ";
 
             sXML += "/>";
             sXML += "</DGDaRelateDrug> ";
@@ -246,15 +246,15 @@ namespace Com.Torvilio.Drug
             aCmd.Parameters.Add(aPar99);
 
             SqlParameter aPar1 = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            aPar1.Value = IDX;
+            aPar1.Value = iIDX;
             aCmd.Parameters.Add(aPar1);
 
             SqlParameter aPar7 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            aPar7.Value = XCurrent;
+            aPar7.Value = iCurrent;
             aCmd.Parameters.Add(aPar7);
 
             SqlParameter aPar8 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            aPar8.Value = XStatus;
+            aPar8.Value = iStatus;
             aCmd.Parameters.Add(aPar8);
 
             aConn.Open();
@@ -272,7 +272,7 @@ namespace Com.Torvilio.Drug
             string myQuery = "SELECT * from [DaRelateDrug] where XCurrent = 1 AND "
                 + "XParent_IDX=" + iParent.ToString() + " AND "
                 + "[DaRelateDrug_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND "
-                + "[DaRelateDrug_Value] = '" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
+                + "[DaRelateDrug_Value] = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
 
             DGDaRelateDrug aXX = new DGDaRelateDrug();
             aXX.GetDBbySql(connStr, myQuery, 0, -1);
@@ -820,8 +820,8 @@ namespace Com.Torvilio.Drug
             for (int i = 0; i < nind; i++) sInd += "&nbsp;";
 
             sRet += "<P class=\"MsoNormal\"><span>" + sInd + "<b>*DaRelateDrug: </b></span><a href=\"DGDaRelateDrug:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DaRelateDrug_From: </b>" + DaRelateDrug_From + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DaRelateDrug_Value: </b>" + DaRelateDrug_Value + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DaRelateDrug_From: </b>" + System.Net.WebUtility.HtmlEncode(DaRelateDrug_From) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DaRelateDrug_Value: </b>" + System.Net.WebUtility.HtmlEncode(DaRelateDrug_Value) + "</span></P>";
 
             if (next != null) sRet += next.ToHTML(nind);
 
