@@ -106,9 +106,9 @@ namespace Com.Torvilio.Drug
 				xml = xml + "XStatus='" + XStatus.ToString() + "' ";
 			}
 			if (DaUseNote_From != null)
-				xml = xml + "DaUseNote_From='" + DaUseNote_From + "' ";
+				xml = xml + "DaUseNote_From='" + System.Security.SecurityElement.Escape(DaUseNote_From) + "' ";
 			if (DaUseNote_Value != null)
-				xml = xml + "DaUseNote_Value='" + DaUseNote_Value + "' ";
+				xml = xml + "DaUseNote_Value='" + System.Security.SecurityElement.Escape(DaUseNote_Value) + "' ";
 			xml += "/>";
 			xml += "</DGDaUseNote> ";
 			if (iOne == 0 && next != null)
@@ -261,13 +261,13 @@ namespace Com.Torvilio.Drug
 			returnValue.Direction = ParameterDirection.ReturnValue;
 			sqlCommand.Parameters.Add(returnValue);
 			SqlParameter idx = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			idx.Value = IDX;
+			idx.Value = iIDX;
 			sqlCommand.Parameters.Add(idx);
 			SqlParameter current = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			current.Value = XCurrent;
+			current.Value = iCurrent;
 			sqlCommand.Parameters.Add(current);
 			SqlParameter status = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			status.Value = XStatus;
+			status.Value = iStatus;
 			sqlCommand.Parameters.Add(status);
 			sqlConnection.Open();
 			sqlCommand.ExecuteNonQuery();
@@ -1008,8 +1008,8 @@ namespace Com.Torvilio.Drug
 				indent += "&nbsp;";
 			}
 			text = text + "<P class=\"MsoNormal\"><span>" + indent + "<b>*DaUseNote: </b></span><a href=\"DGDaUseNote:" + IDX + "\">" + IDX + "</a></P>";
-			text = text + "<P class=\"MsoNormal\"><span>" + indent + "&nbsp;&nbsp;<b>DaUseNote_From: </b>" + DaUseNote_From + "</span></P>";
-			text = text + "<P class=\"MsoNormal\"><span>" + indent + "&nbsp;&nbsp;<b>DaUseNote_Value: </b>" + DaUseNote_Value + "</span></P>";
+			text = text + "<P class=\"MsoNormal\"><span>" + indent + "&nbsp;&nbsp;<b>DaUseNote_From: </b>" + System.Net.WebUtility.HtmlEncode(DaUseNote_From) + "</span></P>";
+			text = text + "<P class=\"MsoNormal\"><span>" + indent + "&nbsp;&nbsp;<b>DaUseNote_Value: </b>" + System.Net.WebUtility.HtmlEncode(DaUseNote_Value) + "</span></P>";
 			if (next != null)
 			{
 				text += next.ToHTML(nind);
