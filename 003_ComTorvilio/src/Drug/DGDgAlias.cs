@@ -140,8 +140,8 @@ namespace Com.Torvilio.Drug
 		sXML = sXML + "XCurrent='" + XCurrent.ToString() + "' ";
 		sXML = sXML + "XStatus='" + XStatus.ToString() + "' ";
 	    }
-	if (DgAlias_From != null) sXML = sXML + "DgAlias_From='" + DgAlias_From + "' ";
-	if (DgAlias_Value != null) sXML = sXML + "DgAlias_Value='" + DgAlias_Value + "' ";
+	if (DgAlias_From != null) sXML = sXML + "DgAlias_From='" + System.Security.SecurityElement.Escape(DgAlias_From) + "' ";
+	if (DgAlias_Value != null) sXML = sXML + "DgAlias_Value='" + System.Security.SecurityElement.Escape(DgAlias_Value) + "' ";
             sXML = sXML + "/>";
 
 
@@ -308,15 +308,15 @@ namespace Com.Torvilio.Drug
             //--------------------------------------  
 
 		SqlParameter parIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-			parIDX.Value = this.IDX;
+			parIDX.Value = iIDX;
 			sqlCmd.Parameters.Add(parIDX);
 		
 		SqlParameter parXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-			parXCurrent.Value = this.XCurrent;
+			parXCurrent.Value = iCurrent;
 			sqlCmd.Parameters.Add(parXCurrent);
 		
 		SqlParameter parXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-			parXStatus.Value = this.XStatus;
+			parXStatus.Value = iStatus;
 			sqlCmd.Parameters.Add(parXStatus);
  
 
@@ -347,7 +347,7 @@ namespace Com.Torvilio.Drug
             string myQuery = "SELECT * from [DgAlias] where XCurrent = 1"
                 + " AND XParent_IDX=" + iParent.ToString() 
 		+ " AND [DgAlias_From] = N'" + (sName ?? "").Replace("'", "''") 
-		+ "' AND [DgAlias_Value] = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+		+ "' AND [DgAlias_Value] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
 
             DGDgAlias aHolder = new DGDgAlias(); 
             aHolder.GetDBbySql(connStr, myQuery, 0, -1);
@@ -758,7 +758,7 @@ GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 
             myQuery = myQuery + " " + fields+" from DgAlias WHERE XCurrent = 1 ";
             if (sFilter != null && sFilter != "") myQuery = myQuery + sFilter + " AND DgAlias.XCurrent = 1";
-            else myQuery = myQuery + " WHERE DgAlias.XCurrent = 1";
+            else myQuery = myQuery + " AND DgAlias.XCurrent = 1";
          
 GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 
@@ -1039,8 +1039,8 @@ GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 
 	    tStr = tStr + "<P class=\"MsoNormal\"><span>" + tSp + "<b>*DgAlias: </b></span><a href=\"DGDgAlias:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
 
-	tStr = tStr + "<P class=\"MsoNormal\"><span>" + tSp + "&nbsp;&nbsp;<b>DgAlias_From: </b>" + DgAlias_From + "</span></P>";
-	tStr = tStr + "<P class=\"MsoNormal\"><span>" + tSp + "&nbsp;&nbsp;<b>DgAlias_Value: </b>" + DgAlias_Value + "</span></P>";
+	tStr = tStr + "<P class=\"MsoNormal\"><span>" + tSp + "&nbsp;&nbsp;<b>DgAlias_From: </b>" + System.Net.WebUtility.HtmlEncode(DgAlias_From) + "</span></P>";
+	tStr = tStr + "<P class=\"MsoNormal\"><span>" + tSp + "&nbsp;&nbsp;<b>DgAlias_Value: </b>" + System.Net.WebUtility.HtmlEncode(DgAlias_Value) + "</span></P>";
             
             if (next != null) tStr = tStr + next.ToHTML(nind);            
 
