@@ -103,8 +103,8 @@ namespace Com.Torvilio.Drug
                 s += "XCurrent='" + XCurrent.ToString() + "' ";
                 s += "XStatus='" + XStatus.ToString() + "' ";
             }
-			if(DgApply_From != null) s += "DgApply_From='"+DgApply_From+"' ";
-			if(DgApply_Value != null) s += "DgApply_Value='"+DgApply_Value+"' ";
+			if(DgApply_From != null) s += "DgApply_From='"+System.Security.SecurityElement.Escape(DgApply_From)+"' ";
+			if(DgApply_Value != null) s += "DgApply_Value='"+System.Security.SecurityElement.Escape(DgApply_Value)+"' ";
 			s += "/>";
 
             s += "</DGDgApply> ";
@@ -243,15 +243,15 @@ namespace Com.Torvilio.Drug
             myCommand.Parameters.Add(parameterReturnValue);
 
             SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            parameterIDX.Value = IDX;
+            parameterIDX.Value = iIDX;
             myCommand.Parameters.Add(parameterIDX);
 
             SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            parameterXCurrent.Value = XCurrent;
+            parameterXCurrent.Value = iCurrent;
             myCommand.Parameters.Add(parameterXCurrent);
 
             SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            parameterXStatus.Value = XStatus;
+            parameterXStatus.Value = iStatus;
             myCommand.Parameters.Add(parameterXStatus);
 
             myConnection.Open();
@@ -560,7 +560,7 @@ namespace Com.Torvilio.Drug
             myQuery += " DgApply.IDX,DgApply.XSource_IDX,DgApply.XParent_IDX,DgApply.XParent_TBL,DgApply.XParent_OBJ,DgApply.XCreateTime,DgApply.XTime,DgApply.XOwner,DgApply.XReadPrvg,DgApply.XWritePrvg,DgApply.XCurrent,DgApply.XStatus from DgApply WHERE XCurrent = 1 ";
             if(sFilter != null && sFilter != "")
               myQuery += sFilter +" AND DgApply.XCurrent = 1";
-            else  myQuery += " WHERE DgApply.XCurrent = 1";
+            else  myQuery += " AND DgApply.XCurrent = 1";
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -759,8 +759,8 @@ namespace Com.Torvilio.Drug
 			string mInd = "";
 			 for(int i = 0; i < nind; i++) mInd += "&nbsp;";
             s += "<P class=\"MsoNormal\"><span>" + mInd + "<b>*DgApply: </b></span><a href=\"DGDgApply:"+IDX.ToString()+"\">"+IDX.ToString()+"</a></P>";
-            s += "<P class=\"MsoNormal\"><span>" + mInd + "&nbsp;&nbsp;<b>DgApply_From: </b>" + DgApply_From + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + mInd + "&nbsp;&nbsp;<b>DgApply_Value: </b>" + DgApply_Value + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + mInd + "&nbsp;&nbsp;<b>DgApply_From: </b>" + System.Net.WebUtility.HtmlEncode(DgApply_From) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + mInd + "&nbsp;&nbsp;<b>DgApply_Value: </b>" + System.Net.WebUtility.HtmlEncode(DgApply_Value) + "</span></P>";
             if (next != null) s += next.ToHTML(nind);
             return s;
         }
