@@ -103,8 +103,8 @@ namespace Com.Torvilio.Drug
 				x = x + "XStatus='" + XStatus.ToString() + "' ";
 			}
 
-			if (ChApply_From != null) x = x + "ChApply_From='" + ChApply_From + "' ";
-			if (ChApply_Value != null) x = x + "ChApply_Value='" + ChApply_Value + "' ";
+			if (ChApply_From != null) x = x + "ChApply_From='" + System.Security.SecurityElement.Escape(ChApply_From) + "' ";
+			if (ChApply_Value != null) x = x + "ChApply_Value='" + System.Security.SecurityElement.Escape(ChApply_Value) + "' ";
 			x = x + "/>";
 			x = x + "</DGDgChApply> ";
 
@@ -219,15 +219,15 @@ namespace Com.Torvilio.Drug
 			myCommandA.Parameters.Add(parameterA);
 
 			SqlParameter parameterB = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-			parameterB.Value = IDX;
+			parameterB.Value = iIDX;
 			myCommandA.Parameters.Add(parameterB);
 
 			SqlParameter parameterC = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-			parameterC.Value = XCurrent;
+			parameterC.Value = iCurrent;
 			myCommandA.Parameters.Add(parameterC);
 
 			SqlParameter parameterD = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-			parameterD.Value = XStatus;
+			parameterD.Value = iStatus;
 			myCommandA.Parameters.Add(parameterD);
 
 			myConnA.Open();
@@ -748,8 +748,8 @@ public int FindByName(string connStr,string sName,string sContent,int iParent)
 			for (int i=0; i < nind; i++) ap = ap + "&nbsp;";
 
 			RetStr = RetStr + "<P class=\"MsoNormal\"><span>" + ap + "<b>*DgChApply: </b></span><a href=\"DGDgChApply:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			RetStr = RetStr + "<P class=\"MsoNormal\"><span>" + ap + "&nbsp;&nbsp;<b>ChApply_From: </b>" + ChApply_From + "</span></P>";
-			RetStr = RetStr + "<P class=\"MsoNormal\"><span>" + ap + "&nbsp;&nbsp;<b>ChApply_Value: </b>" + ChApply_Value + "</span></P>";
+			RetStr = RetStr + "<P class=\"MsoNormal\"><span>" + ap + "&nbsp;&nbsp;<b>ChApply_From: </b>" + System.Net.WebUtility.HtmlEncode(ChApply_From) + "</span></P>";
+			RetStr = RetStr + "<P class=\"MsoNormal\"><span>" + ap + "&nbsp;&nbsp;<b>ChApply_Value: </b>" + System.Net.WebUtility.HtmlEncode(ChApply_Value) + "</span></P>";
 			if (next != null) RetStr = RetStr +  next.ToHTML(nind);
 			return RetStr;
 		}
