@@ -97,9 +97,9 @@ namespace Com.Torvilio.Drug
 				sRet = sRet + "XStatus='" + this.XStatus.ToString() + "' ";
 			 }
 			if (ChAvoidApply_From != null)
-				sRet = sRet + "ChAvoidApply_From='" + ChAvoidApply_From + "' ";
+				sRet = sRet + "ChAvoidApply_From='" + System.Security.SecurityElement.Escape(ChAvoidApply_From) + "' ";
 			if (ChAvoidApply_Value != null)
-				sRet = sRet + "ChAvoidApply_Value='" + ChAvoidApply_Value + "' ";
+				sRet = sRet + "ChAvoidApply_Value='" + System.Security.SecurityElement.Escape(ChAvoidApply_Value) + "' ";
  			sRet += "/>";
 			sRet += "</DGDgChAvoidApply> ";
 			if (iOne == 0 && next != null) sRet = sRet + " " + next.ToXML(iOne, "", iHead);
@@ -205,13 +205,13 @@ namespace Com.Torvilio.Drug
 		    parameterReturnValue.Direction = ParameterDirection.ReturnValue;
 		    myCommand.Parameters.Add(parameterReturnValue);
  		  SqlParameter parameterOldIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-  			  parameterOldIDX.Value = this.IDX;
+  			  parameterOldIDX.Value = iIDX;
 			  myCommand.Parameters.Add(parameterOldIDX);
   		  SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-  			  parameterXCurrent.Value = this.XCurrent;
+  			  parameterXCurrent.Value = iCurrent;
 			  myCommand.Parameters.Add(parameterXCurrent);
   		  SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-  			  parameterXStatus.Value = this.XStatus;
+  			  parameterXStatus.Value = iStatus;
 			  myCommand.Parameters.Add(parameterXStatus);
 		    myConnection.Open();
 		    myCommand.ExecuteNonQuery();
@@ -462,7 +462,7 @@ namespace Com.Torvilio.Drug
 			if (nMax > 0) myQuery = myQuery + " TOP " + nMax.ToString();
 			myQuery += " " + GetDBHeadFields() +  " from DgChAvoidApply WHERE XCurrent = 1 ";
 			if (sFilter != null && sFilter != "") myQuery += sFilter + " AND DgChAvoidApply.XCurrent = 1";
-			else myQuery += " WHERE DgChAvoidApply.XCurrent = 1";
+			else myQuery += " AND DgChAvoidApply.XCurrent = 1";
 			GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 			return 1;
 		}
@@ -649,8 +649,8 @@ namespace Com.Torvilio.Drug
 			string s1 = "";
 			for(int i = 0;i < nind;i++) s1 += "&nbsp;";
 			sRet = sRet + "<P class=\"MsoNormal\">" +  "<span>" + s1 + "<b>*DgChAvoidApply: </b></span><a href=\"DGDgChAvoidApply:" + IDX.ToString() + "\">" + IDX.ToString() +  "</a></P>";
-			sRet = sRet + "<P class=\"MsoNormal\">" +  "<span>" + s1 + "&nbsp;&nbsp;<b>ChAvoidApply_From: </b>" + ChAvoidApply_From +  "</span></P>";
-			sRet = sRet + "<P class=\"MsoNormal\">" +  "<span>" + s1 + "&nbsp;&nbsp;<b>ChAvoidApply_Value: </b>" + ChAvoidApply_Value +  "</span></P>";
+			sRet = sRet + "<P class=\"MsoNormal\">" +  "<span>" + s1 + "&nbsp;&nbsp;<b>ChAvoidApply_From: </b>" + System.Net.WebUtility.HtmlEncode(ChAvoidApply_From) +  "</span></P>";
+			sRet = sRet + "<P class=\"MsoNormal\">" +  "<span>" + s1 + "&nbsp;&nbsp;<b>ChAvoidApply_Value: </b>" + System.Net.WebUtility.HtmlEncode(ChAvoidApply_Value) +  "</span></P>";
 			if (next != null) sRet = sRet + next.ToHTML(nind);
 			return sRet;
 		}
