@@ -97,8 +97,8 @@ namespace Com.Torvilio.Drug
                 s1 = s1 + "XCurrent='" + XCurrent.ToString()  + "' ";
                 s1 = s1 + "XStatus='" + XStatus.ToString()  + "' ";
             }
-            if(ChCharacter_From != null) s1 = s1 + "ChCharacter_From='" + ChCharacter_From + "' ";
-            if(ChCharacter_Value != null) s1 = s1 + "ChCharacter_Value='" + ChCharacter_Value + "' ";
+            if(ChCharacter_From != null) s1 = s1 + "ChCharacter_From='" + System.Security.SecurityElement.Escape(ChCharacter_From) + "' ";
+            if(ChCharacter_Value != null) s1 = s1 + "ChCharacter_Value='" + System.Security.SecurityElement.Escape(ChCharacter_Value) + "' ";
             s1 = s1 + "/>";
             s1 = s1 + "</DGDgChCharacter> ";
             if(iOne == 0 && next != null) s1 = s1 + " " + next.ToXML(iOne,"",iHead);
@@ -202,13 +202,13 @@ namespace Com.Torvilio.Drug
             myCommand.Parameters.Add(myParm);
 
             SqlParameter p1 = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            p1.Value = IDX;
+            p1.Value = iIDX;
             myCommand.Parameters.Add(p1);
             SqlParameter p2 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            p2.Value = XCurrent;
+            p2.Value = iCurrent;
             myCommand.Parameters.Add(p2);
             SqlParameter p3 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            p3.Value = XStatus;
+            p3.Value = iStatus;
             myCommand.Parameters.Add(p3);
             myConnection.Open();
             myCommand.ExecuteNonQuery();
@@ -718,8 +718,8 @@ namespace Com.Torvilio.Drug
             String t1 = "";
             for (int i = 0; i < nind; i++) t1 = t1 + "&nbsp;";
             s1 = s1 + "<P class=\"MsoNormal\"><span>" + t1 +  "<b>*DgChCharacter: </b></span><a href=\"DGDgChCharacter:" + IDX.ToString() + "\">"  + IDX.ToString() + "</a></P>"; 
-            s1 = s1 + "<P class=\"MsoNormal\"><span>" + t1 +  "&nbsp;&nbsp;<b>ChCharacter_From: </b>" + ChCharacter_From + "</span></P>";
-            s1 = s1 + "<P class=\"MsoNormal\"><span>" + t1 +  "&nbsp;&nbsp;<b>ChCharacter_Value: </b>" + ChCharacter_Value + "</span></P>";
+            s1 = s1 + "<P class=\"MsoNormal\"><span>" + t1 +  "&nbsp;&nbsp;<b>ChCharacter_From: </b>" + System.Net.WebUtility.HtmlEncode(ChCharacter_From) + "</span></P>";
+            s1 = s1 + "<P class=\"MsoNormal\"><span>" + t1 +  "&nbsp;&nbsp;<b>ChCharacter_Value: </b>" + System.Net.WebUtility.HtmlEncode(ChCharacter_Value) + "</span></P>";
             if(next != null) s1 = s1 + next.ToHTML(nind);
             return s1;
         }
