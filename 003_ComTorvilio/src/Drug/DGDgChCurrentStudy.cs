@@ -100,9 +100,9 @@ namespace Com.Torvilio.Drug
                 sV += "XStatus='" + XStatus.ToString() + "' ";
             }
             if (ChCurrentStudy_From != null)
-                sV += "ChCurrentStudy_From='" + ChCurrentStudy_From + "' ";
+                sV += "ChCurrentStudy_From='" + System.Security.SecurityElement.Escape(ChCurrentStudy_From) + "' ";
             if (ChCurrentStudy_Value != null)
-                sV += "ChCurrentStudy_Value='" + ChCurrentStudy_Value + "' ";
+                sV += "ChCurrentStudy_Value='" + System.Security.SecurityElement.Escape(ChCurrentStudy_Value) + "' ";
             sV += "/>";
             sV += "</DGDgChCurrentStudy> ";
             if (iOne == 0 && next != null) sV += " " + next.ToXML(iOne, "", iHead);
@@ -211,13 +211,13 @@ namespace Com.Torvilio.Drug
             aR.Direction = ParameterDirection.ReturnValue;
             cmdU.Parameters.Add(aR);
             SqlParameter aP = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            aP.Value = IDX;
+            aP.Value = iIDX;
             cmdU.Parameters.Add(aP);
             SqlParameter aP1 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            aP1.Value = XCurrent;
+            aP1.Value = iCurrent;
             cmdU.Parameters.Add(aP1);
             SqlParameter aP2 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            aP2.Value = XStatus;
+            aP2.Value = iStatus;
             cmdU.Parameters.Add(aP2);
             aC.Open();
             cmdU.ExecuteNonQuery();
@@ -227,7 +227,7 @@ namespace Com.Torvilio.Drug
         }
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
-            string sS = "SELECT * from [DgChCurrentStudy] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [ChCurrentStudy_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [ChCurrentStudy_Value] = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+            string sS = "SELECT * from [DgChCurrentStudy] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [ChCurrentStudy_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [ChCurrentStudy_Value] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
             DGDgChCurrentStudy dp = new DGDgChCurrentStudy();
             dp.GetDBbySql(connStr, sS, 0, -1);
             return dp.IDX;
@@ -725,8 +725,8 @@ namespace Com.Torvilio.Drug
             for (int i = 0; i < nind; i++)
                 stabs += "&nbsp;";
             line += "<P class=\"MsoNormal\"><span>" + stabs + "<b>*DgChCurrentStudy: </b></span>" + "<a href=\"DGDgChCurrentStudy:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            line += "<P class=\"MsoNormal\"><span>" + stabs + "&nbsp;&nbsp;<b>ChCurrentStudy_From: </b>" + ChCurrentStudy_From + "</span></P>";
-            line += "<P class=\"MsoNormal\"><span>" + stabs + "&nbsp;&nbsp;<b>ChCurrentStudy_Value: </b>" + ChCurrentStudy_Value + "</span></P>";
+            line += "<P class=\"MsoNormal\"><span>" + stabs + "&nbsp;&nbsp;<b>ChCurrentStudy_From: </b>" + System.Net.WebUtility.HtmlEncode(ChCurrentStudy_From) + "</span></P>";
+            line += "<P class=\"MsoNormal\"><span>" + stabs + "&nbsp;&nbsp;<b>ChCurrentStudy_Value: </b>" + System.Net.WebUtility.HtmlEncode(ChCurrentStudy_Value) + "</span></P>";
             if (next != null)
                 line += next.ToHTML(nind);
             return line;
