@@ -103,8 +103,8 @@ namespace Com.Torvilio.Drug
 				pp += "XStatus='" + XStatus.ToString() + "' ";
 			}
 
-			if(ChDefinition_From != null) pp += "ChDefinition_From='" + ChDefinition_From + "' ";
-			if(ChDefinition_Value != null) pp += "ChDefinition_Value='" + ChDefinition_Value + "' ";
+			if(ChDefinition_From != null) pp += "ChDefinition_From='" + System.Security.SecurityElement.Escape(ChDefinition_From) + "' ";
+			if(ChDefinition_Value != null) pp += "ChDefinition_Value='" + System.Security.SecurityElement.Escape(ChDefinition_Value) + "' ";
 
 			pp += "/>";
 
@@ -242,13 +242,13 @@ namespace Com.Torvilio.Drug
 
 			// DgChDefinition Info
 			SqlParameter aIDX= new SqlParameter("@IDX", SqlDbType.Int, 4);
-			aIDX.Value = IDX;
+			aIDX.Value = iIDX;
 			myCommand.Parameters.Add(aIDX);
 			SqlParameter aXCurrent= new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			aXCurrent.Value = XCurrent;
+			aXCurrent.Value = iCurrent;
 			myCommand.Parameters.Add(aXCurrent);
 			SqlParameter aXStatus= new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			aXStatus.Value = XStatus;
+			aXStatus.Value = iStatus;
 			myCommand.Parameters.Add(aXStatus);
 
 
@@ -262,7 +262,7 @@ namespace Com.Torvilio.Drug
 
 		public int FindByName(string connStr, string sFrom, string sValue, int iParent)
 		{
-			string myQuery = "SELECT * from DgChDefinition where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND ChDefinition_From = N'" + Helper.MakeGoodSqlValue(sFrom) + "' AND ChDefinition_Value = '" + Helper.MakeGoodSqlValue(sValue) + "'";
+			string myQuery = "SELECT * from DgChDefinition where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND ChDefinition_From = N'" + Helper.MakeGoodSqlValue(sFrom) + "' AND ChDefinition_Value = N'" + Helper.MakeGoodSqlValue(sValue) + "'";
 
 			DGDgChDefinition aDgChDefinition= new DGDgChDefinition();
 			
@@ -573,7 +573,7 @@ namespace Com.Torvilio.Drug
 			if(sFilter != null && sFilter != "")
 			myQuery1 +=	sFilter + " AND DgChDefinition.XCurrent = 1";
 			else
-				myQuery1 +=	" WHERE DgChDefinition.XCurrent = 1";
+				myQuery1 +=	" AND DgChDefinition.XCurrent = 1";
 
 			
 			this.GetDBHeadbySql(connStr, myQuery1, cLevel, maxLevel);
@@ -803,8 +803,8 @@ namespace Com.Torvilio.Drug
 			
 			mess += "<P class=\"MsoNormal\"><span>" +ss+"<b>*DgChDefinition: </b></span>";
 			mess += "<a href=\"DGDgChDefinition:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			mess += "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>ChDefinition_From: </b>" + ChDefinition_From + "</span></P>";
-			mess += "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>ChDefinition_Value: </b>" + ChDefinition_Value + "</span></P>";
+			mess += "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>ChDefinition_From: </b>" + System.Net.WebUtility.HtmlEncode(ChDefinition_From) + "</span></P>";
+			mess += "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>ChDefinition_Value: </b>" + System.Net.WebUtility.HtmlEncode(ChDefinition_Value) + "</span></P>";
 
 			if(next != null) mess += next.ToHTML(nind);
 			return mess;
