@@ -111,9 +111,9 @@ namespace Com.Torvilio.Drug
                 sXML = sXML + "XStatus='" + XStatus.ToString() + "' ";
             }
 
-            if (DgIdUsage_From != null) sXML = sXML + "DgIdUsage_From='" + DgIdUsage_From + "' ";
+            if (DgIdUsage_From != null) sXML = sXML + "DgIdUsage_From='" + System.Security.SecurityElement.Escape(DgIdUsage_From) + "' ";
 
-            if (DgIdUsage_Value != null) sXML = sXML + "DgIdUsage_Value='" + DgIdUsage_Value + "' ";
+            if (DgIdUsage_Value != null) sXML = sXML + "DgIdUsage_Value='" + System.Security.SecurityElement.Escape(DgIdUsage_Value) + "' ";
              
             sXML += "/>";
             sXML += "</DGDgIdUsage> ";
@@ -234,16 +234,16 @@ namespace Com.Torvilio.Drug
             myCommand.Parameters.Add(myParm);
 
             myParm = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            myParm.Value = IDX;
+            myParm.Value = iIDX;
             myCommand.Parameters.Add(myParm);
 
 
             myParm = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            myParm.Value = XCurrent;
+            myParm.Value = iCurrent;
             myCommand.Parameters.Add(myParm);
 
             myParm = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            myParm.Value = XStatus;
+            myParm.Value = iStatus;
             myCommand.Parameters.Add(myParm);
 
             myConnection.Open();
@@ -255,7 +255,7 @@ namespace Com.Torvilio.Drug
 
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
-            string myQuery = "SELECT * from [DgIdUsage] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DgIdUsage_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DgIdUsage_Value] = '" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
+            string myQuery = "SELECT * from [DgIdUsage] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DgIdUsage_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DgIdUsage_Value] = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
             DGDgIdUsage ele = new DGDgIdUsage();
             ele.GetDBbySql(connStr, myQuery, 0, -1);
             return ele.IDX;
@@ -524,7 +524,7 @@ namespace Com.Torvilio.Drug
             if (sFilter != null && sFilter != "")
                 myQuery = myQuery + sFilter + " AND DgIdUsage.XCurrent = 1";
             else
-                myQuery += " WHERE DgIdUsage.XCurrent = 1";
+                myQuery += " AND DgIdUsage.XCurrent = 1";
 
             int iRet = GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
@@ -748,9 +748,9 @@ namespace Com.Torvilio.Drug
             strRet += "<P class=\"MsoNormal\"><span>" + strHome + "<b>*DgIdUsage: </b></span>";
             strRet += "<a href=\"DGDgIdUsage:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
 
-            strRet = strRet + "<P class=\"MsoNormal\"><span>" + strHome + "&nbsp;&nbsp;<b>DgIdUsage_From: </b>" + DgIdUsage_From + "</span></P>";
+            strRet = strRet + "<P class=\"MsoNormal\"><span>" + strHome + "&nbsp;&nbsp;<b>DgIdUsage_From: </b>" + System.Net.WebUtility.HtmlEncode(DgIdUsage_From) + "</span></P>";
 
-            strRet = strRet + "<P class=\"MsoNormal\"><span>" + strHome + "&nbsp;&nbsp;<b>DgIdUsage_Value: </b>" + DgIdUsage_Value + "</span></P>";
+            strRet = strRet + "<P class=\"MsoNormal\"><span>" + strHome + "&nbsp;&nbsp;<b>DgIdUsage_Value: </b>" + System.Net.WebUtility.HtmlEncode(DgIdUsage_Value) + "</span></P>";
              
             if (next != null) strRet += next.ToHTML(nind);
             return strRet;
