@@ -94,8 +94,8 @@ public class DGDgNote
             sXML = sXML + "XCurrent='" + XCurrent.ToString() + "' ";
             sXML = sXML + "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (DgNote_From != null) sXML = sXML + "DgNote_From='" + DgNote_From + "' ";
-            if (DgNote_Value != null) sXML = sXML + "DgNote_Value='" + DgNote_Value + "' ";
+            if (DgNote_From != null) sXML = sXML + "DgNote_From='" + System.Security.SecurityElement.Escape(DgNote_From) + "' ";
+            if (DgNote_Value != null) sXML = sXML + "DgNote_Value='" + System.Security.SecurityElement.Escape(DgNote_Value) + "' ";
             sXML = sXML + "/>";
             sXML = sXML + "</DGDgNote> ";
             if (iOne == 0 && next != null) sXML = sXML + " " + next.ToXML(iOne, "", iHead);
@@ -209,13 +209,13 @@ public class DGDgNote
             icmd.Parameters.Add(returnValue);
 
             SqlParameter pID = new SqlParameter("@IDX", SqlDbType.Int,4);
-            pID.Value = this.IDX;
+            pID.Value = iIDX;
             icmd.Parameters.Add(pID);
             SqlParameter pCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            pCurrent.Value = this.XCurrent;
+            pCurrent.Value = iCurrent;
             icmd.Parameters.Add(pCurrent);
             SqlParameter pStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            pStatus.Value = this.XStatus;
+            pStatus.Value = iStatus;
             icmd.Parameters.Add(pStatus);
 
             conn.Open();
@@ -497,7 +497,7 @@ public class DGDgNote
              
             if (sFilter != null && sFilter != "")
                 myQuery = myQuery + sFilter + " AND DgNote.XCurrent = 1";
-            else myQuery += " WHERE DgNote.XCurrent = 1";
+            else myQuery += " AND DgNote.XCurrent = 1";
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -691,8 +691,8 @@ public class DGDgNote
             String ind = "";
             for (int i = 0; i < nind; i++) ind += "&nbsp;";
             localvar += "<P class=\"MsoNormal\"><span>" + ind + "<b>*DgNote: </b></span><a href=\"DGDgNote:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            localvar += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>DgNote_From: </b>" + DgNote_From + "</span></P>";
-            localvar += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>DgNote_Value: </b>" + DgNote_Value + "</span></P>";
+            localvar += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>DgNote_From: </b>" + System.Net.WebUtility.HtmlEncode(DgNote_From) + "</span></P>";
+            localvar += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>DgNote_Value: </b>" + System.Net.WebUtility.HtmlEncode(DgNote_Value) + "</span></P>";
             if (next != null) localvar += next.ToHTML(nind);
 
             return localvar;
