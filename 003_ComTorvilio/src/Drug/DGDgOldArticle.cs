@@ -91,8 +91,8 @@ namespace Com.Torvilio.Drug
 				sBuff +="XCurrent='"+XCurrent.ToString()+"' ";
 				sBuff +="XStatus='"+XStatus.ToString()+"' ";
 			}
-			if (DgOldArticle_From!=null) sBuff +="DgOldArticle_From='"+DgOldArticle_From+"' ";
-			if (DgOldArticle_Value!=null) sBuff +="DgOldArticle_Value='"+DgOldArticle_Value+"' ";
+			if (DgOldArticle_From!=null) sBuff +="DgOldArticle_From='"+System.Security.SecurityElement.Escape(DgOldArticle_From)+"' ";
+			if (DgOldArticle_Value!=null) sBuff +="DgOldArticle_Value='"+System.Security.SecurityElement.Escape(DgOldArticle_Value)+"' ";
 			sBuff +="/>";
 			sBuff +="</DGDgOldArticle> ";
 			if (iOne == 0 && next != null) sBuff = sBuff+" " + next.ToXML(iOne,"",iHead);
@@ -432,7 +432,7 @@ namespace Com.Torvilio.Drug
 			if( nMax > 0 ) myQuery=myQuery + " TOP "+nMax.ToString();
 			myQuery = myQuery+@" DgOldArticle.IDX,DgOldArticle.XSource_IDX,DgOldArticle.XParent_IDX,DgOldArticle.XParent_TBL,DgOldArticle.XParent_OBJ,DgOldArticle.XCreateTime,DgOldArticle.XTime,DgOldArticle.XOwner,DgOldArticle.XReadPrvg,DgOldArticle.XWritePrvg,DgOldArticle.XCurrent,DgOldArticle.XStatus from DgOldArticle WHERE XCurrent = 1 ";
 			if( sFilter != null && sFilter != "") myQuery=myQuery+sFilter+" AND DgOldArticle.XCurrent = 1";
-			else myQuery=myQuery+" WHERE DgOldArticle.XCurrent = 1";
+			else myQuery=myQuery+" AND DgOldArticle.XCurrent = 1";
 			GetDBHeadbySql(connStr,myQuery, cLevel, maxLevel);
 			return 1;
 		}
@@ -612,8 +612,8 @@ namespace Com.Torvilio.Drug
 			string sBlank = "";
 			for(int i=0;i<nind;i++) sBlank += "&nbsp;";
 			sBuff = sBuff + "<P class=\"MsoNormal\"><span>" + sBlank + "<b>*DgOldArticle: </b></span><a href=\"DGDgOldArticle:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			sBuff = sBuff + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgOldArticle_From: </b>" + DgOldArticle_From + "</span></P>";
-			sBuff = sBuff + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgOldArticle_Value: </b>" + DgOldArticle_Value + "</span></P>";
+			sBuff = sBuff + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgOldArticle_From: </b>" + System.Net.WebUtility.HtmlEncode(DgOldArticle_From) + "</span></P>";
+			sBuff = sBuff + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgOldArticle_Value: </b>" + System.Net.WebUtility.HtmlEncode(DgOldArticle_Value) + "</span></P>";
 			if (next != null) sBuff += next.ToHTML(nind);
 			return sBuff;
 		}
