@@ -119,8 +119,8 @@ namespace Com.Torvilio.Drug
 				strXML += "XCurrent='" + this.XCurrent.ToString() + "' ";
 				strXML += "XStatus='" + this.XStatus.ToString() + "' ";
 			}
-			if (DgRelateDrug_From != null) strXML += "DgRelateDrug_From='" + DgRelateDrug_From + "' ";
-			if (DgRelateDrug_Value != null) strXML += "DgRelateDrug_Value='" + DgRelateDrug_Value + "' ";
+			if (DgRelateDrug_From != null) strXML += "DgRelateDrug_From='" + System.Security.SecurityElement.Escape(DgRelateDrug_From) + "' ";
+			if (DgRelateDrug_Value != null) strXML += "DgRelateDrug_Value='" + System.Security.SecurityElement.Escape(DgRelateDrug_Value) + "' ";
 			strXML += "/>";
 			strXML += "</DGDgRelateDrug> ";
 
@@ -252,15 +252,15 @@ namespace Com.Torvilio.Drug
 			cmd.Parameters.Add(parameterrv);
 
 			SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			parameterIDX.Value = IDX;
+			parameterIDX.Value = iIDX;
 			cmd.Parameters.Add(parameterIDX);
 
 			SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			parameterXCurrent.Value = this.XCurrent;
+			parameterXCurrent.Value = iCurrent;
 			cmd.Parameters.Add(parameterXCurrent);
 
 			SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			parameterXStatus.Value = this.XStatus;
+			parameterXStatus.Value = iStatus;
 			cmd.Parameters.Add(parameterXStatus);
 
 			conn.Open();
@@ -276,7 +276,7 @@ namespace Com.Torvilio.Drug
         // Check if the record exists
 		public int FindByName(string connStr, string sName, string sContent, int iParent)
 		{
-			string myQuery = ("SELECT * from [DgRelateDrug] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DgRelateDrug_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DgRelateDrug_Value] = '" + Helper.MakeGoodSqlValue(sContent) + "'");
+			string myQuery = ("SELECT * from [DgRelateDrug] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DgRelateDrug_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DgRelateDrug_Value] = N'" + Helper.MakeGoodSqlValue(sContent) + "'");
 			DGDgRelateDrug pd = new DGDgRelateDrug();
 			pd.GetDBbySql(connStr, myQuery, 0, -1);
 			return pd.IDX;
@@ -950,8 +950,8 @@ namespace Com.Torvilio.Drug
                 blank += "&nbsp;";
 
             rStr += "<P class=\"MsoNormal\"><span>" + blank + "<b>*DgRelateDrug: </b></span><a href=\"DGDgRelateDrug:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            rStr += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>DgRelateDrug_From: </b>" + DgRelateDrug_From + "</span></P>";
-            rStr += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>DgRelateDrug_Value: </b>" + DgRelateDrug_Value + "</span></P>";
+            rStr += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>DgRelateDrug_From: </b>" + System.Net.WebUtility.HtmlEncode(DgRelateDrug_From) + "</span></P>";
+            rStr += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>DgRelateDrug_Value: </b>" + System.Net.WebUtility.HtmlEncode(DgRelateDrug_Value) + "</span></P>";
 
 			if (next != null) rStr += next.ToHTML(nind);
 
