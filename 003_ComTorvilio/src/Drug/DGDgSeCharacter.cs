@@ -108,8 +108,8 @@ namespace Com.Torvilio.Drug
                 aStr += "XStatus='" + XStatus.ToString() + "' ";
             }
 
-            if (SeCharacter_From != null) aStr += "SeCharacter_From='" + SeCharacter_From + "' ";
-            if (SeCharacter_Value != null) aStr += "SeCharacter_Value='" + SeCharacter_Value + "' ";
+            if (SeCharacter_From != null) aStr += "SeCharacter_From='" + System.Security.SecurityElement.Escape(SeCharacter_From) + "' ";
+            if (SeCharacter_Value != null) aStr += "SeCharacter_Value='" + System.Security.SecurityElement.Escape(SeCharacter_Value) + "' ";
 
             aStr += "/>";
 
@@ -815,8 +815,8 @@ namespace Com.Torvilio.Drug
                 rgn += "&nbsp;";
             }
             aStr += "<P class=\"MsoNormal\"><span>" + rgn + "<b>*DgSeCharacter: </b></span><a href=\"DGDgSeCharacter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            aStr += "<P class=\"MsoNormal\"><span>" + rgn + "&nbsp;&nbsp;<b>SeCharacter_From: </b>" + SeCharacter_From + "</span></P>";
-            aStr += "<P class=\"MsoNormal\"><span>" + rgn + "&nbsp;&nbsp;<b>SeCharacter_Value: </b>" + SeCharacter_Value + "</span></P>";
+            aStr += "<P class=\"MsoNormal\"><span>" + rgn + "&nbsp;&nbsp;<b>SeCharacter_From: </b>" + System.Net.WebUtility.HtmlEncode(SeCharacter_From) + "</span></P>";
+            aStr += "<P class=\"MsoNormal\"><span>" + rgn + "&nbsp;&nbsp;<b>SeCharacter_Value: </b>" + System.Net.WebUtility.HtmlEncode(SeCharacter_Value) + "</span></P>";
 
             if (next != null) aStr += next.ToHTML(nind);
 
