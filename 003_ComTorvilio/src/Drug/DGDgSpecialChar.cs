@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
+using System.Security;
 using Com.Torvilio.XHelper;
 using Com.Torvilio.MDGlobal;
 
@@ -105,8 +106,8 @@ namespace Com.Torvilio.Drug
                 xx += "XCurrent='" + XCurrent.ToString() + "' ";
                 xx += "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (DgSpecialChar_From != null) xx += "DgSpecialChar_From='" + DgSpecialChar_From + "' ";
-            if (DgSpecialChar_Value != null) xx += "DgSpecialChar_Value='" + DgSpecialChar_Value + "' ";
+            if (DgSpecialChar_From != null) xx += "DgSpecialChar_From='" + SecurityElement.Escape(DgSpecialChar_From) + "' ";
+            if (DgSpecialChar_Value != null) xx += "DgSpecialChar_Value='" + SecurityElement.Escape(DgSpecialChar_Value) + "' ";
             xx += "/>";
             
             xx += "</DGDgSpecialChar> ";
@@ -208,13 +209,13 @@ namespace Com.Torvilio.Drug
             sIDX0.Direction = ParameterDirection.ReturnValue;
             Cmd.Parameters.Add(sIDX0);
             SqlParameter sIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            sIDX.Value = IDX;
+            sIDX.Value = iIDX;
             Cmd.Parameters.Add(sIDX);
             SqlParameter sXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            sXCurrent.Value = this.XCurrent;
+            sXCurrent.Value = iCurrent;
             Cmd.Parameters.Add(sXCurrent);
             SqlParameter sXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            sXStatus.Value = this.XStatus;
+            sXStatus.Value = iStatus;
             Cmd.Parameters.Add(sXStatus);
             Conn.Open();
             Cmd.ExecuteNonQuery();
@@ -523,7 +524,7 @@ namespace Com.Torvilio.Drug
             "DgSpecialChar.XStatus" +
             " from DgSpecialChar WHERE XCurrent = 1 ";
             if (sFilter != null && sFilter != "") myQuery += sFilter + " AND DgSpecialChar.XCurrent = 1";
-            else myQuery += " WHERE DgSpecialChar.XCurrent = 1";
+            else myQuery += " AND DgSpecialChar.XCurrent = 1";
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -723,8 +724,8 @@ namespace Com.Torvilio.Drug
             string ss = "";
             for (int i = 0; i < nind; i++) ss += "&nbsp;";
             rr += "<P class=\"MsoNormal\"><span>" + ss + "<b>*DgSpecialChar: </b></span><a href=\"DGDgSpecialChar:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            rr += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>DgSpecialChar_From: </b>" + DgSpecialChar_From + "</span></P>";
-            rr += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>DgSpecialChar_Value: </b>" + DgSpecialChar_Value + "</span></P>";
+            rr += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>DgSpecialChar_From: </b>" + System.Net.WebUtility.HtmlEncode(DgSpecialChar_From) + "</span></P>";
+            rr += "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>DgSpecialChar_Value: </b>" + System.Net.WebUtility.HtmlEncode(DgSpecialChar_Value) + "</span></P>";
             if (this.next != null) rr += next.ToHTML(nind);
             return rr;
         }
