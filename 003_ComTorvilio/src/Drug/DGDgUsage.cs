@@ -93,8 +93,8 @@ public string ToXML (int iOne, string sTag, int iHead) {
 		sTemp = sTemp + "XCurrent='" + XCurrent.ToString() + "' ";
 		sTemp = sTemp + "XStatus='" + XStatus.ToString() + "' ";
 	}
-	if (DgUsage_From != null) sTemp = sTemp + "DgUsage_From='" + DgUsage_From + "' ";
-	if (DgUsage_Value != null) sTemp = sTemp + "DgUsage_Value='" + DgUsage_Value + "' ";
+	if (DgUsage_From != null) sTemp = sTemp + "DgUsage_From='" + System.Security.SecurityElement.Escape (DgUsage_From) + "' ";
+	if (DgUsage_Value != null) sTemp = sTemp + "DgUsage_Value='" + System.Security.SecurityElement.Escape (DgUsage_Value) + "' ";
 	sTemp += "/>";
 	sTemp += "</DGDgUsage> ";
 	if (iOne == 0 && next != null) sTemp = sTemp + " " + next.ToXML (iOne, "", iHead);
@@ -184,7 +184,7 @@ public int AddDB (String connStr, bool fChild, bool fCheckName) {
 }
 
 ////    copy with new creation time if preserved fields:
-//  Object:IDX, Object:XCurrent, Object:XStatus
+//  iIDX, iCurrent, iStatus
 public int CopyDB (String connStr, int iIDX, int iCurrent, int iStatus) {
 	if (iIDX <= 0) return (0);
 	SqlConnection conn = new SqlConnection (connStr);
@@ -195,13 +195,13 @@ public int CopyDB (String connStr, int iIDX, int iCurrent, int iStatus) {
 	comm.Parameters.Add (retVal);
 	SqlParameter param;
 	param = new SqlParameter ("@IDX", System.Data.SqlDbType.Int, 4);
-	param.Value = IDX;
+	param.Value = iIDX;
 	comm.Parameters.Add (param);
 	param = new SqlParameter ("@XCurrent", System.Data.SqlDbType.Int, 4);
-	param.Value = XCurrent;
+	param.Value = iCurrent;
 	comm.Parameters.Add (param);
 	param = new SqlParameter ("@XStatus", System.Data.SqlDbType.Int, 4);
-	param.Value = XStatus;
+	param.Value = iStatus;
 	comm.Parameters.Add (param);
 	conn.Open ();
 	comm.ExecuteNonQuery ();
@@ -453,7 +453,7 @@ public int GetDBHeadbyFilterX (String connStr, string sFilter, bool IsDistinct, 
 	if (nMax > 0) myQuery = myQuery + " TOP " + nMax.ToString();
 	myQuery += " DgUsage.IDX,DgUsage.XSource_IDX,DgUsage.XParent_IDX,DgUsage.XParent_TBL,DgUsage.XParent_OBJ,DgUsage.XCreateTime,DgUsage.XTime,DgUsage.XOwner,DgUsage.XReadPrvg,DgUsage.XWritePrvg,DgUsage.XCurrent,DgUsage.XStatus from DgUsage WHERE XCurrent = 1 ";
 	if (sFilter != null && sFilter != "") myQuery = myQuery + sFilter + " AND DgUsage.XCurrent = 1";
-	else myQuery += " WHERE DgUsage.XCurrent = 1";
+	else myQuery += " AND DgUsage.XCurrent = 1";
 	GetDBHeadbySql (connStr, myQuery, cLevel, maxLevel);
 	return (1);
 }
@@ -646,8 +646,8 @@ public string ToHTML (int nind) {
 	string	snd = "";
 	for (int i = 0; i < nind; i++) snd += "&nbsp;";
 	sTemp = sTemp + "<P class=\"MsoNormal\"><span>" + snd + "<b>*DgUsage: </b></span><a href=\"DGDgUsage:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-	sTemp = sTemp + "<P class=\"MsoNormal\"><span>" + snd + "&nbsp;&nbsp;<b>DgUsage_From: </b>" + DgUsage_From + "</span></P>";
-	sTemp = sTemp + "<P class=\"MsoNormal\"><span>" + snd + "&nbsp;&nbsp;<b>DgUsage_Value: </b>" + DgUsage_Value + "</span></P>";
+	sTemp = sTemp + "<P class=\"MsoNormal\"><span>" + snd + "&nbsp;&nbsp;<b>DgUsage_From: </b>" + System.Net.WebUtility.HtmlEncode (DgUsage_From) + "</span></P>";
+	sTemp = sTemp + "<P class=\"MsoNormal\"><span>" + snd + "&nbsp;&nbsp;<b>DgUsage_Value: </b>" + System.Net.WebUtility.HtmlEncode (DgUsage_Value) + "</span></P>";
 	if (next != null) sTemp = sTemp + next.ToHTML(nind);
 	return (sTemp);
 }
