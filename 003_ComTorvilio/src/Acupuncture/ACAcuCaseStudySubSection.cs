@@ -102,8 +102,7 @@ namespace Com.Torvilio.Acupuncture {
 		public string ToXML(int iOne, string sTag, int iHead)
 		{
 			string s = "";
-			// Field values are placed between single quotes without escaping, so a value that
-			// contains a quote or a < produces malformed XML.
+			// Text values are escaped, so a quote or a < in them keeps the XML well-formed.
 			if (sTag != "" && sTag!=null) {
 				s = s + "<" + sTag + "> ";
 			} // if (
@@ -126,12 +125,12 @@ namespace Com.Torvilio.Acupuncture {
 				s = s + "XCurrent='" + XCurrent.ToString() + "' ";
 				s = s + "XStatus='" + XStatus.ToString() + "' ";
 			} // if (iHead >
-			if (CaseStudySubSection != null) s = s + "CaseStudySubSection='" + CaseStudySubSection + "' ";
-			if (CaseStudySubSectionName != null) s = s + "CaseStudySubSectionName='" + CaseStudySubSectionName + "' ";
-			if (CaseStudySubSectionContent != null) s = s + "CaseStudySubSectionContent='" + CaseStudySubSectionContent + "' ";
-			if (CaseStudySubSectionNote != null) s = s + "CaseStudySubSectionNote='" + CaseStudySubSectionNote + "' ";
-			if (CaseStudySubSectionPictureFile != null) s = s + "CaseStudySubSectionPictureFile='" + CaseStudySubSectionPictureFile + "' ";
-			if (CaseStudySubSectionVideoFile != null) s = s + "CaseStudySubSectionVideoFile='" + CaseStudySubSectionVideoFile + "' ";
+			if (CaseStudySubSection != null) s = s + "CaseStudySubSection='" + System.Security.SecurityElement.Escape(CaseStudySubSection) + "' ";
+			if (CaseStudySubSectionName != null) s = s + "CaseStudySubSectionName='" + System.Security.SecurityElement.Escape(CaseStudySubSectionName) + "' ";
+			if (CaseStudySubSectionContent != null) s = s + "CaseStudySubSectionContent='" + System.Security.SecurityElement.Escape(CaseStudySubSectionContent) + "' ";
+			if (CaseStudySubSectionNote != null) s = s + "CaseStudySubSectionNote='" + System.Security.SecurityElement.Escape(CaseStudySubSectionNote) + "' ";
+			if (CaseStudySubSectionPictureFile != null) s = s + "CaseStudySubSectionPictureFile='" + System.Security.SecurityElement.Escape(CaseStudySubSectionPictureFile) + "' ";
+			if (CaseStudySubSectionVideoFile != null) s = s + "CaseStudySubSectionVideoFile='" + System.Security.SecurityElement.Escape(CaseStudySubSectionVideoFile) + "' ";
 			s = s + "/>";
 
 			if (aAcuCaseStudyCase != null)
@@ -318,9 +317,8 @@ namespace Com.Torvilio.Acupuncture {
 			return iRet;
 		}
 		/// <summary>
-		/// The procedure receives this object's IDX, XCurrent and XStatus. The iIDX argument is
-		/// used only to reject values of zero or less, and iCurrent and iStatus are not used at
-		/// all.
+		/// The procedure receives iIDX, iCurrent and iStatus. An iIDX of zero or less is
+		/// rejected.
 		/// </summary>
 		public int CopyDB(string connStr, int iIDX, int iCurrent, int iStatus)
 		{
@@ -337,17 +335,17 @@ namespace Com.Torvilio.Acupuncture {
 
 			// IDX
 			SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			paramIDX.Value = IDX;
+			paramIDX.Value = iIDX;
 			command.Parameters.Add(paramIDX);
 
 			// XCurrent
 			SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			paramXCurrent.Value = XCurrent;
+			paramXCurrent.Value = iCurrent;
 			command.Parameters.Add(paramXCurrent);
 
 			// XStatus
 			SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			paramXStatus.Value = XStatus;
+			paramXStatus.Value = iStatus;
 			command.Parameters.Add(paramXStatus);
 
 			conn.Open();
@@ -1138,12 +1136,12 @@ namespace Com.Torvilio.Acupuncture {
 			// writes between << and >>.
 			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "<b>*AcuCaseStudySubSection: </b></span>" + 
 				"<a href=\"ACAcuCaseStudySubSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSection: </b>" + CaseStudySubSection + "</span></P>";
-			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSectionName: </b>" + CaseStudySubSectionName + "</span></P>";
-			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSectionContent: </b>" + CaseStudySubSectionContent + "</span></P>";
-			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSectionNote: </b>" + CaseStudySubSectionNote + "</span></P>";
-			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSectionPictureFile: </b>" + CaseStudySubSectionPictureFile + "</span></P>";
-			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSectionVideoFile: </b>" + CaseStudySubSectionVideoFile + "</span></P>";
+			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSection: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudySubSection) + "</span></P>";
+			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSectionName: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudySubSectionName) + "</span></P>";
+			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudySubSectionContent) + "</span></P>";
+			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSectionNote: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudySubSectionNote) + "</span></P>";
+			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudySubSectionPictureFile) + "</span></P>";
+			rp = rp + "<P class=\"MsoNormal\"><span>" + sp + "&nbsp;&nbsp;<b>CaseStudySubSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CaseStudySubSectionVideoFile) + "</span></P>";
 
 			if (aAcuCaseStudyCase != null) {
 				rp = rp + aAcuCaseStudyCase.ToHTML(nind+2);

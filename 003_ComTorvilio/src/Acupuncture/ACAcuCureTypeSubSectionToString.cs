@@ -39,11 +39,11 @@ namespace Com.Torvilio.Acupuncture {
 			string s1 = "";
 			for (int i=0; i<nind; i++) s1 += "&nbsp;";
 			s = s + "<P class=\"MsoNormal\"><span>" + s1 + "<b>*AcuCureTypeSubSection: </b></span><a href=\"ACAcuCureTypeSubSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			s = s + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>CureTypeSubSection: </b>" + CureTypeSubSection + "</span></P>";
-			s = s + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>CureTypeSubSectionName: </b>" + CureTypeSubSectionName + "</span></P>";
-			s = s + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>CureTypeSubSectionContent: </b>" + CureTypeSubSectionContent + "</span></P>";
-			s = s + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>CureTypeSubSectionPictureFile: </b>" + CureTypeSubSectionPictureFile + "</span></P>";
-			s = s + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>CureTypeSubSectionVideoFile: </b>" + CureTypeSubSectionVideoFile + "</span></P>";
+			s = s + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>CureTypeSubSection: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeSubSection) + "</span></P>";
+			s = s + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>CureTypeSubSectionName: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeSubSectionName) + "</span></P>";
+			s = s + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>CureTypeSubSectionContent: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeSubSectionContent) + "</span></P>";
+			s = s + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>CureTypeSubSectionPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeSubSectionPictureFile) + "</span></P>";
+			s = s + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>CureTypeSubSectionVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CureTypeSubSectionVideoFile) + "</span></P>";
 			if (aAcuCureTypePart != null) {
 				s += aAcuCureTypePart.ToHTML(nind + 2);
 			}

@@ -113,8 +113,8 @@ public void ResetLink(List<SubjectXX> aList)
 				s += "XCurrent='" + XCurrent.ToString() + "' ";
 				s += "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if (DgUseNote_From!=null) s += "DgUseNote_From='" + DgUseNote_From + "' "; 
-			if (DgUseNote_Value!=null) s += "DgUseNote_Value='" + DgUseNote_Value + "' "; 
+			if (DgUseNote_From!=null) s += "DgUseNote_From='" + System.Security.SecurityElement.Escape(DgUseNote_From) + "' "; 
+			if (DgUseNote_Value!=null) s += "DgUseNote_Value='" + System.Security.SecurityElement.Escape(DgUseNote_Value) + "' "; 
 
 			s += "/>";
 
@@ -226,13 +226,13 @@ public void ResetLink(List<SubjectXX> aList)
 			myCmd.Parameters.Add(prmRetVal);
 
 			SqlParameter pIDX = new SqlParameter ("@IDX", System.Data.SqlDbType.Int, 4);
-			pIDX.Value = IDX;
+			pIDX.Value = iIDX;
 			myCmd.Parameters.Add (pIDX);
 			SqlParameter pXCurrent = new SqlParameter ("@XCurrent", System.Data.SqlDbType.Int, 4);
-			pXCurrent.Value = XCurrent;
+			pXCurrent.Value = iCurrent;
 			myCmd.Parameters.Add (pXCurrent);
 			SqlParameter pXStatus = new SqlParameter ("@XStatus", System.Data.SqlDbType.Int, 4);
-			pXStatus.Value = XStatus;
+			pXStatus.Value = iStatus;
 			myCmd.Parameters.Add (pXStatus);
 
 			myConnection.Open();
@@ -250,7 +250,7 @@ public void ResetLink(List<SubjectXX> aList)
 		public int FindByName(string connStr, string sName, string sContent, int iParent)
 		{
 			string sSql = "SELECT * from [DgUseNote] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString()
-				+ " AND [DgUseNote_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DgUseNote_Value] = '"
+				+ " AND [DgUseNote_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DgUseNote_Value] = N'"
 				+ Helper.MakeGoodSqlValue(sContent) + "'";
 			DGDgUseNote DGDgUseNote = new DGDgUseNote ();
 			DGDgUseNote.GetDBbySql (connStr, sSql, 0, -1);
@@ -786,8 +786,8 @@ public void ResetLink(List<SubjectXX> aList)
 			string sb = "";
 			for (int i = 0; i < nind; i++) sb += "&nbsp;";
 			sRet += "<P class=\"MsoNormal\"><span>" + sb + "<b>*DgUseNote: </b></span><a href=\"DGDgUseNote:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>DgUseNote_From: </b>" + DgUseNote_From + "</span></P>";
-			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>DgUseNote_Value: </b>" + DgUseNote_Value + "</span></P>";
+			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>DgUseNote_From: </b>" + System.Net.WebUtility.HtmlEncode(DgUseNote_From) + "</span></P>";
+			sRet += "<P class=\"MsoNormal\"><span>" + sb + "&nbsp;&nbsp;<b>DgUseNote_Value: </b>" + System.Net.WebUtility.HtmlEncode(DgUseNote_Value) + "</span></P>";
 
 			if (next != null) sRet += next.ToHTML (nind);
 

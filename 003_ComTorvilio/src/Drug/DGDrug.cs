@@ -149,25 +149,25 @@ namespace Com.Torvilio.Drug
             sRet += "XStatus='"+ XStatus.ToString() + "' ";
             }
             if(DgName != null)
-            sRet += "DgName='"+ DgName + "' ";
+            sRet += "DgName='"+ System.Security.SecurityElement.Escape(DgName) + "' ";
             if(DgFrom != null)
-            sRet += "DgFrom='"+ DgFrom + "' ";
+            sRet += "DgFrom='"+ System.Security.SecurityElement.Escape(DgFrom) + "' ";
             if(DgPronounce != null)
-            sRet += "DgPronounce='"+ DgPronounce + "' ";
+            sRet += "DgPronounce='"+ System.Security.SecurityElement.Escape(DgPronounce) + "' ";
             if(DgEnglishName != null)
-            sRet += "DgEnglishName='"+ DgEnglishName + "' ";
+            sRet += "DgEnglishName='"+ System.Security.SecurityElement.Escape(DgEnglishName) + "' ";
             if(DgOrigin != null)
-            sRet += "DgOrigin='"+ DgOrigin + "' ";
+            sRet += "DgOrigin='"+ System.Security.SecurityElement.Escape(DgOrigin) + "' ";
             if(DgChar != null)
-            sRet += "DgChar='"+ DgChar + "' ";
+            sRet += "DgChar='"+ System.Security.SecurityElement.Escape(DgChar) + "' ";
             if(DgOrgan != null)
-            sRet += "DgOrgan='"+ DgOrgan + "' ";
+            sRet += "DgOrgan='"+ System.Security.SecurityElement.Escape(DgOrgan) + "' ";
             if(DgWork != null)
-            sRet += "DgWork='"+ DgWork + "' ";
+            sRet += "DgWork='"+ System.Security.SecurityElement.Escape(DgWork) + "' ";
             if(DgPictureFile != null)
-            sRet += "DgPictureFile='"+ DgPictureFile + "' ";
+            sRet += "DgPictureFile='"+ System.Security.SecurityElement.Escape(DgPictureFile) + "' ";
             if(DgVideoFile != null)
-            sRet += "DgVideoFile='"+ DgVideoFile + "' ";
+            sRet += "DgVideoFile='"+ System.Security.SecurityElement.Escape(DgVideoFile) + "' ";
             sRet += "/>";
                 
             if(aDgApply != null)
@@ -446,15 +446,15 @@ namespace Com.Torvilio.Drug
             myCommand.Parameters.Add(parameter);
 
             SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            paramIDX.Value = IDX;
+            paramIDX.Value = iIDX;
             myCommand.Parameters.Add(paramIDX);
 
             SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            paramXCurrent.Value = XCurrent;
+            paramXCurrent.Value = iCurrent;
             myCommand.Parameters.Add(paramXCurrent);
 
             SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            paramXStatus.Value = XStatus;
+            paramXStatus.Value = iStatus;
             myCommand.Parameters.Add(paramXStatus);
 
             myConnection.Open();
@@ -1502,16 +1502,16 @@ namespace Com.Torvilio.Drug
             for (int j1 = 0; j1 < nind; j1++ )
                sBlank += "&nbsp;";
                 sRet += "<P class=\"MsoNormal\"><span>"+ sBlank + "<b>*Drug: </b></span><a href=\"DGDrug:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgName: </b>" + DgName + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgFrom: </b>" + DgFrom + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgPronounce: </b>" + DgPronounce + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgEnglishName: </b>" + DgEnglishName + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgOrigin: </b>" + DgOrigin + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgChar: </b>" + DgChar + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgOrgan: </b>" + DgOrgan + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgWork: </b>" + DgWork + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgPictureFile: </b>" + DgPictureFile + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgVideoFile: </b>" + DgVideoFile + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgName: </b>" + System.Net.WebUtility.HtmlEncode(DgName) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgFrom: </b>" + System.Net.WebUtility.HtmlEncode(DgFrom) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgPronounce: </b>" + System.Net.WebUtility.HtmlEncode(DgPronounce) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgEnglishName: </b>" + System.Net.WebUtility.HtmlEncode(DgEnglishName) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgOrigin: </b>" + System.Net.WebUtility.HtmlEncode(DgOrigin) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgChar: </b>" + System.Net.WebUtility.HtmlEncode(DgChar) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgOrgan: </b>" + System.Net.WebUtility.HtmlEncode(DgOrgan) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgWork: </b>" + System.Net.WebUtility.HtmlEncode(DgWork) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(DgPictureFile) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(DgVideoFile) + "</span></P>";
                 if(aDgApply != null)
                 {
                     sRet += aDgApply.ToHTML(nind + 2);

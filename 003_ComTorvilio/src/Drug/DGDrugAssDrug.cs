@@ -108,16 +108,16 @@ namespace Com.Torvilio.Drug
 			str += "XStatus='" + XStatus.ToString() + "' ";
 			}
 
-			if(DaName != null) str += "DaName='" + DaName + "' ";
-			if(DaOrigin != null) str += "DaOrigin='" + DaOrigin + "' ";
-			if(DaChar != null) str += "DaChar='" + DaChar + "' ";
-			if(DaOrgan != null) str += "DaOrgan='" + DaOrgan + "' ";
-			if(DaWork != null) str += "DaWork='" + DaWork + "' ";
-			if(DaApply != null) str += "DaApply='" + DaApply + "' ";
-			if(DaUsage != null) str += "DaUsage='" + DaUsage + "' ";
-			if(DaPronounce != null) str += "DaPronounce='" + DaPronounce + "' ";
-			if(DaPictureFile != null) str += "DaPictureFile='" + DaPictureFile + "' ";
-			if(DaVideoFile != null) str += "DaVideoFile='" + DaVideoFile + "' ";
+			if(DaName != null) str += "DaName='" + System.Security.SecurityElement.Escape(DaName) + "' ";
+			if(DaOrigin != null) str += "DaOrigin='" + System.Security.SecurityElement.Escape(DaOrigin) + "' ";
+			if(DaChar != null) str += "DaChar='" + System.Security.SecurityElement.Escape(DaChar) + "' ";
+			if(DaOrgan != null) str += "DaOrgan='" + System.Security.SecurityElement.Escape(DaOrgan) + "' ";
+			if(DaWork != null) str += "DaWork='" + System.Security.SecurityElement.Escape(DaWork) + "' ";
+			if(DaApply != null) str += "DaApply='" + System.Security.SecurityElement.Escape(DaApply) + "' ";
+			if(DaUsage != null) str += "DaUsage='" + System.Security.SecurityElement.Escape(DaUsage) + "' ";
+			if(DaPronounce != null) str += "DaPronounce='" + System.Security.SecurityElement.Escape(DaPronounce) + "' ";
+			if(DaPictureFile != null) str += "DaPictureFile='" + System.Security.SecurityElement.Escape(DaPictureFile) + "' ";
+			if(DaVideoFile != null) str += "DaVideoFile='" + System.Security.SecurityElement.Escape(DaVideoFile) + "' ";
 			str += "/>";
 			//	child
 			if(aDaRelateDrug != null)str += aDaRelateDrug.ToXML(iOne, "DaRelateDrugList", iHead);
@@ -332,15 +332,15 @@ namespace Com.Torvilio.Drug
 			myCommand.Parameters.Add(parameterRetValue);
 
 			SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			parameterIDX.Value = IDX;
+			parameterIDX.Value = iIDX;
 			myCommand.Parameters.Add(parameterIDX);
 
 			SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			parameterXCurrent.Value = XCurrent;
+			parameterXCurrent.Value = iCurrent;
 			myCommand.Parameters.Add(parameterXCurrent);
 
 			SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			parameterXStatus.Value = XStatus;
+			parameterXStatus.Value = iStatus;
 			myCommand.Parameters.Add(parameterXStatus);
 			
 			myConnection.Open();
@@ -940,7 +940,7 @@ namespace Com.Torvilio.Drug
 			String myQuery = "SELECT * from DrugAssDrug where XCurrent = 1 "
 				+ " AND XSource_IDX=" + iSource.ToString() 
 				+ ((iParent > 0) ? $" AND XParent_IDX={iParent}" : "")
-				+ " AND DaName = '" + (sValue ?? "").Replace("'", "''") + "'";
+				+ " AND DaName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 			GetDBbySql(connStr, myQuery, 0, -1);
 		}
 

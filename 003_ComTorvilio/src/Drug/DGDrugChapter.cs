@@ -143,13 +143,13 @@ namespace Com.Torvilio.Drug
 						            }
 
                 if (this.ChChapter != null)
-                    sStr += "ChChapter='" + this.ChChapter+ "' ";
+                    sStr += "ChChapter='" + System.Security.SecurityElement.Escape(this.ChChapter)+ "' ";
                 if (this.ChName != null)
-                    sStr += "ChName='" + this.ChName+ "' ";
+                    sStr += "ChName='" + System.Security.SecurityElement.Escape(this.ChName)+ "' ";
                 if (this.ChPictureFile != null)
-                    sStr += "ChPictureFile='" + this.ChPictureFile+ "' ";
+                    sStr += "ChPictureFile='" + System.Security.SecurityElement.Escape(this.ChPictureFile)+ "' ";
                 if (this.ChVideoFile != null)
-                    sStr += "ChVideoFile='" + this.ChVideoFile+ "' ";
+                    sStr += "ChVideoFile='" + System.Security.SecurityElement.Escape(this.ChVideoFile)+ "' ";
                 						sStr += "iSeq=" + this.iSeq.ToString() + " ";
 			
 			sStr += "/>";
@@ -355,7 +355,7 @@ namespace Com.Torvilio.Drug
 		}
 
 		/// <summary>
-		/// Runs DrugChapterCopy for this chapter's IDX, XCurrent and XStatus and returns the
+		/// Runs DrugChapterCopy for iIDX, iCurrent and iStatus and returns the
 		/// procedure's result. Any iIDX of zero or less returns 0 without touching the database.
 		/// </summary>
 		public int CopyDB(string connStr, int iIDX, int iCurrent, int iStatus)
@@ -372,13 +372,13 @@ namespace Com.Torvilio.Drug
 			cmd.Parameters.Add(paramReturn);
 
 			SqlParameter paramIDX =  new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-			paramIDX.Value = IDX;
+			paramIDX.Value = iIDX;
 			cmd.Parameters.Add(paramIDX);
 			SqlParameter paramXCurrent =  new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-			paramXCurrent.Value = XCurrent;
+			paramXCurrent.Value = iCurrent;
 			cmd.Parameters.Add(paramXCurrent);
 			SqlParameter paramXStatus =  new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-			paramXStatus.Value = XStatus;
+			paramXStatus.Value = iStatus;
 			cmd.Parameters.Add(paramXStatus);
 
 			conn.Open();
@@ -1363,10 +1363,10 @@ namespace Com.Torvilio.Drug
 			for (int i = 0; i < nind; i++)
 				sprefix += "&nbsp;";
 			sstr += "<P class=\"MsoNormal\"><span>" + sprefix + "<b>*DrugChapter: </b></span><a href=\"DGDrugChapter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			sstr += "<P class=\"MsoNormal\"><span>" + sprefix + "&nbsp;&nbsp;<b>ChChapter: </b>" + ChChapter + "</span></P>";
-			sstr += "<P class=\"MsoNormal\"><span>" + sprefix + "&nbsp;&nbsp;<b>ChName: </b>" + ChName + "</span></P>";
-			sstr += "<P class=\"MsoNormal\"><span>" + sprefix + "&nbsp;&nbsp;<b>ChPictureFile: </b>" + ChPictureFile + "</span></P>";
-			sstr += "<P class=\"MsoNormal\"><span>" + sprefix + "&nbsp;&nbsp;<b>ChVideoFile: </b>" + ChVideoFile + "</span></P>";
+			sstr += "<P class=\"MsoNormal\"><span>" + sprefix + "&nbsp;&nbsp;<b>ChChapter: </b>" + System.Net.WebUtility.HtmlEncode(ChChapter) + "</span></P>";
+			sstr += "<P class=\"MsoNormal\"><span>" + sprefix + "&nbsp;&nbsp;<b>ChName: </b>" + System.Net.WebUtility.HtmlEncode(ChName) + "</span></P>";
+			sstr += "<P class=\"MsoNormal\"><span>" + sprefix + "&nbsp;&nbsp;<b>ChPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(ChPictureFile) + "</span></P>";
+			sstr += "<P class=\"MsoNormal\"><span>" + sprefix + "&nbsp;&nbsp;<b>ChVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(ChVideoFile) + "</span></P>";
 			sstr += "<P class=\"MsoNormal\"><span>" + sprefix + "&nbsp;&nbsp;<b>iSeq: </b>" + iSeq.ToString() + "</span></P>";
 			if (aDgChDefinition != null)
 			{

@@ -104,8 +104,8 @@ namespace Com.Torvilio.Drug
 				sXML += "XStatus='" + XStatus.ToString() + "' ";
 			}
 
-			if (DrugChapterSummary_From != null) sXML += "DrugChapterSummary_From='" + DrugChapterSummary_From + "' ";
-			if (SuSummary != null) sXML += "SuSummary='" + SuSummary + "' ";
+			if (DrugChapterSummary_From != null) sXML += "DrugChapterSummary_From='" + System.Security.SecurityElement.Escape(DrugChapterSummary_From) + "' ";
+			if (SuSummary != null) sXML += "SuSummary='" + System.Security.SecurityElement.Escape(SuSummary) + "' ";
 
 			sXML += "/>";
 			sXML += "</DGDrugChapterSummary> ";
@@ -212,13 +212,13 @@ namespace Com.Torvilio.Drug
 			parameterReturnValue.Direction = System.Data.ParameterDirection.ReturnValue;
 			myCommand.Parameters.Add(parameterReturnValue);
 			SqlParameter parameterIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-			parameterIDX.Value = IDX;
+			parameterIDX.Value = iIDX;
 			myCommand.Parameters.Add(parameterIDX);
 			SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-			parameterXCurrent.Value = XCurrent;
+			parameterXCurrent.Value = iCurrent;
 			myCommand.Parameters.Add(parameterXCurrent);
 			SqlParameter parameterXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-			parameterXStatus.Value = XStatus;
+			parameterXStatus.Value = iStatus;
 			myCommand.Parameters.Add(parameterXStatus);
 
 			myConnection.Open();
@@ -235,7 +235,7 @@ namespace Com.Torvilio.Drug
 			string sQuery = "SELECT * from [DrugChapterSummary] where XCurrent = 1 "
 				+ "AND XParent_IDX="+iParent.ToString()
 				+ " AND [DrugChapterSummary_From] = N'" + (sName ?? "").Replace("'", "''") + "' "
-				+ "AND [SuSummary] = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+				+ "AND [SuSummary] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
 			DGDrugChapterSummary p = new DGDrugChapterSummary();
 			p.GetDBbySql(connStr, sQuery, 0, -1);
 			return (p.IDX);
@@ -590,7 +590,7 @@ namespace Com.Torvilio.Drug
 			if (sFilter != null && sFilter != "")
 				myQuery += sFilter + " AND DrugChapterSummary.XCurrent = 1";
 			else
-				myQuery += " WHERE DrugChapterSummary.XCurrent = 1";
+				myQuery += " AND DrugChapterSummary.XCurrent = 1";
 
 			GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 			return (1);
@@ -855,8 +855,8 @@ namespace Com.Torvilio.Drug
 			for (int k = 0; k < nind; k++)
 				t += "&nbsp;";
 			s += "<P class=\"MsoNormal\"><span>" + t + "<b>*DrugChapterSummary: </b></span><a href=\"DGDrugChapterSummary:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>DrugChapterSummary_From: </b>" + DrugChapterSummary_From + "</span></P>";
-			s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>SuSummary: </b>" + SuSummary + "</span></P>";
+			s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>DrugChapterSummary_From: </b>" + System.Net.WebUtility.HtmlEncode(DrugChapterSummary_From) + "</span></P>";
+			s += "<P class=\"MsoNormal\"><span>" + t + "&nbsp;&nbsp;<b>SuSummary: </b>" + System.Net.WebUtility.HtmlEncode(SuSummary) + "</span></P>";
 			if (next != null) s = s + next.ToHTML(nind);
 			return (s);
 		}

@@ -94,8 +94,8 @@ using Com.Torvilio.XHelper;
 	    sText += "XCurrent='"+XCurrent.ToString()+"' ";
 	    sText += "XStatus='"+XStatus.ToString()+"' ";
 	    }
-	if (DrugQuestion_From != null) sText += "DrugQuestion_From='"+DrugQuestion_From+"' ";
-	if (DqQuestion != null) sText += "DqQuestion='"+DqQuestion+"' ";
+	if (DrugQuestion_From != null) sText += "DrugQuestion_From='"+System.Security.SecurityElement.Escape(DrugQuestion_From)+"' ";
+	if (DqQuestion != null) sText += "DqQuestion='"+System.Security.SecurityElement.Escape(DqQuestion)+"' ";
 	sText += "/>";
 	sText += "</DGDrugQuestion> ";
 	if (iOne == 0) if (next != null) sText = sText +" "+ next.ToXML(iOne,"",iHead);
@@ -191,13 +191,13 @@ using Com.Torvilio.XHelper;
 	paramHap.Direction = ParameterDirection.ReturnValue;
 	myCommand.Parameters.Add(paramHap);
 	SqlParameter paramIDX = new SqlParameter("@IDX",SqlDbType.Int,4);
-    paramIDX.Value = IDX;
+    paramIDX.Value = iIDX;
     myCommand.Parameters.Add(paramIDX);
 	SqlParameter paramXCurrent = new SqlParameter("@XCurrent",SqlDbType.Int,4);
-    paramXCurrent.Value = XCurrent;
+    paramXCurrent.Value = iCurrent;
     myCommand.Parameters.Add(paramXCurrent);
 	SqlParameter paramXStatus = new SqlParameter("@XStatus",SqlDbType.Int,4);
-    paramXStatus.Value = XStatus;
+    paramXStatus.Value = iStatus;
     myCommand.Parameters.Add(paramXStatus);
 	myConnection.Open();
 	myCommand.ExecuteNonQuery();
@@ -208,7 +208,7 @@ using Com.Torvilio.XHelper;
 
    public int FindByName(string connStr,string sName,string sContent,int iParent)
    {
-   	string   myQuery = "SELECT * from [DrugQuestion] where XCurrent = 1"+" AND XParent_IDX="+iParent.ToString()+" AND [DrugQuestion_From] = N'"+(sName ?? "").Replace("'","''")+"'"+" AND [DqQuestion] = '"+Helper.MakeGoodSqlValue(sContent)+"'";
+   	string   myQuery = "SELECT * from [DrugQuestion] where XCurrent = 1"+" AND XParent_IDX="+iParent.ToString()+" AND [DrugQuestion_From] = N'"+(sName ?? "").Replace("'","''")+"'"+" AND [DqQuestion] = N'"+Helper.MakeGoodSqlValue(sContent)+"'";
 	DGDrugQuestion aDeal = new DGDrugQuestion();
 	aDeal.GetDBbySql(connStr,myQuery,0,-1);
 	return aDeal.IDX;
@@ -495,7 +495,7 @@ return sRet;
 	if ((sFilter != null) && (sFilter != ""))
 	   myQuery += sFilter +  " AND DrugQuestion.XCurrent = 1";
 	else
-	   myQuery += " WHERE DrugQuestion.XCurrent = 1";
+	   myQuery += " AND DrugQuestion.XCurrent = 1";
 	GetDBHeadbySql(connStr,myQuery,cLevel,maxLevel);
 	 return 1;
 	}
@@ -809,8 +809,8 @@ return sRet;
 	    string sp = "";
 	    for (int i=0;i<nind;i++) sp+="&nbsp;";
 	    sret += "<P class=\"MsoNormal\"><span>"+sp+"<b>*DrugQuestion: </b></span><a href=\"DGDrugQuestion:"+IDX.ToString()+"\">"+IDX.ToString()+"</a></P>";
-	    sret += "<P class=\"MsoNormal\"><span>"+sp+"&nbsp;&nbsp;<b>DrugQuestion_From: </b>"+DrugQuestion_From+"</span></P>";
-	    sret += "<P class=\"MsoNormal\"><span>"+sp+"&nbsp;&nbsp;<b>DqQuestion: </b>"+DqQuestion+"</span></P>";
+	    sret += "<P class=\"MsoNormal\"><span>"+sp+"&nbsp;&nbsp;<b>DrugQuestion_From: </b>"+System.Net.WebUtility.HtmlEncode(DrugQuestion_From)+"</span></P>";
+	    sret += "<P class=\"MsoNormal\"><span>"+sp+"&nbsp;&nbsp;<b>DqQuestion: </b>"+System.Net.WebUtility.HtmlEncode(DqQuestion)+"</span></P>";
 	if (next != null) sret +=  next.ToHTML(nind);
 	 return sret;
 	}

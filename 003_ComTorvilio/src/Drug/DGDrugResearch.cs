@@ -115,13 +115,13 @@ namespace Com.Torvilio.Drug
 			aXml += "XCurrent='" + (this.XCurrent).ToString() + "' ";
 			aXml += "XStatus='" + (this.XStatus).ToString() + "' ";
 			}
-			if ((this.DrugResearch_From) != null) aXml += "DrugResearch_From='" + (this.DrugResearch_From) + "' ";
-			if ((this.DrChem) != null) aXml += "DrChem='" + (this.DrChem) + "' ";
-			if ((this.DrWork) != null) aXml += "DrWork='" + (this.DrWork) + "' ";
-			if ((this.DrReport) != null) aXml += "DrReport='" + (this.DrReport) + "' ";
-			if ((this.DrReaction) != null) aXml += "DrReaction='" + (this.DrReaction) + "' ";
-			if ((this.DrPictureFile) != null) aXml += "DrPictureFile='" + (this.DrPictureFile) + "' ";
-			if ((this.DrVideoFile) != null) aXml += "DrVideoFile='" + (this.DrVideoFile) + "' ";
+			if ((this.DrugResearch_From) != null) aXml += "DrugResearch_From='" + System.Security.SecurityElement.Escape(this.DrugResearch_From) + "' ";
+			if ((this.DrChem) != null) aXml += "DrChem='" + System.Security.SecurityElement.Escape(this.DrChem) + "' ";
+			if ((this.DrWork) != null) aXml += "DrWork='" + System.Security.SecurityElement.Escape(this.DrWork) + "' ";
+			if ((this.DrReport) != null) aXml += "DrReport='" + System.Security.SecurityElement.Escape(this.DrReport) + "' ";
+			if ((this.DrReaction) != null) aXml += "DrReaction='" + System.Security.SecurityElement.Escape(this.DrReaction) + "' ";
+			if ((this.DrPictureFile) != null) aXml += "DrPictureFile='" + System.Security.SecurityElement.Escape(this.DrPictureFile) + "' ";
+			if ((this.DrVideoFile) != null) aXml += "DrVideoFile='" + System.Security.SecurityElement.Escape(this.DrVideoFile) + "' ";
 
             aXml += "/>";
 
@@ -322,7 +322,7 @@ namespace Com.Torvilio.Drug
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
             string ckSql = "SELECT * from [DrugResearch] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() +
-			" AND [DrChem] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DrWork] = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+			" AND [DrChem] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DrWork] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
             DGDrugResearch aFind = new DGDrugResearch();
             aFind.GetDBbySql(connStr, ckSql, 0, -1);
             return aFind.IDX;
@@ -657,7 +657,7 @@ namespace Com.Torvilio.Drug
             if (sFilter != null && sFilter != "")
                 myQuery += sFilter + " AND DrugResearch.XCurrent = 1";
             else
-                myQuery += " WHERE DrugResearch.XCurrent = 1";
+                myQuery += " AND DrugResearch.XCurrent = 1";
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -893,13 +893,13 @@ namespace Com.Torvilio.Drug
             string sTab = "";
             for (int it = 0; it < nind; it++) sTab += "&nbsp;";
             myStr += "<P class=\"MsoNormal\"><span>" + sTab + "<b>*DrugResearch: </b></span><a href=\"DGDrugResearch:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
- 			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrugResearch_From: </b>" + (this.DrugResearch_From) + "</span></P>";
-			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrChem: </b>" + (this.DrChem) + "</span></P>";
-			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrWork: </b>" + (this.DrWork) + "</span></P>";
-			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrReport: </b>" + (this.DrReport) + "</span></P>";
-			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrReaction: </b>" + (this.DrReaction) + "</span></P>";
-			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrPictureFile: </b>" + (this.DrPictureFile) + "</span></P>";
-			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrVideoFile: </b>" + (this.DrVideoFile) + "</span></P>";
+ 			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrugResearch_From: </b>" + System.Net.WebUtility.HtmlEncode(this.DrugResearch_From) + "</span></P>";
+			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrChem: </b>" + System.Net.WebUtility.HtmlEncode(this.DrChem) + "</span></P>";
+			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrWork: </b>" + System.Net.WebUtility.HtmlEncode(this.DrWork) + "</span></P>";
+			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrReport: </b>" + System.Net.WebUtility.HtmlEncode(this.DrReport) + "</span></P>";
+			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrReaction: </b>" + System.Net.WebUtility.HtmlEncode(this.DrReaction) + "</span></P>";
+			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(this.DrPictureFile) + "</span></P>";
+			myStr += "<P class=\"MsoNormal\"><span>" + sTab + "&nbsp;&nbsp;<b>DrVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(this.DrVideoFile) + "</span></P>";
 
             if (next != null) myStr += next.ToHTML(nind);
             return myStr;

@@ -127,10 +127,10 @@ public class DGDrugSection
 			xmlStr = xmlStr+"XCurrent='"+XCurrent.ToString()+"' ";
 			xmlStr = xmlStr+"XStatus='"+XStatus.ToString()+"' ";
 		}
-		if (SeSection!=null) xmlStr = xmlStr+"SeSection='"+SeSection+"' ";
-		if (SeName!=null) xmlStr = xmlStr+"SeName='"+SeName+"' ";
-		if (SePictureFile!=null) xmlStr = xmlStr+"SePictureFile='"+SePictureFile+"' ";
-		if (SeVideoFile!=null) xmlStr = xmlStr+"SeVideoFile='"+SeVideoFile+"' ";
+		if (SeSection!=null) xmlStr = xmlStr+"SeSection='"+System.Security.SecurityElement.Escape(SeSection)+"' ";
+		if (SeName!=null) xmlStr = xmlStr+"SeName='"+System.Security.SecurityElement.Escape(SeName)+"' ";
+		if (SePictureFile!=null) xmlStr = xmlStr+"SePictureFile='"+System.Security.SecurityElement.Escape(SePictureFile)+"' ";
+		if (SeVideoFile!=null) xmlStr = xmlStr+"SeVideoFile='"+System.Security.SecurityElement.Escape(SeVideoFile)+"' ";
 		xmlStr = xmlStr+"iSeq='"+iSeq.ToString()+"' ";
 
 		xmlStr += "/>";
@@ -332,17 +332,17 @@ public class DGDrugSection
 
 		// IDX
 		SqlParameter iDX_Parameter=new SqlParameter("@IDX",SqlDbType.Int,4);
-		iDX_Parameter.Value=IDX;
+		iDX_Parameter.Value=iIDX;
 		myCommand.Parameters.Add(iDX_Parameter);
 
 		// @XCurrent
 		SqlParameter XCurrentParameter=new SqlParameter("@XCurrent",SqlDbType.Int,4);
-		XCurrentParameter.Value=XCurrent;
+		XCurrentParameter.Value=iCurrent;
 		myCommand.Parameters.Add(XCurrentParameter);
 
 		// @XStatus
 		SqlParameter XStatusParameter=new SqlParameter("@XStatus",SqlDbType.Int,4);
-		XStatusParameter.Value=XStatus;
+		XStatusParameter.Value=iStatus;
 		myCommand.Parameters.Add(XStatusParameter);
 
 		myConnection.Open();
@@ -733,7 +733,7 @@ public class DGDrugSection
 		if (IsDistinct) sqlS+=" DISTINCT";
 		if (nMax>0) sqlS+=" TOP "+nMax.ToString();
 		sqlS+=" DrugSection.IDX,DrugSection.XSource_IDX,DrugSection.XParent_IDX,DrugSection.XParent_TBL,DrugSection.XParent_OBJ,DrugSection.XCreateTime,DrugSection.XTime,DrugSection.XOwner,DrugSection.XReadPrvg,DrugSection.XWritePrvg,DrugSection.XCurrent,DrugSection.XStatus,DrugSection.SeSection,DrugSection.SeName from DrugSection WHERE XCurrent = 1 ";
-		if (sFilter!=null && sFilter!="") sqlS = sqlS + sFilter + " AND DrugSection.XCurrent = 1"; else sqlS += " WHERE DrugSection.XCurrent = 1";
+		if (sFilter!=null && sFilter!="") sqlS = sqlS + sFilter + " AND DrugSection.XCurrent = 1"; else sqlS += " AND DrugSection.XCurrent = 1";
 		GetDBHeadbySql(connStr, sqlS, cLevel, maxLevel);
 		return 1;
 	}
@@ -945,7 +945,7 @@ public class DGDrugSection
 	// Find by SeName
 	public void FindBySeName(String connStr, String sValue, int iSource, int iParent)
 	{
-		String sqlS = "SELECT * from DrugSection where XCurrent = 1 AND XSource_IDX="+iSource.ToString()+(iParent>0? String.Format(" AND XParent_IDX="+iParent.ToString()): "")+" AND SeName = '"+(sValue ?? "").Replace("'", "''")+"'";
+		String sqlS = "SELECT * from DrugSection where XCurrent = 1 AND XSource_IDX="+iSource.ToString()+(iParent>0? String.Format(" AND XParent_IDX="+iParent.ToString()): "")+" AND SeName = N'"+(sValue ?? "").Replace("'", "''")+"'";
 		
 		GetDBbySql(connStr, sqlS, 0, -1);
 
@@ -1067,10 +1067,10 @@ public class DGDrugSection
 		String strSpace = "";
 		for(int i=0; i<nind; i++) strSpace+="&nbsp;";
 		pb = pb + "<P class=\"MsoNormal\"><span>"+strSpace+"<b>*DrugSection: </b></span><a href=\"DGDrugSection:"+IDX.ToString()+"\">"+IDX.ToString()+"</a></P>";
-		pb = pb + "<P class=\"MsoNormal\"><span>"+strSpace+"&nbsp;&nbsp;<b>SeSection: </b>"+SeSection+"</span></P>";
-		pb = pb + "<P class=\"MsoNormal\"><span>"+strSpace+"&nbsp;&nbsp;<b>SeName: </b>"+SeName+"</span></P>";
-		pb = pb + "<P class=\"MsoNormal\"><span>"+strSpace+"&nbsp;&nbsp;<b>SePictureFile: </b>"+SePictureFile+"</span></P>";
-		pb = pb + "<P class=\"MsoNormal\"><span>"+strSpace+"&nbsp;&nbsp;<b>SeVideoFile: </b>"+SeVideoFile+"</span></P>";
+		pb = pb + "<P class=\"MsoNormal\"><span>"+strSpace+"&nbsp;&nbsp;<b>SeSection: </b>"+System.Net.WebUtility.HtmlEncode(SeSection)+"</span></P>";
+		pb = pb + "<P class=\"MsoNormal\"><span>"+strSpace+"&nbsp;&nbsp;<b>SeName: </b>"+System.Net.WebUtility.HtmlEncode(SeName)+"</span></P>";
+		pb = pb + "<P class=\"MsoNormal\"><span>"+strSpace+"&nbsp;&nbsp;<b>SePictureFile: </b>"+System.Net.WebUtility.HtmlEncode(SePictureFile)+"</span></P>";
+		pb = pb + "<P class=\"MsoNormal\"><span>"+strSpace+"&nbsp;&nbsp;<b>SeVideoFile: </b>"+System.Net.WebUtility.HtmlEncode(SeVideoFile)+"</span></P>";
 		pb = pb + "<P class=\"MsoNormal\"><span>"+strSpace+"&nbsp;&nbsp;<b>iSeq: </b>"+iSeq.ToString()+"</span></P>";
 		if (aDgSeCharacter!=null) 
 		{

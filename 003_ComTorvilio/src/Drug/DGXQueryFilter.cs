@@ -115,9 +115,9 @@ namespace Com.Torvilio.Drug {
                 s = s + "XCurrent='" + XCurrent.ToString() + "' ";
                 s = s + "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (QName != null) s = s + "QName='" + QName + "' ";
-            if (AndOr != null) s = s + "AndOr='" + AndOr + "' ";
-            if (QString != null) s = s + "QString='" + QString + "' ";
+            if (QName != null) s = s + "QName='" + System.Security.SecurityElement.Escape(QName) + "' ";
+            if (AndOr != null) s = s + "AndOr='" + System.Security.SecurityElement.Escape(AndOr) + "' ";
+            if (QString != null) s = s + "QString='" + System.Security.SecurityElement.Escape(QString) + "' ";
             s = s + "/>";
             s = s + "</DGXQueryFilter> ";
             if (iOne == 0 && next != null) s = s + " " + next.ToXML(iOne, "", iHead);
@@ -542,7 +542,7 @@ namespace Com.Torvilio.Drug {
             Conn.Close();
         }
         public void FindByQName(string connStr, string sValue) {
-            string myQuery = "SELECT * from XQueryFilter where XCurrent = 1 AND QName = '" + (sValue ?? "").Replace("'", "''") + "'";
+            string myQuery = "SELECT * from XQueryFilter where XCurrent = 1 AND QName = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, myQuery, 0, -1);
         }
         #endregion
@@ -620,9 +620,9 @@ namespace Com.Torvilio.Drug {
             string ss = "";
             for (int i = 0; i < nind; i++) ss += "&nbsp;";
             s = s + "<P class=\"MsoNormal\"><span>" + ss + "<b>*XQueryFilter: </b></span><a href=\"DGXQueryFilter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>QName: </b>" + QName + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>AndOr: </b>" + AndOr + "</span></P>";
-            s = s + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>QString: </b>" + QString + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>QName: </b>" + System.Net.WebUtility.HtmlEncode(QName) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>AndOr: </b>" + System.Net.WebUtility.HtmlEncode(AndOr) + "</span></P>";
+            s = s + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>QString: </b>" + System.Net.WebUtility.HtmlEncode(QString) + "</span></P>";
             if (next != null) s = s + "" + next.ToHTML(nind);
             return s;
         }

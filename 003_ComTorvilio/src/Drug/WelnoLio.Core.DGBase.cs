@@ -97,8 +97,8 @@ namespace Com.Torvilio.Drug
 			strXML = strXML + "XCurrent='" + XCurrent.ToString() + "' " ;
 			strXML = strXML + "XStatus='" + XStatus.ToString() + "' " ;
 		}
-		if ( DaNote_From != null ) strXML = strXML + "DaNote_From='" + DaNote_From + "' " ;
-		if ( DaNote_Value != null ) strXML = strXML + "DaNote_Value='" + DaNote_Value + "' " ;
+		if ( DaNote_From != null ) strXML = strXML + "DaNote_From='" + System.Security.SecurityElement.Escape(DaNote_From) + "' " ;
+		if ( DaNote_Value != null ) strXML = strXML + "DaNote_Value='" + System.Security.SecurityElement.Escape(DaNote_Value) + "' " ;
 		strXML = strXML + "/>";
 		strXML = strXML + "</DGDaNote> " ;
 		if ( ( iOne == 0 ) && ( next != null ) )
@@ -211,15 +211,15 @@ namespace Com.Torvilio.Drug
 		myCommand.Parameters.Add( myParm0 ); 
 
 		SqlParameter	myParm1	= new SqlParameter( "@IDX", SqlDbType.Int, 4 );
-		myParm1.Value = IDX;
+		myParm1.Value = iIDX;
 		myCommand.Parameters.Add( myParm1 );
 
 		SqlParameter	myParm2	= new SqlParameter( "@XCurrent", SqlDbType.Int, 4 );
-		myParm2.Value = XCurrent;
+		myParm2.Value = iCurrent;
 		myCommand.Parameters.Add( myParm2 );
 
 		SqlParameter	myParm3	= new SqlParameter( "@XStatus", SqlDbType.Int, 4 );
-		myParm3.Value = XStatus;
+		myParm3.Value = iStatus;
 		myCommand.Parameters.Add( myParm3 );
 		myConnection.Open();
 		myCommand.ExecuteNonQuery(); 
@@ -229,7 +229,7 @@ namespace Com.Torvilio.Drug
 	}
 	public int FindByName(string connStr, string sName, string sContent, int iParent )
 	{
-		string sSql = "SELECT * from [DaNote] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DaNote_From] = N'" + ( sName ?? "" ).Replace( "'", "''" ) + "' AND [DaNote_Value] = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+		string sSql = "SELECT * from [DaNote] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DaNote_From] = N'" + ( sName ?? "" ).Replace( "'", "''" ) + "' AND [DaNote_Value] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
 		DGDaNote	aTmp = new DGDaNote();
 		aTmp.GetDBbySql( connStr, sSql, 0, -1 );
 		return aTmp.IDX;
@@ -761,8 +761,8 @@ namespace Com.Torvilio.Drug
 			string sMore = "";
 			for ( int k = 0; k < nind; k++ ) sMore += "&nbsp;";
 			sContent += "<P class=\"MsoNormal\"><span>" + sMore + "<b>*DaNote: </b></span><a href=\"DGDaNote:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			sContent += "<P class=\"MsoNormal\"><span>" + sMore + "&nbsp;&nbsp;<b>DaNote_From: </b>" + DaNote_From + "</span></P>";
-			sContent += "<P class=\"MsoNormal\"><span>" + sMore + "&nbsp;&nbsp;<b>DaNote_Value: </b>" + DaNote_Value + "</span></P>";
+			sContent += "<P class=\"MsoNormal\"><span>" + sMore + "&nbsp;&nbsp;<b>DaNote_From: </b>" + System.Net.WebUtility.HtmlEncode(DaNote_From) + "</span></P>";
+			sContent += "<P class=\"MsoNormal\"><span>" + sMore + "&nbsp;&nbsp;<b>DaNote_Value: </b>" + System.Net.WebUtility.HtmlEncode(DaNote_Value) + "</span></P>";
 			if ( next != null ) sContent += next.ToHTML( nind );
 			return sContent;
 		}

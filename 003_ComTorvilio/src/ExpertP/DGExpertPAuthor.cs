@@ -105,11 +105,11 @@ namespace Com.Torvilio.ExpertP
 				myX += "XCurrent='" + XCurrent + "' ";
 				myX += "XStatus='" + XStatus + "' ";
 			}
-			if (AuName != null) myX += "AuName='" + AuName + "' ";
-			if (AuTitle != null) myX += "AuTitle='" + AuTitle + "' ";
-			if (AuCompany != null) myX += "AuCompany='" + AuCompany + "' ";
-			if (AuID != null) myX += "AuID='" + AuID + "' ";
-			if (AuPictureFile != null) myX += "AuPictureFile='" + AuPictureFile + "' ";
+			if (AuName != null) myX += "AuName='" + System.Security.SecurityElement.Escape(AuName) + "' ";
+			if (AuTitle != null) myX += "AuTitle='" + System.Security.SecurityElement.Escape(AuTitle) + "' ";
+			if (AuCompany != null) myX += "AuCompany='" + System.Security.SecurityElement.Escape(AuCompany) + "' ";
+			if (AuID != null) myX += "AuID='" + System.Security.SecurityElement.Escape(AuID) + "' ";
+			if (AuPictureFile != null) myX += "AuPictureFile='" + System.Security.SecurityElement.Escape(AuPictureFile) + "' ";
 			myX += "/>";
 			myX += "</DGExpertPAuthor> ";
 			if (iOne == 0 && next != null)
@@ -242,15 +242,15 @@ namespace Com.Torvilio.ExpertP
 			cmd.Parameters.Add(parameter);
 
 			SqlParameter Par_IDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			Par_IDX.Value = IDX;
+			Par_IDX.Value = iIDX;
 			cmd.Parameters.Add(Par_IDX);
 
 			SqlParameter Par_XCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			Par_XCurrent.Value = XCurrent;
+			Par_XCurrent.Value = iCurrent;
 			cmd.Parameters.Add(Par_XCurrent);
 
 			SqlParameter Par_XStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			Par_XStatus.Value = XStatus;
+			Par_XStatus.Value = iStatus;
 			cmd.Parameters.Add(Par_XStatus);
 
 			conn.Open();
@@ -266,7 +266,7 @@ namespace Com.Torvilio.ExpertP
 		}
 		public int FindByName(string connStr, string sName,string sContent, int iParent)
 		{
-			string myQuery = "SELECT * from [ExpertPAuthor] where XCurrent = 1 AND XParent_IDX=" + iParent + " AND [AuName] = N'" + SqlText(sName) + "' AND [AuID] = '" + Helper.MakeGoodSqlValue(sContent)+"'";
+			string myQuery = "SELECT * from [ExpertPAuthor] where XCurrent = 1 AND XParent_IDX=" + iParent + " AND [AuName] = N'" + SqlText(sName) + "' AND [AuID] = N'" + Helper.MakeGoodSqlValue(sContent)+"'";
 			DGExpertPAuthor dp = new DGExpertPAuthor();
 			dp.GetDBbySql(connStr, myQuery, 0, -1);
 			return dp.IDX;
@@ -540,7 +540,7 @@ namespace Com.Torvilio.ExpertP
 			myQuery += " ExpertPAuthor.IDX,ExpertPAuthor.XSource_IDX,ExpertPAuthor.XParent_IDX,ExpertPAuthor.XParent_TBL,ExpertPAuthor.XParent_OBJ,ExpertPAuthor.XCreateTime,ExpertPAuthor.XTime,ExpertPAuthor.XOwner,ExpertPAuthor.XReadPrvg,ExpertPAuthor.XWritePrvg,ExpertPAuthor.XCurrent,ExpertPAuthor.XStatus,ExpertPAuthor.AuName"+
 			" from ExpertPAuthor WHERE XCurrent = 1 ";
 			if (sFilter != null && sFilter != "") myQuery += sFilter + " AND ExpertPAuthor.XCurrent = 1";
-			else myQuery += " WHERE ExpertPAuthor.XCurrent = 1";
+			else myQuery += " AND ExpertPAuthor.XCurrent = 1";
 
 			GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 			return 1;
@@ -669,7 +669,7 @@ namespace Com.Torvilio.ExpertP
 		}
 		public void FindByAuName(string connStr, string sValue, Int32 iSource, System.Collections.ArrayList aList)
 		{
-			String myQuery = "SELECT IDX from ExpertPAuthor where XCurrent = 1 AND XSource_IDX=" + iSource + " AND AuName = '" + SqlText(sValue) + "'";
+			String myQuery = "SELECT IDX from ExpertPAuthor where XCurrent = 1 AND XSource_IDX=" + iSource + " AND AuName = N'" + SqlText(sValue) + "'";
 			SqlConnection conn = new SqlConnection(connStr);
 			SqlCommand cmd = new SqlCommand(myQuery, conn);
 			conn.Open();
@@ -683,7 +683,7 @@ namespace Com.Torvilio.ExpertP
 		}
 		public void FindByAuName(string connStr, string sValue, Int32 iSource, Int32 iParent)
 		{
-			String myQuery = "SELECT * from ExpertPAuthor where XCurrent = 1 AND XSource_IDX=" + iSource + ((iParent > 0) ? String.Format(" AND XParent_IDX=" + iParent) : "") + " AND AuName = '" + SqlText(sValue) + "'";
+			String myQuery = "SELECT * from ExpertPAuthor where XCurrent = 1 AND XSource_IDX=" + iSource + ((iParent > 0) ? String.Format(" AND XParent_IDX=" + iParent) : "") + " AND AuName = N'" + SqlText(sValue) + "'";
 			GetDBbySql(connStr, myQuery, 0, -1);
 		}
 		public DGExpertPAuthor GetLast()
@@ -774,11 +774,11 @@ namespace Com.Torvilio.ExpertP
 			string ind = "";
 			for (int i = 0; i < nind; i++) ind += "&nbsp;";
 			ret += "<P class=\"MsoNormal\"><span>"+ind+"<b>*ExpertPAuthor: </b></span><a href=\"DGExpertPAuthor:"+IDX+"\">"+IDX+"</a></P>";
-			ret += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>AuName: </b>"+AuName+"</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>AuTitle: </b>"+AuTitle+"</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>AuCompany: </b>"+AuCompany+"</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>AuID: </b>"+AuID+"</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>AuPictureFile: </b>"+AuPictureFile+"</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>AuName: </b>"+System.Net.WebUtility.HtmlEncode(AuName)+"</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>AuTitle: </b>"+System.Net.WebUtility.HtmlEncode(AuTitle)+"</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>AuCompany: </b>"+System.Net.WebUtility.HtmlEncode(AuCompany)+"</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>AuID: </b>"+System.Net.WebUtility.HtmlEncode(AuID)+"</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>AuPictureFile: </b>"+System.Net.WebUtility.HtmlEncode(AuPictureFile)+"</span></P>";
 			if ( next != null ) ret += next.ToHTML( nind );
 			return ret;
 		}

@@ -96,11 +96,11 @@ namespace Com.Torvilio.ExpertP
 				sValue = sValue + "XStatus='" + XStatus	+ "' ";
 			}
 
-			if(ChChapter!=null)				sValue = sValue + "ChChapter='" + ChChapter	+ "' ";
-			if(ChName!=null)				sValue = sValue + "ChName='" + ChName	+ "' ";
-			if(ChDefinition!=null)				sValue = sValue + "ChDefinition='" + ChDefinition	+ "' ";
-			if(ChPictureFile!=null)				sValue = sValue + "ChPictureFile='" + ChPictureFile	+ "' ";
-			if(ChVideoFile!=null)				sValue = sValue + "ChVideoFile='" + ChVideoFile	+ "' ";
+			if(ChChapter!=null)				sValue = sValue + "ChChapter='" + System.Security.SecurityElement.Escape(ChChapter)	+ "' ";
+			if(ChName!=null)				sValue = sValue + "ChName='" + System.Security.SecurityElement.Escape(ChName)	+ "' ";
+			if(ChDefinition!=null)				sValue = sValue + "ChDefinition='" + System.Security.SecurityElement.Escape(ChDefinition)	+ "' ";
+			if(ChPictureFile!=null)				sValue = sValue + "ChPictureFile='" + System.Security.SecurityElement.Escape(ChPictureFile)	+ "' ";
+			if(ChVideoFile!=null)				sValue = sValue + "ChVideoFile='" + System.Security.SecurityElement.Escape(ChVideoFile)	+ "' ";
 			sValue = sValue + "/>";
 
 			if(aExpertPSection!=null)				sValue = sValue + aExpertPSection.ToXML(iOne, "ExpertPSectionList", iHead);
@@ -259,15 +259,15 @@ namespace Com.Torvilio.ExpertP
             cmd.Parameters.Add(parReturn);
 
             SqlParameter parIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            parIDX.Value = IDX;
+            parIDX.Value = iIDX;
             cmd.Parameters.Add(parIDX);
 
             SqlParameter parXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            parXCurrent.Value = XCurrent;
+            parXCurrent.Value = iCurrent;
             cmd.Parameters.Add(parXCurrent);
 
             SqlParameter parXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            parXStatus.Value = XStatus;
+            parXStatus.Value = iStatus;
             cmd.Parameters.Add(parXStatus);
  
             conn.Open();
@@ -659,7 +659,7 @@ namespace Com.Torvilio.ExpertP
 			if(sFilter!=null && sFilter!="")
 				sQuery += sFilter + " AND ExpertPChapter.XCurrent = 1";
 			else
-				sQuery += " WHERE ExpertPChapter.XCurrent = 1";
+				sQuery += " AND ExpertPChapter.XCurrent = 1";
 
 			GetDBHeadbySql(connStr, sQuery, cLevel, maxLevel);
 
@@ -895,7 +895,7 @@ namespace Com.Torvilio.ExpertP
 		{
 			string sQuery = "SELECT * from ExpertPChapter where XCurrent = 1 AND XSource_IDX="
 				+ iSource + ((iParent>0) ? string.Format( " AND XParent_IDX=" + iParent):"") +
-				" AND ChName = '" + (sValue ?? "").Replace("'", "''") + "'";
+				" AND ChName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 
 			GetDBbySql(connStr, sQuery, 0, -1);
 		}
@@ -1021,11 +1021,11 @@ namespace Com.Torvilio.ExpertP
 				sBlank += "&nbsp;";
 
 			sValue = sValue + "<P class=\"MsoNormal\"><span>" + sBlank + "<b>*ExpertPChapter: </b></span><a href=\"DGExpertPChapter:" + IDX + "\">" + IDX + "</a></P>";
-			sValue = sValue + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>ChChapter: </b>" + ChChapter +"</span></P>";
-			sValue = sValue + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>ChName: </b>" + ChName +"</span></P>";
-			sValue = sValue + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>ChDefinition: </b>" + ChDefinition +"</span></P>";
-			sValue = sValue + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>ChPictureFile: </b>" + ChPictureFile +"</span></P>";
-			sValue = sValue + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>ChVideoFile: </b>" + ChVideoFile +"</span></P>";
+			sValue = sValue + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>ChChapter: </b>" + System.Net.WebUtility.HtmlEncode(ChChapter) +"</span></P>";
+			sValue = sValue + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>ChName: </b>" + System.Net.WebUtility.HtmlEncode(ChName) +"</span></P>";
+			sValue = sValue + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>ChDefinition: </b>" + System.Net.WebUtility.HtmlEncode(ChDefinition) +"</span></P>";
+			sValue = sValue + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>ChPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(ChPictureFile) +"</span></P>";
+			sValue = sValue + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>ChVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(ChVideoFile) +"</span></P>";
 
 			if(aExpertPSection!=null)
 			{

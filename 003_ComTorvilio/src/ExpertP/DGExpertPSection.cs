@@ -119,11 +119,11 @@ namespace Com.Torvilio.ExpertP
                 sResult += "XStatus='" + this.XStatus.ToString() + "' ";
 
             }
-            if (this.SeSection != null) sResult += "SeSection='" + this.SeSection + "' ";
-            if (this.SeName != null) sResult += "SeName='" + this.SeName + "' ";
-            if (this.SeDefinition != null) sResult += "SeDefinition='" + this.SeDefinition + "' ";
-            if (this.SePictureFile != null) sResult += "SePictureFile='" + this.SePictureFile + "' ";
-            if (this.SeVideoFile != null) sResult += "SeVideoFile='" + this.SeVideoFile + "' ";
+            if (this.SeSection != null) sResult += "SeSection='" + System.Security.SecurityElement.Escape(this.SeSection) + "' ";
+            if (this.SeName != null) sResult += "SeName='" + System.Security.SecurityElement.Escape(this.SeName) + "' ";
+            if (this.SeDefinition != null) sResult += "SeDefinition='" + System.Security.SecurityElement.Escape(this.SeDefinition) + "' ";
+            if (this.SePictureFile != null) sResult += "SePictureFile='" + System.Security.SecurityElement.Escape(this.SePictureFile) + "' ";
+            if (this.SeVideoFile != null) sResult += "SeVideoFile='" + System.Security.SecurityElement.Escape(this.SeVideoFile) + "' ";
             sResult += "/>";
             if (aExpertPSubSection != null) sResult += aExpertPSubSection.ToXML(iOne, "ExpertPSubSectionList", iHead) + "";
             sResult += "</DGExpertPSection> ";
@@ -244,15 +244,15 @@ namespace Com.Torvilio.ExpertP
             cmd.Parameters.Add(parameter);
 
             SqlParameter insIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-            insIDX.Value = this.IDX;
+            insIDX.Value = iIDX;
             cmd.Parameters.Add(insIDX);
 
             SqlParameter insXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-            insXCurrent.Value = this.XCurrent;
+            insXCurrent.Value = iCurrent;
             cmd.Parameters.Add(insXCurrent);
 
             SqlParameter insXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-            insXStatus.Value = this.XStatus;
+            insXStatus.Value = iStatus;
             cmd.Parameters.Add(insXStatus);
             conn.Open();
             cmd.ExecuteNonQuery();
@@ -541,7 +541,7 @@ namespace Com.Torvilio.ExpertP
             if (nMax > 0) QueryStr = QueryStr + " TOP " + nMax.ToString() + "";
             QueryStr += " ExpertPSection.IDX,ExpertPSection.XSource_IDX,ExpertPSection.XParent_IDX,ExpertPSection.XParent_TBL,ExpertPSection.XParent_OBJ,ExpertPSection.XCreateTime,ExpertPSection.XTime,ExpertPSection.XOwner,ExpertPSection.XReadPrvg,ExpertPSection.XWritePrvg,ExpertPSection.XCurrent,ExpertPSection.XStatus,ExpertPSection.SeName from ExpertPSection WHERE XCurrent = 1 ";
             if (sFilter != null && sFilter != "") QueryStr = QueryStr + sFilter + " AND ExpertPSection.XCurrent = 1";
-            else QueryStr += " WHERE ExpertPSection.XCurrent = 1";
+            else QueryStr += " AND ExpertPSection.XCurrent = 1";
             GetDBHeadbySql(connStr, QueryStr, cLevel, maxLevel);
             return 1;
         }
@@ -822,11 +822,11 @@ namespace Com.Torvilio.ExpertP
                 + "<b>*ExpertPSection: </b>";
             sResult += "</span><a href=\"DGExpertPSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a>";
             sResult += "</P>";
-            sResult += "<P class=\"MsoNormal\"><span>" + sSpace + "&nbsp;&nbsp;<b>SeSection: </b>" + SeSection + "</span></P>";
-            sResult += "<P class=\"MsoNormal\"><span>" + sSpace + "&nbsp;&nbsp;<b>SeName: </b>" + SeName + "</span></P>";
-            sResult += "<P class=\"MsoNormal\"><span>" + sSpace + "&nbsp;&nbsp;<b>SeDefinition: </b>" + SeDefinition + "</span></P>";
-            sResult += "<P class=\"MsoNormal\"><span>" + sSpace + "&nbsp;&nbsp;<b>SePictureFile: </b>" + SePictureFile + "</span></P>";
-            sResult += "<P class=\"MsoNormal\"><span>" + sSpace + "&nbsp;&nbsp;<b>SeVideoFile: </b>" + SeVideoFile + "</span></P>";
+            sResult += "<P class=\"MsoNormal\"><span>" + sSpace + "&nbsp;&nbsp;<b>SeSection: </b>" + System.Net.WebUtility.HtmlEncode(SeSection) + "</span></P>";
+            sResult += "<P class=\"MsoNormal\"><span>" + sSpace + "&nbsp;&nbsp;<b>SeName: </b>" + System.Net.WebUtility.HtmlEncode(SeName) + "</span></P>";
+            sResult += "<P class=\"MsoNormal\"><span>" + sSpace + "&nbsp;&nbsp;<b>SeDefinition: </b>" + System.Net.WebUtility.HtmlEncode(SeDefinition) + "</span></P>";
+            sResult += "<P class=\"MsoNormal\"><span>" + sSpace + "&nbsp;&nbsp;<b>SePictureFile: </b>" + System.Net.WebUtility.HtmlEncode(SePictureFile) + "</span></P>";
+            sResult += "<P class=\"MsoNormal\"><span>" + sSpace + "&nbsp;&nbsp;<b>SeVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(SeVideoFile) + "</span></P>";
             if (aExpertPSubSection != null)
             {
                 sResult += (aExpertPSubSection.ToHTML(nind + 2));

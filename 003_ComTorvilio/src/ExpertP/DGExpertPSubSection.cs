@@ -120,17 +120,17 @@ namespace Com.Torvilio.ExpertP
            dStr = dStr+"XCurrent='" + XCurrent.ToString()+"' ";
            dStr = dStr+"XStatus='" + XStatus.ToString()+"' ";
          }
-       if (SSeSeqID != null) dStr = dStr+"SSeSeqID='" + SSeSeqID+"' ";
-       if (SSeName != null) dStr = dStr+"SSeName='" + SSeName+"' ";
-       if (SSeSymName != null) dStr = dStr+"SSeSymName='" + SSeSymName+"' ";
-       if (SSeMainCure != null) dStr = dStr+"SSeMainCure='" + SSeMainCure+"' ";
-       if (SSeUsage != null) dStr = dStr+"SSeUsage='" + SSeUsage+"' ";
-       if (SSeCureMeasure != null) dStr = dStr+"SSeCureMeasure='" + SSeCureMeasure+"' ";
-       if (SSeNote != null) dStr = dStr+"SSeNote='" + SSeNote+"' ";
-       if (SSePrescription != null) dStr = dStr+"SSePrescription='" + SSePrescription+"' ";
-       if (SSeCategory != null) dStr = dStr+"SSeCategory='" + SSeCategory+"' ";
-       if (SSePictureFile != null) dStr = dStr+"SSePictureFile='" + SSePictureFile+"' ";
-       if (SSeVideoFile != null) dStr = dStr+"SSeVideoFile='" + SSeVideoFile+"' ";
+       if (SSeSeqID != null) dStr = dStr+"SSeSeqID='" + System.Security.SecurityElement.Escape(SSeSeqID)+"' ";
+       if (SSeName != null) dStr = dStr+"SSeName='" + System.Security.SecurityElement.Escape(SSeName)+"' ";
+       if (SSeSymName != null) dStr = dStr+"SSeSymName='" + System.Security.SecurityElement.Escape(SSeSymName)+"' ";
+       if (SSeMainCure != null) dStr = dStr+"SSeMainCure='" + System.Security.SecurityElement.Escape(SSeMainCure)+"' ";
+       if (SSeUsage != null) dStr = dStr+"SSeUsage='" + System.Security.SecurityElement.Escape(SSeUsage)+"' ";
+       if (SSeCureMeasure != null) dStr = dStr+"SSeCureMeasure='" + System.Security.SecurityElement.Escape(SSeCureMeasure)+"' ";
+       if (SSeNote != null) dStr = dStr+"SSeNote='" + System.Security.SecurityElement.Escape(SSeNote)+"' ";
+       if (SSePrescription != null) dStr = dStr+"SSePrescription='" + System.Security.SecurityElement.Escape(SSePrescription)+"' ";
+       if (SSeCategory != null) dStr = dStr+"SSeCategory='" + System.Security.SecurityElement.Escape(SSeCategory)+"' ";
+       if (SSePictureFile != null) dStr = dStr+"SSePictureFile='" + System.Security.SecurityElement.Escape(SSePictureFile)+"' ";
+       if (SSeVideoFile != null) dStr = dStr+"SSeVideoFile='" + System.Security.SecurityElement.Escape(SSeVideoFile)+"' ";
 
           dStr = dStr+"/>";
 
@@ -269,15 +269,15 @@ if(string.IsNullOrEmpty(citem.XParent_OBJ)) citem.XParent_OBJ = "DGExpertPSectio
 
           // IDX PA
           SqlParameter paIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-          paIDX.Value = IDX; 
+          paIDX.Value = iIDX; 
           cmd.Parameters.Add(paIDX);
 
         SqlParameter paXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-        paXCurrent.Value = XCurrent; 
+        paXCurrent.Value = iCurrent; 
         cmd.Parameters.Add(paXCurrent);
 
          SqlParameter paXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-         paXStatus.Value = XStatus; 
+         paXStatus.Value = iStatus; 
           cmd.Parameters.Add(paXStatus);
 
          conn.Open();
@@ -747,7 +747,7 @@ if(string.IsNullOrEmpty(citem.XParent_OBJ)) citem.XParent_OBJ = "DGExpertPSectio
 	  String mySql = "";
           if(iParent > 0) mySql = string.Format(" AND XParent_IDX="+ iParent.ToString());
 	  mySql="SELECT * from ExpertPSubSection where XCurrent = 1 AND XSource_IDX="+ iSource.ToString() + mySql;
-          mySql = mySql+" AND SSeName = '"+(sValue ?? "").Replace("'", "''")+"'";
+          mySql = mySql+" AND SSeName = N'"+(sValue ?? "").Replace("'", "''")+"'";
           GetDBbySql ( connStr,  mySql, 0, -1);
          } 
 
@@ -853,17 +853,17 @@ if(string.IsNullOrEmpty(citem.XParent_OBJ)) citem.XParent_OBJ = "DGExpertPSectio
          for(int i=0; i<nind; i++) mStr = mStr+"&nbsp;";
        aStr = aStr + "<P class=\"MsoNormal\"><span>"+mStr+"<b>*ExpertPSubSection: </b></span><a href=\"DGExpertPSubSection:"+ IDX.ToString()+"\">"+IDX.ToString()+"</a></P>";
 
-       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeSeqID: </b>"+SSeSeqID+"</span></P>";
-       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeName: </b>"+SSeName+"</span></P>";
-       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeSymName: </b>"+SSeSymName+"</span></P>";
-       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeMainCure: </b>"+SSeMainCure+"</span></P>";
-       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeUsage: </b>"+SSeUsage+"</span></P>";
-       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeCureMeasure: </b>"+SSeCureMeasure+"</span></P>";
-       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeNote: </b>"+SSeNote+"</span></P>";
-       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSePrescription: </b>"+SSePrescription+"</span></P>";
-       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeCategory: </b>"+SSeCategory+"</span></P>";
-       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSePictureFile: </b>"+SSePictureFile+"</span></P>";
-       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeVideoFile: </b>"+SSeVideoFile+"</span></P>";
+       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeSeqID: </b>"+System.Net.WebUtility.HtmlEncode(SSeSeqID)+"</span></P>";
+       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeName: </b>"+System.Net.WebUtility.HtmlEncode(SSeName)+"</span></P>";
+       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeSymName: </b>"+System.Net.WebUtility.HtmlEncode(SSeSymName)+"</span></P>";
+       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeMainCure: </b>"+System.Net.WebUtility.HtmlEncode(SSeMainCure)+"</span></P>";
+       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeUsage: </b>"+System.Net.WebUtility.HtmlEncode(SSeUsage)+"</span></P>";
+       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeCureMeasure: </b>"+System.Net.WebUtility.HtmlEncode(SSeCureMeasure)+"</span></P>";
+       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeNote: </b>"+System.Net.WebUtility.HtmlEncode(SSeNote)+"</span></P>";
+       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSePrescription: </b>"+System.Net.WebUtility.HtmlEncode(SSePrescription)+"</span></P>";
+       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeCategory: </b>"+System.Net.WebUtility.HtmlEncode(SSeCategory)+"</span></P>";
+       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSePictureFile: </b>"+System.Net.WebUtility.HtmlEncode(SSePictureFile)+"</span></P>";
+       aStr = aStr+"<P class=\"MsoNormal\"><span>"+mStr+"&nbsp;&nbsp;<b>SSeVideoFile: </b>"+System.Net.WebUtility.HtmlEncode(SSeVideoFile)+"</span></P>";
 
           if(aExpertPAuthor != null)  {
              aStr = aStr+aExpertPAuthor.ToHTML(nind+2);

@@ -15,10 +15,10 @@ namespace Com.Torvilio.MDGlobal
 			if( i < 0 ) return null;
 			
 			if( removeKey ) i += skey.Length;
-			// The end marker is searched from i+1, so the first character at i never counts as the
-			// end. If no end marker is found, the rest of the string is returned. For example,
-			// "a=[x]" with "[" and "]" and removeKey true gives i=3, n=4, result "x".
-			int n = ( i+1 <= sstr.Length ) ? sstr.IndexOf( send, i+1 ) : -1;
+			// The end marker is searched from i+1, or from i when removeKey is true, so an empty
+			// value ends at once. If no end marker is found, the rest of the string is returned.
+			// For example, "a=[x]" with "[" and "]" and removeKey true gives i=3, n=4, result "x".
+			int n = ( i+1 <= sstr.Length ) ? sstr.IndexOf( send, removeKey ? i : i+1 ) : -1;
 			if( n >= i )
 				return sstr.Substring( i, n-i );
 			else

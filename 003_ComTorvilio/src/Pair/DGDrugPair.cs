@@ -118,10 +118,10 @@ namespace Com.Torvilio.Pair
                 sRet += "XCurrent='" + XCurrent + "' ";
                 sRet += "XStatus='" + XStatus + "' ";
             }
-            if (PaName != null) sRet += "Name='" + PaName + "' ";
-            if (PaCategory != null) sRet += "Category='" + PaCategory + "' ";
-            if (PaPictureFile != null) sRet += "PictureFile='" + PaPictureFile + "' ";
-            if (PaVideoFile != null) sRet += "VideoFile='" + PaVideoFile + "' ";
+            if (PaName != null) sRet += "Name='" + System.Security.SecurityElement.Escape(PaName) + "' ";
+            if (PaCategory != null) sRet += "Category='" + System.Security.SecurityElement.Escape(PaCategory) + "' ";
+            if (PaPictureFile != null) sRet += "PictureFile='" + System.Security.SecurityElement.Escape(PaPictureFile) + "' ";
+            if (PaVideoFile != null) sRet += "VideoFile='" + System.Security.SecurityElement.Escape(PaVideoFile) + "' ";
 
             sRet += "/>";
             if (aPairDrugFunc != null) sRet += aPairDrugFunc.ToXML(iOne, "Pair_DrugFuncList",iHead);
@@ -268,13 +268,13 @@ namespace Com.Torvilio.Pair
             retVal.Direction = ParameterDirection.ReturnValue;
             cmd.Parameters.Add(retVal);
             SqlParameter p_IDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            p_IDX.Value = IDX;
+            p_IDX.Value = iIDX;
             cmd.Parameters.Add(p_IDX);
             SqlParameter p_XCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            p_XCurrent.Value = XCurrent;
+            p_XCurrent.Value = iCurrent;
             cmd.Parameters.Add(p_XCurrent);
             SqlParameter p_XStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            p_XStatus.Value = XStatus;
+            p_XStatus.Value = iStatus;
             cmd.Parameters.Add(p_XStatus);
 
             conn1.Open();

@@ -91,10 +91,10 @@ namespace Com.Torvilio.Pair
                 sOut += "XCurrent='" + XCurrent.ToString() + "' ";
                 sOut += "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (Chapter != null) sOut += "Chapter='" + Chapter + "' ";
-            if (ChName != null) sOut += "Name='" + ChName + "' ";
-            if (ChPictureFile != null) sOut += "PictureFile='" + ChPictureFile + "' ";
-            if (ChVideoFile != null) sOut += "VideoFile='" + ChVideoFile + "' ";
+            if (Chapter != null) sOut += "Chapter='" + System.Security.SecurityElement.Escape(Chapter) + "' ";
+            if (ChName != null) sOut += "Name='" + System.Security.SecurityElement.Escape(ChName) + "' ";
+            if (ChPictureFile != null) sOut += "PictureFile='" + System.Security.SecurityElement.Escape(ChPictureFile) + "' ";
+            if (ChVideoFile != null) sOut += "VideoFile='" + System.Security.SecurityElement.Escape(ChVideoFile) + "' ";
             sOut += "iSeq='" + iSeq.ToString() + "' ";
 			sOut += "/>";
 
@@ -218,13 +218,13 @@ namespace Com.Torvilio.Pair
 		DBCommand.Parameters.Add(P1);
 
 		SqlParameter P2 = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-		P2.Value = IDX;
+		P2.Value = iIDX;
 		DBCommand.Parameters.Add(P2);
 		SqlParameter P11 = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-		P11.Value = XCurrent;
+		P11.Value = iCurrent;
 		DBCommand.Parameters.Add(P11);
 		SqlParameter P12 = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-		P12.Value = XStatus;
+		P12.Value = iStatus;
 		DBCommand.Parameters.Add(P12);
 
 		DBConnection.Open();
@@ -686,7 +686,7 @@ namespace Com.Torvilio.Pair
 		String myFields = "*";
 		String myQuery;
 
-		myQuery = "SELECT " + myFields + " from DrugPairChapter where XCurrent = 1 AND XSource_IDX="+ iSource.ToString() + (iParent > 0 ? String.Format(" AND XParent_IDX="+ iParent.ToString()) : "") + " AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+		myQuery = "SELECT " + myFields + " from DrugPairChapter where XCurrent = 1 AND XSource_IDX="+ iSource.ToString() + (iParent > 0 ? String.Format(" AND XParent_IDX="+ iParent.ToString()) : "") + " AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
 
 		GetDBbySql(connStr, myQuery, 0,-1);
 	}
@@ -796,10 +796,10 @@ namespace Com.Torvilio.Pair
         for (int j = 0; j < nind; j++) sInd += "&nbsp;";
 
         sOut += "<P class=\"MsoNormal\"><span>"+sInd+"<b>*DrugPairChapter: </b></span><a href=\"DGDrugPairChapter:" + IDX.ToString()+"\">" + IDX.ToString()+"</a></P>";
-        sOut += "<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>Chapter: </b>" + Chapter + "</span></P>";
-        sOut += "<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>Name: </b>" + ChName + "</span></P>";
-        sOut += "<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PictureFile: </b>" + ChPictureFile + "</span></P>";
-        sOut += "<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>VideoFile: </b>" + ChVideoFile + "</span></P>";
+        sOut += "<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>Chapter: </b>" + System.Net.WebUtility.HtmlEncode(Chapter) + "</span></P>";
+        sOut += "<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(ChName) + "</span></P>";
+        sOut += "<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(ChPictureFile) + "</span></P>";
+        sOut += "<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(ChVideoFile) + "</span></P>";
         sOut += "<P class=\"MsoNormal\"><span>"+sInd+"&nbsp;&nbsp;<b>iSeq: </b>" + iSeq.ToString() + "</span></P>";
 
 		if (aDrugPairSection != null)

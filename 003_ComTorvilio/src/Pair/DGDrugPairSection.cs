@@ -111,10 +111,10 @@ namespace Com.Torvilio.Pair
                 sXML = sXML + "XCurrent='" + XCurrent.ToString() + "' ";
                 sXML = sXML + "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (Section != null) sXML = sXML + "Section='" + Section + "' ";
-            if (SeName != null) sXML = sXML + "Name='" + SeName + "' ";
-            if (SePictureFile != null) sXML = sXML + "PictureFile='" + SePictureFile + "' ";
-            if (SeVideoFile != null) sXML = sXML + "VideoFile='" + SeVideoFile + "' ";
+            if (Section != null) sXML = sXML + "Section='" + System.Security.SecurityElement.Escape(Section) + "' ";
+            if (SeName != null) sXML = sXML + "Name='" + System.Security.SecurityElement.Escape(SeName) + "' ";
+            if (SePictureFile != null) sXML = sXML + "PictureFile='" + System.Security.SecurityElement.Escape(SePictureFile) + "' ";
+            if (SeVideoFile != null) sXML = sXML + "VideoFile='" + System.Security.SecurityElement.Escape(SeVideoFile) + "' ";
             sXML += "/>"; //** closed
 
             if (aDrugPair != null) sXML += aDrugPair.ToXML(iOne, "DrugPairList", iHead);
@@ -265,15 +265,15 @@ namespace Com.Torvilio.Pair
             // Additional Parameters
             var golangGenParam2 = new System.Data.SqlClient.SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
 
-            golangGenParam2.Value = IDX;
+            golangGenParam2.Value = iIDX;
             cmdAdd.Parameters.Add(golangGenParam2);
             var golangGenParam3 = new System.Data.SqlClient.SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
 
-            golangGenParam3.Value = XCurrent;
+            golangGenParam3.Value = iCurrent;
             cmdAdd.Parameters.Add(golangGenParam3);
             var golangGenParam4 = new System.Data.SqlClient.SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
 
-            golangGenParam4.Value = XStatus;
+            golangGenParam4.Value = iStatus;
             cmdAdd.Parameters.Add(golangGenParam4);
 
             // Execute command
@@ -744,7 +744,7 @@ namespace Com.Torvilio.Pair
 
             var myQuery = "SELECT * from DrugPairSection where XCurrent = 1 AND XSource_IDX=" + iSource.ToString();
             if (iParent > 0) myQuery = myQuery + string.Format(" AND XParent_IDX=" + iParent.ToString());
-            myQuery = myQuery + " AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+            myQuery = myQuery + " AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, myQuery, 0, -1);
         }
 
@@ -841,10 +841,10 @@ namespace Com.Torvilio.Pair
             var head = "";
             for (var i = 0; i < nind; i++) head += "&nbsp;";
             sStr += "<P class=\"MsoNormal\"><span>" + head + "<b>*DrugPairSection: </b></span><a href=\"DGDrugPairSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            sStr += "<P class=\"MsoNormal\"><span>" + head + "&nbsp;&nbsp;<b>Section: </b>" + Section + "</span></P>";
-            sStr += "<P class=\"MsoNormal\"><span>" + head + "&nbsp;&nbsp;<b>Name: </b>" + SeName + "</span></P>";
-            sStr += "<P class=\"MsoNormal\"><span>" + head + "&nbsp;&nbsp;<b>PictureFile: </b>" + SePictureFile + "</span></P>";
-            sStr += "<P class=\"MsoNormal\"><span>" + head + "&nbsp;&nbsp;<b>VideoFile: </b>" + SeVideoFile + "</span></P>";
+            sStr += "<P class=\"MsoNormal\"><span>" + head + "&nbsp;&nbsp;<b>Section: </b>" + System.Net.WebUtility.HtmlEncode(Section) + "</span></P>";
+            sStr += "<P class=\"MsoNormal\"><span>" + head + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(SeName) + "</span></P>";
+            sStr += "<P class=\"MsoNormal\"><span>" + head + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(SePictureFile) + "</span></P>";
+            sStr += "<P class=\"MsoNormal\"><span>" + head + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(SeVideoFile) + "</span></P>";
             if (aDrugPair != null)
             {
                 sStr += aDrugPair.ToHTML(nind + 2);

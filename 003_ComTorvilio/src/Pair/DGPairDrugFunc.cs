@@ -95,8 +95,8 @@ namespace Com.Torvilio.Pair
 	      myXML += "XCurrent='"+XCurrent+"' ";
 	      myXML += "XStatus='"+XStatus+"' ";
       }
-      if(DfName != null)   myXML += "Name='"+DfName+"' ";
-      if(DfValue != null)   myXML += "DrugFunc_Value='"+DfValue+"' ";
+      if(DfName != null)   myXML += "Name='"+System.Security.SecurityElement.Escape(DfName)+"' ";
+      if(DfValue != null)   myXML += "DrugFunc_Value='"+System.Security.SecurityElement.Escape(DfValue)+"' ";
       myXML += "/>";
       myXML += "</DGPairDrugFunc> ";
       if(iOne == 0 && next != null)
@@ -198,13 +198,13 @@ namespace Com.Torvilio.Pair
       myCommand.Parameters.Add(parameterReturnValue);
 
       SqlParameter parameterIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-      parameterIDX.Value = this.IDX;
+      parameterIDX.Value = iIDX;
       myCommand.Parameters.Add(parameterIDX);
       SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-      parameterXCurrent.Value = this.XCurrent;
+      parameterXCurrent.Value = iCurrent;
       myCommand.Parameters.Add(parameterXCurrent);
       SqlParameter parameterXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-      parameterXStatus.Value = this.XStatus;
+      parameterXStatus.Value = iStatus;
       myCommand.Parameters.Add(parameterXStatus);
 
       myConnection.Open();
@@ -446,7 +446,7 @@ namespace Com.Torvilio.Pair
       if(sFilter != null && sFilter != "")
         myQuery += sFilter + " AND PairDrugFunc.XCurrent = "+(int)Com.Torvilio.XHelper.XCURRENT.VALID;
       else
-        myQuery += " WHERE PairDrugFunc.XCurrent = "+(int)Com.Torvilio.XHelper.XCURRENT.VALID;
+        myQuery += " AND PairDrugFunc.XCurrent = "+(int)Com.Torvilio.XHelper.XCURRENT.VALID;
 
       this.GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
       return 1;
@@ -591,7 +591,7 @@ namespace Com.Torvilio.Pair
     {
       string myQuery = "SELECT * from PairDrugFunc where XCurrent = "+(int)Com.Torvilio.XHelper.XCURRENT.VALID+" AND XSource_IDX="+iSource;
       if(iParent > 0) myQuery += string.Format(" AND XParent_IDX=" + iParent);
-      myQuery += " AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+      myQuery += " AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
 	    DGPairDrugFunc aDF = new DGPairDrugFunc();
       aDF.GetDBbySql(connStr, myQuery, 0, -1);
       return aDF.IDX;
@@ -670,8 +670,8 @@ namespace Com.Torvilio.Pair
       for(int i = 0; i < nind; i++)
         myTab += "&nbsp;";
       cStr += "<P class=\"MsoNormal\"><span>" + myTab + "<b>*PairDrugFunc: </b></span><a href=\"DGPairDrugFunc:"+IDX+"\">" +IDX+"</a></P>";
-      cStr += "<P class=\"MsoNormal\"><span>" + myTab + "&nbsp;&nbsp;<b>Name: </b>" + DfName + "</span></P>";
-      cStr += "<P class=\"MsoNormal\"><span>" + myTab + "&nbsp;&nbsp;<b>DrugFunc_Value: </b>" + DfValue + "</span></P>";
+      cStr += "<P class=\"MsoNormal\"><span>" + myTab + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(DfName) + "</span></P>";
+      cStr += "<P class=\"MsoNormal\"><span>" + myTab + "&nbsp;&nbsp;<b>DrugFunc_Value: </b>" + System.Net.WebUtility.HtmlEncode(DfValue) + "</span></P>";
       if(next != null)
         cStr += next.ToHTML(nind);
 

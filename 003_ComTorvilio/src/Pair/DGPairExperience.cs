@@ -100,8 +100,8 @@ namespace Com.Torvilio.Pair
 				result = result + "XCurrent='" + XCurrent.ToString() + "' ";
 				result = result + "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if (Experience_From != null) result = result + "Experience_From='" + Experience_From + "' ";
-			if (Experience_Value != null) result = result + "Experience_Value='" + Experience_Value + "' ";
+			if (Experience_From != null) result = result + "Experience_From='" + System.Security.SecurityElement.Escape(Experience_From) + "' ";
+			if (Experience_Value != null) result = result + "Experience_Value='" + System.Security.SecurityElement.Escape(Experience_Value) + "' ";
 
 			result += "/>";
 			result += "</DGPairExperience> ";
@@ -218,15 +218,15 @@ namespace Com.Torvilio.Pair
 			sqlSave.Parameters.Add(paramReturn);
 			
 			SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			paramIDX.Value = IDX;
+			paramIDX.Value = iIDX;
 			sqlSave.Parameters.Add(paramIDX);
 			 
 			SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			paramXCurrent.Value = XCurrent;
+			paramXCurrent.Value = iCurrent;
 			sqlSave.Parameters.Add(paramXCurrent);
 			 
 			SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			paramXStatus.Value = XStatus;
+			paramXStatus.Value = iStatus;
 			sqlSave.Parameters.Add(paramXStatus);
 			
 			sqlconn.Open();
@@ -507,7 +507,7 @@ namespace Com.Torvilio.Pair
 			if (nMax > 0) mySql = mySql + " TOP " + nMax.ToString();
 			mySql += " " + GetDBHeadFields() + " from PairExperience WHERE XCurrent = 1 ";
 			if (sFilter != null && sFilter != "") mySql = mySql + sFilter + " AND PairExperience.XCurrent = 1";
-			else mySql += " WHERE PairExperience.XCurrent = 1";
+			else mySql += " AND PairExperience.XCurrent = 1";
 
 			GetDBHeadbySql(connStr, mySql, cLevel, maxLevel);
 			return 1;
@@ -699,8 +699,8 @@ namespace Com.Torvilio.Pair
 			string strind = "";
 			for (int i = 0; i < nind; i++) strind += "&nbsp;";
 			result = result + "<P class=\"MsoNormal\"><span>" + strind + "<b>*PairExperience: </b></span><a href=\"DGPairExperience:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			result = result + "<P class=\"MsoNormal\"><span>" + strind + "&nbsp;&nbsp;<b>Experience_From: </b>" + Experience_From + "</span></P>";
-			result = result + "<P class=\"MsoNormal\"><span>" + strind + "&nbsp;&nbsp;<b>Experience_Value: </b>" + Experience_Value + "</span></P>";
+			result = result + "<P class=\"MsoNormal\"><span>" + strind + "&nbsp;&nbsp;<b>Experience_From: </b>" + System.Net.WebUtility.HtmlEncode(Experience_From) + "</span></P>";
+			result = result + "<P class=\"MsoNormal\"><span>" + strind + "&nbsp;&nbsp;<b>Experience_Value: </b>" + System.Net.WebUtility.HtmlEncode(Experience_Value) + "</span></P>";
 			if (next != null) result += next.ToHTML(nind);
 			return result;
 		}

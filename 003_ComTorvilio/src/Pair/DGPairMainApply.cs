@@ -106,9 +106,9 @@ namespace Com.Torvilio.Pair
                 result = result + "XStatus='" + XStatus.ToString() + "' ";
             }
             if (MainApply_From != null)
-                result = result + "MainApply_From='" + MainApply_From + "' ";
+                result = result + "MainApply_From='" + System.Security.SecurityElement.Escape(MainApply_From) + "' ";
             if (MainApply_Value != null)
-                result = result + "MainApply_Value='" + MainApply_Value + "' ";
+                result = result + "MainApply_Value='" + System.Security.SecurityElement.Escape(MainApply_Value) + "' ";
             result += "/>";
             result += "</DGPairMainApply> ";
             if (iOne == 0 && next != null)
@@ -232,13 +232,13 @@ namespace Com.Torvilio.Pair
 	     sqlCmdInstertRows.Parameters.Add( parameterReturnValue );
 
 	     SqlParameter param1 = new SqlParameter( "@IDX", SqlDbType.Int, 4 );
-	     param1.Value = this.IDX ;
+	     param1.Value = iIDX;
 	     sqlCmdInstertRows.Parameters.Add( param1 );
 	     SqlParameter param2 = new SqlParameter( "@XCurrent", SqlDbType.Int, 4 );
-	     param2.Value = this.XCurrent ;
+	     param2.Value = iCurrent;
 	     sqlCmdInstertRows.Parameters.Add( param2 );
 	     SqlParameter param3 = new SqlParameter( "@XStatus", SqlDbType.Int, 4 );
-	     param3.Value = this.XStatus ;
+	     param3.Value = iStatus;
 	     sqlCmdInstertRows.Parameters.Add( param3 );
 
 	sqlConnection1.Open();
@@ -255,7 +255,7 @@ namespace Com.Torvilio.Pair
         {
             string myQuery;
 
-            myQuery = "SELECT * from [PairMainApply] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [MainApply_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [MainApply_Value] = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+            myQuery = "SELECT * from [PairMainApply] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [MainApply_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [MainApply_Value] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
 
             DGPairMainApply x1 = new DGPairMainApply();
             x1.GetDBbySql(connStr, myQuery, 0, -1);
@@ -549,7 +549,7 @@ namespace Com.Torvilio.Pair
             if (sFilter != null && sFilter != "")
                 myQuery = myQuery + sFilter + " AND PairMainApply.XCurrent = 1";
             else
-                myQuery += " WHERE PairMainApply.XCurrent = 1";
+                myQuery += " AND PairMainApply.XCurrent = 1";
 	    GetDBHeadbySql( connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -808,10 +808,10 @@ namespace Com.Torvilio.Pair
 		+ "<b>*PairMainApply: </b></span><a href=\"DGPairMainApply:" + IDX.ToString( ) + "\">"  
 		+ IDX.ToString( ) + "</a></P>";
 
-        result = result + "<P class=\"MsoNormal\"><span>" + va + "&nbsp;&nbsp;<b>MainApply_From: </b>" + MainApply_From  + "</span></P>";
+        result = result + "<P class=\"MsoNormal\"><span>" + va + "&nbsp;&nbsp;<b>MainApply_From: </b>" + System.Net.WebUtility.HtmlEncode(MainApply_From)  + "</span></P>";
 
 		result = result + "<P class=\"MsoNormal\"><span>" + va + "&nbsp;&nbsp;<b>MainApply_Value: </b>";
-        result = result + ( MainApply_Value );
+        result = result + ( System.Net.WebUtility.HtmlEncode(MainApply_Value) );
 	   result = result + "</span></P>";
 
 	   	if (next != null)

@@ -84,8 +84,8 @@ namespace Com.Torvilio.Pair
           sGo=sGo +"XCurrent='"+XCurrent.ToString()+"' ";
           sGo=sGo +"XStatus='"+XStatus.ToString()+"' ";
          }
-			if (PairFunc_From != null) sGo = sGo + "PairFunc_From='" + PairFunc_From + "' ";
-			if (PairFunc_Value != null) sGo = sGo + "PairFunc_Value='" + PairFunc_Value + "' ";
+			if (PairFunc_From != null) sGo = sGo + "PairFunc_From='" + System.Security.SecurityElement.Escape(PairFunc_From) + "' ";
+			if (PairFunc_Value != null) sGo = sGo + "PairFunc_Value='" + System.Security.SecurityElement.Escape(PairFunc_Value) + "' ";
            sGo+="/>";
            sGo+="</DGPairPairFunc> ";
            if(iOne==0&&next!=null)sGo=sGo+" "+next.ToXML(iOne, "", iHead);
@@ -171,13 +171,13 @@ aCmd.Parameters.Add(PairFunc_ValueParameter);
     		outIDParameter.Direction = System.Data.ParameterDirection.ReturnValue;
     		aCmd.Parameters.Add(outIDParameter);
     		System.Data.SqlClient.SqlParameter IDXParameter = new System.Data.SqlClient.SqlParameter("@IDX",System.Data.SqlDbType.Int,4);
-    		IDXParameter.Value= IDX;
+    		IDXParameter.Value= iIDX;
     		aCmd.Parameters.Add(IDXParameter);
     		System.Data.SqlClient.SqlParameter XCurrentParameter = new System.Data.SqlClient.SqlParameter("@XCurrent",System.Data.SqlDbType.Int,4);
-    		XCurrentParameter.Value= XCurrent;
+    		XCurrentParameter.Value= iCurrent;
     		aCmd.Parameters.Add(XCurrentParameter);
     		System.Data.SqlClient.SqlParameter XStatusParameter = new System.Data.SqlClient.SqlParameter("@XStatus",System.Data.SqlDbType.Int,4);
-    		XStatusParameter.Value= XStatus;
+    		XStatusParameter.Value= iStatus;
     		aCmd.Parameters.Add(XStatusParameter);
     		myConnection.Open();
     		aCmd.ExecuteNonQuery();
@@ -186,7 +186,7 @@ aCmd.Parameters.Add(PairFunc_ValueParameter);
     		return ret;
         }
     	public int FindByName(string connStr, string sName, string sContent, int iParent){
-    		string sql = "SELECT * from [PairPairFunc] where XCurrent = 1 AND XParent_IDX=" + iParent + " AND [PairFunc_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [PairFunc_Value] = '" + Helper.MakeGoodSqlValue(sContent)+"'";
+    		string sql = "SELECT * from [PairPairFunc] where XCurrent = 1 AND XParent_IDX=" + iParent + " AND [PairFunc_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [PairFunc_Value] = N'" + Helper.MakeGoodSqlValue(sContent)+"'";
     		DGPairPairFunc rx = new DGPairPairFunc();
     		rx.GetDBbySql(connStr, sql, 0, -1);
     		return rx.IDX;
@@ -389,7 +389,7 @@ if(nMax>0)sql=sql + " TOP " + nMax;
 sql = sql + " PairPairFunc.IDX,PairPairFunc.XSource_IDX,PairPairFunc.XParent_IDX,PairPairFunc.XParent_TBL,PairPairFunc.XParent_OBJ,PairPairFunc.XCreateTime,PairPairFunc.XTime,PairPairFunc.XOwner,PairPairFunc.XReadPrvg,PairPairFunc.XWritePrvg,PairPairFunc.XCurrent,PairPairFunc.XStatus from PairPairFunc WHERE XCurrent = 1 ";
     if((sFilter!=null)&&(sFilter!=""))
         sql = sql + sFilter + " AND PairPairFunc.XCurrent = 1";
-    else sql = sql + " WHERE PairPairFunc.XCurrent = 1";
+    else sql = sql + " AND PairPairFunc.XCurrent = 1";
 GetDBHeadbySql(connStr, sql, cLevel, maxLevel);
 return 1;
 }
@@ -565,8 +565,8 @@ rs = rs + cind + "XStatus: " + this.XStatus + "\r\n";
         String cind = "";
         for (int i = 0; i < nind; i++)cind = cind + "&nbsp;";
             rs = rs + "<P class=\"MsoNormal\"><span>" + cind + "<b>*PairPairFunc: </b></span><a href=\"DGPairPairFunc:" + IDX + "\">" + IDX + "</a></P>";
-        rs = rs + "<P class=\"MsoNormal\"><span>" + cind + "&nbsp;&nbsp;<b>PairFunc_From: </b>" + this.PairFunc_From + "</span></P>";
-        rs = rs + "<P class=\"MsoNormal\"><span>" + cind + "&nbsp;&nbsp;<b>PairFunc_Value: </b>" + this.PairFunc_Value + "</span></P>";
+        rs = rs + "<P class=\"MsoNormal\"><span>" + cind + "&nbsp;&nbsp;<b>PairFunc_From: </b>" + System.Net.WebUtility.HtmlEncode(this.PairFunc_From) + "</span></P>";
+        rs = rs + "<P class=\"MsoNormal\"><span>" + cind + "&nbsp;&nbsp;<b>PairFunc_Value: </b>" + System.Net.WebUtility.HtmlEncode(this.PairFunc_Value) + "</span></P>";
         if (next != null) rs += next.ToHTML(nind);
         return rs;
     }

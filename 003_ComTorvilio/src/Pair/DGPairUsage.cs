@@ -101,8 +101,8 @@ namespace Com.Torvilio.Pair
                 s = s + "XCurrent='" + this.XCurrent + "' ";
                 s = s + "XStatus='" + this.XStatus + "' ";
             }
-            if (this.Usage_From != null) s = s + "Usage_From='" + this.Usage_From + "' ";
-            if (this.Usage_Value != null) s = s + "Usage_Value='" + this.Usage_Value + "' ";
+            if (this.Usage_From != null) s = s + "Usage_From='" + System.Security.SecurityElement.Escape(this.Usage_From) + "' ";
+            if (this.Usage_Value != null) s = s + "Usage_Value='" + System.Security.SecurityElement.Escape(this.Usage_Value) + "' ";
             s += "/>";
             s = s + "</" + "DGPairUsage> ";
 
@@ -210,13 +210,13 @@ namespace Com.Torvilio.Pair
             myParm1.Direction = System.Data.ParameterDirection.ReturnValue;
             myCommand.Parameters.Add(myParm1);
             SqlParameter myParm2 = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-            myParm2.Value = this.IDX;
+            myParm2.Value = iIDX;
             myCommand.Parameters.Add(myParm2);
             SqlParameter myParm3 = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-            myParm3.Value = this.XCurrent;
+            myParm3.Value = iCurrent;
             myCommand.Parameters.Add(myParm3);
             SqlParameter myParm4 = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-            myParm4.Value = this.XStatus;
+            myParm4.Value = iStatus;
             myCommand.Parameters.Add(myParm4);
             myConn.Open();
             myCommand.ExecuteNonQuery();
@@ -228,7 +228,7 @@ namespace Com.Torvilio.Pair
         public int FindByName(string connStr, String sName, String sContent, int iParent)
         {
             String safeName = sName == null ? null : sName.Replace("'", "''");
-            String myQuery = "SELECT * from [PairUsage] where XCurrent = 1 AND XParent_IDX=" + iParent + " AND [Usage_From] = N'" + safeName + "' AND [Usage_Value] = '" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
+            String myQuery = "SELECT * from [PairUsage] where XCurrent = 1 AND XParent_IDX=" + iParent + " AND [Usage_From] = N'" + safeName + "' AND [Usage_Value] = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
 
             DGPairUsage x=new DGPairUsage();
             x.GetDBbySql(connStr, myQuery, 0, -1);
@@ -674,10 +674,10 @@ namespace Com.Torvilio.Pair
             String sb = "";
             for (int j1 = 0; j1 < nind; j1++) sb += "&nbsp;";
             ts = ts + "<P class=\"MsoNormal\">" + "<span>" + sb+ "<b>"+"*PairUsage: "+"</b>" + "</span>" + "<a href=\"DGPairUsage:" + this.IDX + "\">" + this.IDX + "</a>" + "</P>";
-            ts = ts + "<P class=\"MsoNormal\">" + "<span>" + sb+ "&nbsp;&nbsp;"+"<b>"+"Usage_From: "+"</b>"+ this.Usage_From + "</span>" +
+            ts = ts + "<P class=\"MsoNormal\">" + "<span>" + sb+ "&nbsp;&nbsp;"+"<b>"+"Usage_From: "+"</b>"+ System.Net.WebUtility.HtmlEncode(this.Usage_From) + "</span>" +
 
                 "</P>";
-            ts = ts + "<P class=\"MsoNormal\">" + "<span>" + sb+ "&nbsp;&nbsp;"+"<b>"+"Usage_Value: "+"</b>"+ this.Usage_Value + "</span>" +
+            ts = ts + "<P class=\"MsoNormal\">" + "<span>" + sb+ "&nbsp;&nbsp;"+"<b>"+"Usage_Value: "+"</b>"+ System.Net.WebUtility.HtmlEncode(this.Usage_Value) + "</span>" +
 
                 "</P>";
             if (next != null) ts = ts + next.ToHTML(nind);

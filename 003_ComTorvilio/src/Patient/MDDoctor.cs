@@ -80,14 +80,14 @@ namespace Com.Torvilio.Patient
 				e += "XStatus='" + XStatus + "' ";
 			}
 			e += "ID=" + ID + " ";
-			if (Name != null) e += "Name='" + Name + "' ";
-			if (Sex != null) e += "Sex='" + Sex + "' ";
-			if (BirthDay != null) e += "BirthDay='" + BirthDay + "' ";
+			if (Name != null) e += "Name='" + System.Security.SecurityElement.Escape(Name) + "' ";
+			if (Sex != null) e += "Sex='" + System.Security.SecurityElement.Escape(Sex) + "' ";
+			if (BirthDay != null) e += "BirthDay='" + System.Security.SecurityElement.Escape(BirthDay) + "' ";
 			e += "Age=" + Age + " ";
-			if (Address != null) e += "Address='" + Address + "' ";
-			if (Phone != null) e += "Phone='" + Phone + "' ";
-			if (Note != null) e += "Note='" + Note + "' ";
-			if (Speciality != null) e += "Speciality='" + Speciality + "' ";
+			if (Address != null) e += "Address='" + System.Security.SecurityElement.Escape(Address) + "' ";
+			if (Phone != null) e += "Phone='" + System.Security.SecurityElement.Escape(Phone) + "' ";
+			if (Note != null) e += "Note='" + System.Security.SecurityElement.Escape(Note) + "' ";
+			if (Speciality != null) e += "Speciality='" + System.Security.SecurityElement.Escape(Speciality) + "' ";
 			e += "/>";
 			e += "</MDDoctor> ";
 			if (iOne == 0 && next != null) e += " " + next.ToXML(0, "", iHead);
@@ -195,13 +195,13 @@ namespace Com.Torvilio.Patient
 			Cmd.Parameters.Add(paramReturnValue);
 			// INPUT PARAMETERS 
 			SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			paramIDX.Value = IDX;
+			paramIDX.Value = iIDX;
 			Cmd.Parameters.Add(paramIDX);
 			SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			paramXCurrent.Value = XCurrent;
+			paramXCurrent.Value = iCurrent;
 			Cmd.Parameters.Add(paramXCurrent);
 			SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			paramXStatus.Value = XStatus;
+			paramXStatus.Value = iStatus;
 			Cmd.Parameters.Add(paramXStatus);
 			conn.Open(); Cmd.ExecuteNonQuery(); int id = (int) paramReturnValue.Value; conn.Close();
 			return id;
@@ -452,7 +452,7 @@ namespace Com.Torvilio.Patient
 			sQuery += " Doctor.IDX,Doctor.XParent_IDX,Doctor.XCreateTime,Doctor.XTime,Doctor.XReadPrvg,Doctor.XWritePrvg,Doctor.XCurrent,Doctor.XStatus" + " from Doctor WHERE XCurrent = 1 ";
 			if (sFilter != null && sFilter != "")
 				sQuery += sFilter + " AND Doctor.XCurrent = 1";
-			else sQuery += " WHERE Doctor.XCurrent = 1";
+			else sQuery += " AND Doctor.XCurrent = 1";
 			GetDBHeadbySql(connStr, sQuery, cLevel, maxLevel);
 			#endregion
 			return 1;
@@ -627,14 +627,14 @@ namespace Com.Torvilio.Patient
 			for (int i = 0; i < nind; i++) sg += "&nbsp;";
 			s += "<P class=\"MsoNormal\"><span>" + sg + "<b>*Doctor: </b></span><a href=\"MDDoctor:" + IDX + "\">" + IDX + "</a></P>";
 			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>ID: </b>" + ID + "</span></P>";
-			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Name: </b>" + Name + "</span></P>";
-			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Sex: </b>" + Sex + "</span></P>";
-			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>BirthDay: </b>" + BirthDay + "</span></P>";
+			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(Name) + "</span></P>";
+			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Sex: </b>" + System.Net.WebUtility.HtmlEncode(Sex) + "</span></P>";
+			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>BirthDay: </b>" + System.Net.WebUtility.HtmlEncode(BirthDay) + "</span></P>";
 			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Age: </b>" + Age + "</span></P>";
-			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Address: </b>" + Address + "</span></P>";
-			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Phone: </b>" + Phone + "</span></P>";
-			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Note: </b>" + Note + "</span></P>";
-			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Speciality: </b>" + Speciality + "</span></P>";
+			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Address: </b>" + System.Net.WebUtility.HtmlEncode(Address) + "</span></P>";
+			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Phone: </b>" + System.Net.WebUtility.HtmlEncode(Phone) + "</span></P>";
+			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Note: </b>" + System.Net.WebUtility.HtmlEncode(Note) + "</span></P>";
+			s += "<P class=\"MsoNormal\"><span>" + sg + "&nbsp;&nbsp;<b>Speciality: </b>" + System.Net.WebUtility.HtmlEncode(Speciality) + "</span></P>";
 			if (next != null) s += next.ToHTML(nind);
 			return s;
 		}

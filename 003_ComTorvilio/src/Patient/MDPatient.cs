@@ -98,20 +98,20 @@ namespace Com.Torvilio.Patient
             }
             xmlStr += "ID="+ID.ToString()+" ";
             if( PCase != null)
-                xmlStr += "PCase='"+PCase+"' ";
+                xmlStr += "PCase='"+System.Security.SecurityElement.Escape(PCase)+"' ";
             if( Name != null)
-                xmlStr += "Name='"+Name+"' ";
+                xmlStr += "Name='"+System.Security.SecurityElement.Escape(Name)+"' ";
             if( Sex != null)
-                xmlStr += "Sex='"+Sex+"' ";
+                xmlStr += "Sex='"+System.Security.SecurityElement.Escape(Sex)+"' ";
             if( BirthDay != null)
-                xmlStr += "BirthDay='"+BirthDay+"' ";
+                xmlStr += "BirthDay='"+System.Security.SecurityElement.Escape(BirthDay)+"' ";
             xmlStr += "Age="+Age.ToString()+" ";
             if( Address != null)
-                xmlStr += "Address='"+Address+"' ";
+                xmlStr += "Address='"+System.Security.SecurityElement.Escape(Address)+"' ";
             if( Phone != null)
-                xmlStr += "Phone='"+Phone+"' ";
+                xmlStr += "Phone='"+System.Security.SecurityElement.Escape(Phone)+"' ";
             if( Note != null)
-                xmlStr += "Note='"+Note+"' ";
+                xmlStr += "Note='"+System.Security.SecurityElement.Escape(Note)+"' ";
             xmlStr += "/>";
             xmlStr += "</MDPatient> ";
             // 继续转换...
@@ -239,13 +239,13 @@ namespace Com.Torvilio.Patient
             myParm.Direction = ParameterDirection.ReturnValue;
             myCommand.Parameters.Add(myParm);
 			SqlParameter paraIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            paraIDX.Value = IDX;
+            paraIDX.Value = iIDX;
             myCommand.Parameters.Add(paraIDX);
 			SqlParameter paraXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            paraXCurrent.Value = XCurrent;
+            paraXCurrent.Value = iCurrent;
             myCommand.Parameters.Add(paraXCurrent);
 			SqlParameter paraXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            paraXStatus.Value = XStatus;
+            paraXStatus.Value = iStatus;
             myCommand.Parameters.Add(paraXStatus);
             myConnection.Open();
             myCommand.ExecuteNonQuery();
@@ -587,7 +587,7 @@ namespace Com.Torvilio.Patient
             if( sFilter != null && sFilter != "" )
                 sz += sFilter+" AND Patient.XCurrent = 1";
             else
-                sz += " WHERE Patient.XCurrent = 1";
+                sz += " AND Patient.XCurrent = 1";
             GetDBHeadbySql(connStr, sz, cLevel, maxLevel);
             return 1;
         }
@@ -833,14 +833,14 @@ namespace Com.Torvilio.Patient
             for(int ii=0; ii<nind; ii++) sBlank += "&nbsp;";
             sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"<b>*Patient: </b></span><a href=\"MDPatient:" + IDX.ToString()+"\">"+IDX.ToString()+"</a></P>";
             sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>ID: </b>"+ID.ToString()+"</span></P>";
-            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>PCase: </b>"+PCase+"</span></P>";
-            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>Name: </b>"+Name+"</span></P>";
-            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>Sex: </b>"+Sex+"</span></P>";
-            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>BirthDay: </b>"+BirthDay+"</span></P>";
+            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>PCase: </b>"+System.Net.WebUtility.HtmlEncode(PCase)+"</span></P>";
+            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>Name: </b>"+System.Net.WebUtility.HtmlEncode(Name)+"</span></P>";
+            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>Sex: </b>"+System.Net.WebUtility.HtmlEncode(Sex)+"</span></P>";
+            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>BirthDay: </b>"+System.Net.WebUtility.HtmlEncode(BirthDay)+"</span></P>";
             sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>Age: </b>"+Age.ToString()+"</span></P>";
-            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>Address: </b>"+Address+"</span></P>";
-            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>Phone: </b>"+Phone+"</span></P>";
-            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>Note: </b>"+Note+"</span></P>";
+            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>Address: </b>"+System.Net.WebUtility.HtmlEncode(Address)+"</span></P>";
+            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>Phone: </b>"+System.Net.WebUtility.HtmlEncode(Phone)+"</span></P>";
+            sNote += "<P class=\"MsoNormal\"><span>"+sBlank+"&nbsp;&nbsp;<b>Note: </b>"+System.Net.WebUtility.HtmlEncode(Note)+"</span></P>";
             if(next != null)
                 sNote += next.ToHTML(nind);
             return sNote;

@@ -108,9 +108,9 @@ namespace Com.Torvilio.Prescribe
 			xmlStr += "XStatus='" + XStatus.ToString() + "' ";
 			}
 			//Business  
-			if (AdAdapt != null) xmlStr += "Adapt='" + AdAdapt + "' ";
-			if (AdApplyType != null) xmlStr += "ApplyType='" + AdApplyType + "' ";
-			if (AdAvoidApply != null) xmlStr += "AvoidApply='" + AdAvoidApply + "' ";
+			if (AdAdapt != null) xmlStr += "Adapt='" + System.Security.SecurityElement.Escape(AdAdapt) + "' ";
+			if (AdApplyType != null) xmlStr += "ApplyType='" + System.Security.SecurityElement.Escape(AdApplyType) + "' ";
+			if (AdAvoidApply != null) xmlStr += "AvoidApply='" + System.Security.SecurityElement.Escape(AdAvoidApply) + "' ";
 			xmlStr += "/>";
 			xmlStr += "</PBPrescribeAdapt> ";
 
@@ -206,13 +206,13 @@ namespace Com.Torvilio.Prescribe
             param.Direction = ParameterDirection.ReturnValue;
             comm.Parameters.Add(param);
             SqlParameter par1 = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            par1.Value = IDX;
+            par1.Value = iIDX;
             comm.Parameters.Add(par1);
             SqlParameter par2 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            par2.Value = XCurrent;
+            par2.Value = iCurrent;
             comm.Parameters.Add(par2);
             SqlParameter par3 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            par3.Value = XStatus;
+            par3.Value = iStatus;
             comm.Parameters.Add(par3);
             conn.Open();
             comm.ExecuteNonQuery();
@@ -226,7 +226,7 @@ namespace Com.Torvilio.Prescribe
             string	cmdText = "SELECT * from [PrescribeAdapt] where XCurrent = 1" + 
                 " AND XParent_IDX=" + iParent.ToString() + 
                 " AND Adapt = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sAdapt) + "'" + 
-                " AND ApplyType = '" + (sApplyType ?? "").Replace("'", "''") + "'";
+                " AND ApplyType = N'" + (sApplyType ?? "").Replace("'", "''") + "'";
 
 			PBPrescribeAdapt bp = new PBPrescribeAdapt();
 			bp.GetDBbySql(connStr, cmdText, 0, -1);
@@ -752,9 +752,9 @@ namespace Com.Torvilio.Prescribe
 			for (int i = 0; i < nind; i++) sind += "&nbsp;";
 
 			result +="<P class=\"MsoNormal\"><span>" + sind + "<b>*PrescribeAdapt: </b></span><a href=\"PBPrescribeAdapt:" + IDX.ToString() + "\">" +  IDX.ToString() + "</a></P>";
-			result +="<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Adapt: </b>" + AdAdapt + "</span></P>";
-			result +="<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>ApplyType: </b>" + AdApplyType + "</span></P>";
-			result +="<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>AvoidApply: </b>" + AdAvoidApply + "</span></P>";
+			result +="<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Adapt: </b>" + System.Net.WebUtility.HtmlEncode(AdAdapt) + "</span></P>";
+			result +="<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>ApplyType: </b>" + System.Net.WebUtility.HtmlEncode(AdApplyType) + "</span></P>";
+			result +="<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>AvoidApply: </b>" + System.Net.WebUtility.HtmlEncode(AdAvoidApply) + "</span></P>";
 			if (next != null) result += next.ToHTML(nind);
 			return result;
 		}

@@ -90,13 +90,13 @@ namespace Com.Torvilio.Prescribe {
                     a = a + "XCurrent='" + this.XCurrent.ToString() + "' ";
                     a = a + "XStatus='" + this.XStatus.ToString() + "' ";
                      }
-                if (this.Chapter != null) a = a + "Chapter='" + this.Chapter + "' ";
-                if (this.ChName != null) a = a + "Name='" + this.ChName + "' ";
-                if (this.ChEnglishName != null) a = a + "ChEnglishName='" + this.ChEnglishName + "' ";
-                if (this.ChDefinition != null) a = a + "Definition='" + this.ChDefinition + "' ";
-                if (this.ChCureMethod != null) a = a + "CureMethod='" + this.ChCureMethod + "' ";
-                if (this.ChWhy != null) a = a + "ChWhy='" + this.ChWhy + "' ";
-                if (this.ChVideoFile != null) a = a + "VideoFile='" + this.ChVideoFile + "' ";
+                if (this.Chapter != null) a = a + "Chapter='" + System.Security.SecurityElement.Escape(this.Chapter) + "' ";
+                if (this.ChName != null) a = a + "Name='" + System.Security.SecurityElement.Escape(this.ChName) + "' ";
+                if (this.ChEnglishName != null) a = a + "ChEnglishName='" + System.Security.SecurityElement.Escape(this.ChEnglishName) + "' ";
+                if (this.ChDefinition != null) a = a + "Definition='" + System.Security.SecurityElement.Escape(this.ChDefinition) + "' ";
+                if (this.ChCureMethod != null) a = a + "CureMethod='" + System.Security.SecurityElement.Escape(this.ChCureMethod) + "' ";
+                if (this.ChWhy != null) a = a + "ChWhy='" + System.Security.SecurityElement.Escape(this.ChWhy) + "' ";
+                if (this.ChVideoFile != null) a = a + "VideoFile='" + System.Security.SecurityElement.Escape(this.ChVideoFile) + "' ";
                  a = a + "iSeq='" + this.iSeq.ToString() + "' ";
                 a += "/>";
                 if (this.aPrescribeAdapt != null) {
@@ -254,15 +254,15 @@ namespace Com.Torvilio.Prescribe {
             pComm.Parameters.Add(pRETURNVAL);
 
             SqlParameter pIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-                pIDX.Value =IDX;
+                pIDX.Value =iIDX;
                 pComm.Parameters.Add(pIDX);
 
             SqlParameter pXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-                    pXCurrent.Value =XCurrent;
+                    pXCurrent.Value =iCurrent;
                     pComm.Parameters.Add(pXCurrent);
 
             SqlParameter pXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-                    pXStatus.Value =XStatus;
+                    pXStatus.Value =iStatus;
                     pComm.Parameters.Add(pXStatus);
 
             pConn.Open();
@@ -997,13 +997,13 @@ namespace Com.Torvilio.Prescribe {
             string sind = "";
             for (int ni = 0; ni < nind; ni++) sind += "&nbsp;";
             strr += "<P class=\"MsoNormal\"><span>" + sind + "<b>*PrescribeChapter: </b></span>" + "<a href=\"PBPrescribeChapter:" + Convert.ToString(IDX) + "\">" + Convert.ToString(IDX) + "</a></P>";
-            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Chapter: </b>" + Chapter + "</span></P>";
-            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Name: </b>" + ChName + "</span></P>";
-            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>ChEnglishName: </b>" + ChEnglishName + "</span></P>";
-            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Definition: </b>" + ChDefinition + "</span></P>";
-            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>CureMethod: </b>" + ChCureMethod + "</span></P>";
-            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>ChWhy: </b>" + ChWhy + "</span></P>";
-            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>VideoFile: </b>" + ChVideoFile + "</span></P>";
+            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Chapter: </b>" + System.Net.WebUtility.HtmlEncode(Chapter) + "</span></P>";
+            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(ChName) + "</span></P>";
+            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>ChEnglishName: </b>" + System.Net.WebUtility.HtmlEncode(ChEnglishName) + "</span></P>";
+            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Definition: </b>" + System.Net.WebUtility.HtmlEncode(ChDefinition) + "</span></P>";
+            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>CureMethod: </b>" + System.Net.WebUtility.HtmlEncode(ChCureMethod) + "</span></P>";
+            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>ChWhy: </b>" + System.Net.WebUtility.HtmlEncode(ChWhy) + "</span></P>";
+            strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(ChVideoFile) + "</span></P>";
             strr += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>iSeq: </b>" + Convert.ToString(iSeq) + "</span></P>";
                         if (aPrescribeAdapt != null) {
                 strr += aPrescribeAdapt.ToHTML(nind + 2);

@@ -103,8 +103,8 @@ namespace Com.Torvilio.Prescribe
 				sText = sText + "XStatus='" + XStatus.ToString() + "' ";
 			}
 			
-			if (CpDrugs != null) sText = sText + "Drugs='" + CpDrugs + "' ";
-			if (CpCompare != null) sText = sText + "Compare='" + CpCompare + "' ";
+			if (CpDrugs != null) sText = sText + "Drugs='" + System.Security.SecurityElement.Escape(CpDrugs) + "' ";
+			if (CpCompare != null) sText = sText + "Compare='" + System.Security.SecurityElement.Escape(CpCompare) + "' ";
 			sText = sText + "/>";
 
 			sText = sText + "</PBPrescribeCompare> ";
@@ -173,9 +173,9 @@ namespace Com.Torvilio.Prescribe
 			SqlParameter paramReturnValue = new SqlParameter("RETURN_VALUE", System.Data.SqlDbType.Int, 4);
 			paramReturnValue.Direction = System.Data.ParameterDirection.ReturnValue;
 			myCommand.Parameters.Add(paramReturnValue);
-			SqlParameter paramIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);paramIDX.Value = IDX;myCommand.Parameters.Add(paramIDX);
-			SqlParameter paramXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);paramXCurrent.Value = XCurrent;myCommand.Parameters.Add(paramXCurrent);
-			SqlParameter paramXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);paramXStatus.Value = XStatus;myCommand.Parameters.Add(paramXStatus);
+			SqlParameter paramIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);paramIDX.Value = iIDX;myCommand.Parameters.Add(paramIDX);
+			SqlParameter paramXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);paramXCurrent.Value = iCurrent;myCommand.Parameters.Add(paramXCurrent);
+			SqlParameter paramXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);paramXStatus.Value = iStatus;myCommand.Parameters.Add(paramXStatus);
 
 			conn.Open();
 			myCommand.ExecuteNonQuery();
@@ -186,7 +186,7 @@ namespace Com.Torvilio.Prescribe
 
 		public int FindByName(string connStr, string sDrugs, string sCompare, int iParent)
 		{
-			string sql = "SELECT * from [PrescribeCompare] where XCurrent = 1 " + "AND XParent_IDX=" + iParent.ToString() + " AND Drugs = N'" + (sDrugs ?? "").Replace("'", "''") + "' AND Compare = '" + (sCompare ?? "").Replace("'", "''") + "'";
+			string sql = "SELECT * from [PrescribeCompare] where XCurrent = 1 " + "AND XParent_IDX=" + iParent.ToString() + " AND Drugs = N'" + (sDrugs ?? "").Replace("'", "''") + "' AND Compare = N'" + (sCompare ?? "").Replace("'", "''") + "'";
 			PBPrescribeCompare che = new PBPrescribeCompare();
 			che.GetDBbySql(connStr, sql, 0,-1);
 			return che.IDX;
@@ -623,8 +623,8 @@ namespace Com.Torvilio.Prescribe
 			for (int j = 0; j < nind; j++) blank += "&nbsp;";
 			
 			sText = sText + "<P class=\"MsoNormal\"><span>" + blank + "<b>*PrescribeCompare: </b></span><a href=\"PBPrescribeCompare:" + IDX.ToString() +"\">" + IDX.ToString()+"</a></P>";
-			sText = sText + "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>Drugs: </b>" + CpDrugs + "</span></P>";
-			sText = sText + "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>Compare: </b>" + CpCompare + "</span></P>";
+			sText = sText + "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>Drugs: </b>" + System.Net.WebUtility.HtmlEncode(CpDrugs) + "</span></P>";
+			sText = sText + "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>Compare: </b>" + System.Net.WebUtility.HtmlEncode(CpCompare) + "</span></P>";
 			if (next != null) sText = sText + next.ToHTML(nind);
 			return sText;
 		}

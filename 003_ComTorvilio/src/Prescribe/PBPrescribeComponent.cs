@@ -125,21 +125,21 @@ namespace Com.Torvilio.Prescribe
 			}
 
 			if (this.CoOld != null)
-				sText += "Old='" + this.CoOld + "' ";
+				sText += "Old='" + System.Security.SecurityElement.Escape(this.CoOld) + "' ";
 			if (this.CoName != null)
-				sText += "Name='" + this.CoName + "' ";
+				sText += "Name='" + System.Security.SecurityElement.Escape(this.CoName) + "' ";
 			if (this.CoMake != null)
-				sText += "Make='" + this.CoMake + "' ";
+				sText += "Make='" + System.Security.SecurityElement.Escape(this.CoMake) + "' ";
 			if (this.CoUsage != null)
-				sText += "Usage='" + this.CoUsage + "' ";
+				sText += "Usage='" + System.Security.SecurityElement.Escape(this.CoUsage) + "' ";
 			if (this.CoServe != null)
-				sText += "Serve='" + this.CoServe + "' ";
+				sText += "Serve='" + System.Security.SecurityElement.Escape(this.CoServe) + "' ";
 			if (this.CoOthers != null)
-				sText += "Others='" + this.CoOthers + "' ";
+				sText += "Others='" + System.Security.SecurityElement.Escape(this.CoOthers) + "' ";
 			if (this.CoOldAmount != null)
-				sText += "OldAmount='" + this.CoOldAmount + "' ";
+				sText += "OldAmount='" + System.Security.SecurityElement.Escape(this.CoOldAmount) + "' ";
 			if (this.CoNewAmount != null)
-				sText += "NewAmount='" + this.CoNewAmount + "' ";
+				sText += "NewAmount='" + System.Security.SecurityElement.Escape(this.CoNewAmount) + "' ";
 			sText = sText + "/>";
 			sText = sText + "</PBPrescribeComponent> ";
 			if ((iOne == 0) && (this.next != null))
@@ -289,13 +289,13 @@ namespace Com.Torvilio.Prescribe
 			RetValue.Direction = ParameterDirection.ReturnValue;
 			myCommand.Parameters.Add( RetValue );
 			var paraID = new SqlParameter( "@IDX",SqlDbType.Int,4 );
-			paraID.Value = this.IDX;
+			paraID.Value = iIDX;
 			myCommand.Parameters.Add( paraID );
 			var paraCurrent = new SqlParameter( "@XCurrent",SqlDbType.Int,4 );
-			paraCurrent.Value = this.XCurrent;
+			paraCurrent.Value = iCurrent;
 			myCommand.Parameters.Add( paraCurrent );
 			var paraStatus = new SqlParameter( "@XStatus",SqlDbType.Int,4 );
-			paraStatus.Value = this.XStatus;
+			paraStatus.Value = iStatus;
 			myCommand.Parameters.Add( paraStatus );
 			aConn.Open();
 			myCommand.ExecuteNonQuery();
@@ -651,7 +651,7 @@ namespace Com.Torvilio.Prescribe
 			if( sFilter != null && sFilter != "" )
 				sQuery = sQuery + sFilter + " AND PrescribeComponent.XCurrent = 1";
 			else
-				sQuery += " WHERE PrescribeComponent.XCurrent = 1";
+				sQuery += " AND PrescribeComponent.XCurrent = 1";
 			GetDBHeadbySql( connStr, sQuery, cLevel, maxLevel );
 			return 1;
 		}
@@ -925,14 +925,14 @@ namespace Com.Torvilio.Prescribe
 				nBlank += "&nbsp;";
 			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "<b>*PrescribeComponent: </b></span><a href=\"PBPrescribeComponent:"
 				+ this.IDX.ToString() + "\">" + this.IDX.ToString() + "</a></P>";
-			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Old: </b>" + this.CoOld + "</span></P>";
-			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Name: </b>" + this.CoName + "</span></P>";
-			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Make: </b>" + this.CoMake + "</span></P>";
-			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Usage: </b>" + this.CoUsage + "</span></P>";
-			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Serve: </b>" + this.CoServe + "</span></P>";
-			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Others: </b>" + this.CoOthers + "</span></P>";
-			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>OldAmount: </b>" + this.CoOldAmount + "</span></P>";
-			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>NewAmount: </b>" + this.CoNewAmount + "</span></P>";
+			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Old: </b>" + System.Net.WebUtility.HtmlEncode(this.CoOld) + "</span></P>";
+			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(this.CoName) + "</span></P>";
+			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Make: </b>" + System.Net.WebUtility.HtmlEncode(this.CoMake) + "</span></P>";
+			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Usage: </b>" + System.Net.WebUtility.HtmlEncode(this.CoUsage) + "</span></P>";
+			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Serve: </b>" + System.Net.WebUtility.HtmlEncode(this.CoServe) + "</span></P>";
+			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>Others: </b>" + System.Net.WebUtility.HtmlEncode(this.CoOthers) + "</span></P>";
+			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>OldAmount: </b>" + System.Net.WebUtility.HtmlEncode(this.CoOldAmount) + "</span></P>";
+			sStr += "<P class=\"MsoNormal\"><span>" + nBlank + "&nbsp;&nbsp;<b>NewAmount: </b>" + System.Net.WebUtility.HtmlEncode(this.CoNewAmount) + "</span></P>";
 			if( next != null ) sStr += next.ToHTML( nind );
 			return sStr;
 		}

@@ -141,11 +141,11 @@ aXML = aXML +  "XCurrent='"+XCurrent.ToString()+"' ";
 aXML = aXML +  "XStatus='"+XStatus.ToString()+"' ";
 }
 if(ApUseNote!=null)
-aXML = aXML +  "UseNote='"+ApUseNote+"' ";
+aXML = aXML +  "UseNote='"+System.Security.SecurityElement.Escape(ApUseNote)+"' ";
 if(ApCurrentApply!=null)
-aXML = aXML +  "CurrentApply='"+ApCurrentApply+"' ";
+aXML = aXML +  "CurrentApply='"+System.Security.SecurityElement.Escape(ApCurrentApply)+"' ";
 if(ApAttention!=null)
-aXML = aXML +  "Attention='"+ApAttention+"' ";
+aXML = aXML +  "Attention='"+System.Security.SecurityElement.Escape(ApAttention)+"' ";
 aXML +="/>";
 if(aPrescribeCustomerize != null)aXML += aPrescribeCustomerize.ToXML(iOne,"PrescribeCustomerizeList",iHead);
 aXML +="</PBPrescribeCureApply> ";
@@ -270,13 +270,13 @@ SqlParameter prmReturn = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4);
 prmReturn.Direction = ParameterDirection.ReturnValue;
 myCommand.Parameters.Add(prmReturn);
 SqlParameter prmIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-prmIDX.Value = IDX;
+prmIDX.Value = iIDX;
 myCommand.Parameters.Add(prmIDX);
 SqlParameter prmCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-prmCurrent.Value = XCurrent;
+prmCurrent.Value = iCurrent;
 myCommand.Parameters.Add(prmCurrent);
 SqlParameter prmStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-prmStatus.Value = XStatus;
+prmStatus.Value = iStatus;
 myCommand.Parameters.Add(prmStatus);
 myConnection.Open();
 myCommand.ExecuteNonQuery();
@@ -608,7 +608,7 @@ sql += sFilter + " AND PrescribeCureApply.XCurrent = 1";
 }
 else
 {
-sql += " WHERE PrescribeCureApply.XCurrent = 1";
+sql += " AND PrescribeCureApply.XCurrent = 1";
 }
 GetDBHeadbySql(connStr, sql, cLevel, maxLevel);
 
@@ -895,9 +895,9 @@ if (IDX  <= 0) return sRes;
 string ind="";
 for (int i=0;i<nind;i++)ind += "&nbsp;";
 sRes += "<P class=\"MsoNormal\"><span>"+ind+"<b>*PrescribeCureApply: </b></span><a href=\"PBPrescribeCureApply:"+IDX.ToString()+"\">"+IDX.ToString()+"</a></P>";
-sRes += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>UseNote: </b>"+ApUseNote+"</span></P>";
-sRes += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>CurrentApply: </b>"+ApCurrentApply+"</span></P>";
-sRes += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>Attention: </b>"+ApAttention+"</span></P>";
+sRes += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>UseNote: </b>"+System.Net.WebUtility.HtmlEncode(ApUseNote)+"</span></P>";
+sRes += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>CurrentApply: </b>"+System.Net.WebUtility.HtmlEncode(ApCurrentApply)+"</span></P>";
+sRes += "<P class=\"MsoNormal\"><span>"+ind+"&nbsp;&nbsp;<b>Attention: </b>"+System.Net.WebUtility.HtmlEncode(ApAttention)+"</span></P>";
 if(aPrescribeCustomerize != null){
 sRes += aPrescribeCustomerize.ToHTML(nind+2);
 }

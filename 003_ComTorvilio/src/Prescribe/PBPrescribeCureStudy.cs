@@ -91,8 +91,8 @@ namespace Com.Torvilio.Prescribe
                 sXml += "XCurrent='" + XCurrent.ToString() + "' ";
                 sXml += "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (CsTag != null) sXml += "Tag='" + CsTag + "' ";
-            if (CsCureStudy != null) sXml += "CureStudy='" + CsCureStudy + "' ";            
+            if (CsTag != null) sXml += "Tag='" + System.Security.SecurityElement.Escape(CsTag) + "' ";
+            if (CsCureStudy != null) sXml += "CureStudy='" + System.Security.SecurityElement.Escape(CsCureStudy) + "' ";            
             sXml += "/>";
             sXml += "</PBPrescribeCureStudy> ";
             if (iOne == 0 && next != null)
@@ -232,17 +232,17 @@ namespace Com.Torvilio.Prescribe
             CmdSend.Parameters.Add(parameter);
             {
                 SqlParameter paramX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-                paramX.Value = IDX;
+                paramX.Value = iIDX;
                 CmdSend.Parameters.Add(paramX);
             }
             {
                 SqlParameter paramX = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-                paramX.Value = XCurrent;
+                paramX.Value = iCurrent;
                 CmdSend.Parameters.Add(paramX);
             }
             {
                 SqlParameter paramX = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-                paramX.Value = XStatus;
+                paramX.Value = iStatus;
                 CmdSend.Parameters.Add(paramX);
             }
             ConSend.Open();
@@ -796,8 +796,8 @@ namespace Com.Torvilio.Prescribe
             for (int i = 0; i < nind; i++) sBlk += "&nbsp;";
 
             sStr += "<P class=\"MsoNormal\"><span>" + sBlk + "<b>*PrescribeCureStudy: </b></span><a href=\"PBPrescribeCureStudy:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            sStr += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>Tag: </b>" + CsTag + "</span></P>";
-            sStr += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureStudy: </b>" + CsCureStudy + "</span></P>";
+            sStr += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>Tag: </b>" + System.Net.WebUtility.HtmlEncode(CsTag) + "</span></P>";
+            sStr += "<P class=\"MsoNormal\"><span>" + sBlk + "&nbsp;&nbsp;<b>CureStudy: </b>" + System.Net.WebUtility.HtmlEncode(CsCureStudy) + "</span></P>";
 
             if (next != null) sStr += next.ToHTML(nind);
             return (sStr);

@@ -104,11 +104,11 @@ public class PBPrescribeCustomerize
             sXML += "XCurrent='" + XCurrent.ToString() + "' ";
             sXML += "XStatus='" + XStatus.ToString() + "' ";
         }
-        if(CmSymptom1 != null) sXML += "Symptom1='" + CmSymptom1 + "' ";
-        if(CmSymptom2 != null) sXML += "Symptom2='" + CmSymptom2 + "' ";
-        if(CmSymptom3 != null) sXML += "Symptom3='" + CmSymptom3 + "' ";
-        if(CmDrug != null) sXML += "Drug='" + CmDrug + "' ";
-        if(CmFunctionality != null) sXML += "Functionality='" + CmFunctionality + "' ";
+        if(CmSymptom1 != null) sXML += "Symptom1='" + System.Security.SecurityElement.Escape(CmSymptom1) + "' ";
+        if(CmSymptom2 != null) sXML += "Symptom2='" + System.Security.SecurityElement.Escape(CmSymptom2) + "' ";
+        if(CmSymptom3 != null) sXML += "Symptom3='" + System.Security.SecurityElement.Escape(CmSymptom3) + "' ";
+        if(CmDrug != null) sXML += "Drug='" + System.Security.SecurityElement.Escape(CmDrug) + "' ";
+        if(CmFunctionality != null) sXML += "Functionality='" + System.Security.SecurityElement.Escape(CmFunctionality) + "' ";
 
 
         sXML += "/>";
@@ -219,11 +219,11 @@ public class PBPrescribeCustomerize
         dbcmd.Parameters.Add(aRetParam) ;
 
        dbcmd.Parameters.Add(new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4)) ;
-        dbcmd.Parameters["@IDX"].Value = IDX ;
+        dbcmd.Parameters["@IDX"].Value = iIDX;
        dbcmd.Parameters.Add(new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4)) ;
-        dbcmd.Parameters["@XCurrent"].Value = XCurrent ;
+        dbcmd.Parameters["@XCurrent"].Value = iCurrent;
        dbcmd.Parameters.Add(new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4)) ;
-        dbcmd.Parameters["@XStatus"].Value = XStatus ;
+        dbcmd.Parameters["@XStatus"].Value = iStatus;
 
         conn.Open() ;
         dbcmd.ExecuteNonQuery() ;
@@ -504,7 +504,7 @@ public class PBPrescribeCustomerize
         if(nMax > 0) myQuery += " TOP " + nMax.ToString();
         myQuery += " PrescribeCustomerize.IDX,PrescribeCustomerize.XSource_IDX,PrescribeCustomerize.XParent_IDX,PrescribeCustomerize.XParent_TBL,PrescribeCustomerize.XParent_OBJ,PrescribeCustomerize.XCreateTime,PrescribeCustomerize.XTime,PrescribeCustomerize.XOwner,PrescribeCustomerize.XReadPrvg,PrescribeCustomerize.XWritePrvg,PrescribeCustomerize.XCurrent,PrescribeCustomerize.XStatus from PrescribeCustomerize WHERE XCurrent = 1 ";
         if(sFilter != null && sFilter != "") myQuery += sFilter + " AND PrescribeCustomerize.XCurrent = 1";
-        else myQuery += " WHERE PrescribeCustomerize.XCurrent = 1";
+        else myQuery += " AND PrescribeCustomerize.XCurrent = 1";
         GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel) ;
         return(1) ;
     }
@@ -695,11 +695,11 @@ public class PBPrescribeCustomerize
         String sBlank = "";
         for(int i=0;i<nind;i++) sBlank += "&nbsp;";
         theStr = theStr + "<P class=\"MsoNormal\"><span>"+ sBlank + "<b>*PrescribeCustomerize: </b></span><a href=\"PBPrescribeCustomerize:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-        theStr = theStr + "<P class=\"MsoNormal\"><span>"+ sBlank + "&nbsp;&nbsp;<b>Symptom1: </b>" + CmSymptom1 + "</span></P>";
-        theStr = theStr + "<P class=\"MsoNormal\"><span>"+ sBlank + "&nbsp;&nbsp;<b>Symptom2: </b>" + CmSymptom2 + "</span></P>";
-        theStr = theStr + "<P class=\"MsoNormal\"><span>"+ sBlank + "&nbsp;&nbsp;<b>Symptom3: </b>" + CmSymptom3 + "</span></P>";
-        theStr = theStr + "<P class=\"MsoNormal\"><span>"+ sBlank + "&nbsp;&nbsp;<b>Drug: </b>" + CmDrug + "</span></P>";
-        theStr = theStr + "<P class=\"MsoNormal\"><span>"+ sBlank + "&nbsp;&nbsp;<b>Functionality: </b>" + CmFunctionality + "</span></P>";
+        theStr = theStr + "<P class=\"MsoNormal\"><span>"+ sBlank + "&nbsp;&nbsp;<b>Symptom1: </b>" + System.Net.WebUtility.HtmlEncode(CmSymptom1) + "</span></P>";
+        theStr = theStr + "<P class=\"MsoNormal\"><span>"+ sBlank + "&nbsp;&nbsp;<b>Symptom2: </b>" + System.Net.WebUtility.HtmlEncode(CmSymptom2) + "</span></P>";
+        theStr = theStr + "<P class=\"MsoNormal\"><span>"+ sBlank + "&nbsp;&nbsp;<b>Symptom3: </b>" + System.Net.WebUtility.HtmlEncode(CmSymptom3) + "</span></P>";
+        theStr = theStr + "<P class=\"MsoNormal\"><span>"+ sBlank + "&nbsp;&nbsp;<b>Drug: </b>" + System.Net.WebUtility.HtmlEncode(CmDrug) + "</span></P>";
+        theStr = theStr + "<P class=\"MsoNormal\"><span>"+ sBlank + "&nbsp;&nbsp;<b>Functionality: </b>" + System.Net.WebUtility.HtmlEncode(CmFunctionality) + "</span></P>";
         if(next != null) theStr += next.ToHTML(nind) ;
         return(theStr) ;
     }

@@ -103,9 +103,9 @@ namespace Com.Torvilio.Prescribe
 				sXML += "XStatus='"+XStatus.ToString()+"' ";
 			}
 			if( ExTag != null )
-				sXML += "Tag='"+ExTag+"' ";
+				sXML += "Tag='"+System.Security.SecurityElement.Escape(ExTag)+"' ";
 			if( ExPresExplain != null )
-				sXML += "PresExplain='"+ExPresExplain+"' ";
+				sXML += "PresExplain='"+System.Security.SecurityElement.Escape(ExPresExplain)+"' ";
 			sXML += "/>";
 			sXML += "</PBPrescribeExplain> ";
 			if( iOne == 0 && next!=null)		sXML += " "+next.ToXML(iOne, "", iHead);
@@ -231,15 +231,15 @@ namespace Com.Torvilio.Prescribe
 			myCommand.Parameters.Add(parameterReturnValue);	
 
 			SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			parameterIDX.Value = IDX;
+			parameterIDX.Value = iIDX;
 			myCommand.Parameters.Add(parameterIDX);
 
 			SqlParameter parameterCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			parameterCurrent.Value = XCurrent;
+			parameterCurrent.Value = iCurrent;
 			myCommand.Parameters.Add(parameterCurrent);
 
 			SqlParameter parameterStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			parameterStatus.Value = XStatus;
+			parameterStatus.Value = iStatus;
 			myCommand.Parameters.Add(parameterStatus);
 
 			myConnection.Open();
@@ -533,7 +533,7 @@ namespace Com.Torvilio.Prescribe
 			if(sFilter != null && sFilter != "")
 				myQuery += sFilter+" AND PrescribeExplain.XCurrent = 1";
 			else
-				myQuery += " WHERE PrescribeExplain.XCurrent = 1";
+				myQuery += " AND PrescribeExplain.XCurrent = 1";
 
 			GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 			return 1;
@@ -753,8 +753,8 @@ namespace Com.Torvilio.Prescribe
 			for(int i=0;i<nind;i++)	stab +="&nbsp;";
 
 			sString +="<P class=\"MsoNormal\"><span>"+stab+"<b>*PrescribeExplain: </b></span><a href=\"PBPrescribeExplain:"+IDX.ToString()+"\">"+IDX.ToString()+"</a></P>";
-			sString +="<P class=\"MsoNormal\"><span>"+stab+"&nbsp;&nbsp;<b>Tag: </b>"+ExTag+"</span></P>";
-			sString +="<P class=\"MsoNormal\"><span>"+stab+"&nbsp;&nbsp;<b>PresExplain: </b>"+ExPresExplain+"</span></P>";
+			sString +="<P class=\"MsoNormal\"><span>"+stab+"&nbsp;&nbsp;<b>Tag: </b>"+System.Net.WebUtility.HtmlEncode(ExTag)+"</span></P>";
+			sString +="<P class=\"MsoNormal\"><span>"+stab+"&nbsp;&nbsp;<b>PresExplain: </b>"+System.Net.WebUtility.HtmlEncode(ExPresExplain)+"</span></P>";
 			if(next != null)
 				sString += next.ToHTML(nind);
 			return sString;

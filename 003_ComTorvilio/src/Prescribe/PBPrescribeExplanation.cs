@@ -101,8 +101,8 @@ namespace Com.Torvilio.Prescribe
                 sReturn += "XCurrent='" + XCurrent + "' ";
                 sReturn += "XStatus='" + XStatus + "' ";
             }
-            if (ExFunctionality != null) sReturn += "Functionality='" + ExFunctionality + "' ";
-            if (ExExplanation != null) sReturn += "Explanation='" + ExExplanation + "' ";
+            if (ExFunctionality != null) sReturn += "Functionality='" + System.Security.SecurityElement.Escape(ExFunctionality) + "' ";
+            if (ExExplanation != null) sReturn += "Explanation='" + System.Security.SecurityElement.Escape(ExExplanation) + "' ";
             sReturn += "/>";
             sReturn += "</PBPrescribeExplanation> ";
             if (iOne == 0 && next != null) sReturn += " " + next.ToXML(iOne, "", iHead);
@@ -200,13 +200,13 @@ namespace Com.Torvilio.Prescribe
             myCommand.Parameters.Add(aRETURN_VALUE);
 
             SqlParameter aparam0 = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            aparam0.Value = IDX;
+            aparam0.Value = iIDX;
             myCommand.Parameters.Add(aparam0);
             SqlParameter aparam1 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            aparam1.Value = XCurrent;
+            aparam1.Value = iCurrent;
             myCommand.Parameters.Add(aparam1);
             SqlParameter aparam2 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            aparam2.Value = XStatus;
+            aparam2.Value = iStatus;
             myCommand.Parameters.Add(aparam2);
 
             myConnection.Open();
@@ -471,7 +471,7 @@ namespace Com.Torvilio.Prescribe
             if (nMax > 0) mySql += " TOP " + nMax.ToString();
             mySql += " PrescribeExplanation.IDX,PrescribeExplanation.XSource_IDX,PrescribeExplanation.XParent_IDX,PrescribeExplanation.XParent_TBL,PrescribeExplanation.XParent_OBJ,PrescribeExplanation.XCreateTime,PrescribeExplanation.XTime,PrescribeExplanation.XOwner,PrescribeExplanation.XReadPrvg,PrescribeExplanation.XWritePrvg,PrescribeExplanation.XCurrent,PrescribeExplanation.XStatus from PrescribeExplanation WHERE XCurrent = 1 ";
             if (sFilter != null && sFilter != "") mySql += sFilter + " AND PrescribeExplanation.XCurrent = 1";
-            else mySql += " WHERE PrescribeExplanation.XCurrent = 1";
+            else mySql += " AND PrescribeExplanation.XCurrent = 1";
             GetDBHeadbySql(connStr, mySql, cLevel, maxLevel);
             return 1;
         }
@@ -663,8 +663,8 @@ namespace Com.Torvilio.Prescribe
             String spad = "";
             for (int i = 0; i < nind; i++) spad += "&nbsp;";
             sReturn += "<P class=\"MsoNormal\"><span>" + spad + "<b>*PrescribeExplanation: </b></span><a href=\"PBPrescribeExplanation:" + IDX + "\">" + IDX + "</a></P>";
-            sReturn += "<P class=\"MsoNormal\"><span>" + spad + "&nbsp;&nbsp;<b>Functionality: </b>" + ExFunctionality + "</span></P>";
-            sReturn += "<P class=\"MsoNormal\"><span>" + spad + "&nbsp;&nbsp;<b>Explanation: </b>" + ExExplanation + "</span></P>";
+            sReturn += "<P class=\"MsoNormal\"><span>" + spad + "&nbsp;&nbsp;<b>Functionality: </b>" + System.Net.WebUtility.HtmlEncode(ExFunctionality) + "</span></P>";
+            sReturn += "<P class=\"MsoNormal\"><span>" + spad + "&nbsp;&nbsp;<b>Explanation: </b>" + System.Net.WebUtility.HtmlEncode(ExExplanation) + "</span></P>";
             if (next != null) sReturn += next.ToHTML(nind);
             return sReturn;
         }

@@ -223,13 +223,13 @@ namespace Com.Torvilio.Prescribe
             myCommand.Parameters.Add (parameterReturnValue);
 
 			SqlParameter prmIDX = new SqlParameter ("@IDX", SqlDbType.Int, 4);
-            prmIDX.Value = IDX;
+            prmIDX.Value = iIDX;
             myCommand.Parameters.Add (prmIDX);
             SqlParameter prmXCurrent = new SqlParameter ("@XCurrent", SqlDbType.Int, 4);
-            prmXCurrent.Value = XCurrent;
+            prmXCurrent.Value = iCurrent;
             myCommand.Parameters.Add (prmXCurrent);
             SqlParameter prmXStatus = new SqlParameter ("@XStatus", SqlDbType.Int, 4);
-            prmXStatus.Value = XStatus;
+            prmXStatus.Value = iStatus;
             myCommand.Parameters.Add (prmXStatus);
 
 			myConnection.Open ();
@@ -241,7 +241,7 @@ namespace Com.Torvilio.Prescribe
 
         public int FindByName (string connStr, string sTag, string sArticle, int iParent)
         {
-            string sQuery = "SELECT * from [PrescribeLatestArticle] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND [Tag] = N'" + (sTag ?? "").Replace ("'", "''") + "' AND [LatestArticle] = '" + Helper.MakeGoodSqlValue (sArticle) + "'";
+            string sQuery = "SELECT * from [PrescribeLatestArticle] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND [Tag] = N'" + (sTag ?? "").Replace ("'", "''") + "' AND [LatestArticle] = N'" + Helper.MakeGoodSqlValue (sArticle) + "'";
             PBPrescribeLatestArticle aXX = new PBPrescribeLatestArticle ();
             aXX.GetDBbySql (connStr, sQuery, 0, -1);
 
@@ -764,8 +764,8 @@ namespace Com.Torvilio.Prescribe
             for (int i = 0; i < nind; i++)
                 sA += "&nbsp;";
 			str = str + "<P class=\"MsoNormal\"><span>" + sA + "<b>" + "*PrescribeLatestArticle: " + "</b></span>" + "<a href=\"" + "PBPrescribeLatestArticle" + ":" + IDX.ToString () + "\">" + IDX.ToString () + "</a></P>";
-            str = str + "<P class=\"MsoNormal\"><span>" + sA + "&nbsp;&nbsp;<b>" + "Tag: </b>" + LaTag + "</span></P>";
-            str = str + "<P class=\"MsoNormal\"><span>" + sA + "&nbsp;&nbsp;<b>" + "LatestArticle: </b>" + LaLatestArticle + "</span></P>";
+            str = str + "<P class=\"MsoNormal\"><span>" + sA + "&nbsp;&nbsp;<b>" + "Tag: </b>" + System.Net.WebUtility.HtmlEncode(LaTag) + "</span></P>";
+            str = str + "<P class=\"MsoNormal\"><span>" + sA + "&nbsp;&nbsp;<b>" + "LatestArticle: </b>" + System.Net.WebUtility.HtmlEncode(LaLatestArticle) + "</span></P>";
             if (next != null) str += next.ToHTML (nind);
             return str;
         }

@@ -107,9 +107,9 @@ namespace Com.Torvilio.Prescribe
                 strOut = strOut + "XStatus='" + XStatus.ToString() + "' ";
             }
             if (MaTag != null)
-                strOut = strOut + "Tag='" + MaTag + "' ";
+                strOut = strOut + "Tag='" + System.Security.SecurityElement.Escape(MaTag) + "' ";
             if (MaMakeNote != null)
-                strOut = strOut + "MakeNote='" + MaMakeNote + "' ";
+                strOut = strOut + "MakeNote='" + System.Security.SecurityElement.Escape(MaMakeNote) + "' ";
 
             strOut += "/>";
 
@@ -237,15 +237,15 @@ namespace Com.Torvilio.Prescribe
             myCommand.Parameters.Add(parameterRet);
 
             SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            parameterIDX.Value = IDX;
+            parameterIDX.Value = iIDX;
             myCommand.Parameters.Add(parameterIDX);
 
             SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            parameterXCurrent.Value = XCurrent;
+            parameterXCurrent.Value = iCurrent;
             myCommand.Parameters.Add(parameterXCurrent);
 
             SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            parameterXStatus.Value = XStatus;
+            parameterXStatus.Value = iStatus;
             myCommand.Parameters.Add(parameterXStatus);
 
 
@@ -818,8 +818,8 @@ namespace Com.Torvilio.Prescribe
             for (int i = 0; i < nind; i++)
                 s1 = s1 + "&nbsp;";
             rVal = rVal + "<P class=\"MsoNormal\"><span>" + s1 + "<b>*PrescribeMakeNote: </b></span><a href=\"PBPrescribeMakeNote:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            rVal = rVal + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>Tag: </b>" + MaTag + "</span></P>";
-            rVal = rVal + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>MakeNote: </b>" + MaMakeNote + "</span></P>";
+            rVal = rVal + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>Tag: </b>" + System.Net.WebUtility.HtmlEncode(MaTag) + "</span></P>";
+            rVal = rVal + "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>MakeNote: </b>" + System.Net.WebUtility.HtmlEncode(MaMakeNote) + "</span></P>";
 
             if (next != null)
                 rVal = rVal + next.ToHTML(nind);

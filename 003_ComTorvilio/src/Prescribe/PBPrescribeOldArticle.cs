@@ -221,9 +221,9 @@ namespace Com.Torvilio.Prescribe
 			}
 
 			if(OaOriginated != null)
-				xmlStr += "Originated='" + OaOriginated + "' ";
+				xmlStr += "Originated='" + System.Security.SecurityElement.Escape(OaOriginated) + "' ";
 			if(OaOldArticle != null)
-				xmlStr += "OldArticle='" + OaOldArticle + "' ";
+				xmlStr += "OldArticle='" + System.Security.SecurityElement.Escape(OaOldArticle) + "' ";
 
 
 
@@ -416,17 +416,17 @@ namespace Com.Torvilio.Prescribe
 
 			SqlParameter parX1;				//S IDX
 			parX1 = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			parX1.Value = this.IDX;
+			parX1.Value = iIDX;
 			cmd.Parameters.Add(parX1);
 
 			SqlParameter parX2;				//S XCurrent
 			parX2 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			parX2.Value = this.XCurrent;
+			parX2.Value = iCurrent;
 			cmd.Parameters.Add(parX2);
 
 			SqlParameter parX3;				//S XStatus
 			parX3 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			parX3.Value = this.XStatus;
+			parX3.Value = iStatus;
 			cmd.Parameters.Add(parX3);
 
 			cnn.Open();
@@ -915,7 +915,7 @@ namespace Com.Torvilio.Prescribe
 			myQuery = myQuery + " PrescribeOldArticle.IDX,PrescribeOldArticle.XSource_IDX,PrescribeOldArticle.XParent_IDX,PrescribeOldArticle.XParent_TBL,PrescribeOldArticle.XParent_OBJ,PrescribeOldArticle.XCreateTime,PrescribeOldArticle.XTime,PrescribeOldArticle.XOwner,PrescribeOldArticle.XReadPrvg,PrescribeOldArticle.XWritePrvg,PrescribeOldArticle.XCurrent,PrescribeOldArticle.XStatus from PrescribeOldArticle WHERE XCurrent = 1 ";
 
 				if (sFilter != null && sFilter != "") myQuery = myQuery + sFilter + " AND PrescribeOldArticle.XCurrent = 1";
-				else myQuery = myQuery + " WHERE PrescribeOldArticle.XCurrent = 1";
+				else myQuery = myQuery + " AND PrescribeOldArticle.XCurrent = 1";
 
 			GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 
@@ -1196,8 +1196,8 @@ namespace Com.Torvilio.Prescribe
 				a = a + "&nbsp;";
 
 			S = S + "<P class=\"MsoNormal\"><span>" + a + "<b>*PrescribeOldArticle: </b></span><a href=\"PBPrescribeOldArticle:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			S = S + "<P class=\"MsoNormal\"><span>" + a + "&nbsp;&nbsp;<b>Originated: </b>" + OaOriginated + "</span></P>";
-			S = S + "<P class=\"MsoNormal\"><span>" + a + "&nbsp;&nbsp;<b>OldArticle: </b>" + OaOldArticle + "</span></P>";
+			S = S + "<P class=\"MsoNormal\"><span>" + a + "&nbsp;&nbsp;<b>Originated: </b>" + System.Net.WebUtility.HtmlEncode(OaOriginated) + "</span></P>";
+			S = S + "<P class=\"MsoNormal\"><span>" + a + "&nbsp;&nbsp;<b>OldArticle: </b>" + System.Net.WebUtility.HtmlEncode(OaOldArticle) + "</span></P>";
 
 			if (next != null)
 				S += next.ToHTML(nind);

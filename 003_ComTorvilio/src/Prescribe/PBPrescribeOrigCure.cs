@@ -113,9 +113,9 @@ namespace Com.Torvilio.Prescribe
 				s = s + "XStatus='" + XStatus.ToString() + "' ";
 			}
 			if (OcOriginated != null)
-				s = s + "Originated='" + OcOriginated + "' ";
+				s = s + "Originated='" + System.Security.SecurityElement.Escape(OcOriginated) + "' ";
 			if (OcOriginCure != null)
-				s = s + "OriginCure='" + OcOriginCure + "' ";
+				s = s + "OriginCure='" + System.Security.SecurityElement.Escape(OcOriginCure) + "' ";
 			s = s + "/>";
 			s = s + "</PBPrescribeOrigCure> ";
 			if (iOne == 0 && next != null)
@@ -216,13 +216,13 @@ namespace Com.Torvilio.Prescribe
 			parameterRV.Direction = System.Data.ParameterDirection.ReturnValue;
 			myCommand.Parameters.Add(parameterRV);
 			SqlParameter p1 = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-			p1.Value = IDX;
+			p1.Value = iIDX;
 			myCommand.Parameters.Add(p1);
 			SqlParameter p2 = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-			p2.Value = XCurrent;
+			p2.Value = iCurrent;
 			myCommand.Parameters.Add(p2);
 			SqlParameter p3 = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-			p3.Value = XStatus;
+			p3.Value = iStatus;
 			myCommand.Parameters.Add(p3);
 			conn.Open();
 			myCommand.ExecuteNonQuery();
@@ -234,7 +234,7 @@ namespace Com.Torvilio.Prescribe
 		public int FindByName(string connStr, string sOrigin, string sCure, int iParent)
 		{
 			string s = "SELECT * from [PrescribeOrigCure] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [Originated] = N'" + (sOrigin ?? "").Replace("'", "''")
-				+ "' AND [OriginCure] = '" + Helper.MakeGoodSqlValue(sCure) + "'";
+				+ "' AND [OriginCure] = N'" + Helper.MakeGoodSqlValue(sCure) + "'";
 			PBPrescribeOrigCure p = new PBPrescribeOrigCure();
 			p.GetDBbySql(connStr, s, 0, -1);
 			return p.IDX;
@@ -679,8 +679,8 @@ namespace Com.Torvilio.Prescribe
 			for (int i = 0; i < nind; i++) sind = sind + "&nbsp;";
 			sval = sval + "<P class=\"MsoNormal\"><span>" + sind + "<b>*PrescribeOrigCure: </b></span>"
 				+ "<a href=\"PBPrescribeOrigCure:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			sval = sval + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Originated: </b>" + OcOriginated + "</span></P>";
-			sval = sval + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>OriginCure: </b>" + OcOriginCure + "</span></P>";
+			sval = sval + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Originated: </b>" + System.Net.WebUtility.HtmlEncode(OcOriginated) + "</span></P>";
+			sval = sval + "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>OriginCure: </b>" + System.Net.WebUtility.HtmlEncode(OcOriginCure) + "</span></P>";
 			if (next != null) sval = sval + next.ToHTML(nind);
 			return sval;
 		}

@@ -166,18 +166,18 @@ namespace Com.Torvilio.Prescribe
 			}
 			// Null fields are left out, not written as empty attributes. Attribute names drop the
 			// Pr prefix, so PrName is written as Name.
-			if (this.PrName != null) sRet += "Name='" + this.PrName + "' ";
-			if (this.PrEnglishName != null) sRet += "EnglishName='" + this.PrEnglishName + "' ";
-			if (this.PrChinesePron != null) sRet += "ChinesePron='" + this.PrChinesePron + "' ";
-			if (this.PrOriginate != null) sRet += "Originate='" + this.PrOriginate + "' ";
-			if (this.PrAlias != null) sRet += "Alias='" + this.PrAlias + "' ";
-			if (this.PrSource != null) sRet += "Source='" + this.PrSource + "' ";
-			if (this.PrUseMethod != null) sRet += "UseMethod='" + this.PrUseMethod + "' ";
-			if (this.PrFunctionality != null) sRet += "Functionality='" + this.PrFunctionality + "' ";
-			if (this.PrMainApply != null) sRet += "MainApply='" + this.PrMainApply + "' ";
-			if (this.PrSong != null) sRet += "Song='" + this.PrSong + "' ";
-			if (this.PrPictureFile != null) sRet += "PictureFile='" + this.PrPictureFile + "' ";
-			if (this.PrVideoFile != null) sRet += "VideoFile='" + this.PrVideoFile + "' ";
+			if (this.PrName != null) sRet += "Name='" + System.Security.SecurityElement.Escape(this.PrName) + "' ";
+			if (this.PrEnglishName != null) sRet += "EnglishName='" + System.Security.SecurityElement.Escape(this.PrEnglishName) + "' ";
+			if (this.PrChinesePron != null) sRet += "ChinesePron='" + System.Security.SecurityElement.Escape(this.PrChinesePron) + "' ";
+			if (this.PrOriginate != null) sRet += "Originate='" + System.Security.SecurityElement.Escape(this.PrOriginate) + "' ";
+			if (this.PrAlias != null) sRet += "Alias='" + System.Security.SecurityElement.Escape(this.PrAlias) + "' ";
+			if (this.PrSource != null) sRet += "Source='" + System.Security.SecurityElement.Escape(this.PrSource) + "' ";
+			if (this.PrUseMethod != null) sRet += "UseMethod='" + System.Security.SecurityElement.Escape(this.PrUseMethod) + "' ";
+			if (this.PrFunctionality != null) sRet += "Functionality='" + System.Security.SecurityElement.Escape(this.PrFunctionality) + "' ";
+			if (this.PrMainApply != null) sRet += "MainApply='" + System.Security.SecurityElement.Escape(this.PrMainApply) + "' ";
+			if (this.PrSong != null) sRet += "Song='" + System.Security.SecurityElement.Escape(this.PrSong) + "' ";
+			if (this.PrPictureFile != null) sRet += "PictureFile='" + System.Security.SecurityElement.Escape(this.PrPictureFile) + "' ";
+			if (this.PrVideoFile != null) sRet += "VideoFile='" + System.Security.SecurityElement.Escape(this.PrVideoFile) + "' ";
 			sRet += "/>";
 			// Each child list is written inside its own wrapper tag, and the same iOne and iHead
 			// are passed down.
@@ -408,13 +408,13 @@ namespace Com.Torvilio.Prescribe
 			parameterReturnValue.Direction = ParameterDirection.ReturnValue;
 			myCommand.Parameters.Add(parameterReturnValue);
 			SqlParameter prIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			prIDX.Value = IDX;
+			prIDX.Value = iIDX;
 			myCommand.Parameters.Add(prIDX);
 			SqlParameter prCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			prCurrent.Value = XCurrent;
+			prCurrent.Value = iCurrent;
 			myCommand.Parameters.Add(prCurrent);
 			SqlParameter prStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			prStatus.Value = XStatus;
+			prStatus.Value = iStatus;
 			myCommand.Parameters.Add(prStatus);
 			myConnection.Open();
 			myCommand.ExecuteNonQuery();
@@ -858,7 +858,7 @@ namespace Com.Torvilio.Prescribe
             if (sFilter != null && sFilter != "")
                 cTemp += sFilter + " AND PrescribePrescrip.XCurrent = 1";
             else
-                cTemp += " WHERE PrescribePrescrip.XCurrent = 1";
+                cTemp += " AND PrescribePrescrip.XCurrent = 1";
             GetDBHeadbySql(connStr, cTemp, cLevel, maxLevel);
             return 1;
         }
@@ -1083,7 +1083,7 @@ namespace Com.Torvilio.Prescribe
             // null name matches "". All matching rows load into this chain with every child level
             // (maxLevel -1).
             string cTemp = "SELECT * from PrescribePrescrip where XCurrent = 1 AND XSource_IDX="
-                + iSource.ToString() + " AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+                + iSource.ToString() + " AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
             this.GetDBbySql(connStr, cTemp, 0, -1);
         }
         //Get last
@@ -1289,18 +1289,18 @@ namespace Com.Torvilio.Prescribe
 			string pre = "";
 			for (int i = 0; i < nind; i++) pre += "&nbsp;";
 			strRet += "<P class=\"MsoNormal\"><span>" + pre + "<b>*PrescribePrescrip: </b></span><a href=\"PBPrescribePrescrip:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Name: </b>" + PrName + "</span></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>EnglishName: </b>" + PrEnglishName + "</span></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>ChinesePron: </b>" + PrChinesePron + "</span></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Originate: </b>" + PrOriginate + "</span></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Alias: </b>" + PrAlias + "</span></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Source: </b>" + PrSource + "</span></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>UseMethod: </b>" + PrUseMethod + "</span></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Functionality: </b>" + PrFunctionality + "</span></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>MainApply: </b>" + PrMainApply + "</span></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Song: </b>" + PrSong + "</span></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>PictureFile: </b>" + PrPictureFile + "</span></P>";
-			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>VideoFile: </b>" + PrVideoFile + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(PrName) + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>EnglishName: </b>" + System.Net.WebUtility.HtmlEncode(PrEnglishName) + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>ChinesePron: </b>" + System.Net.WebUtility.HtmlEncode(PrChinesePron) + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Originate: </b>" + System.Net.WebUtility.HtmlEncode(PrOriginate) + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Alias: </b>" + System.Net.WebUtility.HtmlEncode(PrAlias) + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Source: </b>" + System.Net.WebUtility.HtmlEncode(PrSource) + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>UseMethod: </b>" + System.Net.WebUtility.HtmlEncode(PrUseMethod) + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Functionality: </b>" + System.Net.WebUtility.HtmlEncode(PrFunctionality) + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>MainApply: </b>" + System.Net.WebUtility.HtmlEncode(PrMainApply) + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>Song: </b>" + System.Net.WebUtility.HtmlEncode(PrSong) + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PrPictureFile) + "</span></P>";
+			strRet += "<P class=\"MsoNormal\"><span>" + pre + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PrVideoFile) + "</span></P>";
 			if (aPrescribeComponent != null)
 			{
 				strRet += aPrescribeComponent.ToHTML(nind + 2);

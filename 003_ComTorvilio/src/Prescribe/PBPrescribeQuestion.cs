@@ -111,9 +111,9 @@ namespace Com.Torvilio.Prescribe
                         }
 
                         xx = xx + "QNumber=" + QNumber.ToString() + " ";
-                        if (Question != null) xx = xx + "Question='" + Question + "' ";
-                        if (Answer != null) xx = xx + "Answer='" + Answer + "' ";
-                        if (Notes != null) xx = xx + "Notes='" + Notes + "' ";
+                        if (Question != null) xx = xx + "Question='" + System.Security.SecurityElement.Escape(Question) + "' ";
+                        if (Answer != null) xx = xx + "Answer='" + System.Security.SecurityElement.Escape(Answer) + "' ";
+                        if (Notes != null) xx = xx + "Notes='" + System.Security.SecurityElement.Escape(Notes) + "' ";
 
 			xx = xx + "/>";
 			xx = xx + "</PBPrescribeQuestion> ";
@@ -221,13 +221,13 @@ namespace Com.Torvilio.Prescribe
                         parameter0.Direction = System.Data.ParameterDirection.ReturnValue;
                         myCommand.Parameters.Add(parameter0);
                         System.Data.SqlClient.SqlParameter parameter1 = new System.Data.SqlClient.SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-                        parameter1.Value = IDX;
+                        parameter1.Value = iIDX;
                         myCommand.Parameters.Add(parameter1);
                         System.Data.SqlClient.SqlParameter parameter13 = new System.Data.SqlClient.SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-                        parameter13.Value = XCurrent;
+                        parameter13.Value = iCurrent;
                         myCommand.Parameters.Add(parameter13);
                         System.Data.SqlClient.SqlParameter parameter14 = new System.Data.SqlClient.SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-                        parameter14.Value = XStatus;
+                        parameter14.Value = iStatus;
                         myCommand.Parameters.Add(parameter14);
                         myConnection.Open();
                         myCommand.ExecuteNonQuery();
@@ -541,7 +541,7 @@ namespace Com.Torvilio.Prescribe
                         if (sFilter != null && sFilter != "")
                               sqlQuery = sqlQuery + sFilter + " AND PrescribeQuestion.XCurrent = 1";
                         else
-                              sqlQuery += " WHERE PrescribeQuestion.XCurrent = 1";
+                              sqlQuery += " AND PrescribeQuestion.XCurrent = 1";
 
                         GetDBHeadbySql(connStr, sqlQuery, cLevel, maxLevel);
                         return 1;
@@ -778,9 +778,9 @@ namespace Com.Torvilio.Prescribe
 		}
                               aa = aa + "<P class=\"MsoNormal\"><span>" + ss + "<b>*PrescribeQuestion: </b></span><a href=\"PBPrescribeQuestion:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
                               aa = aa + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>QNumber: </b>" + QNumber.ToString() + "</span></P>";
-                              aa = aa + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>Question: </b>" + Question + "</span></P>";
-                              aa = aa + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>Answer: </b>" + Answer + "</span></P>";
-                              aa = aa + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>Notes: </b>" + Notes + "</span></P>";
+                              aa = aa + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>Question: </b>" + System.Net.WebUtility.HtmlEncode(Question) + "</span></P>";
+                              aa = aa + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>Answer: </b>" + System.Net.WebUtility.HtmlEncode(Answer) + "</span></P>";
+                              aa = aa + "<P class=\"MsoNormal\"><span>" + ss + "&nbsp;&nbsp;<b>Notes: </b>" + System.Net.WebUtility.HtmlEncode(Notes) + "</span></P>";
 		if (next != null) aa = aa + next.ToHTML(nind);
 		return aa;
                   }

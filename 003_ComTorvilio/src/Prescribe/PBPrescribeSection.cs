@@ -134,27 +134,27 @@ namespace Com.Torvilio.Prescribe
 				strXML=strXML + "XStatus='" + XStatus.ToString() + "' ";
 			}
 			if(Section!=null)
-			  strXML=strXML + "Section='" + Section + "' ";
+			  strXML=strXML + "Section='" + System.Security.SecurityElement.Escape(Section) + "' ";
 			if(SeName!=null)
-			  strXML=strXML + "Name='" + SeName + "' ";
+			  strXML=strXML + "Name='" + System.Security.SecurityElement.Escape(SeName) + "' ";
 			if(SeEnglishName!=null)
-			  strXML=strXML + "SeEnglishName='" + SeEnglishName + "' ";
+			  strXML=strXML + "SeEnglishName='" + System.Security.SecurityElement.Escape(SeEnglishName) + "' ";
 			if(SeMainCure!=null)
-			  strXML=strXML + "MainCure='" + SeMainCure + "' ";
+			  strXML=strXML + "MainCure='" + System.Security.SecurityElement.Escape(SeMainCure) + "' ";
 			if(SeSymton!=null)
-			  strXML=strXML + "Symton='" + SeSymton + "' ";
+			  strXML=strXML + "Symton='" + System.Security.SecurityElement.Escape(SeSymton) + "' ";
 			if(SeDrugUsed!=null)
-			  strXML=strXML + "DrugUsed='" + SeDrugUsed + "' ";
+			  strXML=strXML + "DrugUsed='" + System.Security.SecurityElement.Escape(SeDrugUsed) + "' ";
 			if(SeWhy!=null)
-			  strXML=strXML + "Why='" + SeWhy + "' ";
+			  strXML=strXML + "Why='" + System.Security.SecurityElement.Escape(SeWhy) + "' ";
 			if(SeGeneralMix!=null)
-			  strXML=strXML + "GeneralMix='" + SeGeneralMix + "' ";
+			  strXML=strXML + "GeneralMix='" + System.Security.SecurityElement.Escape(SeGeneralMix) + "' ";
 			if(SeRepresentiveDrug!=null)
-			  strXML=strXML + "RepresentiveDrug='" + SeRepresentiveDrug + "' ";
+			  strXML=strXML + "RepresentiveDrug='" + System.Security.SecurityElement.Escape(SeRepresentiveDrug) + "' ";
 			if(SeAvoidApply!=null)
-			  strXML=strXML + "AvoidApply='" + SeAvoidApply + "' ";
+			  strXML=strXML + "AvoidApply='" + System.Security.SecurityElement.Escape(SeAvoidApply) + "' ";
 			if(SeVideoFile!=null)
-			  strXML=strXML + "VideoFile='" + SeVideoFile + "' ";
+			  strXML=strXML + "VideoFile='" + System.Security.SecurityElement.Escape(SeVideoFile) + "' ";
 			strXML+="/>";
 			if(aPrescribePrescrip!=null)
 			  strXML = strXML + aPrescribePrescrip.ToXML(iOne,"PrescribePrescripList",iHead);
@@ -303,15 +303,15 @@ namespace Com.Torvilio.Prescribe
 
             SqlParameter p_IDX = new SqlParameter("@IDX", 
                                     System.Data.SqlDbType.Int, 4);
-            p_IDX.Value = IDX;
+            p_IDX.Value = iIDX;
             myCommand.Parameters.Add(p_IDX);
             SqlParameter p_Current = new SqlParameter("@XCurrent", 
                                     System.Data.SqlDbType.Int, 4);
-            p_Current.Value = XCurrent;
+            p_Current.Value = iCurrent;
             myCommand.Parameters.Add(p_Current);
             SqlParameter p_Status = new SqlParameter("@XStatus", 
                                     System.Data.SqlDbType.Int, 4);
-            p_Status.Value = XStatus;
+            p_Status.Value = iStatus;
             myCommand.Parameters.Add(p_Status);
 
             myConn.Open();
@@ -864,7 +864,7 @@ namespace Com.Torvilio.Prescribe
         public void FindByName(string connStr, string sValue, int iSource, int iParent)
         {
             string mySQL = "SELECT * from PrescribeSection where XCurrent = "+((int)MDGVar.XCurrent.Current).ToString()+" AND XSource_IDX="
-                + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+                + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, mySQL, 0, -1);
         }
         public PBPrescribeSection GetLast()
@@ -972,17 +972,17 @@ namespace Com.Torvilio.Prescribe
             string ind = "";
 			for(int i=0;i<nind;i++) ind += "&nbsp;";
             ret += "<P class=\"MsoNormal\"><span>" + ind + "<b>*PrescribeSection: </b></span><a href=\"PBPrescribeSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>Section: </b>" + Section + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>Name: </b>" + SeName + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>SeEnglishName: </b>" + SeEnglishName + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>MainCure: </b>" + SeMainCure + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>Symton: </b>" + SeSymton + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>DrugUsed: </b>" + SeDrugUsed + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>Why: </b>" + SeWhy + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>GeneralMix: </b>" + SeGeneralMix + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>RepresentiveDrug: </b>" + SeRepresentiveDrug + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>AvoidApply: </b>" + SeAvoidApply + "</span></P>";
-			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>VideoFile: </b>" + SeVideoFile + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>Section: </b>" + System.Net.WebUtility.HtmlEncode(Section) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(SeName) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>SeEnglishName: </b>" + System.Net.WebUtility.HtmlEncode(SeEnglishName) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>MainCure: </b>" + System.Net.WebUtility.HtmlEncode(SeMainCure) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>Symton: </b>" + System.Net.WebUtility.HtmlEncode(SeSymton) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>DrugUsed: </b>" + System.Net.WebUtility.HtmlEncode(SeDrugUsed) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>Why: </b>" + System.Net.WebUtility.HtmlEncode(SeWhy) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>GeneralMix: </b>" + System.Net.WebUtility.HtmlEncode(SeGeneralMix) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>RepresentiveDrug: </b>" + System.Net.WebUtility.HtmlEncode(SeRepresentiveDrug) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>AvoidApply: </b>" + System.Net.WebUtility.HtmlEncode(SeAvoidApply) + "</span></P>";
+			ret += "<P class=\"MsoNormal\"><span>" + ind + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(SeVideoFile) + "</span></P>";
 			if(aPrescribePrescrip!=null) {
                 ret += aPrescribePrescrip.ToHTML(nind+2);
 			}

@@ -114,9 +114,9 @@ namespace Com.Torvilio.Prescribe
                 sRet += "XCurrent='" + XCurrent.ToString() + "' ";
                 sRet += "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (SuName != null) sRet += "Name='" + SuName + "' ";
-            if (SuDefinition != null) sRet += "Definition='" + SuDefinition + "' ";
-            if (SuAdapt != null) sRet += "Adapt='" + SuAdapt + "' ";
+            if (SuName != null) sRet += "Name='" + System.Security.SecurityElement.Escape(SuName) + "' ";
+            if (SuDefinition != null) sRet += "Definition='" + System.Security.SecurityElement.Escape(SuDefinition) + "' ";
+            if (SuAdapt != null) sRet += "Adapt='" + System.Security.SecurityElement.Escape(SuAdapt) + "' ";
             sRet += "TotalNum=" + SuTotalNum.ToString() + " ";
             sRet += "/>";
 
@@ -205,9 +205,9 @@ namespace Com.Torvilio.Prescribe
             myCommand.CommandType = CommandType.StoredProcedure;
             SqlParameter parameterRV = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4); parameterRV.Direction = ParameterDirection.ReturnValue;
             myCommand.Parameters.Add(parameterRV);
-            SqlParameter parameterXIDX = new SqlParameter("@IDX", SqlDbType.Int, 4); parameterXIDX.Value = IDX; myCommand.Parameters.Add(parameterXIDX);
-            SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4); parameterXCurrent.Value = XCurrent; myCommand.Parameters.Add(parameterXCurrent);
-            SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4); parameterXStatus.Value = XStatus; myCommand.Parameters.Add(parameterXStatus);
+            SqlParameter parameterXIDX = new SqlParameter("@IDX", SqlDbType.Int, 4); parameterXIDX.Value = iIDX; myCommand.Parameters.Add(parameterXIDX);
+            SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4); parameterXCurrent.Value = iCurrent; myCommand.Parameters.Add(parameterXCurrent);
+            SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4); parameterXStatus.Value = iStatus; myCommand.Parameters.Add(parameterXStatus);
             myConnection.Open();
             myCommand.ExecuteNonQuery();
             int iRet = (int)parameterRV.Value;
@@ -737,9 +737,9 @@ namespace Com.Torvilio.Prescribe
             for (int i = 0; i < nind; i++) sind += "&nbsp;";
 
             sRet += "<P class=\"MsoNormal\"><span>" + sind + "<b>*PrescribeSummary: </b></span><a href=\"PBPrescribeSummary:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Name: </b>" + SuName + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Definition: </b>" + SuDefinition + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Adapt: </b>" + SuAdapt + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(SuName) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Definition: </b>" + System.Net.WebUtility.HtmlEncode(SuDefinition) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Adapt: </b>" + System.Net.WebUtility.HtmlEncode(SuAdapt) + "</span></P>";
             sRet += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>TotalNum: </b>" + SuTotalNum.ToString() + "</span></P>";
 
             if (aPrescribeExplanation != null)

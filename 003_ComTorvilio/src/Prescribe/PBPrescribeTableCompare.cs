@@ -105,12 +105,12 @@ namespace Com.Torvilio.Prescribe
                 aX = aX + "XCurrent='" + this.XCurrent.ToString() + "' ";
                 aX = aX + "XStatus='" + this.XStatus.ToString() + "' ";
             }
-            if (this.CoDrugName != null) aX = aX + "DrugName='" + this.CoDrugName + "' ";
-            if (this.CoComponent != null) aX = aX + "Component='" + this.CoComponent + "' ";
-            if (this.CoFunctionality != null) aX = aX + "Functionality='" + this.CoFunctionality + "' ";
-            if (this.CoMainCure != null) aX = aX + "MainCure='" + this.CoMainCure + "' ";
-            if (this.CoCause != null) aX = aX + "Cause='" + this.CoCause + "' ";
-            if (this.CoNote != null) aX = aX + "Note='" + this.CoNote + "' ";
+            if (this.CoDrugName != null) aX = aX + "DrugName='" + System.Security.SecurityElement.Escape(this.CoDrugName) + "' ";
+            if (this.CoComponent != null) aX = aX + "Component='" + System.Security.SecurityElement.Escape(this.CoComponent) + "' ";
+            if (this.CoFunctionality != null) aX = aX + "Functionality='" + System.Security.SecurityElement.Escape(this.CoFunctionality) + "' ";
+            if (this.CoMainCure != null) aX = aX + "MainCure='" + System.Security.SecurityElement.Escape(this.CoMainCure) + "' ";
+            if (this.CoCause != null) aX = aX + "Cause='" + System.Security.SecurityElement.Escape(this.CoCause) + "' ";
+            if (this.CoNote != null) aX = aX + "Note='" + System.Security.SecurityElement.Escape(this.CoNote) + "' ";
             aX = aX + "/>";
             aX = aX + "</PBPrescribeTableCompare> ";
 
@@ -220,15 +220,15 @@ namespace Com.Torvilio.Prescribe
             cmd.Parameters.Add(rValue);
             SqlParameter myC_IDX = new SqlParameter("@IDX",
                 System.Data.SqlDbType.Int, 4);
-            myC_IDX.Value = this.IDX;
+            myC_IDX.Value = iIDX;
             cmd.Parameters.Add(myC_IDX);
             SqlParameter myC_XCurrent = new SqlParameter("@XCurrent",
                 System.Data.SqlDbType.Int, 4);
-            myC_XCurrent.Value = this.XCurrent;
+            myC_XCurrent.Value = iCurrent;
             cmd.Parameters.Add(myC_XCurrent);
             SqlParameter myC_XStatus = new SqlParameter("@XStatus",
                 System.Data.SqlDbType.Int, 4);
-            myC_XStatus.Value = this.XStatus;
+            myC_XStatus.Value = iStatus;
             cmd.Parameters.Add(myC_XStatus);
 
             cn.Open();
@@ -242,7 +242,7 @@ namespace Com.Torvilio.Prescribe
         {
             string myQuery = "SELECT * from [PrescribeTableCompare] where XCurrent = 1 AND XParent_IDX=" +
                     iParent.ToString() + " AND DrugName = N'" + (sName ?? "").Replace("'", "''") +
-                    "' AND MainCure = '" + XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
+                    "' AND MainCure = N'" + XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
             PBPrescribeTableCompare aNew = new PBPrescribeTableCompare();
             aNew.GetDBbySql(connStr, myQuery, 0, -1);
             return aNew.IDX;
@@ -702,12 +702,12 @@ namespace Com.Torvilio.Prescribe
                 "<a href=\"PBPrescribeTableCompare:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
 
 
-            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>DrugName: </b>" + CoDrugName + "</span></P>";
-            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>Component: </b>" + CoComponent + "</span></P>";
-            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>Functionality: </b>" + CoFunctionality + "</span></P>";
-            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>MainCure: </b>" + CoMainCure + "</span></P>";
-            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>Cause: </b>" + CoCause + "</span></P>";
-            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>Note: </b>" + CoNote + "</span></P>";
+            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>DrugName: </b>" + System.Net.WebUtility.HtmlEncode(CoDrugName) + "</span></P>";
+            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>Component: </b>" + System.Net.WebUtility.HtmlEncode(CoComponent) + "</span></P>";
+            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>Functionality: </b>" + System.Net.WebUtility.HtmlEncode(CoFunctionality) + "</span></P>";
+            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>MainCure: </b>" + System.Net.WebUtility.HtmlEncode(CoMainCure) + "</span></P>";
+            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>Cause: </b>" + System.Net.WebUtility.HtmlEncode(CoCause) + "</span></P>";
+            aR = aR + "<P class=\"MsoNormal\"><span>" + spc + "&nbsp;&nbsp;<b>Note: </b>" + System.Net.WebUtility.HtmlEncode(CoNote) + "</span></P>";
             if (next != null) aR += next.ToHTML(nind);
             return aR;
         }

@@ -100,8 +100,8 @@ namespace Com.Torvilio.Prescribe
         str = str + "XCurrent=" + "'" + this.XCurrent.ToString() + "' ";
         str = str + "XStatus=" + "'" + this.XStatus.ToString() + "' ";
       }
-			if( this.TeTag != null ) str = str + "Tag=" + "'" + this.TeTag + "' ";
-			if( this.TeTeachSummary != null ) str = str + "TeachSummary=" + "'" + this.TeTeachSummary + "' ";
+			if( this.TeTag != null ) str = str + "Tag=" + "'" + System.Security.SecurityElement.Escape(this.TeTag) + "' ";
+			if( this.TeTeachSummary != null ) str = str + "TeachSummary=" + "'" + System.Security.SecurityElement.Escape(this.TeTeachSummary) + "' ";
 			str = str + "/>";
 			str = str + "</PBPrescribeTeach> ";
 			if( iOne == 0 && next != null ) str = str + " " + next.ToXML( iOne, "", iHead );
@@ -199,13 +199,13 @@ namespace Com.Torvilio.Prescribe
       parameterReturnValue.Direction = ParameterDirection.ReturnValue;
       acmd.Parameters.Add( parameterReturnValue );
       SqlParameter parameterIDX = new SqlParameter( "@IDX", SqlDbType.Int, 4 );
-      parameterIDX.Value = this.IDX;
+      parameterIDX.Value = iIDX;
       acmd.Parameters.Add( parameterIDX );  
       SqlParameter parameterXCurrent = new SqlParameter( "@XCurrent", SqlDbType.Int, 4 );
-      parameterXCurrent.Value = this.XCurrent;
+      parameterXCurrent.Value = iCurrent;
       acmd.Parameters.Add( parameterXCurrent );
       SqlParameter parameterXStatus = new SqlParameter( "@XStatus", SqlDbType.Int, 4 );
-      parameterXStatus.Value = this.XStatus;
+      parameterXStatus.Value = iStatus;
       acmd.Parameters.Add( parameterXStatus );
       aconn.Open();
       acmd.ExecuteNonQuery();
@@ -685,8 +685,8 @@ namespace Com.Torvilio.Prescribe
       string strp=""; 
       for( int ni = 0; ni < nind; ni++ ) strp += "&nbsp;";
 		  str = str + "<P class=\"MsoNormal\"><span>" + strp + "<b>*PrescribeTeach: </b></span><a href=\"PBPrescribeTeach:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
- 			str = str + "<P class=\"MsoNormal\"><span>"+strp+"&nbsp;&nbsp;<b>Tag: </b>"+TeTag+"</span></P>";
- 			str = str + "<P class=\"MsoNormal\"><span>"+strp+"&nbsp;&nbsp;<b>TeachSummary: </b>"+TeTeachSummary+"</span></P>";
+ 			str = str + "<P class=\"MsoNormal\"><span>"+strp+"&nbsp;&nbsp;<b>Tag: </b>"+System.Net.WebUtility.HtmlEncode(TeTag)+"</span></P>";
+ 			str = str + "<P class=\"MsoNormal\"><span>"+strp+"&nbsp;&nbsp;<b>TeachSummary: </b>"+System.Net.WebUtility.HtmlEncode(TeTeachSummary)+"</span></P>";
 			if( next != null ) str = str + next.ToHTML( nind );
 		  return( str );
 		}

@@ -108,19 +108,19 @@ namespace Com.Torvilio.Reason
 				ostr = ostr + "XStatus='" + XStatus + "' ";
 			}
 			if (Chapter != null)
-				ostr = ostr + "Chapter='" + Chapter + "' ";
+				ostr = ostr + "Chapter='" + System.Security.SecurityElement.Escape(Chapter) + "' ";
 			if (ChName != null)
-				ostr = ostr + "ChName='" + ChName + "' ";
+				ostr = ostr + "ChName='" + System.Security.SecurityElement.Escape(ChName) + "' ";
 			if (ChDefinition != null)
-				ostr = ostr + "ChDefinition='" + ChDefinition + "' ";
+				ostr = ostr + "ChDefinition='" + System.Security.SecurityElement.Escape(ChDefinition) + "' ";
 			if (ChDiagnose != null)
-				ostr = ostr + "ChDiagnose='" + ChDiagnose + "' ";
+				ostr = ostr + "ChDiagnose='" + System.Security.SecurityElement.Escape(ChDiagnose) + "' ";
 			if (ChCurrentStudy != null)
-				ostr = ostr + "ChCurrentStudy='" + ChCurrentStudy + "' ";
+				ostr = ostr + "ChCurrentStudy='" + System.Security.SecurityElement.Escape(ChCurrentStudy) + "' ";
 			if (ChPictureFile != null)
-				ostr = ostr + "ChPictureFile='" + ChPictureFile + "' ";
+				ostr = ostr + "ChPictureFile='" + System.Security.SecurityElement.Escape(ChPictureFile) + "' ";
 			if (ChVideoFile != null)
-				ostr = ostr + "ChVideoFile='" + ChVideoFile + "' ";
+				ostr = ostr + "ChVideoFile='" + System.Security.SecurityElement.Escape(ChVideoFile) + "' ";
 			ostr = ostr + "/>";
 			if(aDrugReasonDrug != null) ostr = ostr + aDrugReasonDrug.ToXML(iOne, "DrugReasonDrugList", iHead);
 			if(aDrugReasonPrescription != null) ostr = ostr + aDrugReasonPrescription.ToXML(iOne, "DrugReasonPrescriptionList", iHead);
@@ -277,13 +277,13 @@ namespace Com.Torvilio.Reason
 			par0.Direction = ParameterDirection.ReturnValue;
 			cmd.Parameters.Add(par0);
 			SqlParameter par1 = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			par1.Value = IDX;
+			par1.Value = iIDX;
 			cmd.Parameters.Add(par1);
 			SqlParameter par2 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			par2.Value = XCurrent;
+			par2.Value = iCurrent;
 			cmd.Parameters.Add(par2);
 			SqlParameter par3 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			par3.Value = XStatus;
+			par3.Value = iStatus;
 			cmd.Parameters.Add(par3);
 			conn.Open();
 			cmd.ExecuteNonQuery();
@@ -622,7 +622,7 @@ namespace Com.Torvilio.Reason
 			if (sFilter != null && sFilter != "")
 				sQuery = sQuery + sFilter + " AND DrugReasonChapter.XCurrent = 1";
 			else
-				sQuery += " WHERE DrugReasonChapter.XCurrent = 1";
+				sQuery += " AND DrugReasonChapter.XCurrent = 1";
 			GetDBHeadbySql(connStr, sQuery, cLevel, maxLevel);
 			return 1;
 		}	
@@ -841,7 +841,7 @@ namespace Com.Torvilio.Reason
 			String sQuery = "SELECT * from DrugReasonChapter where XCurrent = 1 AND XSource_IDX="
                             + iSource.ToString()
                             + ((iParent > 0) ? String.Format(" AND XParent_IDX=" + iParent.ToString()) : "")
-                            + " AND ChName = '" + (sValue ?? "").Replace("'", "''") + "'";
+                            + " AND ChName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 
 			GetDBbySql(connStr, sQuery, 0, -1);
 		}
@@ -964,13 +964,13 @@ namespace Com.Torvilio.Reason
 				oind = oind + "&nbsp;";
 			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "<b>*DrugReasonChapter: </b></span>"
 					+ "<a href=\"DGDrugReasonChapter:" + IDX + "\">" + IDX  + "</a></P>";
-			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>Chapter: </b>" + Chapter + "</span></P>";
-			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChName: </b>" + ChName + "</span></P>";
-			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChDefinition: </b>" + ChDefinition + "</span></P>";
-			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChDiagnose: </b>" + ChDiagnose + "</span></P>";
-			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChCurrentStudy: </b>" + ChCurrentStudy + "</span></P>";
-			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChPictureFile: </b>" + ChPictureFile + "</span></P>";
-			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChVideoFile: </b>" + ChVideoFile + "</span></P>";
+			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>Chapter: </b>" + System.Net.WebUtility.HtmlEncode(Chapter) + "</span></P>";
+			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChName: </b>" + System.Net.WebUtility.HtmlEncode(ChName) + "</span></P>";
+			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChDefinition: </b>" + System.Net.WebUtility.HtmlEncode(ChDefinition) + "</span></P>";
+			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChDiagnose: </b>" + System.Net.WebUtility.HtmlEncode(ChDiagnose) + "</span></P>";
+			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChCurrentStudy: </b>" + System.Net.WebUtility.HtmlEncode(ChCurrentStudy) + "</span></P>";
+			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(ChPictureFile) + "</span></P>";
+			ostr = ostr + "<P class=\"MsoNormal\"><span>" + oind + "&nbsp;&nbsp;<b>ChVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(ChVideoFile) + "</span></P>";
 			if (aDrugReasonDrug != null)
 			{
 				ostr = ostr + aDrugReasonDrug.ToHTML(nind + 2);

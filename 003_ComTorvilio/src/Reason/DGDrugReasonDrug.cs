@@ -112,12 +112,12 @@ namespace Com.Torvilio.Reason
 				s += "XCurrent='" + XCurrent.ToString() + "' ";
 				s += "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if (DgName != null) s += "DgName='" + DgName + "' ";
-			if (DgOrigin != null) s += "DgOrigin='" + DgOrigin + "' ";
-			if (DgChar != null) s += "DgChar='" + DgChar + "' ";
-			if (DgOrgan != null) s += "DgOrgan='" + DgOrgan + "' ";
-			if (DgPictureFile != null) s += "DgPictureFile='" + DgPictureFile + "' ";
-			if (DgVideoFile != null) s += "DgVideoFile='" + DgVideoFile + "' ";
+			if (DgName != null) s += "DgName='" + System.Security.SecurityElement.Escape(DgName) + "' ";
+			if (DgOrigin != null) s += "DgOrigin='" + System.Security.SecurityElement.Escape(DgOrigin) + "' ";
+			if (DgChar != null) s += "DgChar='" + System.Security.SecurityElement.Escape(DgChar) + "' ";
+			if (DgOrgan != null) s += "DgOrgan='" + System.Security.SecurityElement.Escape(DgOrgan) + "' ";
+			if (DgPictureFile != null) s += "DgPictureFile='" + System.Security.SecurityElement.Escape(DgPictureFile) + "' ";
+			if (DgVideoFile != null) s += "DgVideoFile='" + System.Security.SecurityElement.Escape(DgVideoFile) + "' ";
 
 			s += "/>";
 			if (aDrugReasonStudy != null) s += aDrugReasonStudy.ToXML(iOne, "DrugReasonStudyList", iHead);
@@ -241,13 +241,13 @@ namespace Com.Torvilio.Reason
 			myParm.Direction = ParameterDirection.ReturnValue;
 			mycom.Parameters.Add(myParm);
 			SqlParameter myIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			myIDX.Value = IDX;
+			myIDX.Value = iIDX;
 			mycom.Parameters.Add(myIDX);
 			SqlParameter myCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			myCurrent.Value = XCurrent;
+			myCurrent.Value = iCurrent;
 			mycom.Parameters.Add(myCurrent);
 			SqlParameter myStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			myStatus.Value = XStatus;
+			myStatus.Value = iStatus;
 			mycom.Parameters.Add(myStatus);
 
 			//connect to SQL server
@@ -566,7 +566,7 @@ namespace Com.Torvilio.Reason
 			if (sFilter != null && sFilter != "")
 				myQuery += sFilter + " AND DrugReasonDrug.XCurrent = 1";
 			else
-				myQuery += " WHERE DrugReasonDrug.XCurrent = 1";
+				myQuery += " AND DrugReasonDrug.XCurrent = 1";
 			GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 
 			return 1;
@@ -878,12 +878,12 @@ namespace Com.Torvilio.Reason
 			for (int j = 0; j < nind; j++) sInd += "&nbsp;";
 
 			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "<b>*DrugReasonDrug: </b></span><a href=\"DGDrugReasonDrug:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgName: </b>" + DgName + "</span></P>";
-			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgOrigin: </b>" + DgOrigin + "</span></P>";
-			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgChar: </b>" + DgChar + "</span></P>";
-			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgOrgan: </b>" + DgOrgan + "</span></P>";
-			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgPictureFile: </b>" + DgPictureFile + "</span></P>";
-			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgVideoFile: </b>" + DgVideoFile + "</span></P>";
+			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgName: </b>" + System.Net.WebUtility.HtmlEncode(DgName) + "</span></P>";
+			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgOrigin: </b>" + System.Net.WebUtility.HtmlEncode(DgOrigin) + "</span></P>";
+			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgChar: </b>" + System.Net.WebUtility.HtmlEncode(DgChar) + "</span></P>";
+			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgOrgan: </b>" + System.Net.WebUtility.HtmlEncode(DgOrgan) + "</span></P>";
+			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(DgPictureFile) + "</span></P>";
+			sInfo += "<P class=\"MsoNormal\"><span>" + sInd + "&nbsp;&nbsp;<b>DgVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(DgVideoFile) + "</span></P>";
 			if (aDrugReasonStudy != null)
 			{
 				sInfo += aDrugReasonStudy.ToHTML(nind + 2);

@@ -114,11 +114,11 @@ namespace Com.Torvilio.Reason
                 str = str + "XCurrent='" + this.XCurrent.ToString() + "' ";
                 str = str + "XStatus='" + this.XStatus.ToString() + "' ";
             }
-            if (this.PrName != null) str = str + "PrName='" + this.PrName + "' ";
-            if (this.PrOrigin != null) str = str + "PrOrigin='" + this.PrOrigin + "' ";
-            if (this.PrComponent != null) str = str + "PrComponent='" + this.PrComponent + "' ";
-            if (this.PrPictureFile != null) str = str + "PrPictureFile='" + this.PrPictureFile + "' ";
-            if (this.PrVideoFile != null) str = str + "PrVideoFile='" + this.PrVideoFile + "' ";
+            if (this.PrName != null) str = str + "PrName='" + System.Security.SecurityElement.Escape(this.PrName) + "' ";
+            if (this.PrOrigin != null) str = str + "PrOrigin='" + System.Security.SecurityElement.Escape(this.PrOrigin) + "' ";
+            if (this.PrComponent != null) str = str + "PrComponent='" + System.Security.SecurityElement.Escape(this.PrComponent) + "' ";
+            if (this.PrPictureFile != null) str = str + "PrPictureFile='" + System.Security.SecurityElement.Escape(this.PrPictureFile) + "' ";
+            if (this.PrVideoFile != null) str = str + "PrVideoFile='" + System.Security.SecurityElement.Escape(this.PrVideoFile) + "' ";
             str = str + "/>";
             str = str + "</DGDrugReasonPrescription> ";
             if (iOne == 0 && this.next != null) str = str + " " + this.next.ToXML(iOne, "", iHead);
@@ -223,14 +223,14 @@ namespace Com.Torvilio.Reason
             retVal.Direction = ParameterDirection.ReturnValue;
             tCmd.Parameters.Add(retVal);
             SqlParameter pIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            pIDX.Value = this.IDX;
+            pIDX.Value = iIDX;
             tCmd.Parameters.Add(pIDX);
             SqlParameter pXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            pXCurrent.Value = this.XCurrent;
+            pXCurrent.Value = iCurrent;
             tCmd.Parameters.Add(pXCurrent);
 
             SqlParameter pXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            pXStatus.Value = this.XStatus;
+            pXStatus.Value = iStatus;
             tCmd.Parameters.Add(pXStatus);
             tConn.Open();
             tCmd.ExecuteNonQuery();
@@ -241,7 +241,7 @@ namespace Com.Torvilio.Reason
         }
         public int FindByName(String connStr, String sName, String sOrigin, int iParent)
         {
-            String myQuery = "SELECT * from [DrugReasonPrescription] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND PrName = N'" + (sName ?? "").Replace("'", "''") + "' AND PrOrigin = '" + Helper.MakeGoodSqlValue(sOrigin) + "'";
+            String myQuery = "SELECT * from [DrugReasonPrescription] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND PrName = N'" + (sName ?? "").Replace("'", "''") + "' AND PrOrigin = N'" + Helper.MakeGoodSqlValue(sOrigin) + "'";
             DGDrugReasonPrescription DB = new DGDrugReasonPrescription();
             DB.GetDBbySql(connStr, myQuery, 0, -1);
             return DB.IDX;
@@ -476,7 +476,7 @@ namespace Com.Torvilio.Reason
             if (IsDistinct) myQuery = myQuery + " DISTINCT";
             if (nMax > 0) myQuery = myQuery + " TOP " + nMax.ToString();
             myQuery = myQuery + " DrugReasonPrescription.IDX,DrugReasonPrescription.XSource_IDX,DrugReasonPrescription.XParent_IDX,DrugReasonPrescription.XParent_TBL,DrugReasonPrescription.XParent_OBJ,DrugReasonPrescription.XCreateTime,DrugReasonPrescription.XTime,DrugReasonPrescription.XOwner,DrugReasonPrescription.XReadPrvg,DrugReasonPrescription.XWritePrvg,DrugReasonPrescription.XCurrent,DrugReasonPrescription.XStatus,DrugReasonPrescription.PrName from DrugReasonPrescription WHERE XCurrent = 1 ";
-            if (sFilter != null && sFilter != "") myQuery = myQuery + sFilter + " AND DrugReasonPrescription.XCurrent = 1"; else myQuery = myQuery + " WHERE DrugReasonPrescription.XCurrent = 1";
+            if (sFilter != null && sFilter != "") myQuery = myQuery + sFilter + " AND DrugReasonPrescription.XCurrent = 1"; else myQuery = myQuery + " AND DrugReasonPrescription.XCurrent = 1";
             this.GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -610,7 +610,7 @@ namespace Com.Torvilio.Reason
 
         public void FindByPrName(String connStr, String sValue, int iSource, System.Collections.ArrayList aList)
         {
-            String myQuery = "SELECT IDX from DrugReasonPrescription where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND PrName = '" + (sValue ?? "").Replace("'", "''") + "'";
+            String myQuery = "SELECT IDX from DrugReasonPrescription where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND PrName = N'" + (sValue ?? "").Replace("'", "''") + "'";
             SqlConnection sConn;
             sConn = new SqlConnection(connStr);
             SqlCommand cmd;
@@ -632,7 +632,7 @@ namespace Com.Torvilio.Reason
 
         public void FindByPrName(String connStr, String sValue, int iSource)
         {
-            String myQuery = "SELECT * from DrugReasonPrescription where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND PrName = '" + (sValue ?? "").Replace("'", "''") + "'";
+            String myQuery = "SELECT * from DrugReasonPrescription where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND PrName = N'" + (sValue ?? "").Replace("'", "''") + "'";
             this.GetDBbySql(connStr, myQuery, 0, -1);
         }
         public DGDrugReasonPrescription GetLast()
@@ -715,11 +715,11 @@ namespace Com.Torvilio.Reason
             String istr = "";
             for (int ind = 0; ind < nind; ind++) istr = istr + "&nbsp;";
             rstr = rstr + "<P class=\"MsoNormal\"><span>" + istr + "<b>*DrugReasonPrescription: </b></span><a href=\"DGDrugReasonPrescription:" + this.IDX.ToString() + "\">" + this.IDX.ToString() + "</a></P>";
-            rstr = rstr + "<P class=\"MsoNormal\"><span>" + istr + "&nbsp;&nbsp;<b>PrName: </b>" + this.PrName + "</span></P>";
-            rstr = rstr + "<P class=\"MsoNormal\"><span>" + istr + "&nbsp;&nbsp;<b>PrOrigin: </b>" + this.PrOrigin + "</span></P>";
-            rstr = rstr + "<P class=\"MsoNormal\"><span>" + istr + "&nbsp;&nbsp;<b>PrComponent: </b>" + this.PrComponent + "</span></P>";
-            rstr = rstr + "<P class=\"MsoNormal\"><span>" + istr + "&nbsp;&nbsp;<b>PrPictureFile: </b>" + this.PrPictureFile + "</span></P>";
-            rstr = rstr + "<P class=\"MsoNormal\"><span>" + istr + "&nbsp;&nbsp;<b>PrVideoFile: </b>" + this.PrVideoFile + "</span></P>";
+            rstr = rstr + "<P class=\"MsoNormal\"><span>" + istr + "&nbsp;&nbsp;<b>PrName: </b>" + System.Net.WebUtility.HtmlEncode(this.PrName) + "</span></P>";
+            rstr = rstr + "<P class=\"MsoNormal\"><span>" + istr + "&nbsp;&nbsp;<b>PrOrigin: </b>" + System.Net.WebUtility.HtmlEncode(this.PrOrigin) + "</span></P>";
+            rstr = rstr + "<P class=\"MsoNormal\"><span>" + istr + "&nbsp;&nbsp;<b>PrComponent: </b>" + System.Net.WebUtility.HtmlEncode(this.PrComponent) + "</span></P>";
+            rstr = rstr + "<P class=\"MsoNormal\"><span>" + istr + "&nbsp;&nbsp;<b>PrPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(this.PrPictureFile) + "</span></P>";
+            rstr = rstr + "<P class=\"MsoNormal\"><span>" + istr + "&nbsp;&nbsp;<b>PrVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(this.PrVideoFile) + "</span></P>";
             if (this.next != null) rstr = rstr + this.next.ToHTML(nind);
             return rstr;
         }

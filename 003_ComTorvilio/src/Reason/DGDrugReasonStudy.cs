@@ -113,12 +113,12 @@ public class DGDrugReasonStudy {
             aText = aText + "XStatus='" + XStatus.ToString() + "' ";
         }
 
-        if (StFrom != null) aText = aText + "StFrom='" + StFrom + "' ";
-        if (StFunction != null) aText = aText + "StFunction='" + StFunction + "' ";
-        if (StReport != null) aText = aText + "StReport='" + StReport + "' ";
-        if (StReaction != null) aText = aText + "StReaction='" + StReaction + "' ";
-        if (StPictureFile != null) aText = aText + "StPictureFile='" + StPictureFile + "' ";
-        if (StVideoFile != null) aText = aText + "StVideoFile='" + StVideoFile + "' ";
+        if (StFrom != null) aText = aText + "StFrom='" + System.Security.SecurityElement.Escape(StFrom) + "' ";
+        if (StFunction != null) aText = aText + "StFunction='" + System.Security.SecurityElement.Escape(StFunction) + "' ";
+        if (StReport != null) aText = aText + "StReport='" + System.Security.SecurityElement.Escape(StReport) + "' ";
+        if (StReaction != null) aText = aText + "StReaction='" + System.Security.SecurityElement.Escape(StReaction) + "' ";
+        if (StPictureFile != null) aText = aText + "StPictureFile='" + System.Security.SecurityElement.Escape(StPictureFile) + "' ";
+        if (StVideoFile != null) aText = aText + "StVideoFile='" + System.Security.SecurityElement.Escape(StVideoFile) + "' ";
         aText = aText + "/>";
 
         aText = aText + "</DGDrugReasonStudy> ";
@@ -272,14 +272,14 @@ public class DGDrugReasonStudy {
         cmd.Parameters.Add(oRetID);
 
         SqlParameter oIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-        oIDX.Value = this.IDX;
+        oIDX.Value = iIDX;
         cmd.Parameters.Add(oIDX);
         SqlParameter oPXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-        oPXCurrent.Value = this.XCurrent;
+        oPXCurrent.Value = iCurrent;
         cmd.Parameters.Add(oPXCurrent);
 
         SqlParameter oPXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-        oPXStatus.Value = this.XStatus;
+        oPXStatus.Value = iStatus;
         cmd.Parameters.Add(oPXStatus);
 
         Conn.Open();
@@ -295,7 +295,7 @@ public class DGDrugReasonStudy {
      * Functions: search
      */
     public int FindByName(string connStr, string stFunction,string stReport,int iParent){
-        string aQuery = "SELECT * from [DrugReasonStudy] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND StFunction = N'" +  (stFunction ?? "").Replace ("'", "''") + "' AND StReport = '" + Helper.MakeGoodSqlValue (stReport) +"'";
+        string aQuery = "SELECT * from [DrugReasonStudy] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND StFunction = N'" +  (stFunction ?? "").Replace ("'", "''") + "' AND StReport = N'" + Helper.MakeGoodSqlValue (stReport) +"'";
         DGDrugReasonStudy bp = new DGDrugReasonStudy ();
         bp.GetDBbySql (connStr, aQuery, 0, -1);
         return bp.IDX;
@@ -818,12 +818,12 @@ if (!oReader.IsDBNull(17)) pp.StVideoFile = oReader.GetString(17);
         "<span>" + indStr + "<b>*DrugReasonStudy: </b></span>" +
         "<a href=\"DGDrugReasonStudy:" + IDX.ToString () + "\">" + IDX.ToString () + "</a></P>";
 
-        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StFrom: </b>" + StFrom + "</span></P>";
-        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StFunction: </b>" + StFunction + "</span></P>";
-        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StReport: </b>" + StReport + "</span></P>";
-        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StReaction: </b>" + StReaction + "</span></P>";
-        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StPictureFile: </b>" + StPictureFile + "</span></P>";
-        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StVideoFile: </b>" + StVideoFile + "</span></P>";
+        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StFrom: </b>" + System.Net.WebUtility.HtmlEncode(StFrom) + "</span></P>";
+        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StFunction: </b>" + System.Net.WebUtility.HtmlEncode(StFunction) + "</span></P>";
+        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StReport: </b>" + System.Net.WebUtility.HtmlEncode(StReport) + "</span></P>";
+        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StReaction: </b>" + System.Net.WebUtility.HtmlEncode(StReaction) + "</span></P>";
+        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(StPictureFile) + "</span></P>";
+        rstr = rstr + "<P class=\"MsoNormal\"><span>" + indStr + "&nbsp;&nbsp;<b>StVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(StVideoFile) + "</span></P>";
         if (next != null) rstr += next.ToHTML(nind);
 
         return rstr;

@@ -94,12 +94,12 @@ namespace Com.Torvilio.Song
                 sPart += "XStatus='" + this.XStatus.ToString() + "' ";
             }
 
-            if (this.Chapter != null) sPart += "Chapter='" + this.Chapter + "' ";
-            if (this.ChName != null) sPart += "Name='" + this.ChName + "' ";
-            if (this.ChSong != null) sPart += "ChSong='" + this.ChSong + "' ";
-            if (this.ChExplain_Value != null) sPart += "ChExplain_Value='" + this.ChExplain_Value + "' ";
-            if (this.ChPictureFile != null) sPart += "PictureFile='" + this.ChPictureFile + "' ";
-            if (this.ChVideoFile != null) sPart += "VideoFile='" + this.ChVideoFile + "' ";
+            if (this.Chapter != null) sPart += "Chapter='" + System.Security.SecurityElement.Escape(this.Chapter) + "' ";
+            if (this.ChName != null) sPart += "Name='" + System.Security.SecurityElement.Escape(this.ChName) + "' ";
+            if (this.ChSong != null) sPart += "ChSong='" + System.Security.SecurityElement.Escape(this.ChSong) + "' ";
+            if (this.ChExplain_Value != null) sPart += "ChExplain_Value='" + System.Security.SecurityElement.Escape(this.ChExplain_Value) + "' ";
+            if (this.ChPictureFile != null) sPart += "PictureFile='" + System.Security.SecurityElement.Escape(this.ChPictureFile) + "' ";
+            if (this.ChVideoFile != null) sPart += "VideoFile='" + System.Security.SecurityElement.Escape(this.ChVideoFile) + "' ";
 
             sPart += "/>";
 
@@ -238,13 +238,13 @@ namespace Com.Torvilio.Song
             retP.Direction = ParameterDirection.ReturnValue;
             myCommand.Parameters.Add(retP);
             SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            paramIDX.Value = this.IDX;
+            paramIDX.Value = iIDX;
             myCommand.Parameters.Add(paramIDX);
             SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            paramXCurrent.Value = this.XCurrent;
+            paramXCurrent.Value = iCurrent;
             myCommand.Parameters.Add(paramXCurrent);
             SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            paramXStatus.Value = this.XStatus;
+            paramXStatus.Value = iStatus;
             myCommand.Parameters.Add(paramXStatus);
 
             myConnection.Open();
@@ -564,7 +564,7 @@ namespace Com.Torvilio.Song
             if (sFilter != null && sFilter != "")
                 myQuery += sFilter + " AND SongChapter.XCurrent = 1";
             else
-                myQuery += " WHERE SongChapter.XCurrent = 1";
+                myQuery += " AND SongChapter.XCurrent = 1";
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -740,7 +740,7 @@ namespace Com.Torvilio.Song
         {
             string command = "SELECT * from SongChapter where XCurrent = 1 AND XSource_IDX=" + iSource.ToString()
                              + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "")
-                             + " AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+                             + " AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, command, 0, -1);
         }
         public DGSongChapter GetLast()
@@ -854,12 +854,12 @@ namespace Com.Torvilio.Song
                 xIn += "&nbsp;";
             sPart += "<P class=\"MsoNormal\"><span>" + xIn + "<b>*SongChapter: </b></span>";
             sPart += "<a href=\"DGSongChapter:" + this.IDX.ToString() + "\">" + this.IDX.ToString() + "</a></P>";
-            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>Chapter: </b>" + this.Chapter + "</span></P>";
-            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>Name: </b>" + this.ChName + "</span></P>";
-            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>ChSong: </b>" + this.ChSong + "</span></P>";
-            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>ChExplain_Value: </b>" + this.ChExplain_Value + "</span></P>";
-            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>PictureFile: </b>" + this.ChPictureFile + "</span></P>";
-            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>VideoFile: </b>" + this.ChVideoFile + "</span></P>";
+            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>Chapter: </b>" + System.Net.WebUtility.HtmlEncode(this.Chapter) + "</span></P>";
+            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(this.ChName) + "</span></P>";
+            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>ChSong: </b>" + System.Net.WebUtility.HtmlEncode(this.ChSong) + "</span></P>";
+            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>ChExplain_Value: </b>" + System.Net.WebUtility.HtmlEncode(this.ChExplain_Value) + "</span></P>";
+            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(this.ChPictureFile) + "</span></P>";
+            sPart += "<P class=\"MsoNormal\"><span>" + xIn + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(this.ChVideoFile) + "</span></P>";
 
             if (this.aSongDrug != null)
             {

@@ -140,17 +140,17 @@ namespace Com.Torvilio.Song
                 sX = sX + "XStatus='" + XStatus.ToString() + "' "; // XMETA
             }
 
-            if (DgName != null) sX = sX + "SoName='" + DgName + "' ";
-            if (Song != null)sX = sX + "Song='" + Song + "' ";
-            if (Explain != null) sX = sX + "Explain='" + Explain + "' ";
-            if (UseAmount != null) sX = sX + "UseAmount='" + UseAmount + "' ";
-            if (UseMethod != null) sX = sX + "UseMethod='" + UseMethod + "' ";
-            if (Warning_Value != null) sX = sX + "Warning_Value='" + Warning_Value + "' ";
-            if (Pairing_Value != null) sX = sX + "Pairing_Value='" + Pairing_Value + "' ";
-            if (AssDrug_Value != null) sX = sX + "AssDrug_Value='" + AssDrug_Value + "' ";
-            if (DgNote_Value != null) sX = sX + "DgNote_Value='" + DgNote_Value + "' ";
-            if (SoPictureFile != null) sX = sX + "SoPictureFile='" + SoPictureFile + "' ";
-            if (SoVideoFile != null) sX = sX + "SoVideoFile='" + SoVideoFile + "' ";
+            if (DgName != null) sX = sX + "SoName='" + System.Security.SecurityElement.Escape(DgName) + "' ";
+            if (Song != null)sX = sX + "Song='" + System.Security.SecurityElement.Escape(Song) + "' ";
+            if (Explain != null) sX = sX + "Explain='" + System.Security.SecurityElement.Escape(Explain) + "' ";
+            if (UseAmount != null) sX = sX + "UseAmount='" + System.Security.SecurityElement.Escape(UseAmount) + "' ";
+            if (UseMethod != null) sX = sX + "UseMethod='" + System.Security.SecurityElement.Escape(UseMethod) + "' ";
+            if (Warning_Value != null) sX = sX + "Warning_Value='" + System.Security.SecurityElement.Escape(Warning_Value) + "' ";
+            if (Pairing_Value != null) sX = sX + "Pairing_Value='" + System.Security.SecurityElement.Escape(Pairing_Value) + "' ";
+            if (AssDrug_Value != null) sX = sX + "AssDrug_Value='" + System.Security.SecurityElement.Escape(AssDrug_Value) + "' ";
+            if (DgNote_Value != null) sX = sX + "DgNote_Value='" + System.Security.SecurityElement.Escape(DgNote_Value) + "' ";
+            if (SoPictureFile != null) sX = sX + "SoPictureFile='" + System.Security.SecurityElement.Escape(SoPictureFile) + "' ";
+            if (SoVideoFile != null) sX = sX + "SoVideoFile='" + System.Security.SecurityElement.Escape(SoVideoFile) + "' ";
 			 sX = sX + "/>";
 
            
@@ -359,15 +359,15 @@ namespace Com.Torvilio.Song
             myCommand.Parameters.Add(paramReturnValue);
 
             SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            paramIDX.Value = IDX;
+            paramIDX.Value = iIDX;
             myCommand.Parameters.Add(paramIDX);
 
             SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            paramXCurrent.Value = XCurrent;
+            paramXCurrent.Value = iCurrent;
             myCommand.Parameters.Add(paramXCurrent);
 
             SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            paramXStatus.Value = XStatus;
+            paramXStatus.Value = iStatus;
             myCommand.Parameters.Add(paramXStatus);
 
             myConnection.Open();
@@ -383,7 +383,7 @@ namespace Com.Torvilio.Song
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
             string Query4 = "SELECT * from [SongDrug] where XCurrent = 1 AND XParent_IDX="
-                            + iParent.ToString() + " AND Name = N'" + Helper.MakeGoodSqlValue(sName) + "' AND Song = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+                            + iParent.ToString() + " AND Name = N'" + Helper.MakeGoodSqlValue(sName) + "' AND Song = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
 
             DGSongDrug L = new DGSongDrug();
             L.GetDBbySql(connStr, Query4, 0, -1);
@@ -822,7 +822,7 @@ namespace Com.Torvilio.Song
             if (sFilter != null && sFilter != "")
                 Query1 = Query1 + sFilter + " AND SongDrug.XCurrent = 1";
             else
-                Query1 = Query1 + " WHERE SongDrug.XCurrent = 1";
+                Query1 = Query1 + " AND SongDrug.XCurrent = 1";
 
             GetDBHeadbySql(connStr, Query1, cLevel, maxLevel);
           
@@ -1038,7 +1038,7 @@ namespace Com.Torvilio.Song
         public void FindByName(string connStr, string sValue, int iSource, ArrayList aList)
         {
             string Query1 = "SELECT IDX from SongDrug where XCurrent = 1 AND XSource_IDX="
-                + iSource.ToString() + " AND Name = '" + Helper.MakeGoodSqlValue(sValue) + "'";
+                + iSource.ToString() + " AND Name = N'" + Helper.MakeGoodSqlValue(sValue) + "'";
 
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(Query1, myConnection);
@@ -1059,7 +1059,7 @@ namespace Com.Torvilio.Song
         public void FindByName(string connStr, string sValue, int iSource )
         {
             string Query1 = "SELECT * from SongDrug where XCurrent = 1 AND XSource_IDX="
-                + iSource.ToString() + " AND Name = '" + Helper.MakeGoodSqlValue(sValue) + "'";
+                + iSource.ToString() + " AND Name = N'" + Helper.MakeGoodSqlValue(sValue) + "'";
 
             GetDBbySql(connStr, Query1, 0, -1);
             
@@ -1179,17 +1179,17 @@ namespace Com.Torvilio.Song
                 sBlank = sBlank + "&nbsp;";
 
             retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "<b>*SongDrug: </b></span><a href=\"DGSongDrug:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>Name: </b>" + DgName + "</span></P>";
-            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>Song: </b>" + Song + "</span></P>";
-            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>Explain: </b>" + Explain + "</span></P>";
-            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>UseAmount: </b>" + UseAmount + "</span></P>";
-            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>UseMethod: </b>" + UseMethod + "</span></P>";
-            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>Warning_Value: </b>" + Warning_Value + "</span></P>";
-            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>Pairing_Value: </b>" + Pairing_Value + "</span></P>";
-            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>AssDrug_Value: </b>" + AssDrug_Value + "</span></P>";
-            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgNote_Value: </b>" + DgNote_Value + "</span></P>";
-            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>PictureFile: </b>" + SoPictureFile + "</span></P>";
-            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>VideoFile: </b>" + SoVideoFile + "</span></P>";
+            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(DgName) + "</span></P>";
+            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>Song: </b>" + System.Net.WebUtility.HtmlEncode(Song) + "</span></P>";
+            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>Explain: </b>" + System.Net.WebUtility.HtmlEncode(Explain) + "</span></P>";
+            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>UseAmount: </b>" + System.Net.WebUtility.HtmlEncode(UseAmount) + "</span></P>";
+            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>UseMethod: </b>" + System.Net.WebUtility.HtmlEncode(UseMethod) + "</span></P>";
+            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>Warning_Value: </b>" + System.Net.WebUtility.HtmlEncode(Warning_Value) + "</span></P>";
+            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>Pairing_Value: </b>" + System.Net.WebUtility.HtmlEncode(Pairing_Value) + "</span></P>";
+            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>AssDrug_Value: </b>" + System.Net.WebUtility.HtmlEncode(AssDrug_Value) + "</span></P>";
+            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>DgNote_Value: </b>" + System.Net.WebUtility.HtmlEncode(DgNote_Value) + "</span></P>";
+            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(SoPictureFile) + "</span></P>";
+            retStr = retStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(SoVideoFile) + "</span></P>";
 
             if (next != null)
                 retStr = retStr + next.ToHTML(nind);

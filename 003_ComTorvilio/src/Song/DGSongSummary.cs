@@ -113,13 +113,13 @@ namespace Com.Torvilio.Song
                 str = str + "XStatus='" + XStatus.ToString() + "' ";
             }
             if (SummarySong_From != null)
-                str = str + "SummarySong_From='" + SummarySong_From + "' ";
+                str = str + "SummarySong_From='" + System.Security.SecurityElement.Escape(SummarySong_From) + "' ";
             if (SummarySong_Value != null)
-                str = str + "SummarySong_Value='" + SummarySong_Value + "' ";
+                str = str + "SummarySong_Value='" + System.Security.SecurityElement.Escape(SummarySong_Value) + "' ";
             if (SummaryNote_From != null)
-                str = str + "SummaryNote_From='" + SummaryNote_From + "' ";
+                str = str + "SummaryNote_From='" + System.Security.SecurityElement.Escape(SummaryNote_From) + "' ";
             if (SummaryNote_Value != null)
-                str = str + "SummaryNote_Value='" + SummaryNote_Value + "' ";
+                str = str + "SummaryNote_Value='" + System.Security.SecurityElement.Escape(SummaryNote_Value) + "' ";
             str = str + "/>";
             str = str + "</DGSongSummary> ";
             if (iOne == 0 && next != null)
@@ -223,13 +223,13 @@ namespace Com.Torvilio.Song
             paraRet.Direction = ParameterDirection.ReturnValue;
             cmd.Parameters.Add(paraRet);
             SqlParameter para = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            para.Value = IDX;
+            para.Value = iIDX;
             cmd.Parameters.Add(para);
             SqlParameter para2 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            para2.Value = XCurrent;
+            para2.Value = iCurrent;
             cmd.Parameters.Add(para2);
             SqlParameter para3 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            para3.Value = XStatus;
+            para3.Value = iStatus;
             cmd.Parameters.Add(para3);
             conn1.Open();
             cmd.ExecuteNonQuery();
@@ -243,7 +243,7 @@ namespace Com.Torvilio.Song
         {
             string sqlStr = "SELECT * from [SongSummary] where XCurrent = 1 AND "
                     + "XParent_IDX=" + iParent.ToString() + " AND "
-                + "[SummarySong_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [SummarySong_Value] = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+                + "[SummarySong_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [SummarySong_Value] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
             DGSongSummary db = new DGSongSummary();
             db.GetDBbySql(connStr, sqlStr, 0, -1);
             return db.IDX;
@@ -703,10 +703,10 @@ namespace Com.Torvilio.Song
             string sBlank = "";
             for (int i = 0; i < nind; i++) sBlank = sBlank + "&nbsp;";
             aStr = aStr + "<P class=\"MsoNormal\"><span>" + sBlank + "<b>*SongSummary: </b></span>" + "<a href=\"DGSongSummary:" + IDX.ToString() + "\">" + IDX.ToString() + "</a>" + "</P>";
-            aStr = aStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>SummarySong_From: </b>" + SummarySong_From + "</span></P>";
-            aStr = aStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>SummarySong_Value: </b>" + SummarySong_Value + "</span></P>";
-            aStr = aStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>SummaryNote_From: </b>" + SummaryNote_From + "</span></P>";
-            aStr = aStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>SummaryNote_Value: </b>" + SummaryNote_Value + "</span></P>";
+            aStr = aStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>SummarySong_From: </b>" + System.Net.WebUtility.HtmlEncode(SummarySong_From) + "</span></P>";
+            aStr = aStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>SummarySong_Value: </b>" + System.Net.WebUtility.HtmlEncode(SummarySong_Value) + "</span></P>";
+            aStr = aStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>SummaryNote_From: </b>" + System.Net.WebUtility.HtmlEncode(SummaryNote_From) + "</span></P>";
+            aStr = aStr + "<P class=\"MsoNormal\"><span>" + sBlank + "&nbsp;&nbsp;<b>SummaryNote_Value: </b>" + System.Net.WebUtility.HtmlEncode(SummaryNote_Value) + "</span></P>";
             if (next != null)
                 aStr = aStr + next.ToHTML(nind);
             return aStr;

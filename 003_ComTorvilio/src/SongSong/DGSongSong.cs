@@ -84,8 +84,8 @@ namespace Com.Torvilio.SongSong
 				s += "XCurrent='" + XCurrent.ToString() + "' ";
 				s += "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if ( Name != null ) s += "Name='" + Name + "' ";
-			if ( Song_Value != null ) s += "Song_Value='" + Song_Value + "' ";
+			if ( Name != null ) s += "Name='" + System.Security.SecurityElement.Escape(Name) + "' ";
+			if ( Song_Value != null ) s += "Song_Value='" + System.Security.SecurityElement.Escape(Song_Value) + "' ";
 			s += "/>";
 			s +="</DGSongSong> ";
 			if ( iOne == 0 && next != null ) s += " " + next.ToXML(iOne, "", iHead);
@@ -174,11 +174,11 @@ namespace Com.Torvilio.SongSong
 
            
 			SqlParameter _IDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-			_IDX.Value = IDX; cmd.Parameters.Add(_IDX); 
+			_IDX.Value = iIDX; cmd.Parameters.Add(_IDX); 
 			SqlParameter _XCurrent = new System.Data.SqlClient.SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4); 
-			_XCurrent.Value = XCurrent; cmd.Parameters.Add(_XCurrent);
+			_XCurrent.Value = iCurrent; cmd.Parameters.Add(_XCurrent);
 			SqlParameter _XStatus = new System.Data.SqlClient.SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4); 
-			_XStatus.Value = XStatus; cmd.Parameters.Add(_XStatus);
+			_XStatus.Value = iStatus; cmd.Parameters.Add(_XStatus);
           
 			conn.Open();
 			cmd.ExecuteNonQuery();
@@ -189,7 +189,7 @@ namespace Com.Torvilio.SongSong
 
 		public int FindByName(string connStr, string sName, string sContent, int iParent) 
 		{
-			string myQuery = "SELECT * from [SongSong] where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Name = N'"+(sName ?? "").Replace("'", "''")+ "' AND Song_Value = '"+Helper.MakeGoodSqlValue(sContent)+"'";
+			string myQuery = "SELECT * from [SongSong] where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Name = N'"+(sName ?? "").Replace("'", "''")+ "' AND Song_Value = N'"+Helper.MakeGoodSqlValue(sContent)+"'";
 			DGSongSong dgx = new DGSongSong();
 			dgx.GetDBbySql(connStr, myQuery, 0, -1);
 			return dgx.IDX;
@@ -552,7 +552,7 @@ namespace Com.Torvilio.SongSong
 
 		public void FindByName(string connStr, string sValue, int iSource, ArrayList aList)
 		{
-			string myQuery = "SELECT IDX from SongSong where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND Name = '"+(sValue ?? "").Replace("'", "''")+"'";
+			string myQuery = "SELECT IDX from SongSong where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND Name = N'"+(sValue ?? "").Replace("'", "''")+"'";
 			SqlConnection conn = new SqlConnection(connStr);
 			SqlCommand cmd = new SqlCommand(myQuery, conn);
 			conn.Open();
@@ -567,7 +567,7 @@ namespace Com.Torvilio.SongSong
 
 		public void FindByName(string connStr, string sValue, int iSource)
 		{
-			string myQuery = "SELECT * from SongSong where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND Name = '"+(sValue ?? "").Replace("'", "''")+"'";
+			string myQuery = "SELECT * from SongSong where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND Name = N'"+(sValue ?? "").Replace("'", "''")+"'";
 			GetDBbySql(connStr, myQuery, 0, -1);
 			return;
 		}
@@ -653,8 +653,8 @@ namespace Com.Torvilio.SongSong
 			for (int i=0; i<nind; i++) rs += "&nbsp;";
 			s += "<P class=\"MsoNormal\"><span>" + rs + "<b>*SongSong: </b></span>";
 			s += "<a href=\"DGSongSong:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			s += "<P class=\"MsoNormal\"><span>" + rs + "&nbsp;&nbsp;<b>Name: </b>" + Name + "</span></P>";
-			s += "<P class=\"MsoNormal\"><span>" + rs + "&nbsp;&nbsp;<b>Song_Value: </b>" + Song_Value + "</span></P>";
+			s += "<P class=\"MsoNormal\"><span>" + rs + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(Name) + "</span></P>";
+			s += "<P class=\"MsoNormal\"><span>" + rs + "&nbsp;&nbsp;<b>Song_Value: </b>" + System.Net.WebUtility.HtmlEncode(Song_Value) + "</span></P>";
 			if ( next != null ) s += next.ToHTML(nind);
 			return s;
 		}

@@ -105,10 +105,10 @@ namespace Com.Torvilio.Usage {
         	    myString += "XStatus='"+XStatus.ToString()+"' ";
 			}
 
-            if ( CaName != null ) myString += "Name='"+CaName+"' ";
-            if ( CaseContent != null ) myString += "CaseContent='"+CaseContent+"' ";
-            if ( CaPictureFile != null ) myString += "PictureFile='"+CaPictureFile+"' ";
-            if ( CaVideoFile != null ) myString += "VideoFile='"+CaVideoFile+"' ";
+            if ( CaName != null ) myString += "Name='"+System.Security.SecurityElement.Escape(CaName)+"' ";
+            if ( CaseContent != null ) myString += "CaseContent='"+System.Security.SecurityElement.Escape(CaseContent)+"' ";
+            if ( CaPictureFile != null ) myString += "PictureFile='"+System.Security.SecurityElement.Escape(CaPictureFile)+"' ";
+            if ( CaVideoFile != null ) myString += "VideoFile='"+System.Security.SecurityElement.Escape(CaVideoFile)+"' ";
             myString += "/>";
 
             myString += "</DGDrugUsageCase> ";
@@ -255,7 +255,7 @@ namespace Com.Torvilio.Usage {
 			string myQuery = "SELECT * from [DrugUsageCase] where XCurrent = 1"
                     + " AND XParent_IDX="+iParent.ToString()
 					+" AND Name = N'"+(sName ?? "").Replace("'", "''")+"'"
-                    +" AND CaseContent = '"+Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent)+"'";
+                    +" AND CaseContent = N'"+Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent)+"'";
 
             DGDrugUsageCase bp = new DGDrugUsageCase();
 
@@ -680,7 +680,7 @@ namespace Com.Torvilio.Usage {
         #region Find
         public void FindByName(string connStr, string sValue, ArrayList aList)
         {
-            string myQuery = "SELECT IDX from DrugUsageCase where XCurrent = 1 AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+            string myQuery = "SELECT IDX from DrugUsageCase where XCurrent = 1 AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
             myConnection.Open();
@@ -694,7 +694,7 @@ namespace Com.Torvilio.Usage {
         }
         public void FindByName(string connStr, string sValue)
         {
-            string myQuery = "SELECT * from DrugUsageCase where XCurrent = 1 AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+            string myQuery = "SELECT * from DrugUsageCase where XCurrent = 1 AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, myQuery, 0, -1);
         }
         #endregion
@@ -784,10 +784,10 @@ namespace Com.Torvilio.Usage {
             string nindString = "";
             for (int i = 0; i < nind; i++) nindString += "&nbsp;";
             myString += "<P class=\"MsoNormal\"><span>"+nindString+"<b>*DrugUsageCase: </b></span><a href=\"DGDrugUsageCase:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            myString += "<P class=\"MsoNormal\"><span>"+nindString+"&nbsp;&nbsp;<b>Name: </b>" + CaName + "</span></P>";
-            myString += "<P class=\"MsoNormal\"><span>"+nindString+"&nbsp;&nbsp;<b>CaseContent: </b>" + CaseContent + "</span></P>";
-            myString += "<P class=\"MsoNormal\"><span>"+nindString+"&nbsp;&nbsp;<b>PictureFile: </b>" + CaPictureFile + "</span></P>";
-            myString += "<P class=\"MsoNormal\"><span>"+nindString+"&nbsp;&nbsp;<b>VideoFile: </b>" + CaVideoFile + "</span></P>";
+            myString += "<P class=\"MsoNormal\"><span>"+nindString+"&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(CaName) + "</span></P>";
+            myString += "<P class=\"MsoNormal\"><span>"+nindString+"&nbsp;&nbsp;<b>CaseContent: </b>" + System.Net.WebUtility.HtmlEncode(CaseContent) + "</span></P>";
+            myString += "<P class=\"MsoNormal\"><span>"+nindString+"&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CaPictureFile) + "</span></P>";
+            myString += "<P class=\"MsoNormal\"><span>"+nindString+"&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CaVideoFile) + "</span></P>";
 
             if (next != null) myString += next.ToHTML(nind);
             return myString;

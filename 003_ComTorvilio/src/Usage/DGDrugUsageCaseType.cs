@@ -108,9 +108,9 @@ namespace Com.Torvilio.Usage
 				strXML = strXML + "XCurrent='" + XCurrent.ToString() + "' ";
 				strXML = strXML + "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if(CtName != null) strXML = strXML + "Name='" + CtName + "' ";
-			if(CtPictureFile != null) strXML = strXML + "PictureFile='" + CtPictureFile + "' ";
-			if(CtVideoFile != null) strXML = strXML + "VideoFile='" + CtVideoFile + "' ";
+			if(CtName != null) strXML = strXML + "Name='" + System.Security.SecurityElement.Escape(CtName) + "' ";
+			if(CtPictureFile != null) strXML = strXML + "PictureFile='" + System.Security.SecurityElement.Escape(CtPictureFile) + "' ";
+			if(CtVideoFile != null) strXML = strXML + "VideoFile='" + System.Security.SecurityElement.Escape(CtVideoFile) + "' ";
 			strXML = strXML + "/>";
 			if(aDrugUsageCase != null) strXML = strXML + aDrugUsageCase.ToXML(iOne, "DrugUsageCaseList", iHead); 
 			strXML = strXML + "</DGDrugUsageCaseType> ";
@@ -241,13 +241,13 @@ namespace Com.Torvilio.Usage
 
 			// Prepare parameters
 			SqlParameter pIDX = new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-			pIDX.Value = IDX;
+			pIDX.Value = iIDX;
 			sqlCmd.Parameters.Add(pIDX);
 			SqlParameter pXCurrent = new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-			pXCurrent.Value = XCurrent;
+			pXCurrent.Value = iCurrent;
 			sqlCmd.Parameters.Add(pXCurrent);
 			SqlParameter pXStatus = new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-			pXStatus.Value = XStatus;
+			pXStatus.Value = iStatus;
 			sqlCmd.Parameters.Add(pXStatus);
 
 			// Open database connection (Retrieve)
@@ -538,7 +538,7 @@ namespace Com.Torvilio.Usage
 			if(nMax>0) myQuery+=" TOP " + nMax.ToString();
 			myQuery+=" " + GetDBHeadFields() + " from DrugUsageCaseType WHERE XCurrent = 1 ";
 			if(sFilter != null && sFilter != "") myQuery = myQuery + sFilter + " AND DrugUsageCaseType.XCurrent = 1";
-			else myQuery+=" WHERE DrugUsageCaseType.XCurrent = 1";
+			else myQuery+=" AND DrugUsageCaseType.XCurrent = 1";
 			GetDBHeadbySql(connStr, myQuery, cLevel,maxLevel);
 			 return 1;
 		}
@@ -790,9 +790,9 @@ namespace Com.Torvilio.Usage
 			string cind = "";
 			for( int i=0; i<nind; i++) cind = cind + "&nbsp;";
 			strOutput = strOutput + "<P class=\"MsoNormal\"><span>" + cind + "<b>*DrugUsageCaseType: </b></span><a href=\"DGDrugUsageCaseType:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			strOutput = strOutput + "<P class=\"MsoNormal\"><span>" + cind + "&nbsp;&nbsp;<b>Name: </b>" + CtName + "</span></P>";
-			strOutput = strOutput + "<P class=\"MsoNormal\"><span>" + cind + "&nbsp;&nbsp;<b>PictureFile: </b>" + CtPictureFile + "</span></P>";
-			strOutput = strOutput + "<P class=\"MsoNormal\"><span>" + cind + "&nbsp;&nbsp;<b>VideoFile: </b>" + CtVideoFile + "</span></P>";
+			strOutput = strOutput + "<P class=\"MsoNormal\"><span>" + cind + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(CtName) + "</span></P>";
+			strOutput = strOutput + "<P class=\"MsoNormal\"><span>" + cind + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(CtPictureFile) + "</span></P>";
+			strOutput = strOutput + "<P class=\"MsoNormal\"><span>" + cind + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(CtVideoFile) + "</span></P>";
 			
 			if(aDrugUsageCase != null) 
 			{

@@ -94,11 +94,11 @@ namespace Com.Torvilio.Usage
                 s += "XCurrent='" + this.XCurrent.ToString() + "' ";
                 s += "XStatus='" + this.XStatus.ToString() + "' ";
             }
-            if (this.Chapter != null) s += "Chapter='" + this.Chapter + "' ";
-            if (this.ChName != null) s += "Name='" + this.ChName + "' ";
-            if (this.ChapterContent != null) s += "ChapterContent='" + this.ChapterContent + "' ";
-            if (this.ChPictureFile != null) s += "PictureFile='" + this.ChPictureFile + "' ";
-            if (this.ChVideoFile != null) s += "VideoFile='" + this.ChVideoFile + "' ";
+            if (this.Chapter != null) s += "Chapter='" + System.Security.SecurityElement.Escape(this.Chapter) + "' ";
+            if (this.ChName != null) s += "Name='" + System.Security.SecurityElement.Escape(this.ChName) + "' ";
+            if (this.ChapterContent != null) s += "ChapterContent='" + System.Security.SecurityElement.Escape(this.ChapterContent) + "' ";
+            if (this.ChPictureFile != null) s += "PictureFile='" + System.Security.SecurityElement.Escape(this.ChPictureFile) + "' ";
+            if (this.ChVideoFile != null) s += "VideoFile='" + System.Security.SecurityElement.Escape(this.ChVideoFile) + "' ";
             s += "/>";
             if (this.aDrugUsageSection != null)
             {
@@ -218,13 +218,13 @@ namespace Com.Torvilio.Usage
             myParm1.Direction = ParameterDirection.ReturnValue;
             myCommand.Parameters.Add(myParm1);
             SqlParameter myParm2 = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            myParm2.Value = this.IDX;
+            myParm2.Value = iIDX;
             myCommand.Parameters.Add(myParm2);
             SqlParameter myParm3 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            myParm3.Value = this.XCurrent;
+            myParm3.Value = iCurrent;
             myCommand.Parameters.Add(myParm3);
             SqlParameter myParm4 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            myParm4.Value = this.XStatus;
+            myParm4.Value = iStatus;
             myCommand.Parameters.Add(myParm4);
             myConnection.Open();
             myCommand.ExecuteNonQuery();
@@ -492,7 +492,7 @@ else myQuery += " WHERE DrugUsageChapter.XCurrent = 1";
             myQuery += " DrugUsageChapter.IDX,DrugUsageChapter.XSource_IDX,DrugUsageChapter.XParent_IDX,DrugUsageChapter.XParent_TBL,DrugUsageChapter.XParent_OBJ,DrugUsageChapter.XCreateTime,DrugUsageChapter.XTime,DrugUsageChapter.XOwner,DrugUsageChapter.XReadPrvg,DrugUsageChapter.XWritePrvg,DrugUsageChapter.XCurrent,DrugUsageChapter.XStatus,DrugUsageChapter.Name " +
                 "from DrugUsageChapter WHERE XCurrent = 1 ";
             if (sFilter != null && sFilter != "")
-                myQuery += sFilter + " AND DrugUsageChapter.XCurrent = 1"; else myQuery += " WHERE DrugUsageChapter.XCurrent = 1";
+                myQuery += sFilter + " AND DrugUsageChapter.XCurrent = 1"; else myQuery += " AND DrugUsageChapter.XCurrent = 1";
             GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
             return 1;
         }
@@ -769,11 +769,11 @@ this.GetDBbySql(connStr, myQuery, 0, -1);
             string s1 = "";
             for (int i = 0; i < nind; i++) s1 += "&nbsp;";
             s += "<P class=\"MsoNormal\"><span>" + s1 + "<b>*DrugUsageChapter: </b></span><a href=\"DGDrugUsageChapter:" + this.IDX.ToString() + "\">" + this.IDX.ToString() + "</a></P>";
-            s += "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>Chapter: </b>" + this.Chapter + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>Name: </b>" + this.ChName + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>ChapterContent: </b>" + this.ChapterContent + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>PictureFile: </b>" + this.ChPictureFile + "</span></P>";
-            s += "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>VideoFile: </b>" + this.ChVideoFile + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>Chapter: </b>" + System.Net.WebUtility.HtmlEncode(this.Chapter) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(this.ChName) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>ChapterContent: </b>" + System.Net.WebUtility.HtmlEncode(this.ChapterContent) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(this.ChPictureFile) + "</span></P>";
+            s += "<P class=\"MsoNormal\"><span>" + s1 + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(this.ChVideoFile) + "</span></P>";
             if (this.aDrugUsageSection != null)
             {
                 s += this.aDrugUsageSection.ToHTML(nind + 2);

@@ -133,12 +133,12 @@ namespace Com.Torvilio.Usage
                 aStr += "XCurrent='" + XCurrent.ToString() + "' ";
                 aStr += "XStatus='" + XStatus.ToString() + "' ";
             }
-            if (ClTag != null) aStr += "Tag='" + ClTag + "' ";
-            if (ClName != null) aStr += "Name='" + ClName + "' ";
-            if (DrugList != null) aStr += "DrugList='" + DrugList + "' ";
-            if (ClassContent != null) aStr += "ClassContent='" + ClassContent + "' ";
-            if (ClPictureFile != null) aStr += "PictureFile='" + ClPictureFile + "' ";
-            if (ClVideoFile != null) aStr += "VideoFile='" + ClVideoFile + "' ";
+            if (ClTag != null) aStr += "Tag='" + System.Security.SecurityElement.Escape(ClTag) + "' ";
+            if (ClName != null) aStr += "Name='" + System.Security.SecurityElement.Escape(ClName) + "' ";
+            if (DrugList != null) aStr += "DrugList='" + System.Security.SecurityElement.Escape(DrugList) + "' ";
+            if (ClassContent != null) aStr += "ClassContent='" + System.Security.SecurityElement.Escape(ClassContent) + "' ";
+            if (ClPictureFile != null) aStr += "PictureFile='" + System.Security.SecurityElement.Escape(ClPictureFile) + "' ";
+            if (ClVideoFile != null) aStr += "VideoFile='" + System.Security.SecurityElement.Escape(ClVideoFile) + "' ";
 
             aStr += "/>";
 
@@ -267,13 +267,13 @@ namespace Com.Torvilio.Usage
             myCommand.Parameters.Add(parameter);
 
             SqlParameter par_IDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            par_IDX.Value = IDX;
+            par_IDX.Value = iIDX;
             myCommand.Parameters.Add(par_IDX);
             SqlParameter par_XCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            par_XCurrent.Value = XCurrent;
+            par_XCurrent.Value = iCurrent;
             myCommand.Parameters.Add(par_XCurrent);
             SqlParameter par_XStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            par_XStatus.Value = XStatus;
+            par_XStatus.Value = iStatus;
             myCommand.Parameters.Add(par_XStatus);
 
             myConnection.Open();
@@ -778,7 +778,7 @@ namespace Com.Torvilio.Usage
 
         public void FindByName(string connStr, string sValue, int iSource, int iParent)
         {
-           string aStr = "SELECT * from DrugUsageClass where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + ((iParent > 0) ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+           string aStr = "SELECT * from DrugUsageClass where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + ((iParent > 0) ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
            GetDBbySql(connStr, aStr, 0, -1); 
            
         }
@@ -905,12 +905,12 @@ namespace Com.Torvilio.Usage
             for (int i = 0; i < nind; i++) pd += "&nbsp;";
 
             outStr += "<P class=\"MsoNormal\"><span>" + pd + "<b>*DrugUsageClass: </b></span><a href=\"DGDrugUsageClass:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>Tag: </b>" + ClTag + "</span></P>";
-            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>Name: </b>" + ClName + "</span></P>";
-            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>DrugList: </b>" + DrugList + "</span></P>";
-            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>ClassContent: </b>" + ClassContent + "</span></P>";
-            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>PictureFile: </b>" + ClPictureFile + "</span></P>";
-            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>VideoFile: </b>" + ClVideoFile + "</span></P>";
+            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>Tag: </b>" + System.Net.WebUtility.HtmlEncode(ClTag) + "</span></P>";
+            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(ClName) + "</span></P>";
+            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>DrugList: </b>" + System.Net.WebUtility.HtmlEncode(DrugList) + "</span></P>";
+            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>ClassContent: </b>" + System.Net.WebUtility.HtmlEncode(ClassContent) + "</span></P>";
+            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(ClPictureFile) + "</span></P>";
+            outStr += "<P class=\"MsoNormal\"><span>" + pd + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(ClVideoFile) + "</span></P>";
 
             if (aDrugUsageDrug != null)
             {

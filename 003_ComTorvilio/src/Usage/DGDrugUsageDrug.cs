@@ -118,17 +118,17 @@ namespace Com.Torvilio.Usage
 				retStr += "XCurrent='" + XCurrent.ToString() + "' ";
 				retStr += "XStatus='" + XStatus.ToString() + "' ";
 			}
-			if (DgName != null) retStr += "DgName='" + DgName + "' ";
-			if (DgChar != null) retStr += "DgChar='" + DgChar + "' ";
-			if (DgOrgan != null) retStr += "DgOrgan='" + DgOrgan + "' ";
-			if (DgWork != null) retStr += "DgWork='" + DgWork + "' ";
-			if (DgUseAmount != null) retStr += "DgUseAmount='" + DgUseAmount + "' ";
-			if (DgUseWarning != null) retStr += "DgUseWarning='" + DgUseWarning + "' ";
-			if (DgUseExperience != null) retStr += "DgUseExperience='" + DgUseExperience + "' ";
-			if (DgUseAlias != null) retStr += "DgUseAlias='" + DgUseAlias + "' ";
-			if (DgOldBook != null) retStr += "DgOldBook='" + DgOldBook + "' ";
-			if (DgPictureFile != null) retStr += "DgPictureFile='" + DgPictureFile + "' ";
-			if (DgVideoFile != null) retStr += "DgVideoFile='" + DgVideoFile + "' ";
+			if (DgName != null) retStr += "DgName='" + System.Security.SecurityElement.Escape(DgName) + "' ";
+			if (DgChar != null) retStr += "DgChar='" + System.Security.SecurityElement.Escape(DgChar) + "' ";
+			if (DgOrgan != null) retStr += "DgOrgan='" + System.Security.SecurityElement.Escape(DgOrgan) + "' ";
+			if (DgWork != null) retStr += "DgWork='" + System.Security.SecurityElement.Escape(DgWork) + "' ";
+			if (DgUseAmount != null) retStr += "DgUseAmount='" + System.Security.SecurityElement.Escape(DgUseAmount) + "' ";
+			if (DgUseWarning != null) retStr += "DgUseWarning='" + System.Security.SecurityElement.Escape(DgUseWarning) + "' ";
+			if (DgUseExperience != null) retStr += "DgUseExperience='" + System.Security.SecurityElement.Escape(DgUseExperience) + "' ";
+			if (DgUseAlias != null) retStr += "DgUseAlias='" + System.Security.SecurityElement.Escape(DgUseAlias) + "' ";
+			if (DgOldBook != null) retStr += "DgOldBook='" + System.Security.SecurityElement.Escape(DgOldBook) + "' ";
+			if (DgPictureFile != null) retStr += "DgPictureFile='" + System.Security.SecurityElement.Escape(DgPictureFile) + "' ";
+			if (DgVideoFile != null) retStr += "DgVideoFile='" + System.Security.SecurityElement.Escape(DgVideoFile) + "' ";
 			retStr += "/>";
 			retStr += "</DGDrugUsageDrug> ";
 			if ((iOne == 0) && (next != null)) retStr += " " + next.ToXML(iOne, "", iHead);
@@ -284,7 +284,7 @@ namespace Com.Torvilio.Usage
 		public int FindByName(string connStr, string sName, string sContent, int iParent)
 		{
 			string myQuery = "SELECT * from DrugUsageDrug where XCurrent = 1 AND XParent_IDX=" + iParent.ToString()
-				+ " AND DgName = N'" + (sName ?? "").Replace("'", "''") + "'" + " AND DgChar = '" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
+				+ " AND DgName = N'" + (sName ?? "").Replace("'", "''") + "'" + " AND DgChar = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
 
 			DGDrugUsageDrug LStemp = new DGDrugUsageDrug();
 			LStemp.GetDBbySql(connStr, myQuery, 0, -1);
@@ -742,7 +742,7 @@ namespace Com.Torvilio.Usage
 
 		public void FindByDgName(string connStr, string sValue, System.Collections.ArrayList aList)
 		{
-			string myQuery = "SELECT IDX from DrugUsageDrug where XCurrent = 1 AND DgName = '" + (sValue ?? "").Replace("'", "''") + "'";
+			string myQuery = "SELECT IDX from DrugUsageDrug where XCurrent = 1 AND DgName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 
 			SqlConnection myConnection = new SqlConnection(connStr);
 			SqlCommand _myC = new SqlCommand(myQuery, myConnection);
@@ -758,7 +758,7 @@ namespace Com.Torvilio.Usage
 
 		public void FindByDgName(string connStr, string sValue)
 		{
-			string myQuery = "SELECT * from DrugUsageDrug where XCurrent = 1 AND DgName = '" + (sValue ?? "").Replace("'", "''") + "'";
+			string myQuery = "SELECT * from DrugUsageDrug where XCurrent = 1 AND DgName = N'" + (sValue ?? "").Replace("'", "''") + "'";
 
 			GetDBbySql(connStr, myQuery, 0, -1);
 		}
@@ -865,17 +865,17 @@ namespace Com.Torvilio.Usage
 			string aStr = "";
 			for (int i = 0; i < nind; i++) aStr += "&nbsp;";
 			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "<b>*DrugUsageDrug: </b></span>" + "<a href=\"DGDrugUsageDrug:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgName: </b>" + DgName + "</span></P>";
-			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgChar: </b>" + DgChar + "</span></P>";
-			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgOrgan: </b>" + DgOrgan + "</span></P>";
-			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgWork: </b>" + DgWork + "</span></P>";
-			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgUseAmount: </b>" + DgUseAmount + "</span></P>";
-			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgUseWarning: </b>" + DgUseWarning + "</span></P>";
-			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgUseExperience: </b>" + DgUseExperience + "</span></P>";
-			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgUseAlias: </b>" + DgUseAlias + "</span></P>";
-			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgOldBook: </b>" + DgOldBook + "</span></P>";
-			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgPictureFile: </b>" + DgPictureFile + "</span></P>";
-			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgVideoFile: </b>" + DgVideoFile + "</span></P>";
+			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgName: </b>" + System.Net.WebUtility.HtmlEncode(DgName) + "</span></P>";
+			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgChar: </b>" + System.Net.WebUtility.HtmlEncode(DgChar) + "</span></P>";
+			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgOrgan: </b>" + System.Net.WebUtility.HtmlEncode(DgOrgan) + "</span></P>";
+			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgWork: </b>" + System.Net.WebUtility.HtmlEncode(DgWork) + "</span></P>";
+			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgUseAmount: </b>" + System.Net.WebUtility.HtmlEncode(DgUseAmount) + "</span></P>";
+			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgUseWarning: </b>" + System.Net.WebUtility.HtmlEncode(DgUseWarning) + "</span></P>";
+			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgUseExperience: </b>" + System.Net.WebUtility.HtmlEncode(DgUseExperience) + "</span></P>";
+			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgUseAlias: </b>" + System.Net.WebUtility.HtmlEncode(DgUseAlias) + "</span></P>";
+			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgOldBook: </b>" + System.Net.WebUtility.HtmlEncode(DgOldBook) + "</span></P>";
+			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(DgPictureFile) + "</span></P>";
+			retStr += "<P class=\"MsoNormal\"><span>" + aStr + "&nbsp;&nbsp;<b>DgVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(DgVideoFile) + "</span></P>";
 			if (next != null) retStr += next.ToHTML(nind);
 			return retStr;
 		}

@@ -94,10 +94,10 @@ sEle = sEle + "XWritePrvg='" + XWritePrvg.ToString () + "' ";
 sEle = sEle + "XCurrent='" + XCurrent.ToString () + "' ";
 sEle = sEle + "XStatus='" + XStatus.ToString () + "' ";
 }
-if (PrName != null) sEle = sEle + "Name='" + PrName + "' ";
-if (PrescripContent != null) sEle = sEle + "PrescripContent='" + PrescripContent + "' ";
-if (PrPictureFile != null) sEle = sEle + "PictureFile='" + PrPictureFile + "' ";
-if (PrVideoFile != null) sEle = sEle + "VideoFile='" + PrVideoFile + "' ";
+if (PrName != null) sEle = sEle + "Name='" + System.Security.SecurityElement.Escape(PrName) + "' ";
+if (PrescripContent != null) sEle = sEle + "PrescripContent='" + System.Security.SecurityElement.Escape(PrescripContent) + "' ";
+if (PrPictureFile != null) sEle = sEle + "PictureFile='" + System.Security.SecurityElement.Escape(PrPictureFile) + "' ";
+if (PrVideoFile != null) sEle = sEle + "VideoFile='" + System.Security.SecurityElement.Escape(PrVideoFile) + "' ";
 sEle = sEle + "/>";
 sEle = sEle + "</DGDrugUsagePrescrip> ";
 
@@ -200,11 +200,11 @@ public int CopyDB (string connStr, int iIDX, int iCurrent, int iStatus) {
 		prm.Direction = System.Data.ParameterDirection.ReturnValue;
 		cmd.Parameters.Add (prm);
 		cmd.Parameters.Add (new SqlParameter ("@IDX", System.Data.SqlDbType.Int, 4));
-		cmd.Parameters ["@IDX"].Value = IDX;
+		cmd.Parameters ["@IDX"].Value = iIDX;
 		cmd.Parameters.Add (new SqlParameter ("@XCurrent", System.Data.SqlDbType.Int, 4));
-		cmd.Parameters ["@XCurrent"].Value = XCurrent;
+		cmd.Parameters ["@XCurrent"].Value = iCurrent;
 		cmd.Parameters.Add (new SqlParameter ("@XStatus", System.Data.SqlDbType.Int, 4));
-		cmd.Parameters ["@XStatus"].Value = XStatus;
+		cmd.Parameters ["@XStatus"].Value = iStatus;
 
 		conn.Open ();
 		cmd.ExecuteNonQuery ();
@@ -738,10 +738,10 @@ string sind = "";
 for (int i = 0; i < nind; i ++)
 sind += "&nbsp;";
 ss += "<P class=\"MsoNormal\"><span>" + sind + "<b>*DrugUsagePrescrip: </b></span><a href=\"DGDrugUsagePrescrip:" + IDX.ToString () + "\">" + IDX.ToString () + "</a></P>";
-ss += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Name: </b>" + PrName + "</span></P>";
-ss += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PrescripContent: </b>" + PrescripContent + "</span></P>";
-ss += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PictureFile: </b>" + PrPictureFile + "</span></P>";
-ss += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>VideoFile: </b>" + PrVideoFile + "</span></P>";
+ss += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(PrName) + "</span></P>";
+ss += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PrescripContent: </b>" + System.Net.WebUtility.HtmlEncode(PrescripContent) + "</span></P>";
+ss += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PrPictureFile) + "</span></P>";
+ss += "<P class=\"MsoNormal\"><span>" + sind + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PrVideoFile) + "</span></P>";
 if (next != null) ss += next.ToHTML (nind);
 return ss;
 

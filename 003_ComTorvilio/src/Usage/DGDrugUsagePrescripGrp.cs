@@ -133,13 +133,13 @@ namespace Com.Torvilio.Usage
                 //--------------------
             }
             //--------------------
-            if (this.GpName != null) bu += "Name='" + this.GpName + "' ";
+            if (this.GpName != null) bu += "Name='" + System.Security.SecurityElement.Escape(this.GpName) + "' ";
             //--------------------
-            if (this.PrescripPoint != null) bu += "PrescripPoint='" + this.PrescripPoint + "' ";
+            if (this.PrescripPoint != null) bu += "PrescripPoint='" + System.Security.SecurityElement.Escape(this.PrescripPoint) + "' ";
             //--------------------
-            if (this.GpPictureFile != null) bu += "PictureFile='" + this.GpPictureFile + "' ";
+            if (this.GpPictureFile != null) bu += "PictureFile='" + System.Security.SecurityElement.Escape(this.GpPictureFile) + "' ";
             //--------------------
-            if (this.GpVideoFile != null) bu += "VideoFile='" + this.GpVideoFile + "' ";
+            if (this.GpVideoFile != null) bu += "VideoFile='" + System.Security.SecurityElement.Escape(this.GpVideoFile) + "' ";
             //--------------------
             //--------------------
             bu += "/>";
@@ -293,15 +293,15 @@ namespace Com.Torvilio.Usage
             myCommand.Parameters.Add(parameterRET);
 
             SqlParameter parameterIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            parameterIDX.Value = this.IDX;
+            parameterIDX.Value = iIDX;
             myCommand.Parameters.Add(parameterIDX);
 
             SqlParameter parameterXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            parameterXCurrent.Value = this.XCurrent;
+            parameterXCurrent.Value = iCurrent;
             myCommand.Parameters.Add(parameterXCurrent);
 
             SqlParameter parameterXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            parameterXStatus.Value = this.XStatus;
+            parameterXStatus.Value = iStatus;
             myCommand.Parameters.Add(parameterXStatus);
 
             //------------------------
@@ -818,7 +818,7 @@ namespace Com.Torvilio.Usage
         {
             string sQuery = "SELECT * from DrugUsagePrescripGrp where XCurrent = 1" +
                             " AND XSource_IDX=" + iSource.ToString() +
-                            " AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+                            " AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, sQuery, 0, -1);
         }
         public DGDrugUsagePrescripGrp GetLast()
@@ -920,10 +920,10 @@ namespace Com.Torvilio.Usage
             string tStr = "";
             for (int i = 0; i < nind; i++) tStr += "&nbsp;";
             sStr += "<P class=\"MsoNormal\"><span>" + tStr + "<b>*DrugUsagePrescripGrp: </b></span><a href=\"DGDrugUsagePrescripGrp:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            sStr += "<P class=\"MsoNormal\"><span>" + tStr + "&nbsp;&nbsp;<b>Name: </b>" + this.GpName + "</span></P>";
-            sStr += "<P class=\"MsoNormal\"><span>" + tStr + "&nbsp;&nbsp;<b>PrescripPoint: </b>" + this.PrescripPoint + "</span></P>";
-            sStr += "<P class=\"MsoNormal\"><span>" + tStr + "&nbsp;&nbsp;<b>PictureFile: </b>" + this.GpPictureFile + "</span></P>";
-            sStr += "<P class=\"MsoNormal\"><span>" + tStr + "&nbsp;&nbsp;<b>VideoFile: </b>" + this.GpVideoFile + "</span></P>";
+            sStr += "<P class=\"MsoNormal\"><span>" + tStr + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(this.GpName) + "</span></P>";
+            sStr += "<P class=\"MsoNormal\"><span>" + tStr + "&nbsp;&nbsp;<b>PrescripPoint: </b>" + System.Net.WebUtility.HtmlEncode(this.PrescripPoint) + "</span></P>";
+            sStr += "<P class=\"MsoNormal\"><span>" + tStr + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(this.GpPictureFile) + "</span></P>";
+            sStr += "<P class=\"MsoNormal\"><span>" + tStr + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(this.GpVideoFile) + "</span></P>";
 
             if (this.aDrugUsagePrescrip != null)
             {

@@ -97,11 +97,11 @@ public class DGDrugUsageSection
                 sRet += "XCurrent='" + XCurrent.ToString() + "' "; // Int32 
                 sRet += "XStatus='" + XStatus.ToString() + "' "; // Int32 
             }
-            if (Section != null) sRet += "Section='" + Section + "' "; // String 
-            if (SeName != null) sRet += "Name='" + SeName + "' "; // String 
-            if (SectionContent != null) sRet += "SectionContent='" + SectionContent + "' "; // String 
-            if (SePictureFile != null) sRet += "PictureFile='" + SePictureFile + "' "; // String 
-            if (SeVideoFile != null) sRet += "VideoFile='" + SeVideoFile + "' "; // String 
+            if (Section != null) sRet += "Section='" + System.Security.SecurityElement.Escape(Section) + "' "; // String 
+            if (SeName != null) sRet += "Name='" + System.Security.SecurityElement.Escape(SeName) + "' "; // String 
+            if (SectionContent != null) sRet += "SectionContent='" + System.Security.SecurityElement.Escape(SectionContent) + "' "; // String 
+            if (SePictureFile != null) sRet += "PictureFile='" + System.Security.SecurityElement.Escape(SePictureFile) + "' "; // String 
+            if (SeVideoFile != null) sRet += "VideoFile='" + System.Security.SecurityElement.Escape(SeVideoFile) + "' "; // String 
             sRet += "/>";
             if (aDrugUsagePrescripGrp != null) sRet += aDrugUsagePrescripGrp.ToXML(iOne, "DrugUsagePrescripGrpList", iHead);
             if (aDrugUsageClass != null) sRet += aDrugUsageClass.ToXML(iOne, "DrugUsageClassList", iHead);
@@ -260,15 +260,15 @@ public class DGDrugUsageSection
             oCommand.Parameters.Add(prmReturnValue);
 
             SqlParameter prmIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            prmIDX.Value = IDX;
+            prmIDX.Value = iIDX;
             oCommand.Parameters.Add(prmIDX);
 
             SqlParameter prmXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            prmXCurrent.Value = XCurrent;
+            prmXCurrent.Value = iCurrent;
             oCommand.Parameters.Add(prmXCurrent);
 
             SqlParameter prmXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            prmXStatus.Value = XStatus;
+            prmXStatus.Value = iStatus;
             oCommand.Parameters.Add(prmXStatus);
 
             conn.Open();
@@ -612,7 +612,7 @@ public class DGDrugUsageSection
             if (sFilter != null && sFilter != "")
                 sSql += sFilter + " AND DrugUsageSection.XCurrent = 1";
             else
-                sSql += " WHERE DrugUsageSection.XCurrent = 1";
+                sSql += " AND DrugUsageSection.XCurrent = 1";
             GetDBHeadbySql(connStr, sSql, cLevel, maxLevel);
             return 1;
         }
@@ -821,7 +821,7 @@ public class DGDrugUsageSection
         }
         public void FindByName(String connStr, string sValue, Int32 iSource, Int32 iParent)
         {
-            string sSql = "SELECT * from DrugUsageSection where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+            string sSql = "SELECT * from DrugUsageSection where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + (iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "") + " AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, sSql, 0, -1);
         }
         public DGDrugUsageSection GetLast()
@@ -941,11 +941,11 @@ public class DGDrugUsageSection
             sRet += "<P class=\"MsoNormal\"><span>" + blank + "<b>*DrugUsageSection: </b></span>" +
                 "<a href=\"DGDrugUsageSection:" + IDX.ToString() + "\">" + IDX.ToString() + "</a>" +
                 "</P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>Section: </b>" + Section + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>Name: </b>" + SeName + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>SectionContent: </b>" + SectionContent + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>PictureFile: </b>" + SePictureFile + "</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>VideoFile: </b>" + SeVideoFile + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>Section: </b>" + System.Net.WebUtility.HtmlEncode(Section) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(SeName) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>SectionContent: </b>" + System.Net.WebUtility.HtmlEncode(SectionContent) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(SePictureFile) + "</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>" + blank + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(SeVideoFile) + "</span></P>";
             if (aDrugUsagePrescripGrp != null)
             {
                 sRet += aDrugUsagePrescripGrp.ToHTML(nind + 2);

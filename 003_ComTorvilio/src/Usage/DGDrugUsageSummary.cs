@@ -106,11 +106,11 @@ namespace Com.Torvilio.Usage
                 bs1 = bs1 + "XStatus='" + XStatus.ToString() + "' ";
             }
 
-            if (SuTag != null) bs1 = bs1 + "Tag='" + SuTag + "' ";
-            if (SuName != null) bs1 = bs1 + "Name='" + SuName + "' ";
-            if (SummaryContent != null) bs1 = bs1 + "SummaryContent='" + SummaryContent + "' ";
-            if (SuPictureFile != null) bs1 = bs1 + "PictureFile='" + SuPictureFile + "' ";
-            if (SuVideoFile != null) bs1 = bs1 + "VideoFile='" + SuVideoFile + "' ";
+            if (SuTag != null) bs1 = bs1 + "Tag='" + System.Security.SecurityElement.Escape(SuTag) + "' ";
+            if (SuName != null) bs1 = bs1 + "Name='" + System.Security.SecurityElement.Escape(SuName) + "' ";
+            if (SummaryContent != null) bs1 = bs1 + "SummaryContent='" + System.Security.SecurityElement.Escape(SummaryContent) + "' ";
+            if (SuPictureFile != null) bs1 = bs1 + "PictureFile='" + System.Security.SecurityElement.Escape(SuPictureFile) + "' ";
+            if (SuVideoFile != null) bs1 = bs1 + "VideoFile='" + System.Security.SecurityElement.Escape(SuVideoFile) + "' ";
 
             bs1 = bs1 + "/>";
             bs1 = bs1 + "</DGDrugUsageSummary> ";
@@ -227,13 +227,13 @@ namespace Com.Torvilio.Usage
             cmd.Parameters.Add(parm_Ret);
 
             SqlParameter parm_IDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            parm_IDX.Value = this.IDX;
+            parm_IDX.Value = iIDX;
             cmd.Parameters.Add(parm_IDX);
             SqlParameter parm_XCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            parm_XCurrent.Value = this.XCurrent;
+            parm_XCurrent.Value = iCurrent;
             cmd.Parameters.Add(parm_XCurrent);
             SqlParameter parm_XStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            parm_XStatus.Value = this.XStatus;
+            parm_XStatus.Value = iStatus;
             cmd.Parameters.Add(parm_XStatus);
 
             conn.Open();
@@ -250,7 +250,7 @@ namespace Com.Torvilio.Usage
         }
         public int FindByName(String connStr, String sName, String sContent, int iParent)
         {
-            String myQuery = "SELECT * from [DrugUsageSummary] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Name = N'" + (sName ?? "").Replace("'", "''") + "' AND SummaryContent = '" + Helper.MakeGoodSqlValue(sContent) + "'";
+            String myQuery = "SELECT * from [DrugUsageSummary] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Name = N'" + (sName ?? "").Replace("'", "''") + "' AND SummaryContent = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
             DGDrugUsageSummary xx = new DGDrugUsageSummary();
             xx.GetDBbySql(connStr, myQuery, 0, -1);
             return xx.IDX;
@@ -659,7 +659,7 @@ namespace Com.Torvilio.Usage
         }
         public void FindByName(String connStr, String sValue)
         {
-            String myQuery = "SELECT * from DrugUsageSummary where XCurrent = 1 AND Name = '" + (sValue ?? "").Replace("'", "''") + "'";
+            String myQuery = "SELECT * from DrugUsageSummary where XCurrent = 1 AND Name = N'" + (sValue ?? "").Replace("'", "''") + "'";
             GetDBbySql(connStr, myQuery, 0, -1);
         }
         public DGDrugUsageSummary GetLast()
@@ -742,11 +742,11 @@ namespace Com.Torvilio.Usage
             String ss1 = "";
             for (int i1 = 0; i1 < nind; i1++) ss1 = ss1 + "&nbsp;";
             rs = rs + "<P class=\"MsoNormal\"><span>" + ss1 + "<b>*DrugUsageSummary: </b></span><a href=\"DGDrugUsageSummary:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            rs = rs + "<P class=\"MsoNormal\"><span>" + ss1 + "&nbsp;&nbsp;<b>Tag: </b>" + SuTag + "</span></P>";
-            rs = rs + "<P class=\"MsoNormal\"><span>" + ss1 + "&nbsp;&nbsp;<b>Name: </b>" + SuName + "</span></P>";
-            rs = rs + "<P class=\"MsoNormal\"><span>" + ss1 + "&nbsp;&nbsp;<b>SummaryContent: </b>" + SummaryContent + "</span></P>";
-            rs = rs + "<P class=\"MsoNormal\"><span>" + ss1 + "&nbsp;&nbsp;<b>PictureFile: </b>" + SuPictureFile + "</span></P>";
-            rs = rs + "<P class=\"MsoNormal\"><span>" + ss1 + "&nbsp;&nbsp;<b>VideoFile: </b>" + SuVideoFile + "</span></P>";
+            rs = rs + "<P class=\"MsoNormal\"><span>" + ss1 + "&nbsp;&nbsp;<b>Tag: </b>" + System.Net.WebUtility.HtmlEncode(SuTag) + "</span></P>";
+            rs = rs + "<P class=\"MsoNormal\"><span>" + ss1 + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(SuName) + "</span></P>";
+            rs = rs + "<P class=\"MsoNormal\"><span>" + ss1 + "&nbsp;&nbsp;<b>SummaryContent: </b>" + System.Net.WebUtility.HtmlEncode(SummaryContent) + "</span></P>";
+            rs = rs + "<P class=\"MsoNormal\"><span>" + ss1 + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(SuPictureFile) + "</span></P>";
+            rs = rs + "<P class=\"MsoNormal\"><span>" + ss1 + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(SuVideoFile) + "</span></P>";
             if (next != null) rs = rs + next.ToHTML(nind);
             return rs;
         }

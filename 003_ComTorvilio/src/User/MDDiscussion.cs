@@ -79,16 +79,16 @@ namespace Com.Torvilio.User
 				stmp = stmp + "XCurrent='" + this.XCurrent.ToString() + "' ";
 				stmp = stmp + "XStatus='" + this.XStatus.ToString() + "' ";
 			}
-			// The numeric attributes written from here are not quoted and the text values are not
-			// escaped, so this output is not well-formed XML for parsers.
+			// The numeric attributes written from here are not quoted, so this output is not
+			// well-formed XML for parsers.
 			stmp = stmp + "MDDiscussionCategory_IDX=" + this.MDDiscussionCategory_IDX.ToString() + " ";
 			stmp = stmp + "User_IDX=" + this.User_IDX.ToString() + " ";
-			if (this.Author != null) stmp = stmp + "Author='" + this.Author + "' ";
+			if (this.Author != null) stmp = stmp + "Author='" + System.Security.SecurityElement.Escape(this.Author) + "' ";
 			stmp = stmp + "Rating=" + this.Rating.ToString() + " ";
-			if (this.Subject != null) stmp = stmp + "Subject='" + this.Subject + "' ";
-			if (this.Description != null) stmp = stmp + "Description='" + this.Description + "' ";
-			if (this.PictureFileName != null) stmp = stmp + "PictureFileName='" + this.PictureFileName + "' ";
-			if (this.VideoFileName != null) stmp = stmp + "VideoFileName='" + this.VideoFileName + "' ";
+			if (this.Subject != null) stmp = stmp + "Subject='" + System.Security.SecurityElement.Escape(this.Subject) + "' ";
+			if (this.Description != null) stmp = stmp + "Description='" + System.Security.SecurityElement.Escape(this.Description) + "' ";
+			if (this.PictureFileName != null) stmp = stmp + "PictureFileName='" + System.Security.SecurityElement.Escape(this.PictureFileName) + "' ";
+			if (this.VideoFileName != null) stmp = stmp + "VideoFileName='" + System.Security.SecurityElement.Escape(this.VideoFileName) + "' ";
 
 			stmp = stmp + "/>";
 			stmp = stmp + "</MDDiscussion> ";
@@ -212,8 +212,7 @@ if (cnt <= 0) cnt = iret;
 
 		public int CopyDB(string connStr, int iIDX, int iCurrent, int iStatus)
 		{
-			// iIDX is checked but never sent to the procedure. The row copied is this.IDX, using
-			// this object's XCurrent and XStatus, and iCurrent and iStatus play no part.
+			// The row copied is iIDX, with iCurrent and iStatus.
 			if (iIDX <= 0) return 0;
 
 			SqlConnection conn = new SqlConnection(connStr);
@@ -224,15 +223,15 @@ if (cnt <= 0) cnt = iret;
 			cmd.Parameters.Add(parm0);
 
 			SqlParameter parm = new SqlParameter("@IDX", SqlDbType.Int, 4);
-			parm.Value = this.IDX;
+			parm.Value = iIDX;
 			cmd.Parameters.Add(parm);
 
 			SqlParameter parm1 = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-			parm1.Value = this.XCurrent;
+			parm1.Value = iCurrent;
 			cmd.Parameters.Add(parm1);
 
 			SqlParameter parm2 = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-			parm2.Value = this.XStatus;
+			parm2.Value = iStatus;
 			cmd.Parameters.Add(parm2);
 
 			conn.Open();

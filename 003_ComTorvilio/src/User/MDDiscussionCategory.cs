@@ -158,8 +158,7 @@ namespace Com.Torvilio.User
 
 			/// <summary>
 			/// Returns the stored procedure's return value, or 0 without touching the database when
-			/// iIDX is not positive. The values sent come from this object's IDX, XCurrent and
-			/// XStatus fields.
+			/// iIDX is not positive. The values sent are iIDX, iCurrent and iStatus.
 			/// </summary>
 			public int CopyDB(string connStr, int iIDX, int iCurrent, int iStatus)
 		{
@@ -172,13 +171,13 @@ namespace Com.Torvilio.User
 			parameter1.Direction 		= System.Data.ParameterDirection.ReturnValue;
 			myCmd1.Parameters.Add(parameter1);
 			SqlParameter parameter2 	= new SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
-			parameter2.Value 			= IDX;
+			parameter2.Value 			= iIDX;
 			myCmd1.Parameters.Add(parameter2);
 			SqlParameter parameter3 	= new SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
-			parameter3.Value 			= XCurrent;
+			parameter3.Value 			= iCurrent;
 			myCmd1.Parameters.Add(parameter3);
 			SqlParameter parameter4 	= new SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
-			parameter4.Value 			= XStatus;
+			parameter4.Value 			= iStatus;
 			myCmd1.Parameters.Add(parameter4);
 
 			conn1.Open();

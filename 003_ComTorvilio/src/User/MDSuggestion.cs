@@ -198,13 +198,13 @@ namespace Com.Torvilio.User
 		    resultParam.Direction = ParameterDirection.ReturnValue;
 		    cmd.Parameters.Add(resultParam);
 		    SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-		    paramIDX.Value = IDX;
+		    paramIDX.Value = iIDX;
 		    cmd.Parameters.Add(paramIDX);
 		    SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-		    paramXCurrent.Value = XCurrent;
+		    paramXCurrent.Value = iCurrent;
 		    cmd.Parameters.Add(paramXCurrent);
 		    SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-		    paramXStatus.Value = XStatus;
+		    paramXStatus.Value = iStatus;
 		    cmd.Parameters.Add(paramXStatus);
 
 		    copyConn.Open();
@@ -219,7 +219,7 @@ namespace Com.Torvilio.User
 			string sCommand="";
 			// Apostrophes are doubled so they stay inside the SQL literal, and a null is matched
 			// as an empty string. Only rows with XCurrent = 1 under the given parent can match.
-			sCommand ="SELECT * from [MDSuggestion] where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Subject = N'"+(sSubject ?? "").Replace("'","''")+"' AND Description = '"+(sDescription ?? "").Replace("'","''")+"'";
+			sCommand ="SELECT * from [MDSuggestion] where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Subject = N'"+(sSubject ?? "").Replace("'","''")+"' AND Description = N'"+(sDescription ?? "").Replace("'","''")+"'";
 			MDSuggestion aa = new MDSuggestion();
 			// The lookup fills a throwaway instance. When nothing matches, its IDX stays at the
 			// default 0, and that 0 is returned. When several rows match, the first row's IDX is

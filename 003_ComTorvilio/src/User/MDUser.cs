@@ -245,13 +245,13 @@ namespace Com.Torvilio.User
       myComm.Parameters.Add (resultParam);
       SqlParameter param;
       param = new SqlParameter ("@IDX", System.Data.SqlDbType.Int, 4);
-      param.Value = this.IDX;
+      param.Value = iIDX;
       myComm.Parameters.Add (param);
       param = new SqlParameter ("@XCurrent", System.Data.SqlDbType.Int, 4);
-      param.Value = this.XCurrent;
+      param.Value = iCurrent;
       myComm.Parameters.Add (param);
       param = new SqlParameter ("@XStatus", System.Data.SqlDbType.Int, 4);
-      param.Value = this.XStatus;
+      param.Value = iStatus;
       myComm.Parameters.Add (param);
       // Execute the command
       myConn.Open();

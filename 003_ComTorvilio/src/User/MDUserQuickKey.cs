@@ -145,8 +145,7 @@ namespace Com.Torvilio.User
             return resOne;
 		}
         /// <summary>
-        /// Runs the copy procedure for this object's own IDX, XCurrent and XStatus; iIDX only acts
-        /// as a guard here, and iCurrent and iStatus are not sent. Returns the procedure's return
+        /// Runs the copy procedure for iIDX, iCurrent and iStatus. Returns the procedure's return
         /// value, or 0 when iIDX is zero or negative.
         /// </summary>
         public int CopyDB(string connStr, int iIDX, int iCurrent, int iStatus)
@@ -157,9 +156,9 @@ namespace Com.Torvilio.User
             comd.CommandType = CommandType.StoredProcedure;
             SqlParameter pm = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4);
             pm.Direction = ParameterDirection.ReturnValue; comd.Parameters.Add(pm);
-            SqlParameter pIDX = new SqlParameter("@IDX", SqlDbType.Int, 4); pIDX.Value = IDX; comd.Parameters.Add(pIDX);
-            SqlParameter pXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4); pXCurrent.Value = XCurrent; comd.Parameters.Add(pXCurrent);
-            SqlParameter pXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4); pXStatus.Value = XStatus; comd.Parameters.Add(pXStatus);
+            SqlParameter pIDX = new SqlParameter("@IDX", SqlDbType.Int, 4); pIDX.Value = iIDX; comd.Parameters.Add(pIDX);
+            SqlParameter pXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4); pXCurrent.Value = iCurrent; comd.Parameters.Add(pXCurrent);
+            SqlParameter pXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4); pXStatus.Value = iStatus; comd.Parameters.Add(pXStatus);
             conn.Open();
             comd.ExecuteNonQuery();
             int kk = (int)pm.Value;
@@ -181,7 +180,7 @@ namespace Com.Torvilio.User
             string sValueEsc = sValue == null ? "" : sValue.Replace("'", "''");
             // Key is compared as an N'...' Unicode literal and Value as a plain '...' literal, so
             // non-ANSI characters in the value may not compare the same way as in the key.
-            string myQuery = "SELECT * from MDUserQuickKey where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Key = N'" + sKeyEsc + "' AND Value = '" + sValueEsc + "'";
+            string myQuery = "SELECT * from MDUserQuickKey where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Key = N'" + sKeyEsc + "' AND Value = N'" + sValueEsc + "'";
             MDUserQuickKey uInfo = new MDUserQuickKey();
             uInfo.GetDBbySql(connStr, myQuery, 0, -1);
             return uInfo.IDX;

@@ -231,7 +231,7 @@ namespace Com.Torvilio.XArticle
 	        public int FindByName(string connStr, string sName, string sAbstract, int iParent)
         {
             string myQuery = "SELECT * from XArticle where XCurrent = 1 AND XParent_IDX=" +iParent.ToString()+
-                " AND Name = N'"+SqlQuote(sName)+"' AND Abstract = '"+SqlQuote(sAbstract)+"'";
+                " AND Name = N'"+SqlQuote(sName)+"' AND Abstract = N'"+SqlQuote(sAbstract)+"'";
             MDXArticle ip = new MDXArticle();
             ip.GetDBbySql(connStr, myQuery,0,-1);
             return ip.IDX;
@@ -572,9 +572,9 @@ namespace Com.Torvilio.XArticle
             sRet += "<P class=\"MsoNormal\"><span>"+sI+"&nbsp;&nbsp;<b>Publisher: </b>"+WebUtility.HtmlEncode(Publisher)+"</span></P>";
             sRet += "<P class=\"MsoNormal\"><span>"+sI+"&nbsp;&nbsp;<b>PublishDate: </b>"+PublishDate.ToString()+"</span></P>";
             sRet += "<P class=\"MsoNormal\"><span>"+sI+"&nbsp;&nbsp;<b>ExpireDate: </b>"+ExpireDate.ToString()+"</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>"+sI+"&nbsp;&nbsp;<b>Abstract: </b>"+Abstract+"</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>"+sI+"&nbsp;&nbsp;<b>Abstract: </b>"+WebUtility.HtmlEncode(Abstract)+"</span></P>";
             sRet += "<P class=\"MsoNormal\"><span>"+sI+"&nbsp;&nbsp;<b>URL: </b>"+WebUtility.HtmlEncode(URL)+"</span></P>";
-            sRet += "<P class=\"MsoNormal\"><span>"+sI+"&nbsp;&nbsp;<b>Content: </b>"+Content+"</span></P>";
+            sRet += "<P class=\"MsoNormal\"><span>"+sI+"&nbsp;&nbsp;<b>Content: </b>"+WebUtility.HtmlEncode(Content)+"</span></P>";
             sRet += "<P class=\"MsoNormal\"><span>"+sI+"&nbsp;&nbsp;<b>PictureFileName: </b>"+WebUtility.HtmlEncode(PictureFileName)+"</span></P>";
             sRet += "<P class=\"MsoNormal\"><span>"+sI+"&nbsp;&nbsp;<b>VideoFileName: </b>"+WebUtility.HtmlEncode(VideoFileName)+"</span></P>";
             if(next != null) sRet += next.ToHTML(nind);

@@ -181,13 +181,13 @@ public void  ResetLink(  List<SubjectXX>  aList )
             myCmd.Parameters.Add(myParmRet);
 
             myParm = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            myParm.Value = IDX;
+            myParm.Value = iIDX;
             myCmd.Parameters.Add(myParm);
             myParm = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            myParm.Value = XCurrent;
+            myParm.Value = iCurrent;
             myCmd.Parameters.Add(myParm);
             myParm = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            myParm.Value = XStatus;
+            myParm.Value = iStatus;
             myCmd.Parameters.Add(myParm);
 
             myConn.Open();
@@ -206,7 +206,7 @@ public void  ResetLink(  List<SubjectXX>  aList )
             string sqlComm;
             MDXArticleCategory aXArticleCategory;
 
-            sqlComm = "SELECT * from XArticleCategory where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Name = N'" + SqlEscape(sName) + "' AND Description = '" + SqlEscape(sDescription) + "'";
+            sqlComm = "SELECT * from XArticleCategory where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Name = N'" + SqlEscape(sName) + "' AND Description = N'" + SqlEscape(sDescription) + "'";
             aXArticleCategory = new MDXArticleCategory();
             aXArticleCategory.GetDBbySql(connStr, sqlComm, 0, -1);
             return aXArticleCategory.IDX;

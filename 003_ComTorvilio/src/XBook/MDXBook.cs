@@ -102,27 +102,27 @@ namespace Com.Torvilio.XBook
 
             sRet += "XLevel=" + XLevel.ToString() + " ";
             if (XID != null)
-                sRet += "XID='" + XID + "' ";
+                sRet += "XID='" + System.Security.SecurityElement.Escape(XID) + "' ";
             if (XOBJ != null)
-                sRet += "XOBJ='" + XOBJ + "' ";
+                sRet += "XOBJ='" + System.Security.SecurityElement.Escape(XOBJ) + "' ";
             if (Name != null)
-                sRet += "Name='" + Name + "' ";
+                sRet += "Name='" + System.Security.SecurityElement.Escape(Name) + "' ";
             if (Author != null)
-                sRet += "Author='" + Author + "' ";
+                sRet += "Author='" + System.Security.SecurityElement.Escape(Author) + "' ";
             if (Publisher != null)
-                sRet += "Publisher='" + Publisher + "' ";
+                sRet += "Publisher='" + System.Security.SecurityElement.Escape(Publisher) + "' ";
             if (PublishDate != null)
-                sRet += "PublishDate='" + PublishDate + "' ";
+                sRet += "PublishDate='" + System.Security.SecurityElement.Escape(PublishDate) + "' ";
             if (FileName != null)
-                sRet += "FileName='" + FileName + "' ";
+                sRet += "FileName='" + System.Security.SecurityElement.Escape(FileName) + "' ";
             if (QuickHelp != null)
-                sRet += "QuickHelp='" + QuickHelp + "' ";
+                sRet += "QuickHelp='" + System.Security.SecurityElement.Escape(QuickHelp) + "' ";
             if (Description != null)
-                sRet += "Description='" + Description + "' ";
+                sRet += "Description='" + System.Security.SecurityElement.Escape(Description) + "' ";
             if (PictureFileName != null)
-                sRet += "PictureFileName='" + PictureFileName + "' ";
+                sRet += "PictureFileName='" + System.Security.SecurityElement.Escape(PictureFileName) + "' ";
             if (VideoFileName != null)
-                sRet += "VideoFileName='" + VideoFileName + "' ";
+                sRet += "VideoFileName='" + System.Security.SecurityElement.Escape(VideoFileName) + "' ";
             sRet += "/>";
 
             sRet += "</MDXBook> ";
@@ -323,15 +323,15 @@ namespace Com.Torvilio.XBook
             myCommand.Parameters.Add(retParameter);
 
             SqlParameter paraIDX=new SqlParameter("@IDX",SqlDbType.Int,4);
-            paraIDX.Value=IDX;
+            paraIDX.Value=iIDX;
             myCommand.Parameters.Add(paraIDX);
 
             SqlParameter paraXCurrent=new SqlParameter("@XCurrent",SqlDbType.Int,4);
-            paraXCurrent.Value=XCurrent;
+            paraXCurrent.Value=iCurrent;
             myCommand.Parameters.Add(paraXCurrent);
 
             SqlParameter paraXStatus=new SqlParameter("@XStatus",SqlDbType.Int,4);
-            paraXStatus.Value=XStatus;
+            paraXStatus.Value=iStatus;
             myCommand.Parameters.Add(paraXStatus);
 
             // Open
@@ -907,17 +907,17 @@ namespace Com.Torvilio.XBook
             for(int i=0;i<nind;i+=1)ss=ss+"&nbsp;";
             sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"<b>*XBook: </b></span><a href=\"MDXBook:"+IDX.ToString()+"\">"+IDX.ToString()+"</a></P>";
             sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>XLevel: </b>"+XLevel.ToString()+"</span></P>";
-            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>XID: </b>"+XID+"</span></P>";
-            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>XOBJ: </b>"+XOBJ+"</span></P>";
-            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>Name: </b>"+Name+"</span></P>";
-            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>Author: </b>"+Author+"</span></P>";
-            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>Publisher: </b>"+Publisher+"</span></P>";
-            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>PublishDate: </b>"+PublishDate+"</span></P>";
-            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>FileName: </b>"+FileName+"</span></P>";
-            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>QuickHelp: </b>"+QuickHelp+"</span></P>";
-            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>Description: </b>"+Description+"</span></P>";
-            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>PictureFileName: </b>"+PictureFileName+"</span></P>";
-            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>VideoFileName: </b>"+VideoFileName+"</span></P>";
+            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>XID: </b>"+System.Net.WebUtility.HtmlEncode(XID)+"</span></P>";
+            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>XOBJ: </b>"+System.Net.WebUtility.HtmlEncode(XOBJ)+"</span></P>";
+            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>Name: </b>"+System.Net.WebUtility.HtmlEncode(Name)+"</span></P>";
+            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>Author: </b>"+System.Net.WebUtility.HtmlEncode(Author)+"</span></P>";
+            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>Publisher: </b>"+System.Net.WebUtility.HtmlEncode(Publisher)+"</span></P>";
+            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>PublishDate: </b>"+System.Net.WebUtility.HtmlEncode(PublishDate)+"</span></P>";
+            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>FileName: </b>"+System.Net.WebUtility.HtmlEncode(FileName)+"</span></P>";
+            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>QuickHelp: </b>"+System.Net.WebUtility.HtmlEncode(QuickHelp)+"</span></P>";
+            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>Description: </b>"+System.Net.WebUtility.HtmlEncode(Description)+"</span></P>";
+            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>PictureFileName: </b>"+System.Net.WebUtility.HtmlEncode(PictureFileName)+"</span></P>";
+            sRet=sRet+ "<P class=\"MsoNormal\"><span>"+ss+"&nbsp;&nbsp;<b>VideoFileName: </b>"+System.Net.WebUtility.HtmlEncode(VideoFileName)+"</span></P>";
 
             if(next!=null)sRet+= next.ToHTML(nind);
             return sRet;

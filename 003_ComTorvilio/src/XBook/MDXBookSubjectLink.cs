@@ -80,16 +80,16 @@ namespace Com.Torvilio.XBook
 			     qd = qd + "XCurrent='" + XCurrent.ToString() +"' ";
 			     qd = qd + "XStatus='" + XStatus.ToString() +"' ";
 		    }
-             if(Tag != null) qd = qd + "Tag='" + Tag +"' ";
-             if(FromBook != null) qd = qd + "FromBook='" + FromBook +"' ";
-             if(FromType != null) qd = qd + "FromType='" + FromType +"' ";
-             if(FromName != null) qd = qd + "FromName='" + FromName +"' ";
+             if(Tag != null) qd = qd + "Tag='" + System.Security.SecurityElement.Escape(Tag) +"' ";
+             if(FromBook != null) qd = qd + "FromBook='" + System.Security.SecurityElement.Escape(FromBook) +"' ";
+             if(FromType != null) qd = qd + "FromType='" + System.Security.SecurityElement.Escape(FromType) +"' ";
+             if(FromName != null) qd = qd + "FromName='" + System.Security.SecurityElement.Escape(FromName) +"' ";
 			 qd = qd + "FromIDX=" + FromIDX.ToString() +" ";
-             if(ToBook != null) qd = qd + "ToBook='" + ToBook +"' ";
-             if(ToType != null) qd = qd + "ToType='" + ToType +"' ";
-             if(ToName != null) qd = qd + "ToName='" + ToName +"' ";
+             if(ToBook != null) qd = qd + "ToBook='" + System.Security.SecurityElement.Escape(ToBook) +"' ";
+             if(ToType != null) qd = qd + "ToType='" + System.Security.SecurityElement.Escape(ToType) +"' ";
+             if(ToName != null) qd = qd + "ToName='" + System.Security.SecurityElement.Escape(ToName) +"' ";
 			 qd = qd + "ToIDX=" + ToIDX.ToString() +" ";
-             if(Description != null) qd = qd + "Description='" + Description +"' ";
+             if(Description != null) qd = qd + "Description='" + System.Security.SecurityElement.Escape(Description) +"' ";
 		     qd += "/>";
 		    qd += "</MDXBookSubjectLink> ";
              if (iOne == 0 && next != null)
@@ -212,13 +212,13 @@ namespace Com.Torvilio.XBook
 			myCommand.Parameters.Add(parameterReturnValue);
 
 			SqlParameter parameterIDX=new SqlParameter("@IDX", SqlDbType.Int, 4);
-			parameterIDX.Value = IDX;
+			parameterIDX.Value = iIDX;
 			myCommand.Parameters.Add(parameterIDX);
 			SqlParameter parameterXCurrent=new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            parameterXCurrent.Value = XCurrent;
+            parameterXCurrent.Value = iCurrent;
 			myCommand.Parameters.Add(parameterXCurrent);
 			SqlParameter parameterXStatus=new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            parameterXStatus.Value = XStatus;
+            parameterXStatus.Value = iStatus;
 			myCommand.Parameters.Add(parameterXStatus);
 
 			myConnection.Open();
@@ -737,16 +737,16 @@ namespace Com.Torvilio.XBook
             for (int i = 0; i < nind; i++) aind += "&nbsp;";
 
             qd += "<P class=\"MsoNormal\"><span>" + aind + "<b>*XBookSubjectLink: </b></span><a href=\"MDXBookSubjectLink:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>Tag: </b>" + Tag + "</span></P>";
-            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>FromBook: </b>" + FromBook + "</span></P>";
-            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>FromType: </b>" + FromType + "</span></P>";
-            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>FromName: </b>" + FromName + "</span></P>";
+            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>Tag: </b>" + System.Net.WebUtility.HtmlEncode(Tag) + "</span></P>";
+            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>FromBook: </b>" + System.Net.WebUtility.HtmlEncode(FromBook) + "</span></P>";
+            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>FromType: </b>" + System.Net.WebUtility.HtmlEncode(FromType) + "</span></P>";
+            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>FromName: </b>" + System.Net.WebUtility.HtmlEncode(FromName) + "</span></P>";
             qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>FromIDX: </b>" + FromIDX + "</span></P>";
-            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>ToBook: </b>" + ToBook + "</span></P>";
-            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>ToType: </b>" + ToType + "</span></P>";
-            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>ToName: </b>" + ToName + "</span></P>";
+            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>ToBook: </b>" + System.Net.WebUtility.HtmlEncode(ToBook) + "</span></P>";
+            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>ToType: </b>" + System.Net.WebUtility.HtmlEncode(ToType) + "</span></P>";
+            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>ToName: </b>" + System.Net.WebUtility.HtmlEncode(ToName) + "</span></P>";
             qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>ToIDX: </b>" + ToIDX + "</span></P>";
-            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>Description: </b>" + Description + "</span></P>";
+            qd += "<P class=\"MsoNormal\"><span>" + aind + "&nbsp;&nbsp;<b>Description: </b>" + System.Net.WebUtility.HtmlEncode(Description) + "</span></P>";
 
             if (next != null) qd += next.ToHTML(nind);
             return qd;

@@ -130,17 +130,17 @@ namespace Com.Torvilio.XFrontPage
             // User_IDX, PublishDate and ExpireDate are written without quotes. A null date gives
             // an empty value.
             xp += "User_IDX=" + User_IDX.ToString() + " ";
-            if (XID!=null) xp += "XID='" + XID + "' ";
-            if (Name!=null) xp += "Name='" + Name + "' ";
-            if (Author!=null) xp += "Author='" + Author + "' ";
-            if (Publisher!=null) xp += "Publisher='" + Publisher + "' ";
+            if (XID!=null) xp += "XID='" + System.Security.SecurityElement.Escape(XID) + "' ";
+            if (Name!=null) xp += "Name='" + System.Security.SecurityElement.Escape(Name) + "' ";
+            if (Author!=null) xp += "Author='" + System.Security.SecurityElement.Escape(Author) + "' ";
+            if (Publisher!=null) xp += "Publisher='" + System.Security.SecurityElement.Escape(Publisher) + "' ";
             xp += "PublishDate=" + PublishDate.ToString() + " ";
             xp += "ExpireDate=" + ExpireDate.ToString() + " ";
-            if (Abstract!=null) xp += "Abstract='" + Abstract + "' ";
-            if (URL!=null) xp += "URL='" + URL + "' ";
-            if (Content!=null) xp += "Content='" + Content + "' ";
-            if (PictureFileName!=null) xp += "PictureFileName='" + PictureFileName + "' ";
-            if (VideoFileName!=null) xp += "VideoFileName='" + VideoFileName + "' ";
+            if (Abstract!=null) xp += "Abstract='" + System.Security.SecurityElement.Escape(Abstract) + "' ";
+            if (URL!=null) xp += "URL='" + System.Security.SecurityElement.Escape(URL) + "' ";
+            if (Content!=null) xp += "Content='" + System.Security.SecurityElement.Escape(Content) + "' ";
+            if (PictureFileName!=null) xp += "PictureFileName='" + System.Security.SecurityElement.Escape(PictureFileName) + "' ";
+            if (VideoFileName!=null) xp += "VideoFileName='" + System.Security.SecurityElement.Escape(VideoFileName) + "' ";
 
 			xp += "/>";
 			xp += "</MDXFrontPage> ";
@@ -284,13 +284,13 @@ namespace Com.Torvilio.XFrontPage
             sqlCmd.Parameters.Add(p);
             pRet = p;
             p = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            p.Value = IDX;
+            p.Value = iIDX;
             sqlCmd.Parameters.Add(p);
             p = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            p.Value = XCurrent;
+            p.Value = iCurrent;
             sqlCmd.Parameters.Add(p);
             p = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            p.Value = XStatus;
+            p.Value = iStatus;
             sqlCmd.Parameters.Add(p);
 
             sqlCon.Open();
@@ -303,7 +303,7 @@ namespace Com.Torvilio.XFrontPage
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
             string myCmd = "SELECT * from XFrontPage where XCurrent = 1 AND XParent_IDX=" + iParent.ToString()
-                + " AND Name = N'" + (sName ?? "").Replace("'", "''") + "' AND Content = '" + (sContent ?? "").Replace("'", "''") + "'";
+                + " AND Name = N'" + (sName ?? "").Replace("'", "''") + "' AND Content = N'" + (sContent ?? "").Replace("'", "''") + "'";
             MDXFrontPage item = new MDXFrontPage();
             item.GetDBbySql(connStr, myCmd, 0, -1 );
             return item.IDX;

@@ -193,8 +193,7 @@ namespace Com.Torvilio.XFrontPage
         //=======================================
         public int CopyDB(String connStr, int iIDX, int iCurrent, int iStatus)
         {
-            // iIDX only acts as a guard; the copy uses this object's IDX, XCurrent and XStatus,
-            // not the iIDX, iCurrent and iStatus arguments.
+            // The copy uses the iIDX, iCurrent and iStatus arguments.
             if (iIDX <= 0) return 0;
             SqlConnection Conn = new SqlConnection(connStr);
             SqlCommand cmd = new SqlCommand("XFrontPageCategoryCopy", Conn);
@@ -205,15 +204,15 @@ namespace Com.Torvilio.XFrontPage
             cmd.Parameters.Add(cmdRetIDX);
 
             SqlParameter cmdID = new SqlParameter("@IDX", SqlDbType.Int, 4);
-            cmdID.Value = this.IDX;
+            cmdID.Value = iIDX;
             cmd.Parameters.Add(cmdID);
 
             SqlParameter cmdXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-            cmdXCurrent.Value = this.XCurrent;
+            cmdXCurrent.Value = iCurrent;
             cmd.Parameters.Add(cmdXCurrent);
 
             SqlParameter cmdXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-            cmdXStatus.Value = this.XStatus;
+            cmdXStatus.Value = iStatus;
             cmd.Parameters.Add(cmdXStatus);
 
             Conn.Open();
