@@ -989,8 +989,8 @@ static public MDCure Cure_VM2MList(ObservableCollection<XMDCure> aList)
         if(ID >= 0)           strSql += " AND ID >= " + ID.ToString();
         if(iBegAge >= 0)      strSql += " AND Age >= " + iBegAge.ToString();
         if(iEndAge > 0)       strSql += " AND Age <= " + iEndAge.ToString();
-        if(sName != "")       strSql += " AND Name like '%" + SqlText(sName) + "%'";
-        if(sSex != "")        strSql += " AND Sex like '" + SqlText(sSex) + "'";
+        if(sName != "")       strSql += " AND Name like N'%" + SqlText(sName) + "%'";
+        if(sSex != "")        strSql += " AND Sex like N'" + SqlText(sSex) + "'";
         strSql += " ORDER BY ID,Name,Sex";
         m.GetDBbySql(connectStr, strSql, 0, -1);
         return Patient_M2VMList(m);
@@ -1060,22 +1060,22 @@ static public MDCure Cure_VM2MList(ObservableCollection<XMDCure> aList)
             if(sx.IndexOf("=") >= 0)              will = false;
             else if(sx.IndexOf(" LIKE ") >= 0)    will = false;
             if(will) {
-                string sf = "([MainApply] like '%{0}%' {1} " + 
-                            "[History] like '%{0}%' {1} " +
-                            "[PhysicalExam] like '%{0}%' {1} " +
-                            "[Tongue] like '%{0}%' {1} " +
-                            "[Pulse] like '%{0}%' {1} " +
-                            "[Allergy] like '%{0}%' {1} " +
-                            "[ChemCheck] like '%{0}%' {1} " +
-                            "[Symptom] like '%{0}%' {1} " +
-                            "[CurePlan] like '%{0}%' {1} " +
-                            "[CurrentHandle] like '%{0}%' {1} " +
-                            "[ChineseMDDiag] like '%{0}%' {1} " +
-                            "[WesternMDDiag] like '%{0}%' {1} " +
-                            "[CureMethod] like '%{0}%' {1} " +
-                            "[Drug] like '%{0}%' {1} " +
-                            "[Future] like '%{0}%' {1} " +
-                            "[Note] like '%{0}%')";
+                string sf = "([MainApply] like N'%{0}%' {1} " + 
+                            "[History] like N'%{0}%' {1} " +
+                            "[PhysicalExam] like N'%{0}%' {1} " +
+                            "[Tongue] like N'%{0}%' {1} " +
+                            "[Pulse] like N'%{0}%' {1} " +
+                            "[Allergy] like N'%{0}%' {1} " +
+                            "[ChemCheck] like N'%{0}%' {1} " +
+                            "[Symptom] like N'%{0}%' {1} " +
+                            "[CurePlan] like N'%{0}%' {1} " +
+                            "[CurrentHandle] like N'%{0}%' {1} " +
+                            "[ChineseMDDiag] like N'%{0}%' {1} " +
+                            "[WesternMDDiag] like N'%{0}%' {1} " +
+                            "[CureMethod] like N'%{0}%' {1} " +
+                            "[Drug] like N'%{0}%' {1} " +
+                            "[Future] like N'%{0}%' {1} " +
+                            "[Note] like N'%{0}%')";
                 string[] sqs = sFilter.Split('|');
                 sFilterSql = "";
                 for(int i = 0; i < sqs.Length; i++) {
