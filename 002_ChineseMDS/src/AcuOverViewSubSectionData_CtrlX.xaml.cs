@@ -108,14 +108,14 @@ namespace ChineseMDS
 
             tbOverViewSubSectionChapter.Text = s;
             // The selection text takes the same "index: name" form the handlers parse back, e.g.
-            // "3: name", with database tags stripped from the name.
+            // "3: name".
             s = aParent.aAcupunctureDataMgr.aOverViewSection.IDX.ToString() + ": " +
-                XStr.RemoveDBTag (aParent.aAcupunctureDataMgr.aOverViewSection.OverViewSectionName);
+                aParent.aAcupunctureDataMgr.aOverViewSection.OverViewSectionName;
             aParent.AcuOverViewSectionData.OverViewSection2CB(ref cbOverViewSubSectionSection,
                 aParent.aAcupunctureDataMgr.aOverViewChapter, s);
 
             s = aParent.aAcupunctureDataMgr.aOverViewSubSection.IDX.ToString() + ": " + 
-                XStr.RemoveDBTag(aParent.aAcupunctureDataMgr.aOverViewSubSection.OverViewSubSectionName);
+                aParent.aAcupunctureDataMgr.aOverViewSubSection.OverViewSubSectionName;
             aParent.AcuOverViewSectionData.OverViewSubSection2CB(cbOverViewSubSectionSubSection,
                 aParent.aAcupunctureDataMgr.aOverViewSection, s);
 

@@ -222,14 +222,14 @@ namespace ChineseMDS
                 // With iXSource below zero the edition filter is skipped, unlike the drug search,
                 // which always filters by edition.
                 if (iXSource >= 0 && chapter.XSource_IDX != iXSource) continue;
-                // Every test here must pass for a chapter to be listed: its name has to contain
-                // the general text and each Match call has to succeed as well.
-                if (chapter.ChName.IndexOf(general) == -1) continue;
-                if (!QueryFilter_SF.MatchDgChDefinition(chapter.aDgChDefinition, general)) continue;
-                if (!QueryFilter_SF.MatchDgChCharacter(chapter.aDgChCharacter, general)) continue;
-                if (!QueryFilter_SF.MatchDgChApply(chapter.aDgChApply, general)) continue;
-                if (!QueryFilter_SF.MatchDgChAvoidApply(chapter.aDgChAvoidApply, general)) continue;
-                if (!QueryFilter_SF.MatchDgChCurrentStudy(chapter.aDgChCurrentStudy, general)) continue;
+                // A chapter is listed when its name or any of its text groups contains the general
+                // text.
+                if (chapter.ChName.IndexOf(general) == -1 &&
+                    !QueryFilter_SF.MatchDgChDefinition(chapter.aDgChDefinition, general) &&
+                    !QueryFilter_SF.MatchDgChCharacter(chapter.aDgChCharacter, general) &&
+                    !QueryFilter_SF.MatchDgChApply(chapter.aDgChApply, general) &&
+                    !QueryFilter_SF.MatchDgChAvoidApply(chapter.aDgChAvoidApply, general) &&
+                    !QueryFilter_SF.MatchDgChCurrentStudy(chapter.aDgChCurrentStudy, general)) continue;
                 chapterList.Add(chapter);
             }
             foreach (XDGDrugChapter chapter in chapterList)
@@ -252,8 +252,8 @@ namespace ChineseMDS
                 foreach (XDGDrugSection section in chapter.aDrugSection)
                 {
                     if (iXSource >= 0 && section.XSource_IDX != iXSource) continue;
-                    if (section.SeName.IndexOf(general) == -1) continue;
-                    if (!QueryFilter_SF.MatchDgSeCharacter(section.aDgSeCharacter, general)) continue;
+                    if (section.SeName.IndexOf(general) == -1 &&
+                        !QueryFilter_SF.MatchDgSeCharacter(section.aDgSeCharacter, general)) continue;
                     sectionList.Add(section);
                 }
             }

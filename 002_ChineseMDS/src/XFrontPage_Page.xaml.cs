@@ -52,7 +52,7 @@ namespace ChineseMDS {
 
             //Local Cache XFrontPage
             aXFrontPageCategoryList = BPXMDXFrontPageCategoryMgr.aXMDXFrontPageCategoryList;
-            ShowXFrontPageALL();        
+            if (FrontPageFlow.Count == 0) ShowXFrontPageALL();        
         }
 
         public void ShowXFrontPageALL() {
