@@ -29,6 +29,7 @@ namespace ChineseMD.Tests.Entities
             Assert.Equal("[x", XStr.GetSubstr("a=[x]", "[", "]", false));
             Assert.Equal("xyz", XStr.GetSubstr("a=[xyz", "[", "]", true));
             Assert.Null(XStr.GetSubstr("a=x", "[", "]", true));
+            Assert.Equal("", XStr.GetSubstr("a=;b", "a=", ";", true));
         }
 
         [Fact]
@@ -43,6 +44,17 @@ namespace ChineseMD.Tests.Entities
                        + "  *IDX: 6\r\n  SeCharacter_From: Note\r\n  SeCharacter_Value: Warm\r\n", text);
             Assert.Contains("  XCurrent: 1\r\n", rec.ToString(2, 1));
             Assert.Equal("", new DGDgSeCharacter().ToString(2, 1));
+        }
+
+        [Fact]
+        public void EntityXmlKeepsQuotesAndAmpersandsInValues()
+        {
+            var rec = new DGDgSeCharacter { IDX = 5, SeCharacter_From = "Li's Book", SeCharacter_Value = "Sweet & <warm>" };
+
+            var top = System.Xml.Linq.XElement.Parse(rec.ToXML(0, "List", 0)).Element("DGDgSeCharacter").Element("DGDgSeCharactertop");
+
+            Assert.Equal("Li's Book", (string)top.Attribute("SeCharacter_From"));
+            Assert.Equal("Sweet & <warm>", (string)top.Attribute("SeCharacter_Value"));
         }
     }
 }
