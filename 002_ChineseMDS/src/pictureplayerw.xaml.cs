@@ -103,7 +103,6 @@ namespace ChineseMDS
             // top.
             if (iSelectedIndex < 0) iSelectedIndex = 0;
             int idx = -1;
-            if (aFileList == null) return idx;
             for (int i = iSelectedIndex; i < dgPictureFileW.Items.Count; i++)
             {
                 XFILECNT aItem = dgPictureFileW.Items[i] as XFILECNT;

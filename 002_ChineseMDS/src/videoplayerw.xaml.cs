@@ -106,9 +106,8 @@ namespace ChineseMDS
             int idx = -1;
             for (int i = iSelectedIndex; i < dgVideoFileW.Items.Count; i++)
             {
-                object oItem = dgVideoFileW.Items[i];
-                if (!(oItem is XFILECNT)) continue;
-                XFILECNT aItem = (XFILECNT)oItem;
+                XFILECNT aItem = dgVideoFileW.Items[i] as XFILECNT;
+                if (aItem == null) continue;
                 if (aItem.sType.ToUpper().IndexOf(sfilter) >= 0 ||
                     aItem.sName.ToUpper().IndexOf(sfilter) >= 0 ||
                     aItem.sFile.ToUpper().IndexOf(sfilter) >= 0)
