@@ -73,8 +73,8 @@ namespace Com.Torvilio.User
 			sXML = sXML + "XCurrent='" + XCurrent.ToString() + "' ";
 			sXML = sXML + "XStatus='" + XStatus.ToString() + "' ";
 			}
-			sXML = sXML + "User_IDX=" + User_IDX.ToString() + " ";
-			sXML = sXML + "Rating=" + Rating.ToString() + " ";
+			sXML = sXML + "User_IDX='" + User_IDX.ToString() + "' ";
+			sXML = sXML + "Rating='" + Rating.ToString() + "' ";
 			// Name and Description are HTML-encoded, so quotes and angle brackets in them cannot
 			// end the attribute early.
 			if (Name != null)		sXML = sXML + "Name='" + WebUtility.HtmlEncode(Name) + "' ";
