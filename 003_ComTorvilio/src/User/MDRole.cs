@@ -98,10 +98,10 @@ namespace Com.Torvilio.User
 				a += "GroupName='" + SecurityElement.Escape(GroupName) + "' ";
 			if(Description != null)
 				a += "Description='" + SecurityElement.Escape(Description) + "' ";
-			a += "ReadPrivilege=" + ReadPrivilege.ToString() + " ";
-			a += "WritePrivilege=" + WritePrivilege.ToString() + " ";
-			a += "ExecPrivilege=" + ExecPrivilege.ToString() + " ";
-			a += "DeletePrivilege=" + DeletePrivilege.ToString() + " ";
+			a += "ReadPrivilege='" + ReadPrivilege.ToString() + "' ";
+			a += "WritePrivilege='" + WritePrivilege.ToString() + "' ";
+			a += "ExecPrivilege='" + ExecPrivilege.ToString() + "' ";
+			a += "DeletePrivilege='" + DeletePrivilege.ToString() + "' ";
 			a += "/>";
 			if (aMDUser != null)
 				a += aMDUser.ToXML(iOne, "MDUserList", iHead);
