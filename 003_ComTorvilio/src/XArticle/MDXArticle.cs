@@ -85,18 +85,18 @@ namespace Com.Torvilio.XArticle
         s = s + "XCurrent='"+XCurrent.ToString()+"' " ;
         s = s + "XStatus='"+XStatus.ToString()+"' " ;
         }
-        s = s + "XArticleCategory_IDX="+XArticleCategory_IDX.ToString()+" " ;
-        if(XID != null ) s = s + "XID='"+XID.ToString()+ "' ";
-        if(Name != null ) s = s + "Name='"+Name.ToString()+ "' ";
-        if(Author != null ) s = s + "Author='"+Author.ToString()+ "' ";
-        if(Publisher != null ) s = s + "Publisher='"+Publisher.ToString()+ "' ";
-        s = s + "PublishDate="+PublishDate.ToString()+" " ;
-        s = s + "ExpireDate="+ExpireDate.ToString()+" " ;
-        if(Abstract != null ) s = s + "Abstract='"+Abstract.ToString()+ "' ";
-        if(URL != null ) s = s + "URL='"+URL.ToString()+ "' ";
-        if(Content != null ) s = s + "Content='"+Content.ToString()+ "' ";
-        if(PictureFileName != null ) s = s + "PictureFileName='"+PictureFileName.ToString()+ "' ";
-        if(VideoFileName != null ) s = s + "VideoFileName='"+VideoFileName.ToString()+ "' ";
+        s = s + "XArticleCategory_IDX='"+XArticleCategory_IDX.ToString()+"' " ;
+        if(XID != null ) s = s + "XID='"+System.Security.SecurityElement.Escape(XID)+ "' ";
+        if(Name != null ) s = s + "Name='"+System.Security.SecurityElement.Escape(Name)+ "' ";
+        if(Author != null ) s = s + "Author='"+System.Security.SecurityElement.Escape(Author)+ "' ";
+        if(Publisher != null ) s = s + "Publisher='"+System.Security.SecurityElement.Escape(Publisher)+ "' ";
+        s = s + "PublishDate='"+PublishDate.ToString()+"' " ;
+        s = s + "ExpireDate='"+ExpireDate.ToString()+"' " ;
+        if(Abstract != null ) s = s + "Abstract='"+System.Security.SecurityElement.Escape(Abstract)+ "' ";
+        if(URL != null ) s = s + "URL='"+System.Security.SecurityElement.Escape(URL)+ "' ";
+        if(Content != null ) s = s + "Content='"+System.Security.SecurityElement.Escape(Content)+ "' ";
+        if(PictureFileName != null ) s = s + "PictureFileName='"+System.Security.SecurityElement.Escape(PictureFileName)+ "' ";
+        if(VideoFileName != null ) s = s + "VideoFileName='"+System.Security.SecurityElement.Escape(VideoFileName)+ "' ";
            s = s +"/>";
  		s += "</MDXArticle> ";			if( iOne == 0 && next != null) s = s+" "+ next.ToXML(iOne,"",iHead);
             if(sTag != "" && sTag != null)
