@@ -79,8 +79,8 @@ namespace Com.Torvilio.XFrontPage
                 XML += "XCurrent='" + XCurrent.ToString() + "' ";
                 XML += "XStatus='" + XStatus.ToString() + "' ";
             }
-            // This attribute is written without quotes, unlike the others.
-            XML += "User_IDX=" + User_IDX.ToString() + " ";
+            // This attribute is written in quotes, like the others.
+            XML += "User_IDX='" + User_IDX.ToString() + "' ";
             // Text fields are escaped through SecurityElement.Escape, so quotes and angle brackets
             // in them do not break the attribute.
             if (Name != null) XML += "Name='" + SecurityElement.Escape(Name) + "' ";
