@@ -71,7 +71,7 @@ namespace Com.Torvilio.XSupport
 			return rtn;
 		}
 		/// <summary>
-		/// 依 sName、sFile、PIDX、sTable 查出既有資料，
+		/// IDX 未設定時，依 sName、sFile、PIDX、sTable 查出既有資料，
 		/// 有則更新，無則新增
 		/// </summary>
 		public int EditDB(string connStr, bool fChild, bool fCheckName)
@@ -80,7 +80,7 @@ namespace Com.Torvilio.XSupport
 			int myReturnValue = 0;
 			int rtn = 0;
 			string IDS = "";
-			dbp.IDX = FindByName(connStr,dbp.sName,dbp.sFile,dbp.PIDX,dbp.sTable);
+			if(dbp.IDX<=0) dbp.IDX = FindByName(connStr,dbp.sName,dbp.sFile,dbp.PIDX,dbp.sTable);
 			SqlConnection myConnection1 = new SqlConnection(connStr);
 
 			IDS = "XPictureAdd";
