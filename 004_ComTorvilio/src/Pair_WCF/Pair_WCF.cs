@@ -1398,7 +1398,7 @@ namespace Com.Torvilio.Pair_WCF
             {
                 ServiceError = null;
                 DGPairDrugFunc ss = new DGPairDrugFunc();
-                string myQuery = "SELECT * from Pair_DrugFunc WHERE ";
+                string myQuery = "SELECT * from PairDrugFunc WHERE ";
                 if (XOwner != null && XOwner != "")
                     myQuery += " XOwner like '" + XOwner.Replace("'", "''") + "' AND ";
                 if (iSource >= 0)
@@ -1506,7 +1506,7 @@ namespace Com.Torvilio.Pair_WCF
             {
                 ServiceError = null;
                 DGPairDrugFunc ss = new DGPairDrugFunc();
-                string myQuery = "SELECT IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name from Pair_DrugFunc WHERE ";
+                string myQuery = "SELECT IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name from PairDrugFunc WHERE ";
                 if (XOwner != null && XOwner != "")
                     myQuery += " XOwner like '" + XOwner.Replace("'", "''") + "' AND ";
                 if (iSource >= 0)
@@ -1800,7 +1800,7 @@ namespace Com.Torvilio.Pair_WCF
             {
                 ServiceError = null;
                 DGPairPairFunc ss = new DGPairPairFunc();
-                string myQuery = "SELECT * from Pair_PairFunc WHERE ";
+                string myQuery = "SELECT * from PairPairFunc WHERE ";
                 if (XOwner != null && XOwner != "")
                     myQuery += " XOwner like '" + XOwner.Replace("'", "''") + "' AND ";
                 if (iSource >= 0)
@@ -1892,7 +1892,7 @@ namespace Com.Torvilio.Pair_WCF
             {
                 ServiceError = null;
                 DGPairPairFunc ss = new DGPairPairFunc();
-                string myQuery = "SELECT IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus from Pair_PairFunc WHERE ";
+                string myQuery = "SELECT IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus from PairPairFunc WHERE ";
                 if (XOwner != null && XOwner != "")
                     myQuery += " XOwner like '" + XOwner.Replace("'", "''") + "' AND ";
                 if (iSource >= 0)
@@ -2187,7 +2187,7 @@ namespace Com.Torvilio.Pair_WCF
             {
                 ServiceError = null;
                 DGPairMainApply ss = new DGPairMainApply();
-                string myQuery = "SELECT * from Pair_MainApply WHERE ";
+                string myQuery = "SELECT * from PairMainApply WHERE ";
                 if (XOwner != null && XOwner != "")
                     myQuery += " XOwner like '" + XOwner.Replace("'", "''") + "' AND ";
                 if (iSource >= 0)
@@ -2279,7 +2279,7 @@ namespace Com.Torvilio.Pair_WCF
             {
                 ServiceError = null;
                 DGPairMainApply ss = new DGPairMainApply();
-                string myQuery = "SELECT IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus from Pair_MainApply WHERE ";
+                string myQuery = "SELECT IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus from PairMainApply WHERE ";
                 if (XOwner != null && XOwner != "")
                     myQuery += " XOwner like '" + XOwner.Replace("'", "''") + "' AND ";
                 if (iSource >= 0)
@@ -2574,7 +2574,7 @@ namespace Com.Torvilio.Pair_WCF
             {
                 ServiceError = null;
                 DGPairUsage ss = new DGPairUsage();
-                string myQuery = "SELECT * from Pair_Usage WHERE ";
+                string myQuery = "SELECT * from PairUsage WHERE ";
                 if (XOwner != null && XOwner != "")
                     myQuery += " XOwner like '" + XOwner.Replace("'", "''") + "' AND ";
                 if (iSource >= 0)
@@ -2666,7 +2666,7 @@ namespace Com.Torvilio.Pair_WCF
             {
                 ServiceError = null;
                 DGPairUsage ss = new DGPairUsage();
-                string myQuery = "SELECT IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus from Pair_Usage WHERE ";
+                string myQuery = "SELECT IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus from PairUsage WHERE ";
                 if (XOwner != null && XOwner != "")
                     myQuery += " XOwner like '" + XOwner.Replace("'", "''") + "' AND ";
                 if (iSource >= 0)
@@ -2960,7 +2960,7 @@ namespace Com.Torvilio.Pair_WCF
             {
                 ServiceError = null;
                 DGPairExperience ss = new DGPairExperience();
-                string myQuery = "SELECT * from Pair_Experience WHERE ";
+                string myQuery = "SELECT * from PairExperience WHERE ";
                 if (XOwner != null && XOwner != "")
                     myQuery += " XOwner like '" + XOwner.Replace("'", "''") + "' AND ";
                 if (iSource >= 0)
@@ -3053,7 +3053,7 @@ namespace Com.Torvilio.Pair_WCF
             {
                 ServiceError = null;
                 DGPairExperience ss = new DGPairExperience();
-                string myQuery = "SELECT IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus from Pair_Experience WHERE ";
+                string myQuery = "SELECT IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus from PairExperience WHERE ";
                 if (XOwner != null && XOwner != "")
                     myQuery += " XOwner like '" + XOwner.Replace("'", "''") + "' AND ";
                 if (iSource >= 0)
