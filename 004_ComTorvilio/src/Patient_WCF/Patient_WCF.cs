@@ -1052,7 +1052,64 @@ static public MDCure Cure_VM2MList(ObservableCollection<XMDCure> aList)
         ServiceError = null;
         string sSql = "";
         
-        // 过滤: 不含'='及' like '时, 各词在所有文本字段中模糊匹配, 词间用'|'或'%'分隔, 以'AND'连接.
+        string sFilterSql = CureFilterSql(sFilter);
+        
+        // 2021/03/12 XMDCure begin
+        MDCure m = new MDCure();
+        if (nMax <= 0) nMax = 100;
+        else if (nMax > 500) nMax = 500;
+        sSql = "SELECT TOP " + nMax.ToString() + " * from Cure WHERE ";
+        sSql += " XCurrent = " + iCurrent.ToString();
+        if(ID >= 0)              sSql += " AND ID >= " + ID.ToString();
+        if((sFilter != null) && (sFilter != "")) 
+             sSql += " AND " + sFilterSql;
+        sSql += " ORDER BY ID";
+        m.GetDBbySql(connectStr, sSql, 0, -1);
+        return Cure_M2VMList(m);
+        // 2021/03/12 XMDCure end
+    }
+
+    // 2021/03/17 XMDCure
+    public static int XMDCure_GetNSearchDB(string connectStr, int ID, string sFilter, 
+                    int iCurrent, out string ServiceError){
+        ServiceError = null;
+        string sSql = "SELECT Count(*) from Cure WHERE ";
+        sSql += " XCurrent = " + iCurrent.ToString();
+        if(ID >= 0)              sSql += " AND ID >= " + ID.ToString();
+        if(sFilter != "")        sSql += " AND " + CureFilterSql(sFilter);
+
+        SqlConnection sqlConnection1 = new SqlConnection(connectStr);
+        SqlCommand cmd = new SqlCommand(sSql, sqlConnection1);
+        sqlConnection1.Open();
+        SqlDataReader reader = cmd.ExecuteReader();
+        int n = 0;
+        if(reader.Read()) {
+            n = reader.GetInt32(0);
+        }
+        reader.Close();
+        sqlConnection1.Close();
+        return n;
+    }
+    
+    // 2021/03/10 XMDCure
+    public static XMDPatient XMDCure_GetPatientDB(string connectStr, int ID, out string ServiceError)
+    {
+        ServiceError = null;
+        MDPatient m = new MDPatient();
+        string strSql = "SELECT * FROM Patient WHERE XCURRENT=1 AND ID=" + ID.ToString();
+        m.GetDBbySql(connectStr, strSql, 0, -1);
+        return Patient_M2VM(m);
+    }
+
+    // 单引号转义, 用于拼入SQL字符串常量
+    private static string SqlText(string s)
+    {
+        return (s == null) ? "" : s.Replace("'", "''");
+    }
+
+    // 过滤: 不含'='及' like '时, 各词在所有文本字段中模糊匹配, 词间用'|'或'%'分隔, 以'AND'连接.
+    private static string CureFilterSql(string sFilter)
+    {
         string sFilterSql = sFilter;
         if(!String.IsNullOrEmpty(sFilter)) {
             string sx = sFilter.ToUpper();
@@ -1088,58 +1145,7 @@ static public MDCure Cure_VM2MList(ObservableCollection<XMDCure> aList)
                 }
             }
         }
-        
-        // 2021/03/12 XMDCure begin
-        MDCure m = new MDCure();
-        if (nMax <= 0) nMax = 100;
-        else if (nMax > 500) nMax = 500;
-        sSql = "SELECT TOP " + nMax.ToString() + " * from Cure WHERE ";
-        sSql += " XCurrent = " + iCurrent.ToString();
-        if(ID >= 0)              sSql += " AND ID >= " + ID.ToString();
-        if((sFilter != null) && (sFilter != "")) 
-             sSql += " AND " + sFilterSql;
-        sSql += " ORDER BY ID";
-        m.GetDBbySql(connectStr, sSql, 0, -1);
-        return Cure_M2VMList(m);
-        // 2021/03/12 XMDCure end
-    }
-
-    // 2021/03/17 XMDCure
-    public static int XMDCure_GetNSearchDB(string connectStr, int ID, string sFilter, 
-                    int iCurrent, out string ServiceError){
-        ServiceError = null;
-        string sSql = "SELECT Count(*) from Cure WHERE ";
-        sSql += " XCurrent = " + iCurrent.ToString();
-        if(ID >= 0)              sSql += " AND ID >= " + ID.ToString();
-        if(sFilter != "")        sSql += " AND " + sFilter;
-
-        SqlConnection sqlConnection1 = new SqlConnection(connectStr);
-        SqlCommand cmd = new SqlCommand(sSql, sqlConnection1);
-        sqlConnection1.Open();
-        SqlDataReader reader = cmd.ExecuteReader();
-        int n = 0;
-        if(reader.Read()) {
-            n = reader.GetInt32(0);
-        }
-        reader.Close();
-        sqlConnection1.Close();
-        return n;
-    }
-    
-    // 2021/03/10 XMDCure
-    public static XMDPatient XMDCure_GetPatientDB(string connectStr, int ID, out string ServiceError)
-    {
-        ServiceError = null;
-        MDPatient m = new MDPatient();
-        string strSql = "SELECT * FROM Patient WHERE XCURRENT=1 AND ID=" + ID.ToString();
-        m.GetDBbySql(connectStr, strSql, 0, -1);
-        return Patient_M2VM(m);
-    }
-
-    // 单引号转义, 用于拼入SQL字符串常量
-    private static string SqlText(string s)
-    {
-        return (s == null) ? "" : s.Replace("'", "''");
+        return sFilterSql;
     }
 }
 }
