@@ -165,6 +165,8 @@ namespace Com.Torvilio.XSupport_WCF
             string fFile = System.IO.Path.GetFileNameWithoutExtension(fFullPath);
             string ext = System.IO.Path.GetExtension(fFullPath);
 
+            if (!System.IO.Directory.Exists(folder))
+                return fList;
             string[] files = System.IO.Directory.GetFiles(folder, fFile + "*" + ext);
             for (int i = 0; i < files.Length; i++)
 			{
