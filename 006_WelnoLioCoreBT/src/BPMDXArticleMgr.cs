@@ -78,7 +78,8 @@ namespace WelnoLio.CoreBT
 
             if (GetNextID(aMDXArticle))
             {
-                aMDXArticleList.Add(aMDXArticle);
+                if (!aMDXArticleList.Contains(aMDXArticle))
+                    aMDXArticleList.Add(aMDXArticle);
                 return true;
             }
             else
