@@ -140,12 +140,17 @@ namespace WelnoLio.CoreBT
 
         public static List<string> GetKeys(BplusDotNet.BplusTree bpt, string sPrefix)
         {
-            // Starts the scan after sPrefix + "1", e.g. "USER1", so the first key returned is the
-            // next key above "USER1" and any keys sorting before it, such as "USER0…", are
-            // skipped.
+            // Starts the scan at sPrefix + "1", e.g. "USER1", so the first key returned is "USER1"
+            // when present, then the keys above it; any keys sorting before it, such as "USER0…",
+            // are skipped.
             string current = sPrefix + 1.ToString();
             int count = 0;
             List<string> listKey = new List<string>();
+            if (bpt.ContainsKey(current))
+            {
+                listKey.Add(current);
+                count++;
+            }
             while (true)
             {
                 current = bpt.NextKey(current);
@@ -169,6 +174,11 @@ namespace WelnoLio.CoreBT
             string current = sPrefix + 1.ToString();
             int count = 0;
             List<BPKeyValue> listKeyValues = new List<BPKeyValue>();
+            if (bpt.ContainsKey(current))
+            {
+                listKeyValues.Add(new BPKeyValue(current, bpt[current]));
+                count++;
+            }
             while (true)
             {
                 current = bpt.NextKey(current);
