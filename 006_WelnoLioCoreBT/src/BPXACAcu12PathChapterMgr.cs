@@ -126,9 +126,9 @@ using System.Windows;
         }
 
         /// <summary>
-        /// When IDX is 0 or less, a new id is assigned and the chapter is appended; otherwise it
-        /// replaces the list entry with the same IDX, or is appended if none exists. It returns
-        /// false only for null.
+        /// When IDX is 0 or less, a new id is assigned and the chapter is appended unless it is
+        /// already in the list; otherwise it replaces the list entry with the same IDX, or is
+        /// appended if none exists. It returns false only for null.
         /// </summary>
         public static bool Update(XACAcu12PathChapter aACAcu12PathChapter)    // from Editor only.
         {
@@ -139,7 +139,8 @@ using System.Windows;
             // chapter its IDX.
             if (GetNextID(aACAcu12PathChapter))
             {
-                aACAcu12PathChapterList.Add(aACAcu12PathChapter);
+                if (!aACAcu12PathChapterList.Contains(aACAcu12PathChapter))
+                    aACAcu12PathChapterList.Add(aACAcu12PathChapter);
                 return true;
             }
             for (int i = 0; i < aACAcu12PathChapterList.Count; i++)
