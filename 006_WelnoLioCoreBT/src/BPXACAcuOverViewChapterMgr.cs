@@ -219,11 +219,12 @@ namespace WelnoLio.CoreBT
             if (aXACAcuOverViewChapter == null) return false;
             if (aXACAcuOverViewChapterList == null) aXACAcuOverViewChapterList = new ObservableCollection<XACAcuOverViewChapter>();
 
-            // IDX at or below zero marks a new chapter: it gets a fresh id and is appended without
-            // looking for an existing match.
+            // IDX at or below zero marks a new chapter: it gets a fresh id and is appended unless
+            // the list already holds that same object.
             if (GetNextID(aXACAcuOverViewChapter))
             {
-                aXACAcuOverViewChapterList.Add(aXACAcuOverViewChapter);
+                if (!aXACAcuOverViewChapterList.Contains(aXACAcuOverViewChapter))
+                    aXACAcuOverViewChapterList.Add(aXACAcuOverViewChapter);
                 return true;
             }
 
