@@ -275,11 +275,12 @@ namespace WelnoLio.CoreBT
                 return false;
             if (aXACAcuPointEachChapterList == null)
                 aXACAcuPointEachChapterList = new ObservableCollection<Com.Torvilio.Acupuncture_WCF.XACAcuPointEachChapter>();
-            // A chapter with IDX <= 0 gets a fresh id here and is appended without looking for a
-            // match, since no existing entry can share the new id.
+            // A chapter with IDX <= 0 gets a fresh id here and is appended unless this same object
+            // is already in the list, since no other entry can share the new id.
             if (GetNextID(aXACAcuPointEachChapter))
             {
-                aXACAcuPointEachChapterList.Add(aXACAcuPointEachChapter);
+                if (!aXACAcuPointEachChapterList.Contains(aXACAcuPointEachChapter))
+                    aXACAcuPointEachChapterList.Add(aXACAcuPointEachChapter);
                 return true;
             }
             // Replacing by index keeps the chapter's position in the observable list and raises a
