@@ -387,11 +387,12 @@ namespace WelnoLio.CoreBT
             if (aXACAcuPunchChapterList == null)
                 aXACAcuPunchChapterList = new ObservableCollection<XACAcuPunchChapter>();
 
-            // A true result means a fresh IDX was just assigned, so no list entry can share it and
-            // the chapter is appended without a search.
+            // A true result means a fresh IDX was just assigned, so no other list entry can share
+            // it and the chapter is appended unless this same object is already in the list.
             if (GetNextID(aXACAcuPunchChapter))
             {
-                aXACAcuPunchChapterList.Add(aXACAcuPunchChapter);
+                if (!aXACAcuPunchChapterList.Contains(aXACAcuPunchChapter))
+                    aXACAcuPunchChapterList.Add(aXACAcuPunchChapter);
                 return true;
             }
             else
