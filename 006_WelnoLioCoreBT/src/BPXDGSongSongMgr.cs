@@ -95,11 +95,11 @@ namespace WelnoLio.CoreBT
             if (aXDGSongSongList == null)
                 aXDGSongSongList = new ObservableCollection<XDGSongSong>();
 
-            // A freshly numbered record cannot already be in the list, so it is appended without
-            // scanning.
+            // A freshly numbered record is appended unless this same instance is already held.
             if (GetNextID(aXDGSongSong))
             {
-                aXDGSongSongList.Add(aXDGSongSong);
+                if (!aXDGSongSongList.Contains(aXDGSongSong))
+                    aXDGSongSongList.Add(aXDGSongSong);
                 return true;
             }
 
