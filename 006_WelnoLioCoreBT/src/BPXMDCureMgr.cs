@@ -120,10 +120,11 @@ namespace WelnoLio.CoreBT
         if( aXMDCureList == null )
           aXMDCureList = new ObservableCollection<XMDCure>();
 
-        // A new id is appended directly because it cannot be listed yet.
+        // A new id is appended unless the same object is already listed.
         if( GetNextID( aXMDCure ) == true )
         {
-          aXMDCureList.Add( aXMDCure );
+          if( !aXMDCureList.Contains( aXMDCure ) )
+            aXMDCureList.Add( aXMDCure );
           return true;
         }
         else
