@@ -105,7 +105,8 @@ namespace WelnoLio.CoreBT
 
             if (GetNextID(aXMDXBookSubjectLink))
             {
-                aXMDXBookSubjectLinkList.Add(aXMDXBookSubjectLink);
+                if (!aXMDXBookSubjectLinkList.Contains(aXMDXBookSubjectLink))
+                    aXMDXBookSubjectLinkList.Add(aXMDXBookSubjectLink);
                 return true;
             }
             else
