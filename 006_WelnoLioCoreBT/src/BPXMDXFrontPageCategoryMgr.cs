@@ -65,11 +65,12 @@ namespace WelnoLio.CoreBT
       if (aXMDXFrontPageCategoryList == null)
         aXMDXFrontPageCategoryList = new ObservableCollection<XMDXFrontPageCategory>();
 
-            // A fresh id means the object cannot already be in the list, so it is appended without
-            // searching.
+            // A fresh id cannot match another entry's id, but the object itself may already be in
+            // the list (for example during SaveAll), so it is appended only when absent.
             if (GetNextID(aXMDXFrontPageCategory))
             {
-                aXMDXFrontPageCategoryList.Add(aXMDXFrontPageCategory);
+                if (!aXMDXFrontPageCategoryList.Contains(aXMDXFrontPageCategory))
+                    aXMDXFrontPageCategoryList.Add(aXMDXFrontPageCategory);
                 return true;
             }
             else 
