@@ -104,10 +104,11 @@ namespace WelnoLio.CoreBT
         if( aXPictureList == null )
           aXPictureList = new ObservableCollection<XPicture>();
 
-        // A newly numbered item cannot be in the list yet, so it is appended without a search.
+        // A newly numbered item may already be in the list, so it is appended only when absent.
         if( GetNextID( aXPicture ) == true )
         {
-          aXPictureList.Add( aXPicture );
+          if( !aXPictureList.Contains( aXPicture ) )
+            aXPictureList.Add( aXPicture );
           return true;
         }
         else
