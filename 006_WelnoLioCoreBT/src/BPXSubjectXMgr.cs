@@ -73,10 +73,11 @@ namespace WelnoLio.CoreBT
             if (aXSubjectXList == null)
                 aXSubjectXList = new ObservableCollection<XSubjectX>();
 
-            // Fresh IDs skip the scan; such a record is always appended.
+            // Fresh IDs skip the scan; such a record is appended unless already in the list.
             if (GetNextID(aXSubjectX))
             {
-                aXSubjectXList.Add(aXSubjectX);
+                if (!aXSubjectXList.Contains(aXSubjectX))
+                    aXSubjectXList.Add(aXSubjectX);
                 return true;
             }
 
