@@ -144,16 +144,27 @@ namespace Com.Torvilio.Drug_WCF
         /// </summary>
         public static void Merge(XDGDrug x, XDGDrug a)
         {
+            if (x.aDgApply == null && a.aDgApply != null) x.aDgApply = new ObservableCollection<XDGDgApply>();
             XDGDgApply.Merge(x.aDgApply, a.aDgApply);
+            if (x.aDgRelateDrug == null && a.aDgRelateDrug != null) x.aDgRelateDrug = new ObservableCollection<XDGDgRelateDrug>();
             XDGDgRelateDrug.Merge(x.aDgRelateDrug, a.aDgRelateDrug);
+            if (x.aDgUsage == null && a.aDgUsage != null) x.aDgUsage = new ObservableCollection<XDGDgUsage>();
             XDGDgUsage.Merge(x.aDgUsage, a.aDgUsage);
+            if (x.aDgUseNote == null && a.aDgUseNote != null) x.aDgUseNote = new ObservableCollection<XDGDgUseNote>();
             XDGDgUseNote.Merge(x.aDgUseNote, a.aDgUseNote);
+            if (x.aDgSpecialChar == null && a.aDgSpecialChar != null) x.aDgSpecialChar = new ObservableCollection<XDGDgSpecialChar>();
             XDGDgSpecialChar.Merge(x.aDgSpecialChar, a.aDgSpecialChar);
+            if (x.aDgOldArticle == null && a.aDgOldArticle != null) x.aDgOldArticle = new ObservableCollection<XDGDgOldArticle>();
             XDGDgOldArticle.Merge(x.aDgOldArticle, a.aDgOldArticle);
+            if (x.aDgNote == null && a.aDgNote != null) x.aDgNote = new ObservableCollection<XDGDgNote>();
             XDGDgNote.Merge(x.aDgNote, a.aDgNote);
+            if (x.aDgIdUsage == null && a.aDgIdUsage != null) x.aDgIdUsage = new ObservableCollection<XDGDgIdUsage>();
             XDGDgIdUsage.Merge(x.aDgIdUsage, a.aDgIdUsage);
+            if (x.aDgAlias == null && a.aDgAlias != null) x.aDgAlias = new ObservableCollection<XDGDgAlias>();
             XDGDgAlias.Merge(x.aDgAlias, a.aDgAlias);
+            if (x.aDrugResearch == null && a.aDrugResearch != null) x.aDrugResearch = new ObservableCollection<XDGDrugResearch>();
             XDGDrugResearch.Merge(x.aDrugResearch, a.aDrugResearch);
+            if (x.aDrugAssDrug == null && a.aDrugAssDrug != null) x.aDrugAssDrug = new ObservableCollection<XDGDrugAssDrug>();
             XDGDrugAssDrug.Merge(x.aDrugAssDrug, a.aDrugAssDrug);
         }
 
