@@ -1078,16 +1078,16 @@ namespace Com.Torvilio.Drug
 			for(int iFli = 0; iFli < nind; iFli++) strSpan += "&nbsp;";
 
 			str += "<P class=\"MsoNormal\"><span>" + strSpan + "<b>*DrugAssDrug: </b></span><a href=\"" + "DGDrugAssDrug:"  + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaName: </b>" + DaName + "</span></P>";
-			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaOrigin: </b>" + DaOrigin + "</span></P>";
-			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaChar: </b>" + DaChar + "</span></P>";
-			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaOrgan: </b>" + DaOrgan + "</span></P>";
-			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaWork: </b>" + DaWork + "</span></P>";
-			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaApply: </b>" + DaApply + "</span></P>";
-			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaUsage: </b>" + DaUsage + "</span></P>";
-			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaPronounce: </b>" + DaPronounce + "</span></P>";
-			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaPictureFile: </b>" + DaPictureFile + "</span></P>";
-			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaVideoFile: </b>" + DaVideoFile + "</span></P>";
+			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaName: </b>" + System.Net.WebUtility.HtmlEncode(DaName) + "</span></P>";
+			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaOrigin: </b>" + System.Net.WebUtility.HtmlEncode(DaOrigin) + "</span></P>";
+			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaChar: </b>" + System.Net.WebUtility.HtmlEncode(DaChar) + "</span></P>";
+			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaOrgan: </b>" + System.Net.WebUtility.HtmlEncode(DaOrgan) + "</span></P>";
+			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaWork: </b>" + System.Net.WebUtility.HtmlEncode(DaWork) + "</span></P>";
+			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaApply: </b>" + System.Net.WebUtility.HtmlEncode(DaApply) + "</span></P>";
+			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaUsage: </b>" + System.Net.WebUtility.HtmlEncode(DaUsage) + "</span></P>";
+			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaPronounce: </b>" + System.Net.WebUtility.HtmlEncode(DaPronounce) + "</span></P>";
+			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(DaPictureFile) + "</span></P>";
+			str += "<P class=\"MsoNormal\"><span>" + strSpan + "&nbsp;&nbsp;<b>DaVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(DaVideoFile) + "</span></P>";
 			if(aDaRelateDrug != null)
 			{
 				str += aDaRelateDrug.ToHTML(nind + 2);

@@ -107,7 +107,7 @@ namespace Com.Torvilio.Drug
 		/// <summary>
 		/// With iOne == 0 the whole next chain is written inside one sTag wrapper; otherwise only
 		/// this node is written. iHead &gt; 0 adds the X metadata attributes. iSeq is written
-		/// without quotes, unlike the other attributes.
+		/// in quotes, like the other attributes.
 		/// </summary>
 		public string ToXML(int	iOne, string sTag, int iHead)
 		{
@@ -150,7 +150,7 @@ namespace Com.Torvilio.Drug
                     sStr += "ChPictureFile='" + System.Security.SecurityElement.Escape(this.ChPictureFile)+ "' ";
                 if (this.ChVideoFile != null)
                     sStr += "ChVideoFile='" + System.Security.SecurityElement.Escape(this.ChVideoFile)+ "' ";
-                						sStr += "iSeq=" + this.iSeq.ToString() + " ";
+                						sStr += "iSeq='" + this.iSeq.ToString() + "' ";
 			
 			sStr += "/>";
 			
@@ -1151,7 +1151,7 @@ namespace Com.Torvilio.Drug
 			string sQuery="SELECT * from DrugChapter"
 				+ " where XCurrent = 1 AND XSource_IDX=" + iSource.ToString()
 				+ ( iParent > 0 ? string.Format(" AND XParent_IDX=" + iParent.ToString()) : "" )
-				+ " AND ChName = " + "'" + (sValue ?? "").Replace("'", "''") + "'";
+				+ " AND ChName = " + "N'" + (sValue ?? "").Replace("'", "''") + "'";
 				
 			GetDBbySql(connStr, sQuery, 0, -1);
 		}		

@@ -84,8 +84,8 @@ namespace Com.Torvilio.Drug {
                 else if (tokens[i] == "OR") {
                     n = ' ';
                 }
-                else
-                    j++;
+                else if (j < bits.Length)
+                    bits[j++] = (char)n;
             }
             string str = new string(bits);
             AndOr = str.Trim();

@@ -964,10 +964,10 @@ namespace Com.Torvilio.Pair
                 bb += "&nbsp;";
             }
             sOut += "<P class=\"MsoNormal\"><span>" + bb + "<b>*DrugPair: </b></span><a href=\"DGDrugPair:" + IDX + "\">" + IDX + "</a></P>";
-            sOut += "<P class=\"MsoNormal\"><span>" + bb + "&nbsp;&nbsp;<b>Name: </b>" + PaName + "</span></P>";
-            sOut += "<P class=\"MsoNormal\"><span>" + bb + "&nbsp;&nbsp;<b>Category: </b>" + PaCategory + "</span></P>";
-            sOut += "<P class=\"MsoNormal\"><span>" + bb + "&nbsp;&nbsp;<b>PictureFile: </b>" + PaPictureFile + "</span></P>";
-            sOut += "<P class=\"MsoNormal\"><span>" + bb + "&nbsp;&nbsp;<b>VideoFile: </b>" + PaVideoFile + "</span></P>";
+            sOut += "<P class=\"MsoNormal\"><span>" + bb + "&nbsp;&nbsp;<b>Name: </b>" + System.Net.WebUtility.HtmlEncode(PaName) + "</span></P>";
+            sOut += "<P class=\"MsoNormal\"><span>" + bb + "&nbsp;&nbsp;<b>Category: </b>" + System.Net.WebUtility.HtmlEncode(PaCategory) + "</span></P>";
+            sOut += "<P class=\"MsoNormal\"><span>" + bb + "&nbsp;&nbsp;<b>PictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PaPictureFile) + "</span></P>";
+            sOut += "<P class=\"MsoNormal\"><span>" + bb + "&nbsp;&nbsp;<b>VideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PaVideoFile) + "</span></P>";
 
             if (aPairDrugFunc != null)
             {

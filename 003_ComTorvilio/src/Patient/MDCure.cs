@@ -99,9 +99,9 @@ namespace Com.Torvilio.Patient
                 strx += "XCurrent='" + XCurrent.ToString() + "' ";
                 strx += "XStatus='" + XStatus.ToString() + "' ";
             }
-            strx += "ID=" + ID.ToString() + " ";
-            strx += "VisitDate=" + VisitDate.ToString() + " ";
-            strx += "Seq=" + Seq.ToString() + " ";
+            strx += "ID='" + ID.ToString() + "' ";
+            strx += "VisitDate='" + VisitDate.ToString() + "' ";
+            strx += "Seq='" + Seq.ToString() + "' ";
             if (MainApply != null) strx += "MainApply='" + System.Security.SecurityElement.Escape(MainApply) + "' ";
             if (History != null) strx += "History='" + System.Security.SecurityElement.Escape(History) + "' ";
             if (PhysicalExam != null) strx += "PhysicalExam='" + System.Security.SecurityElement.Escape(PhysicalExam) + "' ";
@@ -118,7 +118,7 @@ namespace Com.Torvilio.Patient
             if (Drug != null) strx += "Drug='" + System.Security.SecurityElement.Escape(Drug) + "' ";
             if (Future != null) strx += "Future='" + System.Security.SecurityElement.Escape(Future) + "' ";
             if (Note != null) strx += "Note='" + System.Security.SecurityElement.Escape(Note) + "' ";
-            strx += "Doctor_IDX=" + Doctor_IDX.ToString() + " ";
+            strx += "Doctor_IDX='" + Doctor_IDX.ToString() + "' ";
             strx += "/>";
             strx += "</MDCure> ";
             if (iOne == 0 && next != null)

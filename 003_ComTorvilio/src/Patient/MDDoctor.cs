@@ -79,11 +79,11 @@ namespace Com.Torvilio.Patient
 				e += "XCurrent='" + XCurrent + "' ";
 				e += "XStatus='" + XStatus + "' ";
 			}
-			e += "ID=" + ID + " ";
+			e += "ID='" + ID + "' ";
 			if (Name != null) e += "Name='" + System.Security.SecurityElement.Escape(Name) + "' ";
 			if (Sex != null) e += "Sex='" + System.Security.SecurityElement.Escape(Sex) + "' ";
 			if (BirthDay != null) e += "BirthDay='" + System.Security.SecurityElement.Escape(BirthDay) + "' ";
-			e += "Age=" + Age + " ";
+			e += "Age='" + Age + "' ";
 			if (Address != null) e += "Address='" + System.Security.SecurityElement.Escape(Address) + "' ";
 			if (Phone != null) e += "Phone='" + System.Security.SecurityElement.Escape(Phone) + "' ";
 			if (Note != null) e += "Note='" + System.Security.SecurityElement.Escape(Note) + "' ";

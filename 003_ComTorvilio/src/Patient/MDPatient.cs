@@ -96,7 +96,7 @@ namespace Com.Torvilio.Patient
                 xmlStr += "XCurrent='"+XCurrent.ToString()+"' ";
                 xmlStr += "XStatus='"+XStatus.ToString()+"' ";
             }
-            xmlStr += "ID="+ID.ToString()+" ";
+            xmlStr += "ID='"+ID.ToString()+"' ";
             if( PCase != null)
                 xmlStr += "PCase='"+System.Security.SecurityElement.Escape(PCase)+"' ";
             if( Name != null)
@@ -105,7 +105,7 @@ namespace Com.Torvilio.Patient
                 xmlStr += "Sex='"+System.Security.SecurityElement.Escape(Sex)+"' ";
             if( BirthDay != null)
                 xmlStr += "BirthDay='"+System.Security.SecurityElement.Escape(BirthDay)+"' ";
-            xmlStr += "Age="+Age.ToString()+" ";
+            xmlStr += "Age='"+Age.ToString()+"' ";
             if( Address != null)
                 xmlStr += "Address='"+System.Security.SecurityElement.Escape(Address)+"' ";
             if( Phone != null)

@@ -101,8 +101,8 @@ namespace Com.Torvilio.Prescribe
                 str = str + "XCurrent" + "=" + "'" + XCurrent.ToString() + "' ";
                 str = str + "XStatus" + "=" + "'" + XStatus.ToString() + "' ";
             }
-            if (LaTag != null) str = str + "Tag" + "=" + "'" + LaTag + "' ";
-            if (LaLatestArticle != null) str = str + "LatestArticle" + "=" + "'" + LaLatestArticle + "' ";
+            if (LaTag != null) str = str + "Tag" + "=" + "'" + System.Security.SecurityElement.Escape(LaTag) + "' ";
+            if (LaLatestArticle != null) str = str + "LatestArticle" + "=" + "'" + System.Security.SecurityElement.Escape(LaLatestArticle) + "' ";
             str = str + "/" + ">";
             str = str + "<" + "/" + "PBPrescribeLatestArticle" + ">" + " ";
             if (iOne == 0 && next != null) str = str + " " + next.ToXML(iOne, "", iHead);
@@ -241,7 +241,7 @@ namespace Com.Torvilio.Prescribe
 
         public int FindByName (string connStr, string sTag, string sArticle, int iParent)
         {
-            string sQuery = "SELECT * from [PrescribeLatestArticle] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND [Tag] = N'" + (sTag ?? "").Replace ("'", "''") + "' AND [LatestArticle] = N'" + Helper.MakeGoodSqlValue (sArticle) + "'";
+            string sQuery = "SELECT * from [PrescribeLatestArticle] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND [Tag] = N'" + (sTag ?? "").Replace ("'", "''") + "' AND CAST([LatestArticle] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue (sArticle) + "'";
             PBPrescribeLatestArticle aXX = new PBPrescribeLatestArticle ();
             aXX.GetDBbySql (connStr, sQuery, 0, -1);
 

@@ -110,7 +110,7 @@ namespace Com.Torvilio.Prescribe
 				xx = xx + "XStatus='" + XStatus.ToString() + "' ";
                         }
 
-                        xx = xx + "QNumber=" + QNumber.ToString() + " ";
+                        xx = xx + "QNumber='" + QNumber.ToString() + "' ";
                         if (Question != null) xx = xx + "Question='" + System.Security.SecurityElement.Escape(Question) + "' ";
                         if (Answer != null) xx = xx + "Answer='" + System.Security.SecurityElement.Escape(Answer) + "' ";
                         if (Notes != null) xx = xx + "Notes='" + System.Security.SecurityElement.Escape(Notes) + "' ";
@@ -240,7 +240,7 @@ namespace Com.Torvilio.Prescribe
                 public int FindByName(string connStr, string sQuestion, string sAnswer, int iParent)
                   {
                         string sql = "SELECT IDX from [PrescribeQuestion] where XCurrent = 1" + " AND XParent_IDX = @XParent_IDX"
-                        + " AND Question = @Question" + " AND Answer = @Answer";
+                        + " AND CAST(Question AS NVARCHAR(MAX)) = @Question" + " AND CAST(Answer AS NVARCHAR(MAX)) = @Answer";
 
                         int iFound = 0;
                         System.Data.SqlClient.SqlConnection myConnection = new System.Data.SqlClient.SqlConnection(connStr);

@@ -117,7 +117,7 @@ namespace Com.Torvilio.Prescribe
             if (SuName != null) sRet += "Name='" + System.Security.SecurityElement.Escape(SuName) + "' ";
             if (SuDefinition != null) sRet += "Definition='" + System.Security.SecurityElement.Escape(SuDefinition) + "' ";
             if (SuAdapt != null) sRet += "Adapt='" + System.Security.SecurityElement.Escape(SuAdapt) + "' ";
-            sRet += "TotalNum=" + SuTotalNum.ToString() + " ";
+            sRet += "TotalNum='" + SuTotalNum.ToString() + "' ";
             sRet += "/>";
 
             if (aPrescribeExplanation != null) sRet += aPrescribeExplanation.ToXML(iOne, "PrescribeExplanationList", iHead);

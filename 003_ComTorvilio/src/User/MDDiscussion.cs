@@ -79,12 +79,10 @@ namespace Com.Torvilio.User
 				stmp = stmp + "XCurrent='" + this.XCurrent.ToString() + "' ";
 				stmp = stmp + "XStatus='" + this.XStatus.ToString() + "' ";
 			}
-			// The numeric attributes written from here are not quoted, so this output is not
-			// well-formed XML for parsers.
-			stmp = stmp + "MDDiscussionCategory_IDX=" + this.MDDiscussionCategory_IDX.ToString() + " ";
-			stmp = stmp + "User_IDX=" + this.User_IDX.ToString() + " ";
+			stmp = stmp + "MDDiscussionCategory_IDX='" + this.MDDiscussionCategory_IDX.ToString() + "' ";
+			stmp = stmp + "User_IDX='" + this.User_IDX.ToString() + "' ";
 			if (this.Author != null) stmp = stmp + "Author='" + System.Security.SecurityElement.Escape(this.Author) + "' ";
-			stmp = stmp + "Rating=" + this.Rating.ToString() + " ";
+			stmp = stmp + "Rating='" + this.Rating.ToString() + "' ";
 			if (this.Subject != null) stmp = stmp + "Subject='" + System.Security.SecurityElement.Escape(this.Subject) + "' ";
 			if (this.Description != null) stmp = stmp + "Description='" + System.Security.SecurityElement.Escape(this.Description) + "' ";
 			if (this.PictureFileName != null) stmp = stmp + "PictureFileName='" + System.Security.SecurityElement.Escape(this.PictureFileName) + "' ";

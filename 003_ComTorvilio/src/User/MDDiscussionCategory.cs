@@ -193,13 +193,12 @@ namespace Com.Torvilio.User
 		/// </summary>
 		public int FindByName(string connStr, string sName, string sDescription, int iParent)
 		{
-			string sQ 				= "SELECT * from MDDiscussionCategory where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND Name = @Name AND Description = @Description";
+			string sQ 				= "SELECT * from MDDiscussionCategory where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND Name = @Name AND " + (sDescription == null ? "Description IS NULL" : "Description = @Description");
 			int iIDX 				= 0;
 			SqlConnection conn 		= new SqlConnection(connStr);
 			SqlCommand myCmd 		= new SqlCommand(sQ, conn);
 			myCmd.Parameters.Add("@XParent_IDX", System.Data.SqlDbType.Int).Value = iParent;
-			// A null name or description is searched as an empty string. SQL equality never
-			// matches NULL, so rows stored with NULL in these columns are not found.
+			// A null name is searched as an empty string; a null description, stored as NULL, as NULL.
 			myCmd.Parameters.Add("@Name", System.Data.SqlDbType.NVarChar, 256).Value = sName ?? "";
 			myCmd.Parameters.Add("@Description", System.Data.SqlDbType.NVarChar, 2048).Value = sDescription ?? "";
 			conn.Open();

@@ -82,7 +82,7 @@ namespace Com.Torvilio.User
 			    str +="XCurrent='"+XCurrent.ToString()+"' ";
 			    str +="XStatus='"+XStatus.ToString()+"' ";
 			}
-			str +="User_IDX="+User_IDX.ToString()+" ";
+			str +="User_IDX='"+User_IDX.ToString()+"' ";
 			// SecurityElement.Escape also escapes apostrophes, so the value stays inside its
 			// single-quoted attribute.
 			if (Author != null) str +="Author='"+System.Security.SecurityElement.Escape(Author)+"' ";
@@ -219,7 +219,7 @@ namespace Com.Torvilio.User
 			string sCommand="";
 			// Apostrophes are doubled so they stay inside the SQL literal, and a null is matched
 			// as an empty string. Only rows with XCurrent = 1 under the given parent can match.
-			sCommand ="SELECT * from [MDSuggestion] where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Subject = N'"+(sSubject ?? "").Replace("'","''")+"' AND Description = N'"+(sDescription ?? "").Replace("'","''")+"'";
+			sCommand ="SELECT * from [MDSuggestion] where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Subject = N'"+(sSubject ?? "").Replace("'","''")+"' AND CAST(Description AS NVARCHAR(MAX)) = N'"+(sDescription ?? "").Replace("'","''")+"'";
 			MDSuggestion aa = new MDSuggestion();
 			// The lookup fills a throwaway instance. When nothing matches, its IDX stays at the
 			// default 0, and that 0 is returned. When several rows match, the first row's IDX is

@@ -178,9 +178,7 @@ namespace Com.Torvilio.User
             // string, so it never matches a NULL column.
             string sKeyEsc = sKey == null ? "" : sKey.Replace("'", "''");
             string sValueEsc = sValue == null ? "" : sValue.Replace("'", "''");
-            // Key is compared as an N'...' Unicode literal and Value as a plain '...' literal, so
-            // non-ANSI characters in the value may not compare the same way as in the key.
-            string myQuery = "SELECT * from MDUserQuickKey where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Key = N'" + sKeyEsc + "' AND Value = N'" + sValueEsc + "'";
+            string myQuery = "SELECT * from MDUserQuickKey where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [Key] = N'" + sKeyEsc + "' AND Value = N'" + sValueEsc + "'";
             MDUserQuickKey uInfo = new MDUserQuickKey();
             uInfo.GetDBbySql(connStr, myQuery, 0, -1);
             return uInfo.IDX;

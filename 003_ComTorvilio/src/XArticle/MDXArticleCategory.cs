@@ -206,7 +206,7 @@ public void  ResetLink(  List<SubjectXX>  aList )
             string sqlComm;
             MDXArticleCategory aXArticleCategory;
 
-            sqlComm = "SELECT * from XArticleCategory where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Name = N'" + SqlEscape(sName) + "' AND Description = N'" + SqlEscape(sDescription) + "'";
+            sqlComm = "SELECT * from XArticleCategory where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Name = N'" + SqlEscape(sName) + "'" + (sDescription == null ? " AND Description IS NULL" : " AND Description = N'" + SqlEscape(sDescription) + "'");
             aXArticleCategory = new MDXArticleCategory();
             aXArticleCategory.GetDBbySql(connStr, sqlComm, 0, -1);
             return aXArticleCategory.IDX;

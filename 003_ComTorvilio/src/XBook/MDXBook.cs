@@ -100,7 +100,7 @@ namespace Com.Torvilio.XBook
                 sRet += "XStatus='" + XStatus.ToString() + "' ";
             }
 
-            sRet += "XLevel=" + XLevel.ToString() + " ";
+            sRet += "XLevel='" + XLevel.ToString() + "' ";
             if (XID != null)
                 sRet += "XID='" + System.Security.SecurityElement.Escape(XID) + "' ";
             if (XOBJ != null)
@@ -344,7 +344,7 @@ namespace Com.Torvilio.XBook
 
         public int FindByName(string connStr,string sName,string sDescription,int iParent)
         {
-            String myQuery="SELECT IDX from XBook where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Name = @Name AND Description = @Description";
+            String myQuery="SELECT IDX from XBook where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Name = @Name AND CAST(Description AS NVARCHAR(MAX)) = @Description";
             SqlConnection myconn=new SqlConnection(connStr);
             SqlCommand mycmd=new SqlCommand(myQuery,myconn);
             mycmd.Parameters.AddWithValue("@Name",(object)sName??"");

@@ -84,11 +84,11 @@ namespace Com.Torvilio.XBook
              if(FromBook != null) qd = qd + "FromBook='" + System.Security.SecurityElement.Escape(FromBook) +"' ";
              if(FromType != null) qd = qd + "FromType='" + System.Security.SecurityElement.Escape(FromType) +"' ";
              if(FromName != null) qd = qd + "FromName='" + System.Security.SecurityElement.Escape(FromName) +"' ";
-			 qd = qd + "FromIDX=" + FromIDX.ToString() +" ";
+			 qd = qd + "FromIDX='" + FromIDX.ToString() +"' ";
              if(ToBook != null) qd = qd + "ToBook='" + System.Security.SecurityElement.Escape(ToBook) +"' ";
              if(ToType != null) qd = qd + "ToType='" + System.Security.SecurityElement.Escape(ToType) +"' ";
              if(ToName != null) qd = qd + "ToName='" + System.Security.SecurityElement.Escape(ToName) +"' ";
-			 qd = qd + "ToIDX=" + ToIDX.ToString() +" ";
+			 qd = qd + "ToIDX='" + ToIDX.ToString() +"' ";
              if(Description != null) qd = qd + "Description='" + System.Security.SecurityElement.Escape(Description) +"' ";
 		     qd += "/>";
 		    qd += "</MDXBookSubjectLink> ";

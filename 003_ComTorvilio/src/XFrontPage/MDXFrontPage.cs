@@ -127,15 +127,14 @@ namespace Com.Torvilio.XFrontPage
                 xp += "XCurrent='" + XCurrent.ToString() + "' ";
                 xp += "XStatus='" + XStatus.ToString() + "' ";
             }
-            // User_IDX, PublishDate and ExpireDate are written without quotes. A null date gives
-            // an empty value.
-            xp += "User_IDX=" + User_IDX.ToString() + " ";
+            // A null PublishDate or ExpireDate gives an empty value.
+            xp += "User_IDX='" + User_IDX.ToString() + "' ";
             if (XID!=null) xp += "XID='" + System.Security.SecurityElement.Escape(XID) + "' ";
             if (Name!=null) xp += "Name='" + System.Security.SecurityElement.Escape(Name) + "' ";
             if (Author!=null) xp += "Author='" + System.Security.SecurityElement.Escape(Author) + "' ";
             if (Publisher!=null) xp += "Publisher='" + System.Security.SecurityElement.Escape(Publisher) + "' ";
-            xp += "PublishDate=" + PublishDate.ToString() + " ";
-            xp += "ExpireDate=" + ExpireDate.ToString() + " ";
+            xp += "PublishDate='" + PublishDate.ToString() + "' ";
+            xp += "ExpireDate='" + ExpireDate.ToString() + "' ";
             if (Abstract!=null) xp += "Abstract='" + System.Security.SecurityElement.Escape(Abstract) + "' ";
             if (URL!=null) xp += "URL='" + System.Security.SecurityElement.Escape(URL) + "' ";
             if (Content!=null) xp += "Content='" + System.Security.SecurityElement.Escape(Content) + "' ";
@@ -303,7 +302,7 @@ namespace Com.Torvilio.XFrontPage
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
             string myCmd = "SELECT * from XFrontPage where XCurrent = 1 AND XParent_IDX=" + iParent.ToString()
-                + " AND Name = N'" + (sName ?? "").Replace("'", "''") + "' AND Content = N'" + (sContent ?? "").Replace("'", "''") + "'";
+                + " AND Name = N'" + (sName ?? "").Replace("'", "''") + "' AND CAST(Content AS NVARCHAR(MAX)) = N'" + (sContent ?? "").Replace("'", "''") + "'";
             MDXFrontPage item = new MDXFrontPage();
             item.GetDBbySql(connStr, myCmd, 0, -1 );
             return item.IDX;
