@@ -428,7 +428,7 @@ namespace Com.Torvilio.Acupuncture
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
             string myQuery = "SELECT * from [AcuPathEachJix] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() +
-                " AND [JixName] = N'" + (sName ?? "").Replace("'", "''") + "' AND [JixCirculate] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+                " AND [JixName] = N'" + (sName ?? "").Replace("'", "''") + "' AND CAST([JixCirculate] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
             ACAcuPathEachJix aP = new ACAcuPathEachJix();
             aP.GetDBbySql(connStr, myQuery, 0, -1);
             return aP.IDX;

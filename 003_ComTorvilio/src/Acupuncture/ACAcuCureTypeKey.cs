@@ -234,7 +234,7 @@ public ACAcuCureTypeKey()
 	  // Only current rows under the given parent count as a match. The name is escaped inline by
 	  // doubling quotes, and the content is passed through Helper.MakeGoodSqlValue. If no row
 	  // matches, the new record keeps IDX 0, so the caller receives 0.
-	  string sQ = "SELECT * from AcuCureTypeKey where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND CureTypeKeyName = N'" + (sName ?? "").Replace ("'", "''") + "' AND CureTypeKeyContent = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+	  string sQ = "SELECT * from AcuCureTypeKey where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND CureTypeKeyName = N'" + (sName ?? "").Replace ("'", "''") + "' AND CAST(CureTypeKeyContent AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
       ACAcuCureTypeKey p = new ACAcuCureTypeKey ();
       // Passing 0 and -1 as the level arguments is the form the other find calls in this class
       // use.

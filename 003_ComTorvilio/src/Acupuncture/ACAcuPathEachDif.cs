@@ -324,7 +324,7 @@ namespace Com.Torvilio.Acupuncture {
     }
 
     public int FindByName(string connStr, string sName,string sContent, int iParent) {
-        string myQuery = "SELECT * from [AcuPathEachDif] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DifName] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DifCirculate] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+        string myQuery = "SELECT * from [AcuPathEachDif] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DifName] = N'" + (sName ?? "").Replace("'", "''") + "' AND CAST([DifCirculate] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
         ACAcuPathEachDif acpeRes = new ACAcuPathEachDif();
         acpeRes.GetDBbySql(connStr, myQuery, 0, -1);
         return acpeRes.IDX;

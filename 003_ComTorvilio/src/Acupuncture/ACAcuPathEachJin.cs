@@ -501,7 +501,7 @@ namespace Com.Torvilio.Acupuncture
 			String mysql;
 			mysql = "SELECT * from [AcuPathEachJin] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString()
 				+ " AND [JinName] = N'" + (sName ?? "").Replace("'", "''")
-				+ "' AND [JinCirculate] = N'" + Helper.MakeGoodSqlValue(sContent)
+				+ "' AND CAST([JinCirculate] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent)
 				+ "'";
 			ACAcuPathEachJin L = new ACAcuPathEachJin();
 			L.GetDBbySql(connStr, mysql, 0, -1);

@@ -369,7 +369,7 @@ namespace Com.Torvilio.Acupuncture
             s = s + "SELECT * from [AcuPathEachLow] where XCurrent = 1";
             s = s + " AND XParent_IDX=" + iParent.ToString();
             s = s + " AND [LowName] = N'" + (sName ?? "").Replace("'", "''") + "'";
-            s = s + " AND [LowCirculate] = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
+            s = s + " AND CAST([LowCirculate] AS NVARCHAR(MAX)) = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
 
             ACAcuPathEachLow aP = new ACAcuPathEachLow();
             aP.GetDBbySql(connStr, s, 0, -1);

@@ -245,7 +245,7 @@ string Cmd = "";
    public int FindByName(string connStr, string sName, string sContent, int iParent)
      {
       string strSql;
-      strSql = "SELECT * from [DaAlias] where XCurrent = 1 AND XParent_IDX = @XParent_IDX AND [DaAlias_From] = @DaAlias_From AND [DaAlias_Value] = @DaAlias_Value"; 
+      strSql = "SELECT * from [DaAlias] where XCurrent = 1 AND XParent_IDX = @XParent_IDX AND [DaAlias_From] = @DaAlias_From AND CAST([DaAlias_Value] AS NVARCHAR(MAX)) = @DaAlias_Value"; 
       SqlConnection Conn = new SqlConnection(connStr);
       SqlCommand myCmd = new SqlCommand(strSql, Conn);
       SqlParameter prmXParent_IDX = new SqlParameter("@XParent_IDX", SqlDbType.Int, 4);

@@ -278,7 +278,7 @@ namespace Com.Torvilio.Drug
 
 		public int FindByName(string connStr, string sName, string sContent, int iParent)
 		{
-			string myQuery = "SELECT IDX from [DaUseNote] where XCurrent = 1 AND XParent_IDX = @XParent_IDX AND [DaUseNote_From] = @DaUseNote_From AND [DaUseNote_Value] = @DaUseNote_Value";
+			string myQuery = "SELECT IDX from [DaUseNote] where XCurrent = 1 AND XParent_IDX = @XParent_IDX AND [DaUseNote_From] = @DaUseNote_From AND CAST([DaUseNote_Value] AS NVARCHAR(MAX)) = @DaUseNote_Value";
 			SqlConnection sqlConnection = new SqlConnection(connStr);
 			SqlCommand sqlCommand = new SqlCommand(myQuery, sqlConnection);
 			SqlParameter parentIdx = new SqlParameter("@XParent_IDX", SqlDbType.Int, 4);

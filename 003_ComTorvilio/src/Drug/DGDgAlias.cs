@@ -347,7 +347,7 @@ namespace Com.Torvilio.Drug
             string myQuery = "SELECT * from [DgAlias] where XCurrent = 1"
                 + " AND XParent_IDX=" + iParent.ToString() 
 		+ " AND [DgAlias_From] = N'" + (sName ?? "").Replace("'", "''") 
-		+ "' AND [DgAlias_Value] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+		+ "' AND CAST([DgAlias_Value] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
 
             DGDgAlias aHolder = new DGDgAlias(); 
             aHolder.GetDBbySql(connStr, myQuery, 0, -1);

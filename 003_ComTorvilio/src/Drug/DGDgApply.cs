@@ -263,7 +263,7 @@ namespace Com.Torvilio.Drug
 
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
-            string myQuery = "SELECT IDX from [DgApply] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [DgApply_From] = @DgApply_From AND [DgApply_Value] = @DgApply_Value";
+            string myQuery = "SELECT IDX from [DgApply] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [DgApply_From] = @DgApply_From AND CAST([DgApply_Value] AS NVARCHAR(MAX)) = @DgApply_Value";
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
 

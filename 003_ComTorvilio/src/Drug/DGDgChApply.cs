@@ -240,7 +240,7 @@ namespace Com.Torvilio.Drug
 
 public int FindByName(string connStr,string sName,string sContent,int iParent)
 		{
-		string myQuery = "SELECT IDX from [DgChApply] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [ChApply_From] = @ChApply_From AND [ChApply_Value] = @ChApply_Value";
+		string myQuery = "SELECT IDX from [DgChApply] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [ChApply_From] = @ChApply_From AND CAST([ChApply_Value] AS NVARCHAR(MAX)) = @ChApply_Value";
 		SqlConnection myConnA = new SqlConnection(connStr);
 		SqlCommand myCommandA = new SqlCommand(myQuery, myConnA);
 

@@ -221,7 +221,7 @@ namespace Com.Torvilio.Drug
 		}
 		public int FindByName(string connStr, string sName, string sContent, int iParent)
 		{
-			string strQuery = "SELECT IDX from [DgChAvoidApply] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [ChAvoidApply_From] = @ChAvoidApply_From AND [ChAvoidApply_Value] = @ChAvoidApply_Value";
+			string strQuery = "SELECT IDX from [DgChAvoidApply] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [ChAvoidApply_From] = @ChAvoidApply_From AND CAST([ChAvoidApply_Value] AS NVARCHAR(MAX)) = @ChAvoidApply_Value";
 			int retIDX = 0;
 		    SqlConnection myConnection = new SqlConnection(connStr);
 		    SqlCommand myCommand = new SqlCommand(strQuery, myConnection);

@@ -218,7 +218,7 @@ namespace Com.Torvilio.Drug
         }
         public int FindByName(String connStr, String sName, String sContent, int iParent)
         {
-            String myQuery = "SELECT * from [DgChCharacter] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [ChCharacter_From] = @ChCharacter_From AND [ChCharacter_Value] = @ChCharacter_Value";
+            String myQuery = "SELECT * from [DgChCharacter] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [ChCharacter_From] = @ChCharacter_From AND CAST([ChCharacter_Value] AS NVARCHAR(MAX)) = @ChCharacter_Value";
             int iFound = 0;
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);

@@ -227,7 +227,7 @@ namespace Com.Torvilio.Drug
         }
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
-            string sS = "SELECT * from [DgChCurrentStudy] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [ChCurrentStudy_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [ChCurrentStudy_Value] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+            string sS = "SELECT * from [DgChCurrentStudy] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [ChCurrentStudy_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND CAST([ChCurrentStudy_Value] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
             DGDgChCurrentStudy dp = new DGDgChCurrentStudy();
             dp.GetDBbySql(connStr, sS, 0, -1);
             return dp.IDX;

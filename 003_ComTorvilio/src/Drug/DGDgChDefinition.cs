@@ -262,7 +262,7 @@ namespace Com.Torvilio.Drug
 
 		public int FindByName(string connStr, string sFrom, string sValue, int iParent)
 		{
-			string myQuery = "SELECT * from DgChDefinition where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND ChDefinition_From = N'" + Helper.MakeGoodSqlValue(sFrom) + "' AND ChDefinition_Value = N'" + Helper.MakeGoodSqlValue(sValue) + "'";
+			string myQuery = "SELECT * from DgChDefinition where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND ChDefinition_From = N'" + Helper.MakeGoodSqlValue(sFrom) + "' AND CAST(ChDefinition_Value AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sValue) + "'";
 
 			DGDgChDefinition aDgChDefinition= new DGDgChDefinition();
 			

@@ -255,7 +255,7 @@ namespace Com.Torvilio.Drug
 
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
-            string myQuery = "SELECT * from [DgIdUsage] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DgIdUsage_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DgIdUsage_Value] = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
+            string myQuery = "SELECT * from [DgIdUsage] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DgIdUsage_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND CAST([DgIdUsage_Value] AS NVARCHAR(MAX)) = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
             DGDgIdUsage ele = new DGDgIdUsage();
             ele.GetDBbySql(connStr, myQuery, 0, -1);
             return ele.IDX;

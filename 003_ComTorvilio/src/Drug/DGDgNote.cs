@@ -226,7 +226,7 @@ public class DGDgNote
         }
 
         public int FindByName(String connStr, String sName, String sContent, int iParent) {
-            String myQuery = "SELECT IDX from [DgNote] where XCurrent = 1 AND XParent_IDX = @XParent_IDX AND [DgNote_From] = @DgNote_From AND [DgNote_Value] = @DgNote_Value";
+            String myQuery = "SELECT IDX from [DgNote] where XCurrent = 1 AND XParent_IDX = @XParent_IDX AND [DgNote_From] = @DgNote_From AND CAST([DgNote_Value] AS NVARCHAR(MAX)) = @DgNote_Value";
             int iFound = 0;
             SqlConnection conn = new SqlConnection(connStr);
             SqlCommand cmd = new SqlCommand(myQuery, conn);

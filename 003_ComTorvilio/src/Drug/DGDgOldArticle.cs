@@ -202,7 +202,7 @@ namespace Com.Torvilio.Drug
 		}
 		public int FindByName(string connStr, string sName, string sContent, int iParent)
 		{
-			string sQueryC = "SELECT * from [DgOldArticle] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [DgOldArticle_From] = @DgOldArticle_From AND [DgOldArticle_Value] = @DgOldArticle_Value";
+			string sQueryC = "SELECT * from [DgOldArticle] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [DgOldArticle_From] = @DgOldArticle_From AND CAST([DgOldArticle_Value] AS NVARCHAR(MAX)) = @DgOldArticle_Value";
 			int iIDX = 0;
 			SqlConnection DbConn = new SqlConnection(connStr);
 			SqlCommand myCommand = new SqlCommand(sQueryC, DbConn);

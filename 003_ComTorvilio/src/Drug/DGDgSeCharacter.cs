@@ -273,7 +273,7 @@ namespace Com.Torvilio.Drug
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
             string myQuery = "SELECT IDX from [DgSeCharacter] where XCurrent = 1 AND XParent_IDX = @XParent_IDX"
-                + " AND [SeCharacter_From] = @SeCharacter_From AND [SeCharacter_Value] = @SeCharacter_Value";
+                + " AND [SeCharacter_From] = @SeCharacter_From AND CAST([SeCharacter_Value] AS NVARCHAR(MAX)) = @SeCharacter_Value";
 
             int nIDX = 0;
             SqlConnection myConnection = new SqlConnection(connStr);

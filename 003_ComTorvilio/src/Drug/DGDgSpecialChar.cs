@@ -226,7 +226,7 @@ namespace Com.Torvilio.Drug
 
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
-            string myQuery = "SELECT IDX from [DgSpecialChar] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [DgSpecialChar_From] = @DgSpecialChar_From AND [DgSpecialChar_Value] = @DgSpecialChar_Value";
+            string myQuery = "SELECT IDX from [DgSpecialChar] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [DgSpecialChar_From] = @DgSpecialChar_From AND CAST([DgSpecialChar_Value] AS NVARCHAR(MAX)) = @DgSpecialChar_Value";
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
             SqlParameter sXParent_IDX = new SqlParameter("@XParent_IDX", SqlDbType.Int, 4);

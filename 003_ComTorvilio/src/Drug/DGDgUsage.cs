@@ -211,7 +211,7 @@ public int CopyDB (String connStr, int iIDX, int iCurrent, int iStatus) {
 }
 /* find by Name */
 public int FindByName (String connStr, String sName, String sContent, int iParent) {
-	String	myQuery = "SELECT * from [DgUsage] where XCurrent = 1 AND XParent_IDX = @XParent_IDX AND [DgUsage_From] = @DgUsage_From AND [DgUsage_Value] = @DgUsage_Value";
+	String	myQuery = "SELECT * from [DgUsage] where XCurrent = 1 AND XParent_IDX = @XParent_IDX AND [DgUsage_From] = @DgUsage_From AND CAST([DgUsage_Value] AS NVARCHAR(MAX)) = @DgUsage_Value";
 	int		nIDX = 0;
 	SqlConnection conn2 = new SqlConnection (connStr);
 	SqlCommand comm2 = new SqlCommand (myQuery, conn2);

@@ -250,7 +250,7 @@ public void ResetLink(List<SubjectXX> aList)
 		public int FindByName(string connStr, string sName, string sContent, int iParent)
 		{
 			string sSql = "SELECT * from [DgUseNote] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString()
-				+ " AND [DgUseNote_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DgUseNote_Value] = N'"
+				+ " AND [DgUseNote_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND CAST([DgUseNote_Value] AS NVARCHAR(MAX)) = N'"
 				+ Helper.MakeGoodSqlValue(sContent) + "'";
 			DGDgUseNote DGDgUseNote = new DGDgUseNote ();
 			DGDgUseNote.GetDBbySql (connStr, sSql, 0, -1);

@@ -235,7 +235,7 @@ namespace Com.Torvilio.Drug
 			string sQuery = "SELECT * from [DrugChapterSummary] where XCurrent = 1 "
 				+ "AND XParent_IDX="+iParent.ToString()
 				+ " AND [DrugChapterSummary_From] = N'" + (sName ?? "").Replace("'", "''") + "' "
-				+ "AND [SuSummary] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+				+ "AND CAST([SuSummary] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
 			DGDrugChapterSummary p = new DGDrugChapterSummary();
 			p.GetDBbySql(connStr, sQuery, 0, -1);
 			return (p.IDX);

@@ -208,7 +208,7 @@ using Com.Torvilio.XHelper;
 
    public int FindByName(string connStr,string sName,string sContent,int iParent)
    {
-   	string   myQuery = "SELECT * from [DrugQuestion] where XCurrent = 1"+" AND XParent_IDX="+iParent.ToString()+" AND [DrugQuestion_From] = N'"+(sName ?? "").Replace("'","''")+"'"+" AND [DqQuestion] = N'"+Helper.MakeGoodSqlValue(sContent)+"'";
+   	string   myQuery = "SELECT * from [DrugQuestion] where XCurrent = 1"+" AND XParent_IDX="+iParent.ToString()+" AND [DrugQuestion_From] = N'"+(sName ?? "").Replace("'","''")+"'"+" AND CAST([DqQuestion] AS NVARCHAR(MAX)) = N'"+Helper.MakeGoodSqlValue(sContent)+"'";
 	DGDrugQuestion aDeal = new DGDrugQuestion();
 	aDeal.GetDBbySql(connStr,myQuery,0,-1);
 	return aDeal.IDX;

@@ -322,7 +322,7 @@ namespace Com.Torvilio.Drug
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
             string ckSql = "SELECT * from [DrugResearch] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() +
-			" AND [DrChem] = N'" + (sName ?? "").Replace("'", "''") + "' AND [DrWork] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+			" AND [DrChem] = N'" + (sName ?? "").Replace("'", "''") + "' AND CAST([DrWork] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
             DGDrugResearch aFind = new DGDrugResearch();
             aFind.GetDBbySql(connStr, ckSql, 0, -1);
             return aFind.IDX;

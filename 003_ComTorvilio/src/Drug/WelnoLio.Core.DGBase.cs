@@ -229,7 +229,7 @@ namespace Com.Torvilio.Drug
 	}
 	public int FindByName(string connStr, string sName, string sContent, int iParent )
 	{
-		string sSql = "SELECT * from [DaNote] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DaNote_From] = N'" + ( sName ?? "" ).Replace( "'", "''" ) + "' AND [DaNote_Value] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+		string sSql = "SELECT * from [DaNote] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [DaNote_From] = N'" + ( sName ?? "" ).Replace( "'", "''" ) + "' AND CAST([DaNote_Value] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
 		DGDaNote	aTmp = new DGDaNote();
 		aTmp.GetDBbySql( connStr, sSql, 0, -1 );
 		return aTmp.IDX;

@@ -239,7 +239,7 @@ namespace Com.Torvilio.Pair
 		public int FindByName(string connStr, string sName, string sContent, int iParent)
 		{
 			String mySql = "SELECT * from [PairExperience] where XCurrent = 1 AND XParent_IDX=@XParent_IDX"
-				+ " AND [Experience_From] = @Experience_From AND [Experience_Value] = @Experience_Value";
+				+ " AND [Experience_From] = @Experience_From AND CAST([Experience_Value] AS NVARCHAR(MAX)) = @Experience_Value";
 			int iFound = 0;
 			SqlConnection sqlconn = new SqlConnection(connStr);
 			SqlCommand sqlFind = new SqlCommand(mySql, sqlconn);

@@ -255,7 +255,7 @@ namespace Com.Torvilio.Pair
         {
             string myQuery;
 
-            myQuery = "SELECT * from [PairMainApply] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [MainApply_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [MainApply_Value] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+            myQuery = "SELECT * from [PairMainApply] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [MainApply_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND CAST([MainApply_Value] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
 
             DGPairMainApply x1 = new DGPairMainApply();
             x1.GetDBbySql(connStr, myQuery, 0, -1);

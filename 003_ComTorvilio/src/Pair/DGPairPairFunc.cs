@@ -186,7 +186,7 @@ aCmd.Parameters.Add(PairFunc_ValueParameter);
     		return ret;
         }
     	public int FindByName(string connStr, string sName, string sContent, int iParent){
-    		string sql = "SELECT * from [PairPairFunc] where XCurrent = 1 AND XParent_IDX=" + iParent + " AND [PairFunc_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [PairFunc_Value] = N'" + Helper.MakeGoodSqlValue(sContent)+"'";
+    		string sql = "SELECT * from [PairPairFunc] where XCurrent = 1 AND XParent_IDX=" + iParent + " AND [PairFunc_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND CAST([PairFunc_Value] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent)+"'";
     		DGPairPairFunc rx = new DGPairPairFunc();
     		rx.GetDBbySql(connStr, sql, 0, -1);
     		return rx.IDX;

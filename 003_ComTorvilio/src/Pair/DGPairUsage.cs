@@ -228,7 +228,7 @@ namespace Com.Torvilio.Pair
         public int FindByName(string connStr, String sName, String sContent, int iParent)
         {
             String safeName = sName == null ? null : sName.Replace("'", "''");
-            String myQuery = "SELECT * from [PairUsage] where XCurrent = 1 AND XParent_IDX=" + iParent + " AND [Usage_From] = N'" + safeName + "' AND [Usage_Value] = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
+            String myQuery = "SELECT * from [PairUsage] where XCurrent = 1 AND XParent_IDX=" + iParent + " AND [Usage_From] = N'" + safeName + "' AND CAST([Usage_Value] AS NVARCHAR(MAX)) = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent) + "'";
 
             DGPairUsage x=new DGPairUsage();
             x.GetDBbySql(connStr, myQuery, 0, -1);

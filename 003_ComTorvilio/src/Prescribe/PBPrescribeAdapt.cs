@@ -225,8 +225,8 @@ namespace Com.Torvilio.Prescribe
         {
             string	cmdText = "SELECT * from [PrescribeAdapt] where XCurrent = 1" + 
                 " AND XParent_IDX=" + iParent.ToString() + 
-                " AND Adapt = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sAdapt) + "'" + 
-                " AND ApplyType = N'" + (sApplyType ?? "").Replace("'", "''") + "'";
+                " AND CAST(Adapt AS NVARCHAR(MAX)) = N'" + Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sAdapt) + "'" + 
+                " AND CAST(ApplyType AS NVARCHAR(MAX)) = N'" + (sApplyType ?? "").Replace("'", "''") + "'";
 
 			PBPrescribeAdapt bp = new PBPrescribeAdapt();
 			bp.GetDBbySql(connStr, cmdText, 0, -1);

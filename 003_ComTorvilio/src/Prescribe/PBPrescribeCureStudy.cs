@@ -258,7 +258,7 @@ namespace Com.Torvilio.Prescribe
         public int FindByName(string connStr, string sTag, string sStudy, int iParent)
         {
             string sq = "SELECT * from [PrescribeCureStudy] where XCurrent = 1 AND XParent_IDX = @XParent_IDX"
-                + " AND Tag = @Tag AND [CureStudy] = @CureStudy";
+                + " AND Tag = @Tag AND CAST([CureStudy] AS NVARCHAR(MAX)) = @CureStudy";
             int iFound = 0;
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(sq, myConnection);

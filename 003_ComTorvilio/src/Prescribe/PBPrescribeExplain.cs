@@ -251,7 +251,7 @@ namespace Com.Torvilio.Prescribe
 
 		public int FindByName(string connStr, string sTag, string sExplain, int iParent)
 		{
-			string myQuery = "SELECT * from [PrescribeExplain] where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Tag = N'"+Helper.MakeGoodSqlValue(sTag)+"' AND PresExplain = N'"+Helper.MakeGoodSqlValue(sExplain)+"'";
+			string myQuery = "SELECT * from [PrescribeExplain] where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Tag = N'"+Helper.MakeGoodSqlValue(sTag)+"' AND CAST(PresExplain AS NVARCHAR(MAX)) = N'"+Helper.MakeGoodSqlValue(sExplain)+"'";
 			PBPrescribeExplain aDM = new PBPrescribeExplain();
 			aDM.GetDBbySql(connStr, myQuery, 0, -1);
 			return aDM.IDX;

@@ -218,7 +218,7 @@ namespace Com.Torvilio.Prescribe
         public int FindByName(String connStr, String sFunc, String sExplanation, int iParent)
         {
             String mySql = "SELECT IDX from [PrescribeExplanation] where XCurrent = 1 AND XParent_IDX = @XParent_IDX";
-            mySql += " AND [Functionality] = @Functionality AND [Explanation] = @Explanation";
+            mySql += " AND [Functionality] = @Functionality AND CAST([Explanation] AS NVARCHAR(MAX)) = @Explanation";
             int iIDX = 0;
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(mySql, myConnection);

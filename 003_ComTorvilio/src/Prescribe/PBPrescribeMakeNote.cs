@@ -257,7 +257,7 @@ namespace Com.Torvilio.Prescribe
         }
         public int FindByName(string connStr, string sTag, string sNote, int iParent)
         {
-            string sx = "SELECT IDX from [PrescribeMakeNote] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [Tag] = @Tag AND [MakeNote] = @MakeNote";
+            string sx = "SELECT IDX from [PrescribeMakeNote] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [Tag] = @Tag AND CAST([MakeNote] AS NVARCHAR(MAX)) = @MakeNote";
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(sx, myConnection);
 

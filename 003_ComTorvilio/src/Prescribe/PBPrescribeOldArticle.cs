@@ -447,7 +447,7 @@ namespace Com.Torvilio.Prescribe
 		/// <returns >0如果找到ok</returns>
 		public int FindByName(string connStr, string sOrigin,string sArticle,int iParent)
 		{
-			string myQuery = "SELECT IDX from [PrescribeOldArticle] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [Originated] = @Originated AND [OldArticle] = @OldArticle";
+			string myQuery = "SELECT IDX from [PrescribeOldArticle] where XCurrent = 1 AND XParent_IDX=@XParent_IDX AND [Originated] = @Originated AND CAST([OldArticle] AS NVARCHAR(MAX)) = @OldArticle";
 
 			int idx = 0;
 			SqlConnection userCon = new SqlConnection(connStr);

@@ -234,7 +234,7 @@ namespace Com.Torvilio.Prescribe
 		public int FindByName(string connStr, string sOrigin, string sCure, int iParent)
 		{
 			string s = "SELECT * from [PrescribeOrigCure] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND [Originated] = N'" + (sOrigin ?? "").Replace("'", "''")
-				+ "' AND [OriginCure] = N'" + Helper.MakeGoodSqlValue(sCure) + "'";
+				+ "' AND CAST([OriginCure] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sCure) + "'";
 			PBPrescribeOrigCure p = new PBPrescribeOrigCure();
 			p.GetDBbySql(connStr, s, 0, -1);
 			return p.IDX;

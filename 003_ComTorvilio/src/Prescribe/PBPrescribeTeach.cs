@@ -218,7 +218,7 @@ namespace Com.Torvilio.Prescribe
 		public int FindByName( string connStr, string sName, string sContent, int iParent )
 		{
 			string str = "SELECT * from [PrescribeTeach] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Tag = @Tag" 
-        + " AND TeachSummary = @TeachSummary";
+        + " AND CAST(TeachSummary AS NVARCHAR(MAX)) = @TeachSummary";
 			int iid = 0;
 			SqlConnection aconn = new SqlConnection( connStr );
 			SqlCommand acmd = new SqlCommand( str, aconn );

@@ -295,7 +295,7 @@ public class DGDrugReasonStudy {
      * Functions: search
      */
     public int FindByName(string connStr, string stFunction,string stReport,int iParent){
-        string aQuery = "SELECT * from [DrugReasonStudy] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND StFunction = N'" +  (stFunction ?? "").Replace ("'", "''") + "' AND StReport = N'" + Helper.MakeGoodSqlValue (stReport) +"'";
+        string aQuery = "SELECT * from [DrugReasonStudy] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString () + " AND CAST(StFunction AS NVARCHAR(MAX)) = N'" +  (stFunction ?? "").Replace ("'", "''") + "' AND CAST(StReport AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue (stReport) +"'";
         DGDrugReasonStudy bp = new DGDrugReasonStudy ();
         bp.GetDBbySql (connStr, aQuery, 0, -1);
         return bp.IDX;

@@ -383,7 +383,7 @@ namespace Com.Torvilio.Song
         public int FindByName(string connStr, string sName, string sContent, int iParent)
         {
             string Query4 = "SELECT * from [SongDrug] where XCurrent = 1 AND XParent_IDX="
-                            + iParent.ToString() + " AND Name = N'" + Helper.MakeGoodSqlValue(sName) + "' AND Song = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+                            + iParent.ToString() + " AND Name = N'" + Helper.MakeGoodSqlValue(sName) + "' AND CAST(Song AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
 
             DGSongDrug L = new DGSongDrug();
             L.GetDBbySql(connStr, Query4, 0, -1);

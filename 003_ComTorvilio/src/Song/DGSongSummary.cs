@@ -243,7 +243,7 @@ namespace Com.Torvilio.Song
         {
             string sqlStr = "SELECT * from [SongSummary] where XCurrent = 1 AND "
                     + "XParent_IDX=" + iParent.ToString() + " AND "
-                + "[SummarySong_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND [SummarySong_Value] = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+                + "[SummarySong_From] = N'" + (sName ?? "").Replace("'", "''") + "' AND CAST([SummarySong_Value] AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
             DGSongSummary db = new DGSongSummary();
             db.GetDBbySql(connStr, sqlStr, 0, -1);
             return db.IDX;

@@ -189,7 +189,7 @@ namespace Com.Torvilio.SongSong
 
 		public int FindByName(string connStr, string sName, string sContent, int iParent) 
 		{
-			string myQuery = "SELECT * from [SongSong] where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Name = N'"+(sName ?? "").Replace("'", "''")+ "' AND Song_Value = N'"+Helper.MakeGoodSqlValue(sContent)+"'";
+			string myQuery = "SELECT * from [SongSong] where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Name = N'"+(sName ?? "").Replace("'", "''")+ "' AND CAST(Song_Value AS NVARCHAR(MAX)) = N'"+Helper.MakeGoodSqlValue(sContent)+"'";
 			DGSongSong dgx = new DGSongSong();
 			dgx.GetDBbySql(connStr, myQuery, 0, -1);
 			return dgx.IDX;

@@ -255,7 +255,7 @@ namespace Com.Torvilio.Usage {
 			string myQuery = "SELECT * from [DrugUsageCase] where XCurrent = 1"
                     + " AND XParent_IDX="+iParent.ToString()
 					+" AND Name = N'"+(sName ?? "").Replace("'", "''")+"'"
-                    +" AND CaseContent = N'"+Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent)+"'";
+                    +" AND CAST(CaseContent AS NVARCHAR(MAX)) = N'"+Com.Torvilio.XHelper.Helper.MakeGoodSqlValue(sContent)+"'";
 
             DGDrugUsageCase bp = new DGDrugUsageCase();
 

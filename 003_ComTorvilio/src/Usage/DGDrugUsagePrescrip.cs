@@ -218,7 +218,7 @@ public int CopyDB (string connStr, int iIDX, int iCurrent, int iStatus) {
  */
 public int FindByName (string connStr, string sName, string sContent, int iParent) { 
 		string sQuery = "SELECT * from [DrugUsagePrescrip] where XCurrent = 1 AND XParent_IDX=" 
-			+ iParent.ToString () + " AND Name = @Name AND [PrescripContent] = @PrescripContent";
+			+ iParent.ToString () + " AND Name = @Name AND CAST([PrescripContent] AS NVARCHAR(MAX)) = @PrescripContent";
 		DGDrugUsagePrescrip aObj = new DGDrugUsagePrescrip ();
 		SqlConnection conn = new SqlConnection (connStr);
 		SqlCommand cmd = new SqlCommand (sQuery, conn);

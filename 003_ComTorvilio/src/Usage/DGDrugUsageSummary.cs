@@ -250,7 +250,7 @@ namespace Com.Torvilio.Usage
         }
         public int FindByName(String connStr, String sName, String sContent, int iParent)
         {
-            String myQuery = "SELECT * from [DrugUsageSummary] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Name = N'" + (sName ?? "").Replace("'", "''") + "' AND SummaryContent = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
+            String myQuery = "SELECT * from [DrugUsageSummary] where XCurrent = 1 AND XParent_IDX=" + iParent.ToString() + " AND Name = N'" + (sName ?? "").Replace("'", "''") + "' AND CAST(SummaryContent AS NVARCHAR(MAX)) = N'" + Helper.MakeGoodSqlValue(sContent) + "'";
             DGDrugUsageSummary xx = new DGDrugUsageSummary();
             xx.GetDBbySql(connStr, myQuery, 0, -1);
             return xx.IDX;
