@@ -74,7 +74,8 @@ namespace WelnoLio.CoreBT
 
             if (GetNextID(aMDXArticleCategory))
             {
-                aMDXArticleCategoryList.Add(aMDXArticleCategory);
+                if (!aMDXArticleCategoryList.Contains(aMDXArticleCategory))
+                    aMDXArticleCategoryList.Add(aMDXArticleCategory);
                 return true;
             }
             else

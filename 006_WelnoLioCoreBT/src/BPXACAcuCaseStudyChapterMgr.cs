@@ -124,7 +124,8 @@ using System.Windows;
             // store key.
             if (GetNextID(aXACAcuCaseStudyChapter))
             {
-                aXACAcuCaseStudyChapterList.Add(aXACAcuCaseStudyChapter);
+                if (!aXACAcuCaseStudyChapterList.Contains(aXACAcuCaseStudyChapter))
+                    aXACAcuCaseStudyChapterList.Add(aXACAcuCaseStudyChapter);
                 return true;
             }
             for (int i = 0; i < aXACAcuCaseStudyChapterList.Count; i++)

@@ -121,11 +121,12 @@ using System.Windows;
             if (aXACAcuCureEachChapter == null) return false;
             if (aXACAcuCureEachChapterList == null) aXACAcuCureEachChapterList = new ObservableCollection<XACAcuCureEachChapter>();
 
-            // Assigning the id first lets the new chapter skip the search and be appended straight
-            // away.
+            // Assigning the id first lets the new chapter skip the search; it is appended unless
+            // it is already in the list.
             if (GetNextID(aXACAcuCureEachChapter))
             {
-                aXACAcuCureEachChapterList.Add(aXACAcuCureEachChapter);
+                if (!aXACAcuCureEachChapterList.Contains(aXACAcuCureEachChapter))
+                    aXACAcuCureEachChapterList.Add(aXACAcuCureEachChapter);
                 return true;
             }
             for (int i = 0; i < aXACAcuCureEachChapterList.Count; i++)

@@ -118,10 +118,11 @@ namespace WelnoLio.CoreBT
             if (aXACAcuCureTypeChapterList == null) aXACAcuCureTypeChapterList = new ObservableCollection<XACAcuCureTypeChapter>();
 
             // A chapter with IDX at or below zero is taken as new: it gets the next id and is
-            // appended without searching for a match.
+            // appended, unless it is already in the list, without searching for a match.
             if (GetNextID(aXACAcuCureTypeChapter))
             {
-                aXACAcuCureTypeChapterList.Add(aXACAcuCureTypeChapter);
+                if (!aXACAcuCureTypeChapterList.Contains(aXACAcuCureTypeChapter))
+                    aXACAcuCureTypeChapterList.Add(aXACAcuCureTypeChapter);
                 return true;
             }
 

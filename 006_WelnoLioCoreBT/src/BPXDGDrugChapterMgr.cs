@@ -80,7 +80,8 @@ namespace WelnoLio.CoreBT
             // search compares against.
             if (GetNextID(aXDGDrugChapter))
             {
-                aXDGDrugChapterList.Add(aXDGDrugChapter);
+                if (!aXDGDrugChapterList.Contains(aXDGDrugChapter))
+                    aXDGDrugChapterList.Add(aXDGDrugChapter);
             }
             else
             {

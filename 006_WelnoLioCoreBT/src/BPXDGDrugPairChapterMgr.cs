@@ -84,10 +84,11 @@ namespace WelnoLio.CoreBT
         if( aXDGDrugPairChapterList == null )
           aXDGDrugPairChapterList = new ObservableCollection<XDGDrugPairChapter>();
 
-        // A fresh id cannot already be listed, so appending skips the search.
+        // A fresh id skips the search; the object is appended unless already listed.
         if( GetNextID( aXDGDrugPairChapter ) == true )
         {
-          aXDGDrugPairChapterList.Add( aXDGDrugPairChapter );
+          if( !aXDGDrugPairChapterList.Contains( aXDGDrugPairChapter ) )
+            aXDGDrugPairChapterList.Add( aXDGDrugPairChapter );
           return true;
         }
         else

@@ -71,7 +71,8 @@ namespace WelnoLio.CoreBT
             // Must precede the IDX search, since it gives a new chapter its IDX.
             if (GetNextID(aXDGDrugReasonChapter))
             {
-                aXDGDrugReasonChapterList.Add(aXDGDrugReasonChapter);
+                if (!aXDGDrugReasonChapterList.Contains(aXDGDrugReasonChapter))
+                    aXDGDrugReasonChapterList.Add(aXDGDrugReasonChapter);
             }
             else
             {

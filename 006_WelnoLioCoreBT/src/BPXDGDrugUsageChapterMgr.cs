@@ -73,10 +73,12 @@ namespace WelnoLio.CoreBT
             if (aXDGDrugUsageChapterList == null)
                 aXDGDrugUsageChapterList = new ObservableCollection<XDGDrugUsageChapter>();
 
-            // A chapter that just received a number is appended with no search.
+            // A chapter that just received a number is appended, unless already listed, with no
+            // search.
             if (GetNextID(aXDGDrugUsageChapter))
             {
-                aXDGDrugUsageChapterList.Add(aXDGDrugUsageChapter);
+                if (!aXDGDrugUsageChapterList.Contains(aXDGDrugUsageChapter))
+                    aXDGDrugUsageChapterList.Add(aXDGDrugUsageChapter);
                 return true;
             }
 

@@ -95,11 +95,12 @@ namespace WelnoLio.CoreBT
             if (aXDGExpertPChapterList == null)
                 aXDGExpertPChapterList = new ObservableCollection<XDGExpertPChapter>();
 
-            // A chapter with IDX <= 0 is given a fresh id and appended without searching the list,
-            // since no existing entry can share the new id.
+            // A chapter with IDX <= 0 is given a fresh id and appended unless this same object is
+            // already in the list, since no other entry can share the new id.
             if (GetNextID(aXDGExpertPChapter))
             {
-                aXDGExpertPChapterList.Add(aXDGExpertPChapter);
+                if (!aXDGExpertPChapterList.Contains(aXDGExpertPChapter))
+                    aXDGExpertPChapterList.Add(aXDGExpertPChapter);
                 return true;   // true if added
             }
 

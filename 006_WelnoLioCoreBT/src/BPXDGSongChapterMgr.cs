@@ -177,7 +177,8 @@ namespace WelnoLio.CoreBT
             // Must run before the IDX search, because it gives a new chapter its IDX.
             if (GetNextID(aXDGSongChapter))
             {
-                aXDGSongChapterList.Add(aXDGSongChapter);
+                if (!aXDGSongChapterList.Contains(aXDGSongChapter))
+                    aXDGSongChapterList.Add(aXDGSongChapter);
             }
             else
             {

@@ -59,11 +59,12 @@ namespace WelnoLio.CoreBT
 
             if (aXMDDiscussionCategoryList == null)
                 aXMDDiscussionCategoryList = new ObservableCollection<XMDDiscussionCategory>();
-            // A freshly numbered item cannot already be in the list, so the search for a matching
-            // IDX is skipped.
+            // A freshly numbered item cannot match another entry's IDX, so the search for a
+            // matching IDX is skipped; it is appended unless already in the list.
             if (GetNextID(aXMDDiscussionCategory))
             {
-                aXMDDiscussionCategoryList.Add(aXMDDiscussionCategory);
+                if (!aXMDDiscussionCategoryList.Contains(aXMDDiscussionCategory))
+                    aXMDDiscussionCategoryList.Add(aXMDDiscussionCategory);
                 return (true);
             }
             for (int i = 0; i < aXMDDiscussionCategoryList.Count; i++)

@@ -74,10 +74,11 @@ namespace WelnoLio.CoreBT
                 aXMDDiscussionList = new ObservableCollection<XMDDiscussion>();
 
             // Newly issued numbers cannot match an existing entry, so the record is appended
-            // straight away.
+            // unless it is already in the list.
             if (GetNextID(aXMDDiscussion))
             {
-                aXMDDiscussionList.Add(aXMDDiscussion);
+                if (!aXMDDiscussionList.Contains(aXMDDiscussion))
+                    aXMDDiscussionList.Add(aXMDDiscussion);
                 return true;
             }
 

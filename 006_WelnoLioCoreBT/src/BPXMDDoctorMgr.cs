@@ -101,10 +101,11 @@ namespace WelnoLio.CoreBT
         if( aXMDDoctorList == null )
           aXMDDoctorList = new ObservableCollection<XMDDoctor>();
 
-        // A freshly numbered doctor is appended without a search.
+        // A freshly numbered doctor is appended, unless already listed, without a search.
         if( GetNextID( aXMDDoctor ) == true )
         {
-          aXMDDoctorList.Add( aXMDDoctor );
+          if( !aXMDDoctorList.Contains( aXMDDoctor ) )
+            aXMDDoctorList.Add( aXMDDoctor );
           return true;
         }
         else

@@ -108,7 +108,8 @@ namespace WelnoLio.CoreBT
             // record.
             if (GetNextID(aXMDPatient))
             {
-                aXMDPatientList.Add(aXMDPatient);
+                if (!aXMDPatientList.Contains(aXMDPatient))
+                    aXMDPatientList.Add(aXMDPatient);
             }
             else
             {

@@ -58,7 +58,8 @@ namespace WelnoLio.CoreBT
                 aXMDRoleList = new ObservableCollection<XMDRole>();
             if (GetNextID(aXMDRole))
             {
-                aXMDRoleList.Add(aXMDRole);
+                if (!aXMDRoleList.Contains(aXMDRole))
+                    aXMDRoleList.Add(aXMDRole);
                 return (true);
             }
             for (int i = 0; i < aXMDRoleList.Count; i++)

@@ -73,11 +73,12 @@ namespace WelnoLio.CoreBT
             if (aXMDSubjectList == null)
                 aXMDSubjectList = new ObservableCollection<XMDSubject>();
 
-            // Newly numbered records are appended directly since no list entry can carry that
-            // number yet.
+            // Newly numbered records are appended unless already in the list, since no other
+            // entry can carry that number yet.
             if (GetNextID(aXMDSubject))
             {
-                aXMDSubjectList.Add(aXMDSubject);
+                if (!aXMDSubjectList.Contains(aXMDSubject))
+                    aXMDSubjectList.Add(aXMDSubject);
                 return true;
             }
 

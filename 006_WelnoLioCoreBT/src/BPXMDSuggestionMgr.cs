@@ -61,7 +61,8 @@ namespace WelnoLio.CoreBT
                 aXMDSuggestionList = new ObservableCollection<XMDSuggestion>();
             if (GetNextID(aXMDSuggestion))
             {
-                aXMDSuggestionList.Add(aXMDSuggestion);
+                if (!aXMDSuggestionList.Contains(aXMDSuggestion))
+                    aXMDSuggestionList.Add(aXMDSuggestion);
                 return (true);
             }
             for (int i = 0; i < aXMDSuggestionList.Count; i++)

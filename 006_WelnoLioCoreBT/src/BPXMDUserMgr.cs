@@ -59,7 +59,8 @@ namespace WelnoLio.CoreBT
                 aXMDUserList = new ObservableCollection<XMDUser>();
             if (GetNextID(aXMDUser))
             {
-                aXMDUserList.Add(aXMDUser);
+                if (!aXMDUserList.Contains(aXMDUser))
+                    aXMDUserList.Add(aXMDUser);
                 return (true);
             }
             for (int i = 0; i < aXMDUserList.Count; i++)

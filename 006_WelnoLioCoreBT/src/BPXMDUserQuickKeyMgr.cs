@@ -57,7 +57,8 @@ namespace WelnoLio.CoreBT
                 aXMDUserQuickKeyList = new ObservableCollection<XMDUserQuickKey>();
             if (GetNextID(aXMDUserQuickKey))
             {
-                aXMDUserQuickKeyList.Add(aXMDUserQuickKey);
+                if (!aXMDUserQuickKeyList.Contains(aXMDUserQuickKey))
+                    aXMDUserQuickKeyList.Add(aXMDUserQuickKey);
                 return (true);
             }
             for (int i = 0; i < aXMDUserQuickKeyList.Count; i++)

@@ -104,7 +104,8 @@ namespace WelnoLio.CoreBT
 
             if (GetNextID(aXMDXBook))
             {
-                aXMDXBookList.Add(aXMDXBook);
+                if (!aXMDXBookList.Contains(aXMDXBook))
+                    aXMDXBookList.Add(aXMDXBook);
                 return true;
             }
             else

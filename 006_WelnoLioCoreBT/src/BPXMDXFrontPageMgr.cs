@@ -74,7 +74,8 @@ namespace WelnoLio.CoreBT
 
             if (GetNextID(aXMDXFrontPage))
             {
-                aXMDXFrontPageList.Add(aXMDXFrontPage);
+                if (!aXMDXFrontPageList.Contains(aXMDXFrontPage))
+                    aXMDXFrontPageList.Add(aXMDXFrontPage);
                 return true;
             }
             else

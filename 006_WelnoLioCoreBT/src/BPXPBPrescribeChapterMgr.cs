@@ -72,7 +72,8 @@ namespace WelnoLio.CoreBT
             // by IDX.
             if (GetNextID(aXPBPrescribeChapter))
             {
-                aXPBPrescribeChapterList.Add(aXPBPrescribeChapter);
+                if (!aXPBPrescribeChapterList.Contains(aXPBPrescribeChapter))
+                    aXPBPrescribeChapterList.Add(aXPBPrescribeChapter);
             }
             else
             {

@@ -105,10 +105,11 @@ namespace WelnoLio.CoreBT
         if( aXVideoList == null )
           aXVideoList = new ObservableCollection<XVideo>();
 
-        // A new IDX means the item is not listed yet, so it is appended directly.
+        // A new IDX skips the search; the item is appended unless already listed.
         if( GetNextID( aXVideo ) == true )
         {
-          aXVideoList.Add( aXVideo );
+          if( !aXVideoList.Contains( aXVideo ) )
+            aXVideoList.Add( aXVideo );
           return true;
         }
         else

@@ -489,7 +489,8 @@ namespace WelnoLio.CoreBT
             if (GetNextID(aXACAcuPathEachChapter))
             {
                 //新增到快取中
-                aXACAcuPathEachChapterList.Add(aXACAcuPathEachChapter);
+                if (!aXACAcuPathEachChapterList.Contains(aXACAcuPathEachChapter))
+                    aXACAcuPathEachChapterList.Add(aXACAcuPathEachChapter);
                 return true;
             }
 

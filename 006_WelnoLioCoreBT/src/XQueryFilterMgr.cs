@@ -131,7 +131,8 @@ namespace WelnoLio.CoreBT
 
             if (GetNextID(a))
             {
-                aXQueryFilterList.Add(a);
+                if (!aXQueryFilterList.Contains(a))
+                    aXQueryFilterList.Add(a);
             }
             else
             {
