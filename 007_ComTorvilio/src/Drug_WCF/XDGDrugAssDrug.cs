@@ -110,11 +110,15 @@ namespace Com.Torvilio.Drug_WCF
         /// </summary>
         public static void Merge(XDGDrugAssDrug x, XDGDrugAssDrug a)
         {
-            // Each child list of a is merged into the matching list of x; a null list on x takes
-            // in nothing.
+            // Each child list of a is merged into the matching list of x; a null list on x is
+            // created first when a has that list.
+            if (x.aDaRelateDrug == null && a.aDaRelateDrug != null) x.aDaRelateDrug = new ObservableCollection<XDGDaRelateDrug>();
             XDGDaRelateDrug.Merge(x.aDaRelateDrug, a.aDaRelateDrug);
+            if (x.aDaNote == null && a.aDaNote != null) x.aDaNote = new ObservableCollection<XDGDaNote>();
             XDGDaNote.Merge(x.aDaNote, a.aDaNote);
+            if (x.aDaUseNote == null && a.aDaUseNote != null) x.aDaUseNote = new ObservableCollection<XDGDaUseNote>();
             XDGDaUseNote.Merge(x.aDaUseNote, a.aDaUseNote);
+            if (x.aDaAlias == null && a.aDaAlias != null) x.aDaAlias = new ObservableCollection<XDGDaAlias>();
             XDGDaAlias.Merge(x.aDaAlias, a.aDaAlias);
         }
 

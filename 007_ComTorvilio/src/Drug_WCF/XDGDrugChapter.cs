@@ -46,18 +46,25 @@ namespace Com.Torvilio.Drug_WCF
             if (x == null || a == null)
                 return;
             ////////////////////////
+            if (x.aDgChDefinition == null && a.aDgChDefinition != null) x.aDgChDefinition = new ObservableCollection<XDGDgChDefinition>();
             XDGDgChDefinition.Merge(x.aDgChDefinition, a.aDgChDefinition);
             // Each child collection merges by its own type's collection Merge. For the child types
             // shown, that appends the source's items by reference, so both chapters then share
             // those item objects.
+            if (x.aDgChCharacter == null && a.aDgChCharacter != null) x.aDgChCharacter = new ObservableCollection<XDGDgChCharacter>();
             XDGDgChCharacter.Merge(x.aDgChCharacter, a.aDgChCharacter);
+            if (x.aDgChApply == null && a.aDgChApply != null) x.aDgChApply = new ObservableCollection<XDGDgChApply>();
             XDGDgChApply.Merge(x.aDgChApply, a.aDgChApply);
+            if (x.aDgChAvoidApply == null && a.aDgChAvoidApply != null) x.aDgChAvoidApply = new ObservableCollection<XDGDgChAvoidApply>();
             XDGDgChAvoidApply.Merge(x.aDgChAvoidApply, a.aDgChAvoidApply);
+            if (x.aDgChCurrentStudy == null && a.aDgChCurrentStudy != null) x.aDgChCurrentStudy = new ObservableCollection<XDGDgChCurrentStudy>();
             XDGDgChCurrentStudy.Merge(x.aDgChCurrentStudy, a.aDgChCurrentStudy);
 
             // Sections are not passed to any Merge here. Summaries and questions are merged after
             // the five chapter-entry lists.
+            if (x.aDrugChapterSummary == null && a.aDrugChapterSummary != null) x.aDrugChapterSummary = new ObservableCollection<XDGDrugChapterSummary>(a.aDrugChapterSummary);
             XDGDrugChapterSummary.Merge(x.aDrugChapterSummary, a.aDrugChapterSummary);
+            if (x.aDrugQuestion == null && a.aDrugQuestion != null) x.aDrugQuestion = new ObservableCollection<XDGDrugQuestion>(a.aDrugQuestion);
             XDGDrugQuestion.Merge(x.aDrugQuestion, a.aDrugQuestion);
 
         }

@@ -93,6 +93,7 @@ namespace Com.Torvilio.Drug_WCF
 		/// </summary>
 		public static void Merge(XDGDrugSection x, XDGDrugSection a)
 		{
+			if (x.aDgSeCharacter == null && a.aDgSeCharacter != null) x.aDgSeCharacter = new ObservableCollection<XDGDgSeCharacter>();
 			XDGDgSeCharacter.Merge(x.aDgSeCharacter, a.aDgSeCharacter);
 		}
 
