@@ -83,6 +83,22 @@ namespace ChineseMD.Tests.CoreBT
         }
 
         [Fact]
+        public void SaveAllAfterImportingRecordsWithoutIdxKeepsOneEntryEach()
+        {
+            Start("store");
+            string json = Path.Combine(Root, "MDPatient.json");
+            File.WriteAllText(json, "[{\"IDX\":0,\"Name\":\"Li\"},{\"IDX\":0,\"Name\":\"Wang\"}]");
+            BPXMDPatientMgr.JsonFile2All(json);
+            BPXMDPatientMgr.SaveAll();
+            Assert.Equal(new[] { (1, "Li"), (2, "Wang") }, BPXMDPatientMgr.aXMDPatientList.Select(p => (p.IDX, p.Name)));
+
+            BPXMDPatientMgr.Delete(1, true);
+            BPXMDPatientMgr.SaveAll();
+            Start("store");
+            Assert.Equal("Wang", Assert.Single(BPXMDPatientMgr.aXMDPatientList).Name);
+        }
+
+        [Fact]
         public void SavedQueryIsKeptAcrossReopenAndGetsItsType()
         {
             Start("store");

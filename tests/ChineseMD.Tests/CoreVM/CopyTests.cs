@@ -59,5 +59,16 @@ namespace ChineseMD.Tests.CoreVM
                 Assert.Equal("Ginseng", c.aDrugSection[0].aDrug[0].DgName);
             }
         }
+
+        [Fact]
+        public void MergeKeepsTheSourcesEntriesWhereTheTargetHasNoList()
+        {
+            var usage = new XDGDgUsage { IDX = 40 };
+            var x = new XDGDrug { DgName = "Ginseng" };
+
+            XDGDrug.Merge(x, new XDGDrug { DgName = "Ginseng", aDgUsage = new ObservableCollection<XDGDgUsage> { usage } });
+
+            Assert.Same(usage, Assert.Single(x.aDgUsage));
+        }
     }
 }

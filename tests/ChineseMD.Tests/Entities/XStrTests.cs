@@ -55,6 +55,11 @@ namespace ChineseMD.Tests.Entities
 
             Assert.Equal("Li's Book", (string)top.Attribute("SeCharacter_From"));
             Assert.Equal("Sweet & <warm>", (string)top.Attribute("SeCharacter_Value"));
+
+            // Number values are quoted too.
+            var patient = new Com.Torvilio.Patient.MDPatient { ID = 7, Name = "Li", Age = 30 };
+            var ptop = System.Xml.Linq.XElement.Parse(patient.ToXML(0, "", 0)).Element("MDPatienttop");
+            Assert.Equal(("7", "30"), ((string)ptop.Attribute("ID"), (string)ptop.Attribute("Age")));
         }
     }
 }
