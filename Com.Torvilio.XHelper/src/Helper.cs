@@ -54,14 +54,14 @@ namespace Com.Torvilio.XHelper
                     break;
                 }
                 // << >> 都到了 
-                string xx = s.Substring(p + 2, q - p - 2);
+                string linkText = s.Substring(p + 2, q - p - 2);
                 // "name@obj:idx" splits into at least two parts and keeps only the text before the
                 // first '@'; with no '@' the segment is copied back unchanged, brackets included.
-                string[] s2 = xx.Split(new char[] { '@' });
-                if (s2.Length < 2)  // 全部長度不足
-                    sReturn += s.Substring(idx, p - idx) + "<<" + xx + ">>";
+                string[] linkParts = linkText.Split(new char[] { '@' });
+                if (linkParts.Length < 2)  // 全部長度不足
+                    sReturn += s.Substring(idx, p - idx) + "<<" + linkText + ">>";
                 else
-                    sReturn += s.Substring(idx, p - idx) + s2[0];
+                    sReturn += s.Substring(idx, p - idx) + linkParts[0];
                 // Scanning resumes after ">>", so a "<<" inside a decoded segment is never
                 // revisited.
                 idx = q + 2;
@@ -94,7 +94,7 @@ namespace Com.Torvilio.XHelper
             // 因為取代 tag 時，其取代串 <<XXX@Dx.name.idx>> 的 XXX 並非 tag，找回 tag 會誤判
             // 所以用這個 list 做為記錄
             int idx = -1;
-            List<SubjectXX> p_Idxs = new List<SubjectXX>();
+            List<SubjectXX> foundSubjects = new List<SubjectXX>();
             int tagIdx = 0;
             string tagIdstr = "";
             // 找出所有的 tag 字串
@@ -102,22 +102,22 @@ namespace Com.Torvilio.XHelper
             {
                 if ((idx = verbatim.IndexOf(SObj.Tag)) < 0) continue;  // tag 不在這批字串中
                 // A tag already placed keeps its first index, so the same placeholder is reused
-                // and p_Idxs holds each tag once, in order of first match.
-                if ((tagIdx = FindInTagList(p_Idxs, SObj.Tag)) < 0)
+                // and foundSubjects holds each tag once, in order of first match.
+                if ((tagIdx = FindInTagList(foundSubjects, SObj.Tag)) < 0)
                 {
-                    p_Idxs.Add(SObj);
-                    tagIdx = p_Idxs.Count - 1;
+                    foundSubjects.Add(SObj);
+                    tagIdx = foundSubjects.Count - 1;
                 }
                 tagIdstr = string.Format("__TAG{0}__", tagIdx);
                 verbatim = verbatim.Replace(SObj.Tag, tagIdstr);
             }
             // 還原 tag，而且換成編碼字串
-            if (p_Idxs.Count > 0)
+            if (foundSubjects.Count > 0)
             {
                 // Placeholders are rebuilt with the same numbering as the first pass; index n in
-                // p_Idxs must map to "__TAG{n}__".
+                // foundSubjects must map to "__TAG{n}__".
                 tagIdx = 0;
-                foreach (SubjectXX SObj in p_Idxs)
+                foreach (SubjectXX SObj in foundSubjects)
                 {
                     tagIdstr = string.Format("__TAG{0}__", tagIdx);
                     verbatim = verbatim.Replace(tagIdstr, SObj.Value);
@@ -173,11 +173,11 @@ namespace Com.Torvilio.XHelper
             string[] lines = File.ReadAllLines(fileName);
             for (int n=0; n<lines.Length; n++)
             {
-                string[] xx = lines[n].Split(new char[] { '\t' });
+                string[] fields = lines[n].Split(new char[] { '\t' });
                 // Lines without a tab are skipped; fields beyond the second are ignored and both
                 // kept fields are trimmed.
-                if (xx.Length < 2) continue;
-                SubjectXX temp = new SubjectXX(xx[0].Trim(), xx[1].Trim());
+                if (fields.Length < 2) continue;
+                SubjectXX temp = new SubjectXX(fields[0].Trim(), fields[1].Trim());
                 xxList.Add(temp);
             }
             return xxList;
