@@ -177,8 +177,7 @@ namespace Com.Torvilio.XHelper
                 // Lines without a tab are skipped; fields beyond the second are ignored and both
                 // kept fields are trimmed.
                 if (fields.Length < 2) continue;
-                SubjectXX temp = new SubjectXX(fields[0].Trim(), fields[1].Trim());
-                xxList.Add(temp);
+                xxList.Add(new SubjectXX(fields[0].Trim(), fields[1].Trim()));
             }
             return xxList;
         }
