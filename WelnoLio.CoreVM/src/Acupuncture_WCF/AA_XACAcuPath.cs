@@ -104,8 +104,7 @@ ObservableCollection<XACAcuPathEachDif> r= new ObservableCollection<XACAcuPathEa
 // Each element is copied one by one, so the new list shares no element objects with aList, and its
 // order is the same.
 foreach (XACAcuPathEachDif a in aList) {
- XACAcuPathEachDif n= Copy(a, fIDX, fChild);
- r.Add(n);
+ r.Add(Copy(a, fIDX, fChild));
 }
 return r;
 }
@@ -296,8 +295,7 @@ public static ObservableCollection<XACAcuPathEachJix> Copy (ObservableCollection
 if (aList==null) return (null);
 ObservableCollection<XACAcuPathEachJix> r= new ObservableCollection<XACAcuPathEachJix>();
 foreach (XACAcuPathEachJix a in aList) {
- XACAcuPathEachJix n= Copy(a, fIDX, fChild);
- r.Add(n);
+ r.Add(Copy(a, fIDX, fChild));
 }
 return r;
 }
@@ -480,8 +478,7 @@ public static ObservableCollection<XACAcuPointEachChapter> Copy (ObservableColle
 if (aList==null) return (null);
 ObservableCollection<XACAcuPointEachChapter> r= new ObservableCollection<XACAcuPointEachChapter>();
 foreach (XACAcuPointEachChapter a in aList) {
- XACAcuPointEachChapter n= Copy(a, fIDX, fChild);
- r.Add(n);
+ r.Add(Copy(a, fIDX, fChild));
 }
 return r;
 }
@@ -641,8 +638,7 @@ public static ObservableCollection<XACAcuPointEachSection> Copy (ObservableColle
 if (aList==null) return (null);
 ObservableCollection<XACAcuPointEachSection> r= new ObservableCollection<XACAcuPointEachSection>();
 foreach (XACAcuPointEachSection a in aList) {
- XACAcuPointEachSection n= Copy(a, fIDX, fChild);
- r.Add(n);
+ r.Add(Copy(a, fIDX, fChild));
 }
 return r;
 }

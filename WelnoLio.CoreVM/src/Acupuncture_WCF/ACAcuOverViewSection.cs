@@ -94,8 +94,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
 			if (aList == null) return(null);
 			ObservableCollection<XACAcuOverViewSubSection> a = new ObservableCollection<XACAcuOverViewSubSection>();
 			foreach(XACAcuOverViewSubSection z in aList) {
-				XACAcuOverViewSubSection b = Copy(z, fIDX, fChild);
-				a.Add(b);
+				a.Add(Copy(z, fIDX, fChild));
 			}
 			return(a);
 		}
@@ -236,8 +235,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
 			if (aList == null) return(null);
 			ObservableCollection<XACAcuOverViewPart> a = new ObservableCollection<XACAcuOverViewPart>();
 			foreach(XACAcuOverViewPart z in aList) {
-				XACAcuOverViewPart b = Copy(z, fIDX, fChild);
-				a.Add(b);
+				a.Add(Copy(z, fIDX, fChild));
 			}
 			return(a);
 		}

@@ -83,8 +83,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
 			if (aList == null) return(null);
 			ObservableCollection<XACAcuPathEachChapter> a = new ObservableCollection<XACAcuPathEachChapter>();
 			foreach(XACAcuPathEachChapter z in aList) {
-				XACAcuPathEachChapter b = Copy(z, fIDX, fChild);
-				a.Add(b);
+				a.Add(Copy(z, fIDX, fChild));
 			}
 			return(a);
 		}
@@ -228,8 +227,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
 			if (aList == null) return(null);
 			ObservableCollection<XACAcuPathEachSection> a = new ObservableCollection<XACAcuPathEachSection>();
 			foreach(XACAcuPathEachSection z in aList) {
-				XACAcuPathEachSection b = Copy(z, fIDX, fChild);
-				a.Add(b);
+				a.Add(Copy(z, fIDX, fChild));
 			}
 			return(a);
 		}

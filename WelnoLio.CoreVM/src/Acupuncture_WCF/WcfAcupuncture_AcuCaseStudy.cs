@@ -94,8 +94,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuCaseStudyChapter> a = new ObservableCollection<XACAcuCaseStudyChapter>();
             foreach (XACAcuCaseStudyChapter aFld in aList)
             {
-                XACAcuCaseStudyChapter aChild = Copy(aFld, fIDX, fChild);
-                a.Add(aChild);
+                a.Add(Copy(aFld, fIDX, fChild));
             }
             return a;
         }
@@ -273,8 +272,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuCaseStudySection> a = new ObservableCollection<XACAcuCaseStudySection>();
             foreach (XACAcuCaseStudySection aFld in aList)
             {
-                XACAcuCaseStudySection aChild = Copy(aFld, fIDX, fChild);
-                a.Add(aChild);
+                a.Add(Copy(aFld, fIDX, fChild));
             }
             return a;
         }
@@ -448,8 +446,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuCaseStudySubSection> a = new ObservableCollection<XACAcuCaseStudySubSection>();
             foreach (XACAcuCaseStudySubSection aFld in aList)
             {
-                XACAcuCaseStudySubSection aChild = Copy(aFld, fIDX, fChild);
-                a.Add(aChild);
+                a.Add(Copy(aFld, fIDX, fChild));
             }
             return a;
         }

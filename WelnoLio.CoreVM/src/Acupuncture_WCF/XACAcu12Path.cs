@@ -109,8 +109,7 @@ namespace Com.Torvilio.Acupuncture_WCF
                 ObservableCollection<XACAcu12PathChapter> a = new ObservableCollection<XACAcu12PathChapter>();
                 foreach (XACAcu12PathChapter e in aList)
                 {
-                    XACAcu12PathChapter f = Copy(e, fIDX, fChild);
-                    a.Add(f);
+                    a.Add(Copy(e, fIDX, fChild));
                 }
                 return a;
             }
@@ -298,8 +297,7 @@ namespace Com.Torvilio.Acupuncture_WCF
                 ObservableCollection<XACAcu12PathSection> a = new ObservableCollection<XACAcu12PathSection>();
                 foreach (XACAcu12PathSection e in aList)
                 {
-                    XACAcu12PathSection f = Copy(e, fIDX, fChild);
-                    a.Add(f);
+                    a.Add(Copy(e, fIDX, fChild));
                 }
                 return a;
             }
@@ -467,8 +465,7 @@ namespace Com.Torvilio.Acupuncture_WCF
                 ObservableCollection<XACAcu12PathSubSection> a = new ObservableCollection<XACAcu12PathSubSection>();
                 foreach (XACAcu12PathSubSection e in aList)
                 {
-                    XACAcu12PathSubSection f = Copy(e, fIDX, fChild);
-                    a.Add(f);
+                    a.Add(Copy(e, fIDX, fChild));
                 }
                 return a;
             }
@@ -636,8 +633,7 @@ namespace Com.Torvilio.Acupuncture_WCF
                 ObservableCollection<XACAcu12PathPart> a = new ObservableCollection<XACAcu12PathPart>();
                 foreach (XACAcu12PathPart e in aList)
                 {
-                    XACAcu12PathPart f = Copy(e, fIDX, fChild);
-                    a.Add(f);
+                    a.Add(Copy(e, fIDX, fChild));
                 }
                 return a;
             }
@@ -802,8 +798,7 @@ namespace Com.Torvilio.Acupuncture_WCF
                 ObservableCollection<XACAcu12PathSubPart> a = new ObservableCollection<XACAcu12PathSubPart>();
                 foreach (XACAcu12PathSubPart e in aList)
                 {
-                    XACAcu12PathSubPart f = Copy(e, fIDX, fChild);
-                    a.Add(f);
+                    a.Add(Copy(e, fIDX, fChild));
                 }
                 return a;
             }

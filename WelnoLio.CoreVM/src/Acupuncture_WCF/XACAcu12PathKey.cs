@@ -90,8 +90,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcu12PathKey> a = new ObservableCollection<XACAcu12PathKey>();
             foreach (XACAcu12PathKey aFld in aList)
             {
-                XACAcu12PathKey aChild = XACAcu12PathKey.Copy(aFld, fIDX, fChild);
-                a.Add(aChild);
+                a.Add(XACAcu12PathKey.Copy(aFld, fIDX, fChild));
             }
             return a;
         }

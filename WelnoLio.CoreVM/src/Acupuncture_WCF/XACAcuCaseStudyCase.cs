@@ -142,8 +142,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuCaseStudyCase> a = new ObservableCollection<XACAcuCaseStudyCase>();
             foreach (XACAcuCaseStudyCase o in aList)
             {
-                XACAcuCaseStudyCase d = Copy(o, fIDX, fChild);
-                a.Add(d);
+                a.Add(Copy(o, fIDX, fChild));
             }
             return a;
         }

@@ -109,8 +109,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuCureEachChapter> a = new ObservableCollection<XACAcuCureEachChapter>();
             foreach (XACAcuCureEachChapter o in aList)
             {
-                XACAcuCureEachChapter d = Copy(o, fIDX, fChild);
-                a.Add(d);
+                a.Add(Copy(o, fIDX, fChild));
             }
             return a;
         }

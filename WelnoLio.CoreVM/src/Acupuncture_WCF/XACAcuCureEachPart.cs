@@ -97,8 +97,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
             if (aList == null) return null;
             ObservableCollection<XACAcuCureEachPart> a = new ObservableCollection<XACAcuCureEachPart>();
             foreach (XACAcuCureEachPart e in aList) {
-                XACAcuCureEachPart f = Copy(e, fIDX, fChild);
-                a.Add(f);
+                a.Add(Copy(e, fIDX, fChild));
             }
             return a;
         }

@@ -109,8 +109,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuCureEachSection> a = new ObservableCollection<XACAcuCureEachSection>();
             foreach (XACAcuCureEachSection o in aList)
             {
-                XACAcuCureEachSection d = Copy(o, fIDX, fChild);
-                a.Add(d);
+                a.Add(Copy(o, fIDX, fChild));
             }
             return a;
         }

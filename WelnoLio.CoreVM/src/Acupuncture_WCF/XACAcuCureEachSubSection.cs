@@ -108,8 +108,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuCureEachSubSection> a = new ObservableCollection<XACAcuCureEachSubSection>();
             foreach (XACAcuCureEachSubSection o in aList)
             {
-                XACAcuCureEachSubSection d = Copy(o, fIDX, fChild);
-                a.Add(d);
+                a.Add(Copy(o, fIDX, fChild));
             }
             return a;
         }

@@ -91,8 +91,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
             if (aList == null) return null;
             ObservableCollection<XACAcuCureTypeChapter> a = new ObservableCollection<XACAcuCureTypeChapter>();
             foreach (XACAcuCureTypeChapter e in aList) {
-                XACAcuCureTypeChapter f = Copy(e, fIDX, fChild);
-                a.Add(f);
+                a.Add(Copy(e, fIDX, fChild));
             }
             return a;
         }

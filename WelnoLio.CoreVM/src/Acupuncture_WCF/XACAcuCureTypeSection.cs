@@ -91,8 +91,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
             if (aList == null) return null;
             ObservableCollection<XACAcuCureTypeSection> a = new ObservableCollection<XACAcuCureTypeSection>();
             foreach (XACAcuCureTypeSection e in aList) {
-                XACAcuCureTypeSection f = Copy(e, fIDX, fChild);
-                a.Add(f);
+                a.Add(Copy(e, fIDX, fChild));
             }
             return a;
         }

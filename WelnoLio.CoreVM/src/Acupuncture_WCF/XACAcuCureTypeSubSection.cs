@@ -92,8 +92,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
             if (aList == null) return null;
             ObservableCollection<XACAcuCureTypeSubSection> a = new ObservableCollection<XACAcuCureTypeSubSection>();
             foreach (XACAcuCureTypeSubSection e in aList) {
-                XACAcuCureTypeSubSection f = Copy(e, fIDX, fChild);
-                a.Add(f);
+                a.Add(Copy(e, fIDX, fChild));
             }
             return a;
         }

@@ -138,8 +138,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             foreach (var e in aList)
             {
                 // A null element throws in the single-item Copy.
-                XACAcuPathEachJin f = XACAcuPathEachJin.Copy(e, fIDX, fChild);
-                a.Add(f);
+                a.Add(XACAcuPathEachJin.Copy(e, fIDX, fChild));
             }
             return a;
         }

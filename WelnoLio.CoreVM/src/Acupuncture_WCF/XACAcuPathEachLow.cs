@@ -133,8 +133,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             foreach (var e in aList)
             {
                 // A null element throws in the single-item Copy.
-                XACAcuPathEachLow f = XACAcuPathEachLow.Copy(e, fIDX, fChild);
-                a.Add(f);
+                a.Add(XACAcuPathEachLow.Copy(e, fIDX, fChild));
             }
             return a;
         }

@@ -137,8 +137,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             {
                 // Each element becomes a new object. A null element throws inside the single-item
                 // Copy.
-                XACAcuPathEachSubSection f = XACAcuPathEachSubSection.Copy(e, fIDX, fChild);
-                a.Add(f);
+                a.Add(XACAcuPathEachSubSection.Copy(e, fIDX, fChild));
             }
             return a;
         }

@@ -114,8 +114,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
 
             ObservableCollection<XACAcuPointEachPoint> a = new ObservableCollection<XACAcuPointEachPoint>();
             foreach (XACAcuPointEachPoint c in aList) {
-                XACAcuPointEachPoint d = XACAcuPointEachPoint.Copy(c, fIDX, fChild);
-                a.Add(d);
+                a.Add(XACAcuPointEachPoint.Copy(c, fIDX, fChild));
             }
             return a;
         }

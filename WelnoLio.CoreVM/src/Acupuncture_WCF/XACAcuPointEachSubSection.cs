@@ -94,8 +94,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
 
             ObservableCollection<XACAcuPointEachSubSection> a = new ObservableCollection<XACAcuPointEachSubSection>();
             foreach (XACAcuPointEachSubSection c in aList) {
-                XACAcuPointEachSubSection d = XACAcuPointEachSubSection.Copy(c, fIDX, fChild);
-                a.Add(d);
+                a.Add(XACAcuPointEachSubSection.Copy(c, fIDX, fChild));
             }
             return a;
         }

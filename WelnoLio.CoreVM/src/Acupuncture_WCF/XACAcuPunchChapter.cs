@@ -90,8 +90,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
 
             ObservableCollection<XACAcuPunchChapter> a = new ObservableCollection<XACAcuPunchChapter>();
             foreach (XACAcuPunchChapter c in aList) {
-                XACAcuPunchChapter d = XACAcuPunchChapter.Copy(c, fIDX, fChild);
-                a.Add(d);
+                a.Add(XACAcuPunchChapter.Copy(c, fIDX, fChild));
             }
             return a;
         }

@@ -94,8 +94,7 @@ namespace Com.Torvilio.Acupuncture_WCF
 
             foreach (XACAcuPunchPart d in aList)
             {
-                XACAcuPunchPart e = Copy(d, fIDX, fChild);
-                a.Add(e);
+                a.Add(Copy(d, fIDX, fChild));
             }
             return a;
         }

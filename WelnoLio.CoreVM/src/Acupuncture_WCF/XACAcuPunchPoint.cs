@@ -113,8 +113,7 @@ namespace Com.Torvilio.Acupuncture_WCF
 
             foreach (XACAcuPunchPoint d in aList)
             {
-                XACAcuPunchPoint e = Copy(d, fIDX, fChild);
-                a.Add(e);
+                a.Add(Copy(d, fIDX, fChild));
             }
             return a;
         }

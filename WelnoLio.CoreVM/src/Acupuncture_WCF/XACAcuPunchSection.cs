@@ -90,8 +90,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
 
             ObservableCollection<XACAcuPunchSection> a = new ObservableCollection<XACAcuPunchSection>();
             foreach (XACAcuPunchSection c in aList) {
-                XACAcuPunchSection d = XACAcuPunchSection.Copy(c, fIDX, fChild);
-                a.Add(d);
+                a.Add(XACAcuPunchSection.Copy(c, fIDX, fChild));
             }
             return a;
         }

@@ -94,8 +94,7 @@ namespace Com.Torvilio.Acupuncture_WCF
 
             foreach (XACAcuPunchSubPart d in aList)
             {
-                XACAcuPunchSubPart e = Copy(d, fIDX, fChild);
-                a.Add(e);
+                a.Add(Copy(d, fIDX, fChild));
             }
             return a;
         }

@@ -101,8 +101,7 @@ namespace Com.Torvilio.Acupuncture_WCF
 
             foreach (XACAcuPunchSubSection d in aList)
             {
-                XACAcuPunchSubSection e = Copy(d, fIDX, fChild);
-                a.Add(e);
+                a.Add(Copy(d, fIDX, fChild));
             }
             return a;
         }

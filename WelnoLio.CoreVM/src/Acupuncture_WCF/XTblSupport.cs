@@ -106,8 +106,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuCureTypePart> a = new ObservableCollection<XACAcuCureTypePart>(); 
             foreach (XACAcuCureTypePart x in aList) 
             { 
-                XACAcuCureTypePart b = XACAcuCureTypePart.Copy(x, fIDX, fChild); 
-                a.Add(b); 
+                a.Add(XACAcuCureTypePart.Copy(x, fIDX, fChild)); 
             } 
             return a; 
         }
@@ -282,8 +281,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuCureTypeSubPart> a = new ObservableCollection<XACAcuCureTypeSubPart>(); 
             foreach (XACAcuCureTypeSubPart x in aList) 
             { 
-                XACAcuCureTypeSubPart b = XACAcuCureTypeSubPart.Copy(x, fIDX, fChild); 
-                a.Add(b); 
+                a.Add(XACAcuCureTypeSubPart.Copy(x, fIDX, fChild)); 
             } 
             return a; 
         }
@@ -435,8 +433,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuCureTypeKey> a = new ObservableCollection<XACAcuCureTypeKey>(); 
             foreach (XACAcuCureTypeKey x in aList) 
             { 
-                XACAcuCureTypeKey b = XACAcuCureTypeKey.Copy(x, fIDX, fChild); 
-                a.Add(b); 
+                a.Add(XACAcuCureTypeKey.Copy(x, fIDX, fChild)); 
             } 
             return a; 
         }
@@ -584,8 +581,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuOverViewChapter> a = new ObservableCollection<XACAcuOverViewChapter>(); 
             foreach (XACAcuOverViewChapter x in aList) 
             { 
-                XACAcuOverViewChapter b = XACAcuOverViewChapter.Copy(x, fIDX, fChild); 
-                a.Add(b); 
+                a.Add(XACAcuOverViewChapter.Copy(x, fIDX, fChild)); 
             } 
             return a; 
         }
@@ -742,8 +738,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ObservableCollection<XACAcuOverViewSection> a = new ObservableCollection<XACAcuOverViewSection>(); 
             foreach (XACAcuOverViewSection x in aList) 
             { 
-                XACAcuOverViewSection b = XACAcuOverViewSection.Copy(x, fIDX, fChild); 
-                a.Add(b); 
+                a.Add(XACAcuOverViewSection.Copy(x, fIDX, fChild)); 
             } 
             return a; 
         }

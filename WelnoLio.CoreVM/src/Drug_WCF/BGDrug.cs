@@ -82,8 +82,7 @@ namespace Com.Torvilio.Drug_WCF
             System.Collections.ObjectModel.ObservableCollection<XDGDaNote> bList = new System.Collections.ObjectModel.ObservableCollection<XDGDaNote>();
             foreach (XDGDaNote a in aList)
             {
-                XDGDaNote b = XDGDaNote.Copy(a, fIDX, fChild, iSource);
-                bList.Add(b);
+                bList.Add(XDGDaNote.Copy(a, fIDX, fChild, iSource));
             }
             return bList;
         }
@@ -263,8 +262,7 @@ namespace Com.Torvilio.Drug_WCF
             System.Collections.ObjectModel.ObservableCollection<XDGDaUseNote> bList = new System.Collections.ObjectModel.ObservableCollection<XDGDaUseNote>();
             foreach (XDGDaUseNote a in aList)
             {
-                XDGDaUseNote b = XDGDaUseNote.Copy(a, fIDX, fChild, iSource);
-                bList.Add(b);
+                bList.Add(XDGDaUseNote.Copy(a, fIDX, fChild, iSource));
             }
             return bList;
         }
@@ -421,8 +419,7 @@ namespace Com.Torvilio.Drug_WCF
             System.Collections.ObjectModel.ObservableCollection<XDGDaAlias> bList = new System.Collections.ObjectModel.ObservableCollection<XDGDaAlias>();
             foreach (XDGDaAlias a in aList)
             {
-                XDGDaAlias b = XDGDaAlias.Copy(a, fIDX, fChild, iSource);
-                bList.Add(b);
+                bList.Add(XDGDaAlias.Copy(a, fIDX, fChild, iSource));
             }
             return bList;
         }
@@ -582,8 +579,7 @@ namespace Com.Torvilio.Drug_WCF
             System.Collections.ObjectModel.ObservableCollection<XDGDrugChapterSummary> bList = new System.Collections.ObjectModel.ObservableCollection<XDGDrugChapterSummary>();
             foreach (XDGDrugChapterSummary a in aList)
             {
-                XDGDrugChapterSummary b = XDGDrugChapterSummary.Copy(a, fIDX, fChild, iSource);
-                bList.Add(b);
+                bList.Add(XDGDrugChapterSummary.Copy(a, fIDX, fChild, iSource));
             }
             return bList;
         }
@@ -744,8 +740,7 @@ namespace Com.Torvilio.Drug_WCF
             System.Collections.ObjectModel.ObservableCollection<XDGDrugQuestion> bList = new System.Collections.ObjectModel.ObservableCollection<XDGDrugQuestion>();
             foreach (XDGDrugQuestion a in aList)
             {
-                XDGDrugQuestion b = XDGDrugQuestion.Copy(a, fIDX, fChild, iSource);
-                bList.Add(b);
+                bList.Add(XDGDrugQuestion.Copy(a, fIDX, fChild, iSource));
             }
             return bList;
         }

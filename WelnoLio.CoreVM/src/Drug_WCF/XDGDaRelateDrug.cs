@@ -76,8 +76,7 @@ namespace Com.Torvilio.Drug_WCF
             ObservableCollection<XDGDaRelateDrug> a = new ObservableCollection<XDGDaRelateDrug>();
             foreach (XDGDaRelateDrug t in aList)
             {
-                XDGDaRelateDrug d = Copy(t, fIDX, fChild, iSource);
-                a.Add(d);
+                a.Add(Copy(t, fIDX, fChild, iSource));
             }
             return a;
         }

@@ -76,8 +76,7 @@ namespace Com.Torvilio.Drug_WCF
 
             foreach (XDGDgChApply a in aList)
             {
-                XDGDgChApply x = XDGDgChApply.Copy(a, fIDX, fChild, iSource);
-                xList.Add(x);
+                xList.Add(XDGDgChApply.Copy(a, fIDX, fChild, iSource));
             }
 
             return xList;

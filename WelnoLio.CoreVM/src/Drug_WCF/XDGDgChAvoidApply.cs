@@ -73,8 +73,7 @@ namespace Com.Torvilio.Drug_WCF
 
 			foreach (XDGDgChAvoidApply sItem in aList)
 			{
-				XDGDgChAvoidApply dItem = XDGDgChAvoidApply.Copy(sItem, fIDX, fChild, iSource);
-				aListTarget.Add(dItem);
+				aListTarget.Add(XDGDgChAvoidApply.Copy(sItem, fIDX, fChild, iSource));
 			}
 
 			return aListTarget;

@@ -77,8 +77,7 @@ namespace Com.Torvilio.Drug_WCF
 
             foreach (XDGDgChCharacter a in aList)
             {
-                XDGDgChCharacter x = XDGDgChCharacter.Copy(a, fIDX, fChild, iSource);
-                xList.Add(x);
+                xList.Add(XDGDgChCharacter.Copy(a, fIDX, fChild, iSource));
             }
 
             return xList;

@@ -73,8 +73,7 @@ namespace Com.Torvilio.Drug_WCF
 
 			foreach (XDGDgChCurrentStudy sItem in aList)
 			{
-				XDGDgChCurrentStudy dItem = XDGDgChCurrentStudy.Copy(sItem, fIDX, fChild, iSource);
-				aListTarget.Add(dItem);
+				aListTarget.Add(XDGDgChCurrentStudy.Copy(sItem, fIDX, fChild, iSource));
 			}
 
 			return aListTarget;

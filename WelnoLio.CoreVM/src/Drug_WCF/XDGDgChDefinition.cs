@@ -77,8 +77,7 @@ namespace Com.Torvilio.Drug_WCF
 
             foreach (XDGDgChDefinition a in aList)
             {
-                XDGDgChDefinition x = XDGDgChDefinition.Copy(a, fIDX, fChild, iSource);
-                xList.Add(x);
+                xList.Add(XDGDgChDefinition.Copy(a, fIDX, fChild, iSource));
             }
 
             return xList;

@@ -81,8 +81,7 @@ namespace Com.Torvilio.Drug_WCF
             var _aList = new ObservableCollection<XDGDgIdUsage>();
             foreach (XDGDgIdUsage a in aList)
             {
-                XDGDgIdUsage _a = XDGDgIdUsage.Copy(a, fIDX, fChild, iSource);
-                _aList.Add(_a);
+                _aList.Add(XDGDgIdUsage.Copy(a, fIDX, fChild, iSource));
             }
             return _aList;
         }

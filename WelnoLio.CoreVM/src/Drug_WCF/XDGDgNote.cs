@@ -81,8 +81,7 @@ namespace Com.Torvilio.Drug_WCF
             var _aList = new ObservableCollection<XDGDgNote>();
             foreach (XDGDgNote a in aList)
             {
-                XDGDgNote _a = XDGDgNote.Copy(a, fIDX, fChild, iSource);
-                _aList.Add(_a);
+                _aList.Add(XDGDgNote.Copy(a, fIDX, fChild, iSource));
             }
             return _aList;
         }

@@ -83,8 +83,7 @@ namespace Com.Torvilio.Drug_WCF
             var _aList = new ObservableCollection<XDGDgOldArticle>();
             foreach (XDGDgOldArticle a in aList)
             {
-                XDGDgOldArticle _a = XDGDgOldArticle.Copy(a, fIDX, fChild, iSource);
-                _aList.Add(_a);
+                _aList.Add(XDGDgOldArticle.Copy(a, fIDX, fChild, iSource));
             }
             return _aList;
         }

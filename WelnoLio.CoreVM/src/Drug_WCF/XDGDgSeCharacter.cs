@@ -71,8 +71,7 @@ namespace Com.Torvilio.Drug_WCF
 
 			foreach (XDGDgSeCharacter sItem in aList)
 			{
-				XDGDgSeCharacter dItem = XDGDgSeCharacter.Copy(sItem, fIDX, fChild, iSource);
-				aListTarget.Add(dItem);
+				aListTarget.Add(XDGDgSeCharacter.Copy(sItem, fIDX, fChild, iSource));
 			}
 
 			return aListTarget;

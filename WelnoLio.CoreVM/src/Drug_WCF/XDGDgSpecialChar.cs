@@ -85,8 +85,7 @@ namespace Com.Torvilio.Drug_WCF
             var _aList = new ObservableCollection<XDGDgSpecialChar>();
             foreach (XDGDgSpecialChar a in aList)
             {
-                XDGDgSpecialChar _a = XDGDgSpecialChar.Copy(a, fIDX, fChild, iSource);
-                _aList.Add(_a);
+                _aList.Add(XDGDgSpecialChar.Copy(a, fIDX, fChild, iSource));
             }
             return _aList;
         }

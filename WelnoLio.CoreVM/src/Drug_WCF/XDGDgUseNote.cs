@@ -85,8 +85,7 @@ namespace Com.Torvilio.Drug_WCF
             var _aList = new ObservableCollection<XDGDgUseNote>();
             foreach (XDGDgUseNote a in aList)
             {
-                XDGDgUseNote _a = XDGDgUseNote.Copy(a, fIDX, fChild, iSource);
-                _aList.Add(_a);
+                _aList.Add(XDGDgUseNote.Copy(a, fIDX, fChild, iSource));
             }
             return _aList;
         }

@@ -132,8 +132,7 @@ namespace Com.Torvilio.Drug_WCF
             ObservableCollection<XDGDrug> xList = new ObservableCollection<XDGDrug>();
             foreach (XDGDrug a in aList)
             {
-                XDGDrug x = XDGDrug.Copy(a, fIDX, fChild, iSource);
-                xList.Add(x);
+                xList.Add(XDGDrug.Copy(a, fIDX, fChild, iSource));
             }
             return xList;
         }
@@ -393,8 +392,7 @@ namespace Com.Torvilio.Drug_WCF
             ObservableCollection<XDGDgApply> xList = new ObservableCollection<XDGDgApply>();
             foreach (XDGDgApply a in aList)
             {
-                XDGDgApply x = XDGDgApply.Copy(a, fIDX, fChild, iSource);
-                xList.Add(x);
+                xList.Add(XDGDgApply.Copy(a, fIDX, fChild, iSource));
             }
             return xList;
         }
@@ -557,8 +555,7 @@ namespace Com.Torvilio.Drug_WCF
             ObservableCollection<XDGDgRelateDrug> xList = new ObservableCollection<XDGDgRelateDrug>();
             foreach (XDGDgRelateDrug a in aList)
             {
-                XDGDgRelateDrug x = XDGDgRelateDrug.Copy(a, fIDX, fChild, iSource);
-                xList.Add(x);
+                xList.Add(XDGDgRelateDrug.Copy(a, fIDX, fChild, iSource));
             }
             return xList;
         }
@@ -713,8 +710,7 @@ namespace Com.Torvilio.Drug_WCF
             ObservableCollection<XDGDgUsage> xList = new ObservableCollection<XDGDgUsage>();
             foreach (XDGDgUsage a in aList)
             {
-                XDGDgUsage x = XDGDgUsage.Copy(a, fIDX, fChild, iSource);
-                xList.Add(x);
+                xList.Add(XDGDgUsage.Copy(a, fIDX, fChild, iSource));
             }
             return xList;
         }

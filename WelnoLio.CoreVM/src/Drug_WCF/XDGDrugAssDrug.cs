@@ -99,8 +99,7 @@ namespace Com.Torvilio.Drug_WCF
             {
                 // Each item is copied with the same flags, so fChild decides for every item in the
                 // list whether its children come along.
-                XDGDrugAssDrug d = Copy(t, fIDX, fChild, iSource);
-                a.Add(d);
+                a.Add(Copy(t, fIDX, fChild, iSource));
             }
             return a;
         }

@@ -164,8 +164,7 @@ namespace Com.Torvilio.Drug_WCF
             {
                 // Every item is deep-copied through the single-item Copy. A null item inside aList
                 // would throw there.
-                XDGDrugChapter x = XDGDrugChapter.Copy(a, fIDX, fChild, iSource);
-                xList.Add(x);
+                xList.Add(XDGDrugChapter.Copy(a, fIDX, fChild, iSource));
             }
 
             return xList;

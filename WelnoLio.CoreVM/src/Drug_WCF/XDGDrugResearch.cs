@@ -85,8 +85,7 @@ namespace Com.Torvilio.Drug_WCF
             {
                 // Every item gets the same flags and iSource, so one call can restamp a whole list
                 // with a single source index.
-                XDGDrugResearch d = Copy(t, fIDX, fChild, iSource);
-                a.Add(d);
+                a.Add(Copy(t, fIDX, fChild, iSource));
             }
             return a;
         }

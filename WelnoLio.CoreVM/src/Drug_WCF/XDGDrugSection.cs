@@ -80,8 +80,7 @@ namespace Com.Torvilio.Drug_WCF
 
 			foreach (XDGDrugSection sItem in aList)
 			{
-				XDGDrugSection dItem = XDGDrugSection.Copy(sItem, fIDX, fChild, iSource);
-				aListTarget.Add(dItem);
+				aListTarget.Add(XDGDrugSection.Copy(sItem, fIDX, fChild, iSource));
 			}
 
 			return aListTarget;

@@ -78,8 +78,7 @@ namespace Com.Torvilio.ExpertP_WCF
             ObservableCollection<XDGExpertPAuthor> a = new ObservableCollection<XDGExpertPAuthor>();
             foreach (var b in aList)
             {
-                XDGExpertPAuthor c = Copy(b, fIDX, fChild);
-                a.Add(c);
+                a.Add(Copy(b, fIDX, fChild));
             }
             return a;
         }

@@ -92,8 +92,7 @@ namespace Com.Torvilio.ExpertP_WCF
             ObservableCollection<XDGExpertPChapter> a = new ObservableCollection<XDGExpertPChapter>();
             foreach (var b in aList)
             {
-                XDGExpertPChapter c = Copy(b, fIDX, fChild);
-                a.Add(c);
+                a.Add(Copy(b, fIDX, fChild));
             }
             return a;
         }

@@ -87,8 +87,7 @@ namespace Com.Torvilio.ExpertP_WCF
             ObservableCollection<XDGExpertPSection> a = new ObservableCollection<XDGExpertPSection>();
             foreach (var b in aList)
             {
-                XDGExpertPSection c = Copy(b, fIDX, fChild);
-                a.Add(c);
+                a.Add(Copy(b, fIDX, fChild));
             }
             return a;
         }

@@ -97,8 +97,7 @@ namespace Com.Torvilio.ExpertP_WCF
             ObservableCollection<XDGExpertPSubSection> a = new ObservableCollection<XDGExpertPSubSection>();
             foreach (var b in aList)
             {
-                XDGExpertPSubSection c = Copy(b, fIDX, fChild);
-                a.Add(c);
+                a.Add(Copy(b, fIDX, fChild));
             }
             return a;
         }

@@ -100,8 +100,7 @@ namespace Com.Torvilio.Pair_WCF
                 //*---Append list
                 foreach (XDGDrugPairSection f in aList)
                 {
-                    XDGDrugPairSection v1 = Copy(f, fIDX, fChild);
-                    a.Add(v1);
+                    a.Add(Copy(f, fIDX, fChild));
                 }
                 return a;
             }
@@ -283,8 +282,7 @@ namespace Com.Torvilio.Pair_WCF
                     // Each element is copied on its own, so the new list shares no record objects
                     // with the source list. The strings inside are still shared, which is harmless
                     // since strings are immutable.
-                    XDGDrugPair v1 = Copy(f, fIDX, fChild);
-                    a.Add(v1);
+                    a.Add(Copy(f, fIDX, fChild));
                 }
                 return a;
             }
@@ -438,8 +436,7 @@ namespace Com.Torvilio.Pair_WCF
                 {
                     // fChild is passed on but has no effect, because this class holds no child
                     // lists.
-                    XDGPairDrugFunc v1 = Copy(f, fIDX, fChild);
-                    a.Add(v1);
+                    a.Add(Copy(f, fIDX, fChild));
                 }
                 return a;
             }
@@ -574,8 +571,7 @@ namespace Com.Torvilio.Pair_WCF
                 //*---Append list
                 foreach (XDGPairPairFunc f in aList)
                 {
-                    XDGPairPairFunc v1 = Copy(f, fIDX, fChild);
-                    a.Add(v1);
+                    a.Add(Copy(f, fIDX, fChild));
                 }
                 return a;
             }
@@ -709,8 +705,7 @@ namespace Com.Torvilio.Pair_WCF
                 //*---Append list
                 foreach (XDGPairMainApply f in aList)
                 {
-                    XDGPairMainApply v1 = Copy(f, fIDX, fChild);
-                    a.Add(v1);
+                    a.Add(Copy(f, fIDX, fChild));
                 }
                 return a;
             }
@@ -845,8 +840,7 @@ namespace Com.Torvilio.Pair_WCF
                 //*---Append list
                 foreach (XDGPairUsage f in aList)
                 {
-                    XDGPairUsage v1 = Copy(f, fIDX, fChild);
-                    a.Add(v1);
+                    a.Add(Copy(f, fIDX, fChild));
                 }
                 return a;
             }

@@ -105,8 +105,7 @@ namespace Com.Torvilio.Pair_WCF
 
 			foreach (XDGDrugPairChapter aOb in aList)
 			{
-				XDGDrugPairChapter aNew = Copy(aOb, fIDX, fChild);
-				rt.Add(aNew);
+				rt.Add(Copy(aOb, fIDX, fChild));
 			}
 			return rt;
 		}

@@ -87,8 +87,7 @@ namespace Com.Torvilio.Pair_WCF
             ObservableCollection<XDGPairExperience> a = new ObservableCollection<XDGPairExperience>();
             foreach (var b in aList)
             {
-                XDGPairExperience c = Copy(b, fIDX, fChild);
-                a.Add(c);
+                a.Add(Copy(b, fIDX, fChild));
             }
             return a;
         }

@@ -128,8 +128,7 @@ namespace Com.Torvilio.Patient_WCF
 
 			foreach (XMDCure aOb in aList)
 			{
-				XMDCure aNew = Copy(aOb, fIDX, fChild);
-				rt.Add(aNew);
+				rt.Add(Copy(aOb, fIDX, fChild));
 			}
 			return rt;
 		}

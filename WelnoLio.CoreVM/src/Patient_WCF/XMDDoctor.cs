@@ -95,8 +95,7 @@ namespace Com.Torvilio.Patient_WCF
 
 			foreach (XMDDoctor aOb in aList)
 			{
-				XMDDoctor aNew = Copy(aOb, fIDX, fChild);
-				rt.Add(aNew);
+				rt.Add(Copy(aOb, fIDX, fChild));
 			}
 			return rt;
 		}

@@ -96,8 +96,7 @@ namespace Com.Torvilio.Patient_WCF
 
 			foreach (XMDPatient aOb in aList)
 			{
-				XMDPatient aNew = Copy(aOb, fIDX, fChild);
-				rt.Add(aNew);
+				rt.Add(Copy(aOb, fIDX, fChild));
 			}
 			return rt;
 		}

@@ -103,8 +103,7 @@ namespace Com.Torvilio.Prescribe_WCF
 
 			foreach (XPBPrescribeQuestion aOb in aList)
 			{
-				XPBPrescribeQuestion aNew = Copy(aOb, fIDX, fChild);
-				rt.Add(aNew);
+				rt.Add(Copy(aOb, fIDX, fChild));
 			}
 			return rt;
 		}

@@ -73,8 +73,7 @@ namespace Com.Torvilio.Prescribe_WCF
             ObservableCollection<XPBPrescribeAdapt> a = new ObservableCollection<XPBPrescribeAdapt>();
             foreach (XPBPrescribeAdapt i in aList)
             {
-                XPBPrescribeAdapt x = Copy(i, fIDX, fChild);
-                a.Add(x);
+                a.Add(Copy(i, fIDX, fChild));
             }
             return a;
         }

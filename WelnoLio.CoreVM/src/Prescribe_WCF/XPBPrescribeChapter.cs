@@ -95,8 +95,7 @@ namespace Com.Torvilio.Prescribe_WCF
             ObservableCollection<XPBPrescribeChapter> a = new ObservableCollection<XPBPrescribeChapter>();
             foreach (XPBPrescribeChapter i in aList)
             {
-                XPBPrescribeChapter x = Copy(i, fIDX, fChild);
-                a.Add(x);
+                a.Add(Copy(i, fIDX, fChild));
             }
             return a;
         }

@@ -73,8 +73,7 @@ namespace Com.Torvilio.Prescribe_WCF {
 			ObservableCollection<XPBPrescribeCompare> a = new ObservableCollection<XPBPrescribeCompare>();
 			foreach (XPBPrescribeCompare x in aList)
 			{
-				XPBPrescribeCompare b = XPBPrescribeCompare.Copy(x, fIDX, fChild);
-				a.Add(b);
+				a.Add(XPBPrescribeCompare.Copy(x, fIDX, fChild));
 			}
 			return a;
 		}

@@ -69,8 +69,7 @@ namespace Com.Torvilio.Prescribe_WCF
             ObservableCollection<XPBPrescribeComponent> a = new ObservableCollection<XPBPrescribeComponent>();
             foreach (var e in aList)
             {
-                var f = XPBPrescribeComponent.Copy(e, fIDX, fChild);
-                a.Add(f);
+                a.Add(XPBPrescribeComponent.Copy(e, fIDX, fChild));
             }
             return a;
         }

@@ -104,8 +104,7 @@ namespace Com.Torvilio.Prescribe_WCF
 			ObservableCollection<XPBPrescribeCureApply> oList = new ObservableCollection<XPBPrescribeCureApply>();
 			foreach (XPBPrescribeCureApply a in aList)
 			{
-				XPBPrescribeCureApply o = Copy(a, fIDX, fChild);
-				oList.Add(o);
+				oList.Add(Copy(a, fIDX, fChild));
 			}
 			return oList;
 		}

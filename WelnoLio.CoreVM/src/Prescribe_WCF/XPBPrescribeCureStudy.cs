@@ -97,8 +97,7 @@ namespace Com.Torvilio.Prescribe_WCF
 			ObservableCollection<XPBPrescribeCureStudy> oList = new ObservableCollection<XPBPrescribeCureStudy>();
 			foreach (XPBPrescribeCureStudy a in aList)
 			{
-				XPBPrescribeCureStudy o = Copy(a, fIDX, fChild);
-				oList.Add(o);
+				oList.Add(Copy(a, fIDX, fChild));
 			}
 			return oList;
 		}

@@ -102,8 +102,7 @@ namespace Com.Torvilio.Prescribe_WCF
 			ObservableCollection<XPBPrescribeCustomerize> oList = new ObservableCollection<XPBPrescribeCustomerize>();
 			foreach (XPBPrescribeCustomerize a in aList)
 			{
-				XPBPrescribeCustomerize o = Copy(a, fIDX, fChild);
-				oList.Add(o);
+				oList.Add(Copy(a, fIDX, fChild));
 			}
 			return oList;
 		}

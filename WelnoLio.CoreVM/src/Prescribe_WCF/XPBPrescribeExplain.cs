@@ -75,8 +75,7 @@ namespace Com.Torvilio.Prescribe_WCF {
 			ObservableCollection<XPBPrescribeExplain> a = new ObservableCollection<XPBPrescribeExplain>();
 			foreach (XPBPrescribeExplain x in aList)
 			{
-				XPBPrescribeExplain b = XPBPrescribeExplain.Copy(x, fIDX, fChild);
-				a.Add(b);
+				a.Add(XPBPrescribeExplain.Copy(x, fIDX, fChild));
 			}
 			return a;
 		}

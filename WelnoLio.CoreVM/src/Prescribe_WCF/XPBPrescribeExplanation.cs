@@ -93,8 +93,7 @@ namespace Com.Torvilio.Prescribe_WCF
 			ObservableCollection<XPBPrescribeExplanation> oList = new ObservableCollection<XPBPrescribeExplanation>();
 			foreach (XPBPrescribeExplanation a in aList)
 			{
-				XPBPrescribeExplanation o = Copy(a, fIDX, fChild);
-				oList.Add(o);
+				oList.Add(Copy(a, fIDX, fChild));
 			}
 			return oList;
 		}

@@ -61,8 +61,7 @@ namespace Com.Torvilio.Prescribe_WCF
             ObservableCollection<XPBPrescribeLatestArticle> a = new ObservableCollection<XPBPrescribeLatestArticle>();
             foreach (var e in aList)
             {
-                var f = XPBPrescribeLatestArticle.Copy(e, fIDX, fChild);
-                a.Add(f);
+                a.Add(XPBPrescribeLatestArticle.Copy(e, fIDX, fChild));
             }
             return a;
         }

@@ -73,8 +73,7 @@ namespace Com.Torvilio.Prescribe_WCF {
 			ObservableCollection<XPBPrescribeMakeNote> a = new ObservableCollection<XPBPrescribeMakeNote>();
 			foreach (XPBPrescribeMakeNote x in aList)
 			{
-				XPBPrescribeMakeNote b = XPBPrescribeMakeNote.Copy(x, fIDX, fChild);
-				a.Add(b);
+				a.Add(XPBPrescribeMakeNote.Copy(x, fIDX, fChild));
 			}
 			return a;
 		}

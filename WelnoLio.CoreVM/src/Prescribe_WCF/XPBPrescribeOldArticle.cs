@@ -73,8 +73,7 @@ namespace Com.Torvilio.Prescribe_WCF {
 			ObservableCollection<XPBPrescribeOldArticle> a = new ObservableCollection<XPBPrescribeOldArticle>();
 			foreach (XPBPrescribeOldArticle x in aList)
 			{
-				XPBPrescribeOldArticle b = XPBPrescribeOldArticle.Copy(x, fIDX, fChild);
-				a.Add(b);
+				a.Add(XPBPrescribeOldArticle.Copy(x, fIDX, fChild));
 			}
 			return a;
 		}

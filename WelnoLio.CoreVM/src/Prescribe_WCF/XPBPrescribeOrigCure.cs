@@ -73,8 +73,7 @@ namespace Com.Torvilio.Prescribe_WCF {
 			ObservableCollection<XPBPrescribeOrigCure> a = new ObservableCollection<XPBPrescribeOrigCure>();
 			foreach (XPBPrescribeOrigCure x in aList)
 			{
-				XPBPrescribeOrigCure b = XPBPrescribeOrigCure.Copy(x, fIDX, fChild);
-				a.Add(b);
+				a.Add(XPBPrescribeOrigCure.Copy(x, fIDX, fChild));
 			}
 			return a;
 		}

@@ -97,8 +97,7 @@ namespace Com.Torvilio.Prescribe_WCF
             ObservableCollection<XPBPrescribePrescrip> a = new ObservableCollection<XPBPrescribePrescrip>();
             foreach (var e in aList)
             {
-                var f = XPBPrescribePrescrip.Copy(e, fIDX, fChild);
-                a.Add(f);
+                a.Add(XPBPrescribePrescrip.Copy(e, fIDX, fChild));
             }
             return a;
         }

@@ -89,8 +89,7 @@ namespace Com.Torvilio.Prescribe_WCF
             ObservableCollection<XPBPrescribeSection> a = new ObservableCollection<XPBPrescribeSection>();
             foreach (XPBPrescribeSection i in aList)
             {
-                XPBPrescribeSection x = Copy(i, fIDX, fChild);
-                a.Add(x);
+                a.Add(Copy(i, fIDX, fChild));
             }
             return a;
         }

@@ -109,8 +109,7 @@ namespace Com.Torvilio.Prescribe_WCF
 			ObservableCollection<XPBPrescribeSummary> oList = new ObservableCollection<XPBPrescribeSummary>();
 			foreach (XPBPrescribeSummary a in aList)
 			{
-				XPBPrescribeSummary o = Copy(a, fIDX, fChild);
-				oList.Add(o);
+				oList.Add(Copy(a, fIDX, fChild));
 			}
 			return oList;
 		}

@@ -81,8 +81,7 @@ namespace Com.Torvilio.Prescribe_WCF {
 			ObservableCollection<XPBPrescribeTableCompare> a = new ObservableCollection<XPBPrescribeTableCompare>();
 			foreach (XPBPrescribeTableCompare x in aList)
 			{
-				XPBPrescribeTableCompare b = XPBPrescribeTableCompare.Copy(x, fIDX, fChild);
-				a.Add(b);
+				a.Add(XPBPrescribeTableCompare.Copy(x, fIDX, fChild));
 			}
 			return a;
 		}

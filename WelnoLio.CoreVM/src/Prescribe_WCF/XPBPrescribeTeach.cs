@@ -60,8 +60,7 @@ namespace Com.Torvilio.Prescribe_WCF
             ObservableCollection<XPBPrescribeTeach> a = new ObservableCollection<XPBPrescribeTeach>();
             foreach (var e in aList)
             {
-                var f = XPBPrescribeTeach.Copy(e, fIDX, fChild);
-                a.Add(f);
+                a.Add(XPBPrescribeTeach.Copy(e, fIDX, fChild));
             }
             return a;
         }

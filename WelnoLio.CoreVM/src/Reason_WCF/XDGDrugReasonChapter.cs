@@ -101,8 +101,7 @@ namespace Com.Torvilio.Reason_WCF
             ObservableCollection<XDGDrugReasonChapter> a = new ObservableCollection<XDGDrugReasonChapter>();
             foreach (XDGDrugReasonChapter e in aList)
             {
-                XDGDrugReasonChapter b = XDGDrugReasonChapter.Copy(e, fIDX, fChild);
-                a.Add(b);
+                a.Add(XDGDrugReasonChapter.Copy(e, fIDX, fChild));
             }
             return a;
         }
@@ -290,8 +289,7 @@ namespace Com.Torvilio.Reason_WCF
             ObservableCollection<XDGDrugReasonDrug> a = new ObservableCollection<XDGDrugReasonDrug>();
             foreach (XDGDrugReasonDrug e in aList)
             {
-                XDGDrugReasonDrug b = XDGDrugReasonDrug.Copy(e, fIDX, fChild);
-                a.Add(b);
+                a.Add(XDGDrugReasonDrug.Copy(e, fIDX, fChild));
             }
             return a;
         }
@@ -440,8 +438,7 @@ namespace Com.Torvilio.Reason_WCF
             ObservableCollection<XDGDrugReasonStudy> a = new ObservableCollection<XDGDrugReasonStudy>();
             foreach (XDGDrugReasonStudy e in aList)
             {
-                XDGDrugReasonStudy b = XDGDrugReasonStudy.Copy(e, fIDX, fChild);
-                a.Add(b);
+                a.Add(XDGDrugReasonStudy.Copy(e, fIDX, fChild));
             }
             return a;
         }
@@ -577,8 +574,7 @@ namespace Com.Torvilio.Reason_WCF
             ObservableCollection<XDGDrugReasonPrescription> a = new ObservableCollection<XDGDrugReasonPrescription>();
             foreach (XDGDrugReasonPrescription e in aList)
             {
-                XDGDrugReasonPrescription b = XDGDrugReasonPrescription.Copy(e, fIDX, fChild);
-                a.Add(b);
+                a.Add(XDGDrugReasonPrescription.Copy(e, fIDX, fChild));
             }
             return a;
         }

@@ -142,8 +142,7 @@ namespace Com.Torvilio.SongSong_WCF {
             ObservableCollection<XDGSongSong> a = new ObservableCollection<XDGSongSong>();
 
             foreach(XDGSongSong o in aList) {
-                XDGSongSong k = Copy(o, fIDX, fChild);
-                a.Add(k);
+                a.Add(Copy(o, fIDX, fChild));
             }
 
             return a;

@@ -164,8 +164,7 @@ namespace Com.Torvilio.Song_WCF {
             ObservableCollection<XDGSongChapter> a = new ObservableCollection<XDGSongChapter>();
 
             foreach(XDGSongChapter o in aList) {
-                XDGSongChapter k = Copy(o, fIDX, fChild);
-                a.Add(k);
+                a.Add(Copy(o, fIDX, fChild));
             }
 
             return a;

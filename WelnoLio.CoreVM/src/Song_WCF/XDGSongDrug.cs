@@ -164,8 +164,7 @@ namespace Com.Torvilio.Song_WCF {
 
             // The order is kept. A null item would throw inside Copy.
             foreach(XDGSongDrug o in aList) {
-                XDGSongDrug k = Copy(o, fIDX, fChild);
-                a.Add(k);
+                a.Add(Copy(o, fIDX, fChild));
             }
 
             return a;

@@ -145,8 +145,7 @@ namespace Com.Torvilio.Song_WCF {
             ObservableCollection<XDGSongSummary> a = new ObservableCollection<XDGSongSummary>();
 
             foreach(XDGSongSummary o in aList) {
-                XDGSongSummary k = Copy(o, fIDX, fChild);
-                a.Add(k);
+                a.Add(Copy(o, fIDX, fChild));
             }
 
             return a;

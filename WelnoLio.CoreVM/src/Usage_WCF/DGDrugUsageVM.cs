@@ -88,8 +88,7 @@ namespace Com.Torvilio.Usage_WCF
             ObservableCollection<XDGDrugUsagePrescrip> aX = new ObservableCollection<XDGDrugUsagePrescrip>();
             foreach (XDGDrugUsagePrescrip a in aList)
             {
-                XDGDrugUsagePrescrip aB = Copy(a, fIDX, fChild);
-                aX.Add(aB);
+                aX.Add(Copy(a, fIDX, fChild));
             }
             return (aX);
         }
@@ -250,8 +249,7 @@ namespace Com.Torvilio.Usage_WCF
             ObservableCollection<XDGDrugUsageClass> aX = new ObservableCollection<XDGDrugUsageClass>();
             foreach (XDGDrugUsageClass a in aList)
             {
-                XDGDrugUsageClass aB = Copy(a, fIDX, fChild);
-                aX.Add(aB);
+                aX.Add(Copy(a, fIDX, fChild));
             }
             return (aX);
         }
@@ -423,8 +421,7 @@ namespace Com.Torvilio.Usage_WCF
             ObservableCollection<XDGDrugUsageDrug> aX = new ObservableCollection<XDGDrugUsageDrug>();
             foreach (XDGDrugUsageDrug a in aList)
             {
-                XDGDrugUsageDrug aB = Copy(a, fIDX, fChild);
-                aX.Add(aB);
+                aX.Add(Copy(a, fIDX, fChild));
             }
             return (aX);
         }

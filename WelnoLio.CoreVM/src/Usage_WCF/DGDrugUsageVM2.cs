@@ -86,8 +86,7 @@ namespace Com.Torvilio.Usage_WCF
             ObservableCollection<XDGDrugUsageCaseType> aX = new ObservableCollection<XDGDrugUsageCaseType>();
             foreach (XDGDrugUsageCaseType a in aList)
             {
-                XDGDrugUsageCaseType aB = Copy(a, fIDX, fChild);
-                aX.Add(aB);
+                aX.Add(Copy(a, fIDX, fChild));
             }
             return (aX);
         }
@@ -231,8 +230,7 @@ namespace Com.Torvilio.Usage_WCF
             ObservableCollection<XDGDrugUsageCase> aX = new ObservableCollection<XDGDrugUsageCase>();
             foreach (XDGDrugUsageCase a in aList)
             {
-                XDGDrugUsageCase aB = Copy(a, fIDX, fChild);
-                aX.Add(aB);
+                aX.Add(Copy(a, fIDX, fChild));
             }
             return (aX);
         }

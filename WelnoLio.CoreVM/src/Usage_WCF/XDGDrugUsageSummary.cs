@@ -114,8 +114,7 @@ namespace Com.Torvilio.Usage_WCF {
 
             // Items are copied in source order. A null item would make Copy dereference null.
             foreach(XDGDrugUsageSummary o in aList) {
-                XDGDrugUsageSummary k = Copy(o, fIDX, fChild);
-                a.Add(k);
+                a.Add(Copy(o, fIDX, fChild));
             }
 
             return a;

@@ -86,8 +86,7 @@ namespace Com.Torvilio.Usage_WCF
    ObservableCollection<XDGDrugUsageChapter> a = new ObservableCollection<XDGDrugUsageChapter>();
    foreach(XDGDrugUsageChapter inV in aList)
    {
-     XDGDrugUsageChapter blV = Copy(inV,fIDX,fChild);
-     a.Add(blV);
+     a.Add(Copy(inV,fIDX,fChild));
    }
    return a;   
  }        
@@ -272,8 +271,7 @@ namespace Com.Torvilio.Usage_WCF
    ObservableCollection<XDGDrugUsageSection> a = new ObservableCollection<XDGDrugUsageSection>();
    foreach(XDGDrugUsageSection inV in aList)
    {
-     XDGDrugUsageSection blV = Copy(inV,fIDX,fChild);
-     a.Add(blV);
+     a.Add(Copy(inV,fIDX,fChild));
    }
    return a;   
  }        
@@ -443,8 +441,7 @@ namespace Com.Torvilio.Usage_WCF
    ObservableCollection<XDGDrugUsagePrescripGrp> a = new ObservableCollection<XDGDrugUsagePrescripGrp>();
    foreach(XDGDrugUsagePrescripGrp inV in aList)
    {
-     XDGDrugUsagePrescripGrp blV = Copy(inV,fIDX,fChild);
-     a.Add(blV);
+     a.Add(Copy(inV,fIDX,fChild));
    }
    return a;   
  }        

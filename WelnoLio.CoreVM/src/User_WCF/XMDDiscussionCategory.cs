@@ -71,8 +71,7 @@ namespace Com.Torvilio.User_WCF
             ObservableCollection<XMDDiscussionCategory> a = new ObservableCollection<XMDDiscussionCategory>();
             foreach (XMDDiscussionCategory x in aList)
             {
-                XMDDiscussionCategory t = Copy(x, fIDX, fChild);
-                a.Add(t);
+                a.Add(Copy(x, fIDX, fChild));
             }
             return a;
         }

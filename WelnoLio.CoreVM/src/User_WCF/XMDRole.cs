@@ -83,8 +83,7 @@ namespace Com.Torvilio.User_WCF
             ObservableCollection<XMDRole> a = new ObservableCollection<XMDRole>();
             foreach (XMDRole x in aList)
             {
-                XMDRole t = Copy(x, fIDX, fChild);
-                a.Add(t);
+                a.Add(Copy(x, fIDX, fChild));
             }
             return a;
         }

@@ -72,8 +72,7 @@ namespace Com.Torvilio.User_WCF
             ObservableCollection<XMDSuggestion> a = new ObservableCollection<XMDSuggestion>();
             foreach (XMDSuggestion x in aList)
             {
-                XMDSuggestion t = Copy(x, fIDX, fChild);
-                a.Add(t);
+                a.Add(Copy(x, fIDX, fChild));
             }
             return a;
         }

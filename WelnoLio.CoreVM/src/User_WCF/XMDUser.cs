@@ -107,8 +107,7 @@ namespace Com.Torvilio.User_WCF
             ObservableCollection<XMDUser> a = new ObservableCollection<XMDUser>();
             foreach (XMDUser x in aList)
             {
-                XMDUser t = Copy(x, fIDX, fChild);
-                a.Add(t);
+                a.Add(Copy(x, fIDX, fChild));
             }
             return a;
         }

@@ -86,8 +86,7 @@ namespace Com.Torvilio.User_WCF
    ObservableCollection<XMDDiscussion> a = new ObservableCollection<XMDDiscussion>();
    foreach(XMDDiscussion inV in aList)
    {
-     XMDDiscussion blV = Copy(inV,fIDX,fChild);
-     a.Add(blV);
+     a.Add(Copy(inV,fIDX,fChild));
    }
    return a;   
  }        
@@ -245,8 +244,7 @@ namespace Com.Torvilio.User_WCF
    ObservableCollection<XMDUserQuickKey> a = new ObservableCollection<XMDUserQuickKey>();
    foreach(XMDUserQuickKey inV in aList)
    {
-     XMDUserQuickKey blV = Copy(inV,fIDX,fChild);
-     a.Add(blV);
+     a.Add(Copy(inV,fIDX,fChild));
    }
    return a;   
  }        

@@ -101,8 +101,7 @@ namespace Com.Torvilio.XBook_WCF
 
             foreach (XMDXBook ar in aList)
             {
-                XMDXBook br = Copy(ar, fIDX, fChild);
-                a.Add(br);
+                a.Add(Copy(ar, fIDX, fChild));
             }
             return a;
         }
@@ -290,8 +289,7 @@ namespace Com.Torvilio.XBook_WCF
 
             foreach (XMDXBookSubjectLink ar in aList)
             {
-                XMDXBookSubjectLink br = Copy(ar, fIDX, fChild);
-                a.Add(br);
+                a.Add(Copy(ar, fIDX, fChild));
             }
             return a;
         }

@@ -89,8 +89,7 @@ namespace Com.Torvilio.XBook_WCF
             ObservableCollection<XMDSubject> a = new ObservableCollection<XMDSubject>();
             foreach (XMDSubject x in aList)
             {
-                XMDSubject t = Copy(x, fIDX, fChild);
-                a.Add(t);
+                a.Add(Copy(x, fIDX, fChild));
             }
             return a;
         }
@@ -254,8 +253,7 @@ namespace Com.Torvilio.XBook_WCF
             ObservableCollection<XSubjectX> a = new ObservableCollection<XSubjectX>();
             foreach (XSubjectX x in aList)
             {
-                XSubjectX t = Copy(x, fIDX, fChild);
-                a.Add(t);
+                a.Add(Copy(x, fIDX, fChild));
             }
             return a;
         }

@@ -79,8 +79,7 @@ namespace Com.Torvilio.XFrontPage_WCF
 
             foreach (XMDXFrontPageCategory ar in aList)
             {
-                XMDXFrontPageCategory br = Copy(ar, fIDX, fChild);
-                a.Add(br);
+                a.Add(Copy(ar, fIDX, fChild));
             }
             return a;
         }
@@ -240,8 +239,7 @@ namespace Com.Torvilio.XFrontPage_WCF
 
             foreach (XMDXFrontPage ar in aList)
             {
-                XMDXFrontPage br = Copy(ar, fIDX, fChild);
-                a.Add(br);
+                a.Add(Copy(ar, fIDX, fChild));
             }
             return a;
         }

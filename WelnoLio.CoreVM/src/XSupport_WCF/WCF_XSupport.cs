@@ -115,8 +115,7 @@ namespace Com.Torvilio.XSupport_WCF
 
             foreach (XPicture ar in aList)
             {
-                XPicture br = Copy(ar, fIDX, fChild);
-                a.Add(br);
+                a.Add(Copy(ar, fIDX, fChild));
             }
             return a;
         }
@@ -235,8 +234,7 @@ namespace Com.Torvilio.XSupport_WCF
 
             foreach (XVideo ar in aList)
             {
-                XVideo br = Copy(ar, fIDX, fChild);
-                a.Add(br);
+                a.Add(Copy(ar, fIDX, fChild));
             }
             return a;
         }
