@@ -143,8 +143,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
 
 		#region INTERFACE
 		public string GetName() {
-			string s = CureEachPartName;
-			return s;
+			return CureEachPartName;
 		}
 
         /// <summary>
@@ -152,18 +151,15 @@ namespace Com.Torvilio.Acupuncture_WCF {
         /// the last separator.
         /// </summary>
         public string GetIdxName() {
-            string s = "AcuCureEachPart: " + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureEachPartName;
-            return s;
+            return "AcuCureEachPart: " + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureEachPartName;
         }
 
         public string GetIdxParent() {
-        	string s = "AcuCureEachPart:" + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString();
-        	return s;
+        	return "AcuCureEachPart:" + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString();
         }
 
         public string GetHeaderStr() {
-        	string s = IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureEachPartSeq + ": " + CureEachPartName;
-        	return s;
+        	return IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureEachPartSeq + ": " + CureEachPartName;
         }
 
         /// <summary>

@@ -124,26 +124,22 @@ namespace Com.Torvilio.Acupuncture_WCF {
 
 		#region INTERFACE
 		public string GetName() {
-			string s = CureTypeChapterName;
-			return s;
+			return CureTypeChapterName;
 		}
 
         public string GetIdxName() {
-            string s = "AcuCureTypeChapter: " + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeChapterName;
-            return s;
+            return "AcuCureTypeChapter: " + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeChapterName;
         }
 
         public string GetIdxParent() {
-        	string s = "AcuCureTypeChapter:" + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString();
-        	return s;
+        	return "AcuCureTypeChapter:" + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString();
         }
 
         /// <summary>
         /// Puts the chapter code before the name, so rows sort and read by chapter code.
         /// </summary>
         public string GetHeaderStr() {
-        	string s = IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeChapter + ": " + CureTypeChapterName;
-        	return s;
+        	return IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeChapter + ": " + CureTypeChapterName;
         }
 
         /// <summary>

@@ -126,18 +126,15 @@ namespace Com.Torvilio.Acupuncture_WCF {
 
 		#region INTERFACE
 		public string GetName() {
-			string s = CureTypeSectionName;
-			return s;
+			return CureTypeSectionName;
 		}
 
         public string GetIdxName() {
-            string s = "AcuCureTypeSection: " + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeSectionName;
-            return s;
+            return "AcuCureTypeSection: " + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeSectionName;
         }
 
         public string GetIdxParent() {
-        	string s = "AcuCureTypeSection:" + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString();
-        	return s;
+        	return "AcuCureTypeSection:" + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString();
         }
 
         /// <summary>
@@ -145,8 +142,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
         /// Name".
         /// </summary>
         public string GetHeaderStr() {
-        	string s = IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeSection + ": " + CureTypeSectionName;
-        	return s;
+        	return IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeSection + ": " + CureTypeSectionName;
         }
 
         /// <summary>

@@ -126,13 +126,11 @@ namespace Com.Torvilio.Acupuncture_WCF {
 
 		#region INTERFACE
 		public string GetName() {
-			string s = CureTypeSubSectionName;
-			return s;
+			return CureTypeSubSectionName;
 		}
 
         public string GetIdxName() {
-            string s = "AcuCureTypeSubSection: " + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeSubSectionName;
-            return s;
+            return "AcuCureTypeSubSection: " + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeSubSectionName;
         }
 
         /// <summary>
@@ -140,13 +138,11 @@ namespace Com.Torvilio.Acupuncture_WCF {
         /// out.
         /// </summary>
         public string GetIdxParent() {
-        	string s = "AcuCureTypeSubSection:" + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString();
-        	return s;
+        	return "AcuCureTypeSubSection:" + IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString();
         }
 
         public string GetHeaderStr() {
-        	string s = IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeSubSection + ": " + CureTypeSubSectionName;
-        	return s;
+        	return IDX.ToString() + ": " + XParent_IDX.ToString() + ": " + XSource_IDX.ToString() + ": " + CureTypeSubSection + ": " + CureTypeSubSectionName;
         }
 
         /// <summary>
