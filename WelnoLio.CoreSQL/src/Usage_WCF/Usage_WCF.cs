@@ -43,9 +43,9 @@ namespace Com.Torvilio.Usage_WCF
         {
             for (int j = 0; j < aList.Count; j++)
             {
-                Com.Torvilio.Usage.DGDrugUsageChapter vETEXAM = DGDrugUsageChapter_VM2M(aList[j]);
-                vETEXAM.ResetLink(aSubList);
-                aList[j] = DGDrugUsageChapter_M2VM(vETEXAM);
+                Com.Torvilio.Usage.DGDrugUsageChapter vs = DGDrugUsageChapter_VM2M(aList[j]);
+                vs.ResetLink(aSubList);
+                aList[j] = DGDrugUsageChapter_M2VM(vs);
             }
         }
         public static int XDGDrugUsageChapter_DeleteDB(string connectStr, XDGDrugUsageChapter s, bool fChild, out string ServiceError)
