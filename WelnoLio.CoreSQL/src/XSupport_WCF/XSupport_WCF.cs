@@ -202,12 +202,12 @@ namespace Com.Torvilio.XSupport_WCF
 
             SqlConnection conn = new SqlConnection(dbConnect);
             SqlCommand cmd = new SqlCommand(sQuery, conn);
-            cmd.Parameters.AddWithValue("@Categories", (object)a.Categories ?? "");
-            cmd.Parameters.AddWithValue("@Title", (object)a.Title ?? "");
+            cmd.Parameters.AddWithValue("@Categories", a.Categories ?? "");
+            cmd.Parameters.AddWithValue("@Title", a.Title ?? "");
             cmd.Parameters.AddWithValue("@EventId", a.EventId);
             cmd.Parameters.AddWithValue("@Priority", a.Priority);
             cmd.Parameters.AddWithValue("@Severity", a.Severity);
-            cmd.Parameters.AddWithValue("@Message", (object)a.Message ?? "");
+            cmd.Parameters.AddWithValue("@Message", a.Message ?? "");
             conn.Open();
             int iRet = cmd.ExecuteNonQuery();
             conn.Close();
