@@ -21,8 +21,7 @@ namespace Com.Torvilio.Acupuncture_WCF
 
 
             wACAcuCaseStudySection.GetDBHeadbySql(connectStr, sqlstr, cLevel, maxLevel);
-            ObservableCollection<XACAcuCaseStudySection> aList = Acupuncture_WCF.ACAcuCaseStudySection_M2VMList(wACAcuCaseStudySection);
-            return (aList);
+            return Acupuncture_WCF.ACAcuCaseStudySection_M2VMList(wACAcuCaseStudySection);
         }
 
         public static ObservableCollection<XACAcuCaseStudySection> XACAcuCaseStudySection_GetDBHeadbyFilter(String connectStr, String sFilter, int cLevel, int maxLevel, out String ServiceError)
@@ -30,16 +29,14 @@ namespace Com.Torvilio.Acupuncture_WCF
             ServiceError = null;
             Acupuncture.ACAcuCaseStudySection wACAcuCaseStudySection = new Acupuncture.ACAcuCaseStudySection();
             wACAcuCaseStudySection.GetDBHeadbyFilter(connectStr, sFilter, cLevel, maxLevel);
-            ObservableCollection<XACAcuCaseStudySection> aList = Acupuncture_WCF.ACAcuCaseStudySection_M2VMList(wACAcuCaseStudySection);
-            return (aList);
+            return Acupuncture_WCF.ACAcuCaseStudySection_M2VMList(wACAcuCaseStudySection);
         }
         public static ObservableCollection<XACAcuCaseStudySection> XACAcuCaseStudySection_GetDBHeadbyFilterX(String connectStr, String sFilter, Boolean IsDistinct, int nMax, int cLevel, int maxLevel, out String ServiceError)
         {
             ServiceError = null;
             Acupuncture.ACAcuCaseStudySection wACAcuCaseStudySection = new Acupuncture.ACAcuCaseStudySection();
             wACAcuCaseStudySection.GetDBHeadbyFilterX(connectStr, sFilter, IsDistinct, nMax, cLevel, maxLevel);
-            ObservableCollection<XACAcuCaseStudySection> aList = Acupuncture_WCF.ACAcuCaseStudySection_M2VMList(wACAcuCaseStudySection);
-            return (aList);
+            return Acupuncture_WCF.ACAcuCaseStudySection_M2VMList(wACAcuCaseStudySection);
         }
 
         public static ObservableCollection<XACAcuCaseStudySection> XACAcuCaseStudySection_GetDBHeadbySqlX(String connectStr, string sQuery, int cLevel, int maxLevel, out String ServiceError)
@@ -47,8 +44,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ServiceError = null;
             Acupuncture.ACAcuCaseStudySection wACAcuCaseStudySection = new Acupuncture.ACAcuCaseStudySection();
             wACAcuCaseStudySection.GetDBHeadbySqlX(connectStr, sQuery, cLevel, maxLevel);
-            ObservableCollection<XACAcuCaseStudySection> aList = Acupuncture_WCF.ACAcuCaseStudySection_M2VMList(wACAcuCaseStudySection);
-            return (aList);
+            return Acupuncture_WCF.ACAcuCaseStudySection_M2VMList(wACAcuCaseStudySection);
         }
 
         public static ObservableCollection<XACAcuCaseStudySection> XACAcuCaseStudySection_GetDBHeadbySql(String connectStr, string myQuery, int cLevel, int maxLevel, out String ServiceError)
@@ -56,8 +52,7 @@ namespace Com.Torvilio.Acupuncture_WCF
             ServiceError = null;
             Acupuncture.ACAcuCaseStudySection wACAcuCaseStudySection = new Acupuncture.ACAcuCaseStudySection();
             wACAcuCaseStudySection.GetDBHeadbySql(connectStr, myQuery, cLevel, maxLevel);
-            ObservableCollection<XACAcuCaseStudySection> aList = Acupuncture_WCF.ACAcuCaseStudySection_M2VMList(wACAcuCaseStudySection);
-            return (aList);
+            return Acupuncture_WCF.ACAcuCaseStudySection_M2VMList(wACAcuCaseStudySection);
         }
 
 

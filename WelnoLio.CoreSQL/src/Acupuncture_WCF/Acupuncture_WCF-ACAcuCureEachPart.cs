@@ -115,8 +115,7 @@ namespace Com.Torvilio.Acupuncture_WCF
         public static string XACAcuCureEachPart_GetDBHeadFields(out string ServiceError)
         {
             ServiceError = null;
-            string result = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,CureEachPartName";
-            return result;
+            return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,CureEachPartName";
         }
 
         public static ObservableCollection<XACAcuCureEachPart> XACAcuCureEachPart_ListDBHead(string connectStr, string XOwner, int iSource, int iParent, int iCurrent, int iStatus, int cLevel, int maxLevel, out string ServiceError)

@@ -28,9 +28,7 @@ namespace Com.Torvilio.Acupuncture_WCF
 
             m.GetDBHeadbySqlX(connectStr, sQuery, cLevel, maxLevel);
 
-            ObservableCollection<XACAcuCureEachSubSection> result = ACAcuCureEachSubSection_M2VMList(m);
-
-            return result;
+            return ACAcuCureEachSubSection_M2VMList(m);
         }
 
         public static ObservableCollection<XACAcuCureEachSubSection> XACAcuCureEachSubSection_GetDBHeadbySql(string connectStr, string myQuery, int cLevel, int maxLevel, out string ServiceError)
@@ -41,9 +39,7 @@ namespace Com.Torvilio.Acupuncture_WCF
 
             m.GetDBHeadbySql(connectStr, myQuery, cLevel, maxLevel);
 
-            ObservableCollection<XACAcuCureEachSubSection> result = ACAcuCureEachSubSection_M2VMList(m);
-
-            return result;
+            return ACAcuCureEachSubSection_M2VMList(m);
         }
 
         public static ACAcuCureEachSubSection ACAcuCureEachSubSection_VM2M(XACAcuCureEachSubSection s)

@@ -133,8 +133,7 @@ namespace Com.Torvilio.Acupuncture_WCF
         {
             ServiceError = null;
             ACAcuPointEachChapter d = ACAcuPointEachChapter_VM2M(s);
-            int iRet = d.DeleteDB(connectStr, fChild);
-            return iRet;
+            return d.DeleteDB(connectStr, fChild);
         }
 
         public static XACAcuPointEachChapter XACAcuPointEachChapter_GetDB(string connectStr, int iID, int cLevel, int maxLevel, out string ServiceError)
@@ -384,8 +383,7 @@ namespace Com.Torvilio.Acupuncture_WCF
         {
             ServiceError = null;
             ACAcuPointEachSection d = ACAcuPointEachSection_VM2M(s);
-            int iRet = d.DeleteDB(connectStr, fChild);
-            return iRet;
+            return d.DeleteDB(connectStr, fChild);
         }
 
         public static XACAcuPointEachSection XACAcuPointEachSection_GetDB(string connectStr, int iID, int cLevel, int maxLevel, out string ServiceError)

@@ -100,8 +100,7 @@ namespace Com.Torvilio.Acupuncture_WCF
         public static string XACAcuPunchSection_GetDBHeadFields(out string ServiceError)
         {
             ServiceError = null;
-            string fields = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,PunchSectionName";
-            return fields;
+            return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,PunchSectionName";
         }
 
 
@@ -420,8 +419,7 @@ namespace Com.Torvilio.Acupuncture_WCF
         public static string XACAcuPunchSubSection_GetDBHeadFields(out string ServiceError)
         {
             ServiceError = null;
-            string fields = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,PunchSubSectionName";
-            return fields;
+            return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,PunchSubSectionName";
         }
 
 

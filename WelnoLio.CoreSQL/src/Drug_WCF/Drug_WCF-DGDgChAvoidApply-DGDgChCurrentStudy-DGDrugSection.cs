@@ -92,8 +92,7 @@ namespace Com.Torvilio.Drug_WCF
             try
             {
                 ServiceError = null;
-                string s = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return s;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }
             catch (Exception ex)
             {
@@ -481,8 +480,7 @@ namespace Com.Torvilio.Drug_WCF
             try
             {
                 ServiceError = null;
-                string s = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return s;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }
             catch (Exception ex)
             {

@@ -231,8 +231,7 @@ namespace Com.Torvilio.Drug_WCF
 			try
 			{
 				ServiceError = null;
-                string HFields = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return HFields;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
 			}
 			catch (Exception e)
 			{
@@ -604,8 +603,7 @@ namespace Com.Torvilio.Drug_WCF
 			try
 			{
 				ServiceError = null;
-                string HFields = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return HFields;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
 			}
 			catch (Exception e)
 			{

@@ -400,8 +400,7 @@ namespace Com.Torvilio.Drug_WCF
             try
             {
                 ServiceError = null;
-                String fields = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return fields;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }
             catch (Exception e)
             {

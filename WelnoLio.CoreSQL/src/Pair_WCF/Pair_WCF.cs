@@ -233,8 +233,7 @@ namespace Com.Torvilio.Pair_WCF
             try
             {
                 ServiceError = null;
-                string myQuery = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name";
-                return myQuery;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name";
             }
             catch (Exception ex)
             {
@@ -649,8 +648,7 @@ namespace Com.Torvilio.Pair_WCF
             try
             {
                 ServiceError = null;
-                string myQuery = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name";
-                return myQuery;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name";
             }
             catch (Exception ex)
             {
@@ -1064,8 +1062,7 @@ namespace Com.Torvilio.Pair_WCF
             try
             {
                 ServiceError = null;
-                string myQuery = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name";
-                return myQuery;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name";
             }
             catch (Exception ex)
             {
@@ -1489,8 +1486,7 @@ namespace Com.Torvilio.Pair_WCF
             try
             {
                 ServiceError = null;
-                string myQuery = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name";
-                return myQuery;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name";
             }
             catch (Exception ex)
             {
@@ -1875,8 +1871,7 @@ namespace Com.Torvilio.Pair_WCF
             try
             {
                 ServiceError = null;
-                string myQuery = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return myQuery;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }
             catch (Exception ex)
             {
@@ -2262,8 +2257,7 @@ namespace Com.Torvilio.Pair_WCF
             try
             {
                 ServiceError = null;
-                string myQuery = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return myQuery;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }
             catch (Exception ex)
             {
@@ -2649,8 +2643,7 @@ namespace Com.Torvilio.Pair_WCF
             try
             {
                 ServiceError = null;
-                string myQuery = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return myQuery;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }
             catch (Exception ex)
             {
@@ -3035,8 +3028,7 @@ namespace Com.Torvilio.Pair_WCF
             try
             {
                 ServiceError = null;
-                string myQuery = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return myQuery;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }
             catch (Exception ex)
             {

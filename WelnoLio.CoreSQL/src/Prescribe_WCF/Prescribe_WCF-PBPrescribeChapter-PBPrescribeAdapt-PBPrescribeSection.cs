@@ -318,8 +318,7 @@ namespace Com.Torvilio.Prescribe_WCF
         {
             try
             {   ServiceError = null;
-                string Fields = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return Fields;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }
             catch (Exception e)
             {
@@ -694,8 +693,7 @@ namespace Com.Torvilio.Prescribe_WCF
         {
             try
             {   ServiceError = null;
-                string Fields = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name";
-                return Fields;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,Name";
             }
             catch (Exception e)
             {

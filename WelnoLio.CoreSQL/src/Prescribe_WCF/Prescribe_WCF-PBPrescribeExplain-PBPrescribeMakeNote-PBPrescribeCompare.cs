@@ -411,8 +411,7 @@ namespace Com.Torvilio.Prescribe_WCF
             try
             {
                 ServiceError = null;
-                String s = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return s;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }
             catch (Exception ex)
             {

@@ -92,8 +92,7 @@ namespace Com.Torvilio.Prescribe_WCF
             try
             {
                 ServiceError = null;
-                String sFields = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return sFields;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }        // DB操作發生異常時，返回
             catch (Exception ex)
             {
@@ -489,8 +488,7 @@ namespace Com.Torvilio.Prescribe_WCF
             try
             {
                 ServiceError = null;
-                String sFields = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return sFields;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }        // DB操作發生異常時，返回
             catch (Exception ex)
             {

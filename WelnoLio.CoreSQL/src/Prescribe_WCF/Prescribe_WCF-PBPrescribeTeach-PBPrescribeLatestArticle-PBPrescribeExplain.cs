@@ -183,9 +183,7 @@ namespace Com.Torvilio.Prescribe_WCF
 
                 indata.AddDB(connectStr, fChild, fCheckName);
 
-                XPBPrescribeLatestArticle t = PBPrescribeLatestArticle_M2VM(indata);
-
-                return t;
+                return PBPrescribeLatestArticle_M2VM(indata);
             }
             catch (Exception ex)
             {
@@ -203,9 +201,7 @@ namespace Com.Torvilio.Prescribe_WCF
 
                 indata.EditDB(connectStr, fChild, fCheckName);
 
-                XPBPrescribeLatestArticle t = PBPrescribeLatestArticle_M2VM(indata);
-
-                return t;
+                return PBPrescribeLatestArticle_M2VM(indata);
             }
             catch (Exception ex)
             {
@@ -222,9 +218,7 @@ namespace Com.Torvilio.Prescribe_WCF
                 ServiceError = null;
                 PBPrescribeLatestArticle indata = PBPrescribeLatestArticle_VM2M(s);
 
-                int t = indata.DeleteDB(connectStr, fChild);
-
-                return t;
+                return indata.DeleteDB(connectStr, fChild);
             }
             catch (Exception ex)
             {
@@ -388,8 +382,7 @@ namespace Com.Torvilio.Prescribe_WCF
             try
             {
                 ServiceError = null;
-                string sFields = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return sFields;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }
             catch (Exception ex)
             {
@@ -629,9 +622,7 @@ namespace Com.Torvilio.Prescribe_WCF
 
                 indata.AddDB(connectStr, fChild, fCheckName);
 
-                XPBPrescribeExplain t = PBPrescribeExplain_M2VM(indata);
-
-                return t;
+                return PBPrescribeExplain_M2VM(indata);
             }
             catch (Exception ex)
             {
@@ -649,9 +640,7 @@ namespace Com.Torvilio.Prescribe_WCF
 
                 indata.EditDB(connectStr, fChild, fCheckName);
 
-                XPBPrescribeExplain t = PBPrescribeExplain_M2VM(indata);
-
-                return t;
+                return PBPrescribeExplain_M2VM(indata);
             }
             catch (Exception ex)
             {
@@ -668,9 +657,7 @@ namespace Com.Torvilio.Prescribe_WCF
                 ServiceError = null;
                 PBPrescribeExplain indata = PBPrescribeExplain_VM2M(s);
 
-                int t = indata.DeleteDB(connectStr, fChild);
-
-                return t;
+                return indata.DeleteDB(connectStr, fChild);
             }
             catch (Exception ex)
             {
@@ -834,8 +821,7 @@ namespace Com.Torvilio.Prescribe_WCF
             try
             {
                 ServiceError = null;
-                string sFields = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-                return sFields;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
             }
             catch (Exception ex)
             {

@@ -339,9 +339,7 @@ namespace Com.Torvilio.Reason_WCF
             try
             {
                 ServiceError = null;
-                string Af = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,ChName";
-
-                return Af;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,ChName";
                 
             }
             catch (Exception ex)
@@ -781,9 +779,7 @@ namespace Com.Torvilio.Reason_WCF
             try
             {
                 ServiceError = null;
-                string Af = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,DgName";
-
-                return Af;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,DgName";
                 
             }
             catch (Exception ex)
@@ -1195,9 +1191,7 @@ namespace Com.Torvilio.Reason_WCF
             try
             {
                 ServiceError = null;
-                string Af = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
-
-                return Af;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus";
                 
             }
             catch (Exception ex)
@@ -1625,9 +1619,7 @@ namespace Com.Torvilio.Reason_WCF
             try
             {
                 ServiceError = null;
-                string Af = "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,PrName";
-
-                return Af;
+                return "IDX,XSource_IDX,XParent_IDX,XParent_TBL,XParent_OBJ,XCreateTime,XTime,XOwner,XReadPrvg,XWritePrvg,XCurrent,XStatus,PrName";
                 
             }
             catch (Exception ex)
