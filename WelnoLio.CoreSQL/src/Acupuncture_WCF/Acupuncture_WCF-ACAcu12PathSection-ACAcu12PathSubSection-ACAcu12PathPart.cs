@@ -9,8 +9,6 @@ namespace Com.Torvilio.Acupuncture_WCF
 {
     public partial class Acupuncture_WCF
     {
-        // =============================== 1/2 ===============================
-
         public static ObservableCollection<XACAcu12PathSection>
                ACAcu12PathSection_M2VMList(Torvilio.Acupuncture.ACAcu12PathSection s)
         {
@@ -752,7 +750,5 @@ namespace Com.Torvilio.Acupuncture_WCF
 
             return ms;
         }
-
-        // =============================== 2/2 ===============================
     } /* END CLASS */
 } /* END NAMESPACE */
