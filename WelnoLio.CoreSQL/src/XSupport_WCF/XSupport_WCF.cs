@@ -504,7 +504,7 @@ namespace Com.Torvilio.XSupport_WCF
             return aList;
         }
 
-        public static bool SendEMail(string smptServer,
+        public static bool SendEMail(string smtpServer,
                 string emailTo, string emailFrom, string msgSubject, string msgBody, out string ServiceError)
         {
             bool fRet = false;
@@ -521,7 +521,7 @@ namespace Com.Torvilio.XSupport_WCF
  
                 SmtpClient emailClient = new SmtpClient();
                   
-                string[] svr = smptServer.Split(';');
+                string[] svr = smtpServer.Split(';');
                 if (svr.Length > 1)
                 {
                     emailClient.Host = svr[0].Trim(); 
