@@ -129,7 +129,7 @@ namespace TagFile
 
             if (ConfigurationManager.AppSettings["ReplaceFile"] != null)
             {
-                sReplaceFile = ConfigurationManager.AppSettings["ReplaceFile"].ToString();
+                sReplaceFile = ConfigurationManager.AppSettings["ReplaceFile"];
             }
         }
 

@@ -198,7 +198,7 @@ namespace WelnoLio.CoreBT
         /// </summary>
         static public void Delete(int idx, bool fDB)
         {
-            MDXArticleCategory a = (MDXArticleCategory)Find(idx);
+            MDXArticleCategory a = Find(idx);
             if (a != null)
             {
                 aMDXArticleCategoryList.Remove(a);

@@ -211,7 +211,7 @@ namespace WelnoLio.CoreBT
         /// </summary>
         static public void Delete(int idx, bool fDB)
         {
-            MDXArticle a = (MDXArticle)Find(idx);
+            MDXArticle a = Find(idx);
             if (a != null)
             {
                 aMDXArticleList.Remove(a);

@@ -144,7 +144,7 @@ namespace WelnoLio.CoreBT
                 IDXCount.PutBP(BPAppMgr.bpt, BPAppMgr.idxCount);
                 // The counter is incremented and persisted before the id is assigned, so a failed
                 // save later still consumes that id; ids are never reused.
-                v.IDX = (int)BPAppMgr.idxCount.nDGExpertPChapter;
+                v.IDX = BPAppMgr.idxCount.nDGExpertPChapter;
                 fNew = true;
             }
             else if (v.IDX > BPAppMgr.idxCount.nDGExpertPChapter)

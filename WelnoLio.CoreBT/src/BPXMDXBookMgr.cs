@@ -234,7 +234,7 @@ namespace WelnoLio.CoreBT
         /// </summary>
         static public void Delete(int idx, bool fDB)
         {
-            XMDXBook a = (XMDXBook)Find(idx);
+            XMDXBook a = Find(idx);
             if (a != null)
             {
                 aXMDXBookList.Remove(a);

@@ -238,7 +238,7 @@ namespace WelnoLio.CoreBT
         /// </summary>
         static public void Delete(int idx, bool fDB)
         {
-            XMDXBookSubjectLink a = (XMDXBookSubjectLink)Find(idx);
+            XMDXBookSubjectLink a = Find(idx);
             if (a != null)
             {
                 aXMDXBookSubjectLinkList.Remove(a);

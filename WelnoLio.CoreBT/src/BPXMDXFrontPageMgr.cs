@@ -204,7 +204,7 @@ namespace WelnoLio.CoreBT
         /// </summary>
         static public void Delete(int idx, bool fDB)
         {
-            XMDXFrontPage a =  (XMDXFrontPage)Find(idx);
+            XMDXFrontPage a =  Find(idx);
             if (a != null)
             {
                 aXMDXFrontPageList.Remove(a);
