@@ -174,12 +174,12 @@ namespace WelnoLio.CoreBT
     public static void All2JsonFile( string sFile )
     {
       XLogMgr.Write( "XDGDrugPairChapterMgr: All2JsonFile: " + aXDGDrugPairChapterList.Count.ToString() );
-      StreamWriter cFile6 = new StreamWriter( sFile );
+      StreamWriter sw = new StreamWriter( sFile );
 
       string json = JsonConvert.SerializeObject( aXDGDrugPairChapterList, Newtonsoft.Json.Formatting.Indented );
-      cFile6.WriteLine( json );
+      sw.WriteLine( json );
 
-      cFile6.Close();
+      sw.Close();
     }
 
     /// <summary>

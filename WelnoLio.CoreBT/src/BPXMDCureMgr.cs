@@ -206,12 +206,12 @@ namespace WelnoLio.CoreBT
     public static void All2JsonFile( string sFile )
     {
       XLogMgr.Write( "XMDCureMgr: All2JsonFile: " + aXMDCureList.Count.ToString() );
-      StreamWriter cFile6 = new StreamWriter( sFile );
+      StreamWriter sw = new StreamWriter( sFile );
 
       string json = JsonConvert.SerializeObject( aXMDCureList, Newtonsoft.Json.Formatting.Indented );
-      cFile6.WriteLine( json );
+      sw.WriteLine( json );
 
-      cFile6.Close();
+      sw.Close();
     }
 
     /// <summary>
