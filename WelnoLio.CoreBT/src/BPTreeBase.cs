@@ -39,9 +39,9 @@ namespace WelnoLio.CoreBT
             }
             else
             {
-                Stream tsTSream = null;
-                Stream tsBSream = null;
-                bpt = BPTreeBase.getTree(null, dbDir, appName, ref tsTSream, ref tsBSream);
+                Stream treeStream = null;
+                Stream blockStream = null;
+                bpt = BPTreeBase.getTree(null, dbDir, appName, ref treeStream, ref blockStream);
                 if (bpt != null)
                     bpt.SetFootPrintLimit(16);
                 isCreated = true;
@@ -80,13 +80,13 @@ namespace WelnoLio.CoreBT
             return null;
         }
 
-        public static object GetObject(BplusDotNet.BplusTree bpt, string sKey, Type X)
+        public static object GetObject(BplusDotNet.BplusTree bpt, string sKey, Type type)
         {
             if (bpt == null)
                 return null;
             if (bpt.ContainsKey(sKey))
             {
-                return JsonConvert.DeserializeObject(bpt[sKey], X);
+                return JsonConvert.DeserializeObject(bpt[sKey], type);
             }
             return null;
         }
@@ -95,13 +95,13 @@ namespace WelnoLio.CoreBT
         /// Scans keys in order starting after sPrefix and stops at the first key not sharing the
         /// prefix. The prefix key itself is never read because NextKey returns the key after it.
         /// </summary>
-        public static List<object> GetObjects(BplusDotNet.BplusTree bpt, string sPrefix, Type X)
+        public static List<object> GetObjects(BplusDotNet.BplusTree bpt, string sPrefix, Type type)
         {
             // Unlike the other helpers, this scan has no null check and throws if the tree is not
             // open.
             string current = sPrefix;
             int count = 0;
-            List<object> o1List = new List<object>();
+            List<object> aObjects = new List<object>();
             while (true)
             {
                 current = bpt.NextKey(current);
@@ -113,10 +113,10 @@ namespace WelnoLio.CoreBT
                 {
                     break;
                 }
-                o1List.Add(JsonConvert.DeserializeObject(bpt[current], X));
+                aObjects.Add(JsonConvert.DeserializeObject(bpt[current], type));
                 count++;
             }
-            return o1List;
+            return aObjects;
         }
 
         public static bool Remove(BplusDotNet.BplusTree bpt, string sKey)
