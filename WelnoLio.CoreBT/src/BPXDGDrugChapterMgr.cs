@@ -399,12 +399,12 @@ namespace WelnoLio.CoreBT
                         // merging into it depends on how XDGDrugSection.Merge handles null.
                         if (aExtraDrugChapterList != null && aExtraDrugChapterList.Count > 0)
                         {
-                            List<XDGDrugSection> aSeExtraList3 = DrugSectionFindByName(aExtraDrugChapterList, n, ref aSeExtraList);
-                            if (aSeExtraList3 != null && aSeExtraList3.Count > 0)
+                            List<XDGDrugSection> aExtraChapterSeList = DrugSectionFindByName(aExtraDrugChapterList, n, ref aSeExtraList);
+                            if (aExtraChapterSeList != null && aExtraChapterSeList.Count > 0)
                             {
-                                for (int i = 0; i < aSeExtraList3.Count; i++)
+                                for (int i = 0; i < aExtraChapterSeList.Count; i++)
                                 {
-                                    XDGDrugSection.Merge(aToSection, aSeExtraList3[i]);
+                                    XDGDrugSection.Merge(aToSection, aExtraChapterSeList[i]);
                                 }
                             }
                             if (aSeExtraList != null && aSeExtraList.Count > 0)
