@@ -172,13 +172,13 @@ namespace WelnoLio.CoreBT
     /// </summary>
     public static void Delete(int idx, bool fDB)
     {
-      XMDXFrontPageCategory aParm = Find(idx);
-      if(aParm != null)
+      XMDXFrontPageCategory aCategory = Find(idx);
+      if(aCategory != null)
       { 
-        aXMDXFrontPageCategoryList.Remove(aParm);
+        aXMDXFrontPageCategoryList.Remove(aCategory);
         if(fDB)
         {
-          BPTreeBase.Remove(BPAppMgr.bpt, sPrefix + aParm.IDX.ToString());
+          BPTreeBase.Remove(BPAppMgr.bpt, sPrefix + aCategory.IDX.ToString());
         }
       }
     }
