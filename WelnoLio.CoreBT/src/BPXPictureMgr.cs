@@ -83,11 +83,11 @@ namespace WelnoLio.CoreBT
         return null;
 
       // The match ignores case, so "a.JPG" finds "A.jpg". An item with a null sFile throws here.
-      string sFile = sfile.ToUpper();
+      string sUpperFile = sfile.ToUpper();
 
       foreach( XPicture item in aXPictureList )
       {
-        if( item.sFile.ToUpper() == sFile )
+        if( item.sFile.ToUpper() == sUpperFile )
         {
           return item;
         }
