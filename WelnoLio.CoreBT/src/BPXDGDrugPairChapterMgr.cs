@@ -1,4 +1,4 @@
-// XDGDrugPairChapterMgr.cs
+// BPXDGDrugPairChapterMgr.cs
 
 using System;
 using System.IO;

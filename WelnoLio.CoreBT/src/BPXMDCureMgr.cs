@@ -1,4 +1,4 @@
-// XMDCureMgr.cs
+// BPXMDCureMgr.cs
 
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// XMDDoctorMgr.cs
+// BPXMDDoctorMgr.cs
 
 using System;
 using System.IO;

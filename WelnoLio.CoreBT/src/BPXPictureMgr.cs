@@ -1,4 +1,4 @@
-// XPictureMgr.cs
+// BPXPictureMgr.cs
 
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// XVideoMgr.cs
+// BPXVideoMgr.cs
 
 using System;
 using System.IO;
