@@ -54,8 +54,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
         public void Init()
         {
@@ -64,8 +64,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
 
         public int AddDB(string connStr, bool fChild, bool fCheckName)

@@ -54,8 +54,8 @@ namespace Com.Torvilio.Acupuncture
 
 			XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
         /// <summary>
         /// Restores the same defaults as the constructor. Content fields and the IDX are left as
@@ -69,8 +69,8 @@ namespace Com.Torvilio.Acupuncture
 
 			XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
         /// <summary>
         /// Nothing is loaded when there is no positive parent IDX, and aParent then keeps its

@@ -63,8 +63,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
             iSeq = 1;
         }
 
@@ -79,8 +79,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
             iSeq = 1;
         }
 

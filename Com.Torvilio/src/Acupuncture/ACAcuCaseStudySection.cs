@@ -49,8 +49,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
         public void Init() 
         {
@@ -59,8 +59,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
         public void GetParentData(string connStr, int cLevel, int maxLevel)
         {

@@ -42,8 +42,8 @@ namespace Com.Torvilio.Acupuncture {
 			XOwner = MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2; 
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived; 
 		}
 
 		/// <summary>
@@ -71,8 +71,8 @@ namespace Com.Torvilio.Acupuncture {
 			XOwner = MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2; 
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived; 
 		}
 
 

@@ -55,8 +55,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
         public void Init()
         {
@@ -65,8 +65,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
         // TAG-Constructor -End
 

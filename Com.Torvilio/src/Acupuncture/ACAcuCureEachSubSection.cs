@@ -47,8 +47,8 @@ namespace Com.Torvilio.Acupuncture {
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
 
         public void Init()
@@ -58,8 +58,8 @@ namespace Com.Torvilio.Acupuncture {
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
         public void GetParentData(string connStr, int cLevel, int maxLevel) {
             if (XParent_IDX > 0) {

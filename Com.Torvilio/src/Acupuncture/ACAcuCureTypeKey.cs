@@ -45,9 +45,9 @@ public ACAcuCureTypeKey()
       XOwner = MDGVar.CurrentUserID;
       XReadPrvg = MDGVar.ReadPrivilege;
       XWritePrvg = MDGVar.WritePrivilege;
-      XCurrent = 1;
+      XCurrent = (int)MDGVar.XCurrent.Current;
       // New records start as current with status 2. Head loads later report this as 1002.
-      XStatus = 2;
+      XStatus = (int)RecordStatusEnum.Actived;
    }
    /// <summary>
    /// Gives the same defaults as the constructor, so an existing object can be reused as a new
@@ -60,8 +60,8 @@ public ACAcuCureTypeKey()
       XOwner = MDGVar.CurrentUserID;
       XReadPrvg = MDGVar.ReadPrivilege;
       XWritePrvg = MDGVar.WritePrivilege;
-      XCurrent = 1;
-      XStatus = 2;
+      XCurrent = (int)MDGVar.XCurrent.Current;
+      XStatus = (int)RecordStatusEnum.Actived;
    }
 
    public void GetParentData (string connStr, int cLevel, int maxLevel)

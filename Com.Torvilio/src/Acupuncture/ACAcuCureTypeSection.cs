@@ -52,8 +52,8 @@ namespace Com.Torvilio.Acupuncture
 			XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public void Init()
@@ -63,8 +63,8 @@ namespace Com.Torvilio.Acupuncture
 			XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public void GetParentData(string connStr,int cLevel, int maxLevel)

@@ -68,8 +68,8 @@ namespace Com.Torvilio.Acupuncture
 			this.XOwner = MDGVar.CurrentUserID;
 			this.XReadPrvg = MDGVar.ReadPrivilege;
 			this.XWritePrvg = MDGVar.WritePrivilege;
-			this.XCurrent = 1;
-			this.XStatus = 2;
+			this.XCurrent = (int)MDGVar.XCurrent.Current;
+			this.XStatus = (int)RecordStatusEnum.Actived;
 		}
 		/// <summary>
 		/// 初始化
@@ -82,8 +82,8 @@ namespace Com.Torvilio.Acupuncture
 			this.XOwner = MDGVar.CurrentUserID;
 			this.XReadPrvg = MDGVar.ReadPrivilege;
 			this.XWritePrvg = MDGVar.WritePrivilege;
-			this.XCurrent = 1;
-			this.XStatus = 2;
+			this.XCurrent = (int)MDGVar.XCurrent.Current;
+			this.XStatus = (int)RecordStatusEnum.Actived;
 		}
 		public void GetParentData(string connStr, int cLevel, int maxLevel) {
 			// The parent is only loaded for a positive XParent_IDX. Otherwise aParent keeps its

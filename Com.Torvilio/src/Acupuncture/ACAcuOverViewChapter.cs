@@ -50,8 +50,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
 
         public void Init()
@@ -61,8 +61,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
 
         public string ToXML(int iOne, string sTag, int iHead)

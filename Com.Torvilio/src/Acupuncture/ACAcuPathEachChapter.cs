@@ -51,8 +51,8 @@ public class ACAcuPathEachChapter
         XOwner = MDGVar.CurrentUserID ;
         XReadPrvg = MDGVar.ReadPrivilege ;
         XWritePrvg = MDGVar.WritePrivilege ;
-        XCurrent = 1 ;
-        XStatus = 2 ;
+        XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current ;
+        XStatus = (int)MDGlobal.RecordStatusEnum.Actived ;
      }
 
      public void Init()
@@ -62,8 +62,8 @@ public class ACAcuPathEachChapter
         XOwner = MDGVar.CurrentUserID ;
         XReadPrvg = MDGVar.ReadPrivilege ;
         XWritePrvg = MDGVar.WritePrivilege ;
-        XCurrent = 1 ;
-        XStatus = 2 ;
+        XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current ;
+        XStatus = (int)MDGlobal.RecordStatusEnum.Actived ;
      }
 
      public string ToXML(int iOne, String sTag,int iHead)

@@ -180,8 +180,8 @@ namespace Com.Torvilio.Acupuncture
 			XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public void Init()
@@ -191,8 +191,8 @@ namespace Com.Torvilio.Acupuncture
 			XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 		#endregion Constructors and Init methods
 

@@ -55,8 +55,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
         /// <summary>
         /// Sets the same defaults as the constructor, so an existing object can be reused as a new
@@ -69,8 +69,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
         /// <summary>
         /// Loads the parent only when XParent_IDX is positive. Otherwise aParent keeps whatever it

@@ -65,8 +65,8 @@ namespace Com.Torvilio.Acupuncture
             this.XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
             this.XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
             this.XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            this.XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
         public void Init()
         {
@@ -75,8 +75,8 @@ namespace Com.Torvilio.Acupuncture
             this.XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
             this.XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
             this.XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            this.XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
 
         public void GetParentData(string connStr, int cLevel, int maxLevel)

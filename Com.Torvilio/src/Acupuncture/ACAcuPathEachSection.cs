@@ -44,7 +44,7 @@ for (ACAcuPathEachSection xxx = this; xxx != null; xxx = xxx.next) {
       XOwner = MDGVar.CurrentUserID;
       XReadPrvg = MDGVar.ReadPrivilege;
       XWritePrvg = MDGVar.WritePrivilege;
-      XCurrent = 1; XStatus = 2;
+      XCurrent = (int)MDGVar.XCurrent.Current; XStatus = (int)RecordStatusEnum.Actived;
   }
   
   public void Init()
@@ -54,7 +54,7 @@ for (ACAcuPathEachSection xxx = this; xxx != null; xxx = xxx.next) {
     XOwner = MDGVar.CurrentUserID;
     XReadPrvg = MDGVar.ReadPrivilege;
     XWritePrvg = MDGVar.WritePrivilege;
-    XCurrent = 1; XStatus = 2;
+    XCurrent = (int)MDGVar.XCurrent.Current; XStatus = (int)RecordStatusEnum.Actived;
   }
   
   public void GetParentData(String connStr, int cLevel, int maxLevel)

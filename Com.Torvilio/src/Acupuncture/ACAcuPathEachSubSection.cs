@@ -65,8 +65,8 @@ public		ACAcuPathEachSubSection	next;
 			XOwner = MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg  = MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-			XCurrent   = 1;
-			XStatus    = 2;
+			XCurrent   = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus    = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public void Init()
@@ -76,8 +76,8 @@ public		ACAcuPathEachSubSection	next;
 			XOwner = MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg  = MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-			XCurrent   = 1;
-			XStatus    = 2;
+			XCurrent   = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus    = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public	void	GetParentData( string connStr, int cLevel, int maxLevel )

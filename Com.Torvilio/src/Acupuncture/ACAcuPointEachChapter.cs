@@ -54,8 +54,8 @@ XTime = DateTime.Now;
 XOwner = MDGVar.CurrentUserID;
 XReadPrvg = MDGVar.ReadPrivilege;
 XWritePrvg = MDGVar.WritePrivilege;
-XCurrent = 1;
-XStatus = 2;
+XCurrent = (int)MDGVar.XCurrent.Current;
+XStatus = (int)RecordStatusEnum.Actived;
 }
 
 
@@ -65,8 +65,8 @@ XTime = DateTime.Now;
 XOwner = MDGVar.CurrentUserID;
 XReadPrvg = MDGVar.ReadPrivilege;
 XWritePrvg = MDGVar.WritePrivilege;
-XCurrent = 1;
-XStatus = 2;
+XCurrent = (int)MDGVar.XCurrent.Current;
+XStatus = (int)RecordStatusEnum.Actived;
 }
 
 

@@ -100,8 +100,8 @@ namespace Com.Torvilio.Acupuncture
 	    XOwner = MDGVar.CurrentUserID;
 	    XReadPrvg = MDGVar.ReadPrivilege;
 	    XWritePrvg = MDGVar.WritePrivilege;
-	    XCurrent = 1;
-	    XStatus = 2;
+	    XCurrent = (int)MDGVar.XCurrent.Current;
+	    XStatus = (int)RecordStatusEnum.Actived;
 	}
 
         /// <summary>
@@ -115,8 +115,8 @@ namespace Com.Torvilio.Acupuncture
 	    XOwner = MDGVar.CurrentUserID;
 	    XReadPrvg = MDGVar.ReadPrivilege;
 	    XWritePrvg = MDGVar.WritePrivilege;
-	    XCurrent = 1;
-	    XStatus = 2;
+	    XCurrent = (int)MDGVar.XCurrent.Current;
+	    XStatus = (int)RecordStatusEnum.Actived;
 	}
 
 	/// <summary>

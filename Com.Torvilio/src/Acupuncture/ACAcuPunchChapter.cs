@@ -55,8 +55,8 @@ namespace Com.Torvilio.Acupuncture
             XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = Torvilio.MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public void Init()
@@ -66,8 +66,8 @@ namespace Com.Torvilio.Acupuncture
 			XOwner = Torvilio.MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = Torvilio.MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public string ToXML(int iOne, string sTag, int iHead )

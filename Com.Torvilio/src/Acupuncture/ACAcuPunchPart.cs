@@ -59,8 +59,8 @@ namespace Com.Torvilio.Acupuncture {
             XOwner = MDGVar.CurrentUserID; //数据拥有Owner标引  
             XReadPrvg = MDGVar.ReadPrivilege;   //数据读权限
             XWritePrvg = MDGVar.WritePrivilege;  //数据写权限
-            XCurrent = 1;            //当前有效版本
-            XStatus = 2;             //数据状态
+            XCurrent = (int)MDGVar.XCurrent.Current;            //当前有效版本
+            XStatus = (int)RecordStatusEnum.Actived;             //数据状态
         }
         /// <summary>
         /// Resets the bookkeeping fields to the same defaults the constructor sets, taking the
@@ -72,8 +72,8 @@ namespace Com.Torvilio.Acupuncture {
             XOwner = MDGVar.CurrentUserID; //数据拥有Owner标引  
             XReadPrvg = MDGVar.ReadPrivilege;   //数据读权限
             XWritePrvg = MDGVar.WritePrivilege;  //数据写权限
-            XCurrent = 1;            //当前有效版本
-            XStatus = 2;             //数据状态           
+            XCurrent = (int)MDGVar.XCurrent.Current;            //当前有效版本
+            XStatus = (int)RecordStatusEnum.Actived;             //数据状态           
         }
         public void GetParentData(string connStr, int cLevel, int maxLevel) {
             // A non-positive parent IDX means there is no parent to load, and aParent is left

@@ -46,8 +46,8 @@ namespace Com.Torvilio.ChineseMD
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
 
         /// <summary>
@@ -61,8 +61,8 @@ namespace Com.Torvilio.ChineseMD
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
 
         /// <summary>

@@ -33,8 +33,8 @@ namespace Com.Torvilio.Drug
 			this.XOwner = MDGlobal.MDGVar.CurrentUserID;
 			this.XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
 			this.XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-			this.XCurrent = 1;
-			this.XStatus = 2;
+			this.XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			this.XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public void Init()
@@ -44,8 +44,8 @@ namespace Com.Torvilio.Drug
 			this.XOwner = MDGlobal.MDGVar.CurrentUserID;
 			this.XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
 			this.XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-			this.XCurrent = 1;
-			this.XStatus = 2;
+			this.XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			this.XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public void ResetLink(List<SubjectXX> aList)

@@ -62,8 +62,8 @@ namespace Com.Torvilio.Drug
             XOwner = MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
   
         //
@@ -76,8 +76,8 @@ namespace Com.Torvilio.Drug
             XOwner = MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
 
 

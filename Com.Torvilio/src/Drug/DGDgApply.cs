@@ -45,8 +45,8 @@ namespace Com.Torvilio.Drug
             XOwner = MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
 
         public void Init()
@@ -56,8 +56,8 @@ namespace Com.Torvilio.Drug
             XOwner = MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
 
         public void GetParentData(string connStr, int cLevel, int maxLevel)

@@ -43,8 +43,8 @@ namespace Com.Torvilio.Drug
 			XOwner = MDGVar.CurrentUserID;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGVar.XCurrent.Current;
+			XStatus = (int)RecordStatusEnum.Actived;
 		}
 
 		public void Init()
@@ -54,8 +54,8 @@ namespace Com.Torvilio.Drug
 			XOwner = MDGVar.CurrentUserID;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGVar.XCurrent.Current;
+			XStatus = (int)RecordStatusEnum.Actived;
 		}
 
 		public void GetParentData(string connStr,int cLevel,int maxLevel)

@@ -41,8 +41,8 @@ public class DGDgNote
             this.XOwner = MDGVar.CurrentUserID;
             this.XReadPrvg = MDGVar.ReadPrivilege;
             this.XWritePrvg = MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGVar.XCurrent.Current;
+            this.XStatus = (int)RecordStatusEnum.Actived;
         }
         public void Init()
         {
@@ -51,8 +51,8 @@ public class DGDgNote
             this.XOwner = MDGVar.CurrentUserID;
             this.XReadPrvg = MDGVar.ReadPrivilege;
             this.XWritePrvg = MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGVar.XCurrent.Current;
+            this.XStatus = (int)RecordStatusEnum.Actived;
         }
         public void GetParentData(String connStr, int cLevel, int maxLevel)
         {

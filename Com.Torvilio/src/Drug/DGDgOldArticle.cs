@@ -22,8 +22,8 @@ namespace Com.Torvilio.Drug
 			XOwner = MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 		public void Init() {
 			XCreateTime =  DateTime.Now;
@@ -31,8 +31,8 @@ namespace Com.Torvilio.Drug
 			XOwner = MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 		public int IDX;
 		public int XSource_IDX;

@@ -53,8 +53,8 @@ namespace Com.Torvilio.Drug
 			XOwner= MDGVar.CurrentUserID;
 			XReadPrvg= MDGVar.ReadPrivilege;
 			XWritePrvg= MDGVar.WritePrivilege;
-			XCurrent= 1;
-			XStatus= 2;
+			XCurrent= (int)MDGVar.XCurrent.Current;
+			XStatus= (int)RecordStatusEnum.Actived;
 		}
 
 		// init
@@ -65,8 +65,8 @@ namespace Com.Torvilio.Drug
 			XOwner= MDGVar.CurrentUserID;
 			XReadPrvg= MDGVar.ReadPrivilege;
 			XWritePrvg= MDGVar.WritePrivilege;
-			XCurrent= 1;
-			XStatus= 2;
+			XCurrent= (int)MDGVar.XCurrent.Current;
+			XStatus= (int)RecordStatusEnum.Actived;
 		}
 
         public void GetParentData(string connStr, int cLevel, int maxLevel)

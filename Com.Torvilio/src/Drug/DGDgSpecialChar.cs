@@ -49,8 +49,8 @@ namespace Com.Torvilio.Drug
             this.XOwner = MDGVar.CurrentUserID;
             this.XReadPrvg = MDGVar.ReadPrivilege;
             this.XWritePrvg = MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGVar.XCurrent.Current;
+            this.XStatus = (int)RecordStatusEnum.Actived;
         }
         
         public void Init()
@@ -60,8 +60,8 @@ namespace Com.Torvilio.Drug
             this.XOwner = MDGVar.CurrentUserID;
             this.XReadPrvg = MDGVar.ReadPrivilege;
             this.XWritePrvg = MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGVar.XCurrent.Current;
+            this.XStatus = (int)RecordStatusEnum.Actived;
         }
         
         public void GetParentData(string connStr, int cLevel, int maxLevel)

@@ -48,8 +48,8 @@ public void ResetLink(List<SubjectXX> aList)
 			XOwner = MDGVar.CurrentUserID; 
 			XReadPrvg = MDGVar.ReadPrivilege; 
 			XWritePrvg = MDGVar.WritePrivilege; 
-			XCurrent = 1; 
-			XStatus = 2; 
+			XCurrent = (int)MDGVar.XCurrent.Current; 
+			XStatus = (int)RecordStatusEnum.Actived; 
 		}
 		public void Init ()
 		{
@@ -58,8 +58,8 @@ public void ResetLink(List<SubjectXX> aList)
 			XOwner = MDGVar.CurrentUserID; 
 			XReadPrvg = MDGVar.ReadPrivilege; 
 			XWritePrvg = MDGVar.WritePrivilege; 
-			XCurrent = 1; 
-			XStatus = 2; 
+			XCurrent = (int)MDGVar.XCurrent.Current; 
+			XStatus = (int)RecordStatusEnum.Actived; 
 
 
 		}

@@ -86,8 +86,8 @@ namespace Com.Torvilio.Drug
             XOwner = MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
         // Init
         public void Init()
@@ -97,8 +97,8 @@ namespace Com.Torvilio.Drug
             XOwner = MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
         // GetParentData
         public void GetParentData(string connStr, int cLevel, int maxLevel)

@@ -59,12 +59,12 @@ namespace Com.Torvilio.Drug
 		public DGDrugAssDrug()
 		{
 			XCreateTime = DateTime.Now; XTime = DateTime.Now; XOwner = MDGVar.CurrentUserID;
-			XReadPrvg = MDGVar.ReadPrivilege; XWritePrvg = MDGVar.WritePrivilege; XCurrent = 1; XStatus = 2;
+			XReadPrvg = MDGVar.ReadPrivilege; XWritePrvg = MDGVar.WritePrivilege; XCurrent = (int)MDGVar.XCurrent.Current; XStatus = (int)RecordStatusEnum.Actived;
 		}
 		public void Init()
 		{
 			XCreateTime = DateTime.Now; XTime = DateTime.Now; XOwner = MDGVar.CurrentUserID;
-			XReadPrvg = MDGVar.ReadPrivilege; XWritePrvg = MDGVar.WritePrivilege; XCurrent = 1; XStatus = 2;
+			XReadPrvg = MDGVar.ReadPrivilege; XWritePrvg = MDGVar.WritePrivilege; XCurrent = (int)MDGVar.XCurrent.Current; XStatus = (int)RecordStatusEnum.Actived;
 		}
 		public void GetParentData(string connStr, int cLevel, int maxLevel)
 		{

@@ -78,8 +78,8 @@ namespace Com.Torvilio.Drug
 			this.XOwner = MDGVar.CurrentUserID;
 			this.XReadPrvg = MDGVar.ReadPrivilege;
 			this.XWritePrvg = MDGVar.WritePrivilege;
-			this.XCurrent = 1;
-			this.XStatus = 2;
+			this.XCurrent = (int)MDGVar.XCurrent.Current;
+			this.XStatus = (int)RecordStatusEnum.Actived;
 
 		
 			this.iSeq = 1;
@@ -96,8 +96,8 @@ namespace Com.Torvilio.Drug
 			this.XOwner = MDGVar.CurrentUserID;
 			this.XReadPrvg = MDGVar.ReadPrivilege;
 			this.XWritePrvg = MDGVar.WritePrivilege;
-			this.XCurrent = 1;
-			this.XStatus = 2;
+			this.XCurrent = (int)MDGVar.XCurrent.Current;
+			this.XStatus = (int)RecordStatusEnum.Actived;
 
 
 			this.iSeq = 1;

@@ -61,8 +61,8 @@ public class DGDrugSection
 		XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
 		XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 		XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-		XCurrent = 1;
-		XStatus = 2;
+		XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+		XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		iSeq = 1;
 
 	}
@@ -75,8 +75,8 @@ public class DGDrugSection
 		XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
 		XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 		XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-		XCurrent = 1;
-		XStatus = 2;
+		XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+		XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		iSeq = 1;
 
 	}

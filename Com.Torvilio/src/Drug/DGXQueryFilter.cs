@@ -31,8 +31,8 @@ namespace Com.Torvilio.Drug {
             XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
         public void Init() {
             XCreateTime = System.DateTime.Now;
@@ -40,8 +40,8 @@ namespace Com.Torvilio.Drug {
             XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
         #endregion
         #region Other Methods

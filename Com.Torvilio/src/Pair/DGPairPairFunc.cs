@@ -39,8 +39,8 @@ namespace Com.Torvilio.Pair
             XOwner = MDGlobal.MDGVar.CurrentUserID;
             XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
     	}
     	public void Init()
     	{
@@ -49,8 +49,8 @@ namespace Com.Torvilio.Pair
 			XOwner = MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
     	public void GetParentData(string connStr, int cLevel, int maxLevel){
 			if(XParent_IDX>0)

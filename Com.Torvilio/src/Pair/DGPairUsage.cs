@@ -41,8 +41,8 @@ namespace Com.Torvilio.Pair
             XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
 
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
 
         public void Init()
@@ -55,8 +55,8 @@ namespace Com.Torvilio.Pair
             XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
 
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
         public void GetParentData(string connStr, int cLevel, int maxLevel)
         {

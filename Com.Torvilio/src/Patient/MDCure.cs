@@ -65,8 +65,8 @@ namespace Com.Torvilio.Patient
             XTime = DateTime.Now;
             XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
 
         public void Init()
@@ -75,8 +75,8 @@ namespace Com.Torvilio.Patient
             XTime = DateTime.Now;
             XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
             XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
 
         public string ToXML(int iOne, string sTag, int iHead)

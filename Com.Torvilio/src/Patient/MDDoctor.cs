@@ -16,8 +16,8 @@ namespace Com.Torvilio.Patient
 		public DateTime? XTime = null;
 		public int XReadPrvg;
 		public int XWritePrvg;
-		public int XCurrent = 1;
-		public int XStatus = 2;
+		public int XCurrent = (int)MDGVar.XCurrent.Current;
+		public int XStatus = (int)RecordStatusEnum.Actived;
 		public int ID = 0;
 		public string Name = null;
 		public string Sex = null;
@@ -49,7 +49,7 @@ namespace Com.Torvilio.Patient
 			XTime = DateTime.Now;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			XCurrent = 1; XStatus = 2;
+			XCurrent = (int)MDGVar.XCurrent.Current; XStatus = (int)RecordStatusEnum.Actived;
 		}
 
 		public void Init()
@@ -58,7 +58,7 @@ namespace Com.Torvilio.Patient
 			XTime = DateTime.Now;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			XCurrent = 1; XStatus = 2;
+			XCurrent = (int)MDGVar.XCurrent.Current; XStatus = (int)RecordStatusEnum.Actived;
 		}
 
 

@@ -60,8 +60,8 @@ namespace Com.Torvilio.Patient
             XTime = DateTime.Now;             // 修改时间.
             XReadPrvg = MDGVar.ReadPrivilege;       // 读权限.
             XWritePrvg = MDGVar.WritePrivilege;     // 写权限.
-            XCurrent = 1;            // 是否是当前文件.
-            XStatus = 2;             // 是否已删除.
+            XCurrent = (int)MDGVar.XCurrent.Current;            // 是否是当前文件.
+            XStatus = (int)RecordStatusEnum.Actived;             // 是否已删除.
         }
 
         public void Init(){
@@ -69,8 +69,8 @@ namespace Com.Torvilio.Patient
             XTime = DateTime.Now;             // 修改时间.
             XReadPrvg = MDGVar.ReadPrivilege;       // 读权限.
             XWritePrvg = MDGVar.WritePrivilege;     // 写权限.
-            XCurrent = 1;            // 是否是当前文件.
-            XStatus = 2;             // 是否已删除.
+            XCurrent = (int)MDGVar.XCurrent.Current;            // 是否是当前文件.
+            XStatus = (int)RecordStatusEnum.Actived;             // 是否已删除.
         }
 
         /// <summary>

@@ -81,8 +81,8 @@ XTime = DateTime.Now;
 XOwner = MDGVar.CurrentUserID;
 XReadPrvg = MDGVar.ReadPrivilege;
 XWritePrvg = MDGVar.WritePrivilege;
-XCurrent = 1;
-XStatus = 2;
+XCurrent = (int)MDGVar.XCurrent.Current;
+XStatus = (int)RecordStatusEnum.Actived;
 }
 
 public void Init()
@@ -92,8 +92,8 @@ XTime = DateTime.Now;
 XOwner = MDGVar.CurrentUserID;
 XReadPrvg = MDGVar.ReadPrivilege;
 XWritePrvg = MDGVar.WritePrivilege;
-XCurrent = 1;
-XStatus = 2;
+XCurrent = (int)MDGVar.XCurrent.Current;
+XStatus = (int)RecordStatusEnum.Actived;
 }
 
 

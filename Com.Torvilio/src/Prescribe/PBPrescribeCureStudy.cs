@@ -46,8 +46,8 @@ namespace Com.Torvilio.Prescribe
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
 
         public void GetParentData(string connStr, int cLevel, int maxLevel)

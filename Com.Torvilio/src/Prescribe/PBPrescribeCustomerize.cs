@@ -53,8 +53,8 @@ public class PBPrescribeCustomerize
         XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
         XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege ;
         XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege ;
-        XCurrent = 1 ;
-        XStatus = 2 ;
+        XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current ;
+        XStatus = (int)MDGlobal.RecordStatusEnum.Actived ;
 
     }
 
@@ -64,8 +64,8 @@ public class PBPrescribeCustomerize
         XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
         XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege ;
         XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege ;
-        XCurrent = 1 ;
-        XStatus = 2 ;
+        XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current ;
+        XStatus = (int)MDGlobal.RecordStatusEnum.Actived ;
 	}
 
 	public void GetParentData(String connStr, int cLevel, int maxLevel) {

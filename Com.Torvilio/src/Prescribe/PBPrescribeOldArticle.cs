@@ -134,8 +134,8 @@ namespace Com.Torvilio.Prescribe
 			this.XOwner=MDGVar.CurrentUserID;
 			this.XReadPrvg = MDGVar.ReadPrivilege;
 			this.XWritePrvg = MDGVar.WritePrivilege;
-			this.XCurrent = 1;
-			this.XStatus = 2;
+			this.XCurrent = (int)MDGVar.XCurrent.Current;
+			this.XStatus = (int)RecordStatusEnum.Actived;
 
 		}
 		public void Init()
@@ -146,8 +146,8 @@ namespace Com.Torvilio.Prescribe
 			this.XOwner=MDGVar.CurrentUserID;
 			this.XReadPrvg = MDGVar.ReadPrivilege;
 			this.XWritePrvg = MDGVar.WritePrivilege;
-			this.XCurrent = 1;
-			this.XStatus = 2;
+			this.XCurrent = (int)MDGVar.XCurrent.Current;
+			this.XStatus = (int)RecordStatusEnum.Actived;
 
 		}
 

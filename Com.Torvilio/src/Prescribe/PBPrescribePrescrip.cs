@@ -103,8 +103,8 @@ namespace Com.Torvilio.Prescribe
 			XOwner = MDGVar.CurrentUserID;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			this.XCurrent = 1;
-			this.XStatus = 2;
+			this.XCurrent = (int)MDGVar.XCurrent.Current;
+			this.XStatus = (int)RecordStatusEnum.Actived;
 		}
 		/// <summary>
 		/// Resets the same stamps and defaults as the constructor. It is kept in step with it, so a
@@ -117,8 +117,8 @@ namespace Com.Torvilio.Prescribe
 			XOwner = MDGVar.CurrentUserID;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			this.XCurrent = 1;
-			this.XStatus = 2;
+			this.XCurrent = (int)MDGVar.XCurrent.Current;
+			this.XStatus = (int)RecordStatusEnum.Actived;
 		}
 		//Get Parent
 		public void GetParentData(string connStr, int cLevel, int maxLevel)

@@ -45,8 +45,8 @@ namespace Com.Torvilio.Prescribe
 		  XOwner = MDGVar.CurrentUserID;
 		  XReadPrvg = MDGVar.ReadPrivilege;
 		  XWritePrvg = MDGVar.WritePrivilege;
-		  XCurrent = 1;
-		  XStatus = 2;
+		  XCurrent = (int)MDGVar.XCurrent.Current;
+		  XStatus = (int)RecordStatusEnum.Actived;
 	  }
 	  public void Init()
 	  {
@@ -55,8 +55,8 @@ namespace Com.Torvilio.Prescribe
 		  XOwner = MDGVar.CurrentUserID;
 		  XReadPrvg = MDGVar.ReadPrivilege;
 		  XWritePrvg = MDGVar.WritePrivilege;
-		  XCurrent = 1;
-		  XStatus = 2;
+		  XCurrent = (int)MDGVar.XCurrent.Current;
+		  XStatus = (int)RecordStatusEnum.Actived;
 	  }
     // 获得父表
 		public void GetParentData( string connStr, int cLevel, int maxLevel )

@@ -63,8 +63,8 @@ namespace Com.Torvilio.Reason
 			XOwner			= MDGVar.CurrentUserID;
 			XReadPrvg		= MDGVar.ReadPrivilege;
 			XWritePrvg		= MDGVar.WritePrivilege;
-			XCurrent		= 1;
-			XStatus			= 2;
+			XCurrent		= (int)MDGVar.XCurrent.Current;
+			XStatus			= (int)RecordStatusEnum.Actived;
 		}
 
 		public void Init()
@@ -74,8 +74,8 @@ namespace Com.Torvilio.Reason
 			XOwner			= MDGVar.CurrentUserID;
 			XReadPrvg		= MDGVar.ReadPrivilege;
 			XWritePrvg		= MDGVar.WritePrivilege;
-			XCurrent		= 1;
-			XStatus			= 2;
+			XCurrent		= (int)MDGVar.XCurrent.Current;
+			XStatus			= (int)RecordStatusEnum.Actived;
 		}
 
 		//////////////Xml Methods

@@ -53,8 +53,8 @@ namespace Com.Torvilio.Reason
             this.XOwner = MDGlobal.MDGVar.CurrentUserID;
             this.XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             this.XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            this.XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
             this.PrName = null;
             this.PrOrigin = null;
             this.PrComponent = null;
@@ -69,8 +69,8 @@ namespace Com.Torvilio.Reason
             this.XOwner = MDGlobal.MDGVar.CurrentUserID;
             this.XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
             this.XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+            this.XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
         }
 
         public void GetParentData(String connStr, int cLevel, int maxLevel)

@@ -54,8 +54,8 @@ public class DGDrugReasonStudy {
         XOwner = MDGlobal.MDGVar.CurrentUserID;
         XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
         XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-        XCurrent = 1;
-        XStatus = 2;
+        XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+        XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 
     }
 
@@ -69,8 +69,8 @@ public class DGDrugReasonStudy {
         XOwner = MDGlobal.MDGVar.CurrentUserID;
         XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
         XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-        XCurrent = 1;
-        XStatus = 2;
+        XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+        XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 
     }
 

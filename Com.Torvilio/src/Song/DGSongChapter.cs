@@ -54,8 +54,8 @@ namespace Com.Torvilio.Song
             XOwner = MDGVar.CurrentUserID;		    
             XReadPrvg       = MDGVar.ReadPrivilege; 
             XWritePrvg      = MDGVar.WritePrivilege;
-            XCurrent		= 1;                    
-            XStatus         = 2;           
+            XCurrent		= (int)MDGVar.XCurrent.Current;                    
+            XStatus         = (int)RecordStatusEnum.Actived;           
         }
         public void Init()
         {
@@ -64,8 +64,8 @@ namespace Com.Torvilio.Song
             XOwner = MDGVar.CurrentUserID;
             XReadPrvg       = MDGVar.ReadPrivilege;
             XWritePrvg      = MDGVar.WritePrivilege;
-            XCurrent        = 1;
-            XStatus         = 2;
+            XCurrent        = (int)MDGVar.XCurrent.Current;
+            XStatus         = (int)RecordStatusEnum.Actived;
         }
         public string ToXML(int iOne, string sTag, int iHead)
         {

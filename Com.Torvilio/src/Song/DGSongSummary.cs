@@ -52,8 +52,8 @@ namespace Com.Torvilio.Song
             this.XOwner = MDGVar.CurrentUserID;
             this.XReadPrvg = MDGVar.ReadPrivilege;
             this.XWritePrvg = MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGVar.XCurrent.Current;
+            this.XStatus = (int)RecordStatusEnum.Actived;
         } //DGSongSummary
 
 	//---------------------------------
@@ -64,8 +64,8 @@ namespace Com.Torvilio.Song
             this.XOwner = MDGVar.CurrentUserID;
             this.XReadPrvg = MDGVar.ReadPrivilege;
             this.XWritePrvg = MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGVar.XCurrent.Current;
+            this.XStatus = (int)RecordStatusEnum.Actived;
         } //Init
         //-----------------------------------
         //获取父对象，一级，除了ID之外，其他字段完整

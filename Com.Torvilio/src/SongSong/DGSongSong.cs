@@ -45,8 +45,8 @@ namespace Com.Torvilio.SongSong
 			this.XOwner = MDGVar.CurrentUserID;
 			this.XReadPrvg = MDGVar.ReadPrivilege;
 			this.XWritePrvg = MDGVar.WritePrivilege;
-			this.XCurrent = 1;
-			this.XStatus = 2;
+			this.XCurrent = (int)MDGVar.XCurrent.Current;
+			this.XStatus = (int)RecordStatusEnum.Actived;
 		}
 
 		public void Init()
@@ -56,8 +56,8 @@ namespace Com.Torvilio.SongSong
             this.XOwner = MDGVar.CurrentUserID;
             this.XReadPrvg = MDGVar.ReadPrivilege;
             this.XWritePrvg = MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGVar.XCurrent.Current;
+            this.XStatus = (int)RecordStatusEnum.Actived;
         }
 
 		public string ToXML(int iOne, string sTag, int iHead)

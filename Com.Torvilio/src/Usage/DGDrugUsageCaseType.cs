@@ -48,7 +48,7 @@ namespace Com.Torvilio.Usage
 			XOwner = MDGVar.CurrentUserID;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			XCurrent = 1;
+			XCurrent = (int)MDGVar.XCurrent.Current;
 			XStatus = (int)RecordStatusEnum.Actived;
 		}
 	
@@ -59,7 +59,7 @@ namespace Com.Torvilio.Usage
 			XOwner = MDGVar.CurrentUserID;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			XCurrent = 1;
+			XCurrent = (int)MDGVar.XCurrent.Current;
 			XStatus = (int)RecordStatusEnum.Actived;
 		}
 		///<summary> Get Parent Object = DGDrugUsageSection, XParent_TBL="DrugUsageSection"</summary>

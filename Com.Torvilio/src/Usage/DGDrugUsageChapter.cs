@@ -52,8 +52,8 @@ namespace Com.Torvilio.Usage
             this.XOwner = MDGVar.CurrentUserID;
             this.XReadPrvg = MDGVar.ReadPrivilege;
             this.XWritePrvg = MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGVar.XCurrent.Current;
+            this.XStatus = (int)RecordStatusEnum.Actived;
         }
         public void Init()
         {
@@ -62,8 +62,8 @@ namespace Com.Torvilio.Usage
             this.XOwner = MDGVar.CurrentUserID;
             this.XReadPrvg = MDGVar.ReadPrivilege;
             this.XWritePrvg = MDGVar.WritePrivilege;
-            this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XCurrent = (int)MDGVar.XCurrent.Current;
+            this.XStatus = (int)RecordStatusEnum.Actived;
         }
 
 

@@ -70,8 +70,8 @@ namespace Com.Torvilio.Usage
 			XOwner = MDGVar.CurrentUserID;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGVar.XCurrent.Current;
+			XStatus = (int)RecordStatusEnum.Actived;
         }
 
         public void Init()
@@ -81,8 +81,8 @@ namespace Com.Torvilio.Usage
 			XOwner = MDGVar.CurrentUserID;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGVar.XCurrent.Current;
+			XStatus = (int)RecordStatusEnum.Actived;
  
         }
 

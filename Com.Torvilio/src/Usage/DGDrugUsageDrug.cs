@@ -58,8 +58,8 @@ namespace Com.Torvilio.Usage
 			XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public void Init()
@@ -69,8 +69,8 @@ namespace Com.Torvilio.Usage
 			XOwner = Com.Torvilio.MDGlobal.MDGVar.CurrentUserID;
 			XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public void GetParentData(string connStr, int cLevel, int maxLevel)

@@ -49,8 +49,8 @@ public DGDrugUsagePrescrip () {
     XOwner = MDGVar.CurrentUserID;
     XReadPrvg = MDGVar.ReadPrivilege;
     XWritePrvg = MDGVar.WritePrivilege;
-    XCurrent = 1;
-    XStatus = 2;
+    XCurrent = (int)MDGVar.XCurrent.Current;
+    XStatus = (int)RecordStatusEnum.Actived;
 }
 public void Init () {
     XCreateTime = DateTime.Now;
@@ -58,8 +58,8 @@ public void Init () {
     XOwner = MDGVar.CurrentUserID;
     XReadPrvg = MDGVar.ReadPrivilege;
     XWritePrvg = MDGVar.WritePrivilege;
-    XCurrent = 1;
-    XStatus = 2;
+    XCurrent = (int)MDGVar.XCurrent.Current;
+    XStatus = (int)RecordStatusEnum.Actived;
 }
 public void GetParentData (string connStr, int cLevel, int maxLevel) { 
 	if (XParent_IDX > 0) {

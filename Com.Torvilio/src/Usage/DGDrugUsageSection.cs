@@ -52,14 +52,14 @@ public class DGDrugUsageSection
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = MDGVar.CurrentUserID; XReadPrvg = MDGVar.ReadPrivilege; XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1; XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current; XStatus = (int)RecordStatusEnum.Actived;
         }
         public void Init()
         {
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = MDGVar.CurrentUserID; XReadPrvg = MDGVar.ReadPrivilege; XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1; XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current; XStatus = (int)RecordStatusEnum.Actived;
         }
 
         public void GetParentData(string connStr, int cLevel, int maxLevel)

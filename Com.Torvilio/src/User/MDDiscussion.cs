@@ -42,8 +42,8 @@ namespace Com.Torvilio.User
 			XTime = DateTime.Now;
 			XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGVar.XCurrent.Current;
+			XStatus = (int)RecordStatusEnum.Actived;
 		}
 		/// <summary>
 		/// Resets the bookkeeping fields to the same defaults the constructor sets. Content fields,
@@ -55,8 +55,8 @@ namespace Com.Torvilio.User
 			XTime = DateTime.Now;
 			XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGVar.XCurrent.Current;
+			XStatus = (int)RecordStatusEnum.Actived;
 		}
 		/// <summary>
 		/// Builds an XML-like string for this node and, when iOne is 0, for the rest of the chain

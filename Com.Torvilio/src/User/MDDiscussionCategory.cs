@@ -35,8 +35,8 @@ namespace Com.Torvilio.User
 			XWritePrvg 		= MDGlobal.MDGVar.WritePrivilege;
 			// New rows start with XCurrent 1, the value that FindByName and GetDBbyPar filter on,
 			// so a fresh category is found by those lookups.
-			XCurrent 		= 1;
-			XStatus 		= 2;
+			XCurrent 		= (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus 		= (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		/// <summary>
@@ -49,8 +49,8 @@ namespace Com.Torvilio.User
 			XTime			= DateTime.Now;
 			XReadPrvg		= MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg 		= MDGlobal.MDGVar.WritePrivilege;
-			XCurrent 		= 1;
-			XStatus 		= 2;
+			XCurrent 		= (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus 		= (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
 		public string ToXML(int iOne, string sTag, int iHead)

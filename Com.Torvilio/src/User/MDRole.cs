@@ -49,8 +49,8 @@ namespace Com.Torvilio.User
 			XTime	= DateTime.Now;
 			XReadPrvg	= MDGVar.ReadPrivilege;
 			XWritePrvg	= MDGVar.WritePrivilege;
-			XCurrent	= 1;
-			XStatus = 2;
+			XCurrent	= (int)MDGVar.XCurrent.Current;
+			XStatus = (int)RecordStatusEnum.Actived;
 		}
 		/// <summary>
 		/// Resets the same defaults as the constructor. IDX, the text fields, the rights, aMDUser
@@ -62,8 +62,8 @@ namespace Com.Torvilio.User
 			XTime	= DateTime.Now;
 			XReadPrvg	= MDGVar.ReadPrivilege;
 			XWritePrvg	= MDGVar.WritePrivilege;
-			XCurrent	= 1;
-			XStatus = 2;
+			XCurrent	= (int)MDGVar.XCurrent.Current;
+			XStatus = (int)RecordStatusEnum.Actived;
 		}
 		/// <summary>
 		/// iOne 0 writes this node and every node after it. Any other value writes only this node.

@@ -38,8 +38,8 @@ namespace Com.Torvilio.User
 			XTime = DateTime.Now;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGVar.XCurrent.Current;
+			XStatus = (int)RecordStatusEnum.Actived;
 
 		}
 		/// <summary>
@@ -51,8 +51,8 @@ namespace Com.Torvilio.User
 			XTime = DateTime.Now;
 			XReadPrvg = MDGVar.ReadPrivilege;
 			XWritePrvg = MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGVar.XCurrent.Current;
+			XStatus = (int)RecordStatusEnum.Actived;
 
 		}
 		/// <summary>

@@ -47,8 +47,8 @@ namespace Com.Torvilio.User
       XTime = DateTime.Now;
       XReadPrvg = MDGVar.ReadPrivilege;
       XWritePrvg = MDGVar.WritePrivilege;
-      XCurrent = 1;
-      XStatus = 2;
+      XCurrent = (int)MDGVar.XCurrent.Current;
+      XStatus = (int)RecordStatusEnum.Actived;
     }
     public void Init()
     {
@@ -56,8 +56,8 @@ namespace Com.Torvilio.User
       XTime = DateTime.Now;
       XReadPrvg = MDGVar.ReadPrivilege;
       XWritePrvg = MDGVar.WritePrivilege;
-      XCurrent = 1;
-      XStatus = 2;
+      XCurrent = (int)MDGVar.XCurrent.Current;
+      XStatus = (int)RecordStatusEnum.Actived;
     }
     public void GetParentData(string connStr,int cLevel, int maxLevel)
     {

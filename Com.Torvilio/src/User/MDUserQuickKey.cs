@@ -34,8 +34,8 @@ namespace Com.Torvilio.User
             XTime = DateTime.Now;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
         public void Init()
         {
@@ -43,8 +43,8 @@ namespace Com.Torvilio.User
             XTime = DateTime.Now;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
         /// <summary>
         /// Builds the XML for this record, and with iOne equal to 0 for every following node too.

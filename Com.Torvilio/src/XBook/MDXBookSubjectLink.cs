@@ -43,8 +43,8 @@ namespace Com.Torvilio.XBook
           XOwner = MDGlobal.MDGVar.CurrentUserID;
            XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		} // constructor
 
 		public void Init()
@@ -54,8 +54,8 @@ namespace Com.Torvilio.XBook
           XOwner = MDGlobal.MDGVar.CurrentUserID;
           XReadPrvg = MDGlobal.MDGVar.ReadPrivilege;
 			XWritePrvg = MDGlobal.MDGVar.WritePrivilege;
-			XCurrent = 1;
-			XStatus = 2;
+			XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+			XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		} // Init
 
 		public string ToXML(int iOne, string sTag, int iHead)

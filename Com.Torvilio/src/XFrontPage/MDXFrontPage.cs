@@ -53,8 +53,8 @@ namespace Com.Torvilio.XFrontPage
             XTime = DateTime.Now; 
     XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
      XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
-    		XCurrent = 1;
-    		XStatus = 2;
+    		XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+    		XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
         public void Init() 
@@ -64,8 +64,8 @@ namespace Com.Torvilio.XFrontPage
     XReadPrvg = Com.Torvilio.MDGlobal.MDGVar.ReadPrivilege;
      XWritePrvg = Com.Torvilio.MDGlobal.MDGVar.WritePrivilege;
 
-    		XCurrent = 1;
-    		XStatus = 2;
+    		XCurrent = (int)MDGlobal.MDGVar.XCurrent.Current;
+    		XStatus = (int)MDGlobal.RecordStatusEnum.Actived;
 		}
 
         /// <summary>

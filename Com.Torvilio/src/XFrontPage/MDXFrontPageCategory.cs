@@ -44,8 +44,8 @@ namespace Com.Torvilio.XFrontPage
             XTime = DateTime.Now;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
 
         public void Init()
@@ -54,8 +54,8 @@ namespace Com.Torvilio.XFrontPage
             XTime = DateTime.Now;
             XReadPrvg = MDGVar.ReadPrivilege;
             XWritePrvg = MDGVar.WritePrivilege;
-            XCurrent = 1;
-            XStatus = 2;
+            XCurrent = (int)MDGVar.XCurrent.Current;
+            XStatus = (int)RecordStatusEnum.Actived;
         }
 
         public string ToXML(int iOne, string sTag, int iHead)
