@@ -491,7 +491,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!rs.IsDBNull(8)) ct.XReadPrvg = rs.GetInt32(8);
                 if (!rs.IsDBNull(9)) ct.XWritePrvg = rs.GetInt32(9);
                 if (!rs.IsDBNull(10)) ct.XCurrent = rs.GetInt32(10);
-                if (!rs.IsDBNull(11)) ct.XStatus = rs.GetInt32(11) + 1000;
+                if (!rs.IsDBNull(11)) ct.XStatus = rs.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!rs.IsDBNull(12)) ct.A12PathChapterName = rs.GetString(12);
                 if ((maxLevel < 0) || (cLevel + 1 < maxLevel))
                 {
@@ -532,7 +532,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!rs.IsDBNull(8)) ct.XReadPrvg = rs.GetInt32(8);
                 if (!rs.IsDBNull(9)) ct.XWritePrvg = rs.GetInt32(9);
                 if (!rs.IsDBNull(10)) ct.XCurrent = rs.GetInt32(10);
-                if (!rs.IsDBNull(11)) ct.XStatus = rs.GetInt32(11) + 1000;
+                if (!rs.IsDBNull(11)) ct.XStatus = rs.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!rs.IsDBNull(12)) ct.A12PathChapterName = rs.GetString(12);
                 if ((maxLevel < 0) || (cLevel + 1 < maxLevel))
                 {

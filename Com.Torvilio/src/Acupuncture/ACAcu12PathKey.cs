@@ -631,7 +631,7 @@ namespace Com.Torvilio.Acupuncture {
 				if(!myReader.IsDBNull(8)) cobj.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9)) cobj.XWritePrvg = myReader.GetInt32(9);
 				if(!myReader.IsDBNull(10)) cobj.XCurrent = myReader.GetInt32(10);
-				if(!myReader.IsDBNull(11)) cobj.XStatus = myReader.GetInt32(11)+1000;
+				if(!myReader.IsDBNull(11)) cobj.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 
 				if(!myReader.IsDBNull(12)) cobj.A12PathKeyName = myReader.GetString(12);
 
@@ -670,7 +670,7 @@ namespace Com.Torvilio.Acupuncture {
 				if(!myReader.IsDBNull(8)) cobj.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9)) cobj.XWritePrvg = myReader.GetInt32(9);
 				if(!myReader.IsDBNull(10)) cobj.XCurrent = myReader.GetInt32(10);
-				if(!myReader.IsDBNull(11)) cobj.XStatus = myReader.GetInt32(11)+1000;
+				if(!myReader.IsDBNull(11)) cobj.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 
 				if(!myReader.IsDBNull(12)) cobj.A12PathKeyName = myReader.GetString(12);
 

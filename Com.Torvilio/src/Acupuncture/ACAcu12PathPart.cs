@@ -574,7 +574,7 @@ public class ACAcu12PathPart
 			if (!myReader.IsDBNull(8)) cur.XReadPrvg = myReader.GetInt32(8);
 			if (!myReader.IsDBNull(9)) cur.XWritePrvg = myReader.GetInt32(9);
 			if (!myReader.IsDBNull(10)) cur.XCurrent = myReader.GetInt32(10);
-			if (!myReader.IsDBNull(11)) cur.XStatus = myReader.GetInt32(11)+1000;
+			if (!myReader.IsDBNull(11)) cur.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 			if (!myReader.IsDBNull(12)) cur.A12PathPartName = myReader.GetString(12);
 			if (maxLevel < 0 || cLevel+1 < maxLevel)
 			{
@@ -615,7 +615,7 @@ public class ACAcu12PathPart
 			if (!myReader.IsDBNull(8)) cur.XReadPrvg = myReader.GetInt32(8);
 			if (!myReader.IsDBNull(9)) cur.XWritePrvg = myReader.GetInt32(9);
 			if (!myReader.IsDBNull(10)) cur.XCurrent = myReader.GetInt32(10);
-			if (!myReader.IsDBNull(11)) cur.XStatus = myReader.GetInt32(11)+1000;
+			if (!myReader.IsDBNull(11)) cur.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 			if (!myReader.IsDBNull(12)) cur.A12PathPartName = myReader.GetString(12);
 			if (maxLevel < 0 || cLevel+1 < maxLevel)
 			{

@@ -695,7 +695,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(10)) xp.XCurrent = myReader.GetInt32(10);
 
                 // 11 as XStatus
-                if (!myReader.IsDBNull(11)) xp.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) xp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
                 // 12 as A12PathSectionName
                 if (!myReader.IsDBNull(12)) xp.A12PathSectionName = myReader.GetString(12);
@@ -762,7 +762,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(10)) xp.XCurrent = myReader.GetInt32(10);
 
                 // 11 as XStatus
-                if (!myReader.IsDBNull(11)) xp.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) xp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
                 // 12 as A12PathSectionName
                 if (!myReader.IsDBNull(12)) xp.A12PathSectionName = myReader.GetString(12);

@@ -700,7 +700,7 @@ namespace Com.Torvilio.Acupuncture
                 // 2 in the table reads as 1002 here, which marks a record that holds only its head
                 // fields. Any code that compares XStatus on these records has to allow for the
                 // offset.
-                if (!myDataReader.IsDBNull(11)) c.XStatus = 1000 + myDataReader.GetInt32(11);
+                if (!myDataReader.IsDBNull(11)) c.XStatus = (int)MDGlobal.RecordStatusEnum.HeaderOnly + myDataReader.GetInt32(11);
                 if (!myDataReader.IsDBNull(12)) c.A12PathSubPartName = myDataReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel) {
                 c.aAcu12PathKey = new ACAcu12PathKey();
@@ -743,7 +743,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myDataReader.IsDBNull(8)) c.XReadPrvg = myDataReader.GetInt32(8);
                 if (!myDataReader.IsDBNull(9)) c.XWritePrvg = myDataReader.GetInt32(9);
                 if (!myDataReader.IsDBNull(10)) c.XCurrent = myDataReader.GetInt32(10);
-                if (!myDataReader.IsDBNull(11)) c.XStatus = 1000 + myDataReader.GetInt32(11);
+                if (!myDataReader.IsDBNull(11)) c.XStatus = (int)MDGlobal.RecordStatusEnum.HeaderOnly + myDataReader.GetInt32(11);
                 if (!myDataReader.IsDBNull(12)) c.A12PathSubPartName = myDataReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel) {
                 c.aAcu12PathKey = new ACAcu12PathKey();

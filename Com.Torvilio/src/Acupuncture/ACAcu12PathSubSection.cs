@@ -809,7 +809,7 @@ namespace Com.Torvilio.Acupuncture
                 // A header load stores the status plus 1000, so a stored status of 2 arrives here
                 // as 1002. Anything comparing XStatus against stored values must allow for this
                 // offset, and saving a header-loaded object writes the offset value back.
-                if (!myReader.IsDBNull(11)) AP.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) AP.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) AP.A12PathSubSectionName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {
@@ -856,7 +856,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(9)) AP.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) AP.XCurrent = myReader.GetInt32(10);
                 // Same +1000 offset as in the list-less header loader: a stored 2 becomes 1002.
-                if (!myReader.IsDBNull(11)) AP.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) AP.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) AP.A12PathSubSectionName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {

@@ -991,7 +991,7 @@ namespace Com.Torvilio.Acupuncture
                     ap.XCurrent = myReader.GetInt32(10); //XCurrent
 
                 if (!myReader.IsDBNull(11))
-                    ap.XStatus = myReader.GetInt32(11) + 1000; //XStatus
+                    ap.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly; //XStatus
 
                 bp = ap;
             }
@@ -1049,7 +1049,7 @@ namespace Com.Torvilio.Acupuncture
                     ap.XCurrent = myReader.GetInt32(10); //XCurrent
 
                 if (!myReader.IsDBNull(11))
-                    ap.XStatus = myReader.GetInt32(11) + 1000; //XStatus
+                    ap.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly; //XStatus
 
                 aList.Add(ap);
                 bp = ap;

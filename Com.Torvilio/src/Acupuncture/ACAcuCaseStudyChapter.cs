@@ -514,7 +514,7 @@ namespace Com.Torvilio.Acupuncture {
 				if (!myReader.IsDBNull ( 8)) ap.XReadPrvg = myReader.GetInt32 ( 8);
 				if (!myReader.IsDBNull ( 9)) ap.XWritePrvg = myReader.GetInt32 ( 9);
 				if (!myReader.IsDBNull (10)) ap.XCurrent = myReader.GetInt32 (10);
-				if (!myReader.IsDBNull (11)) ap.XStatus = myReader.GetInt32 (11) + 1000;
+				if (!myReader.IsDBNull (11)) ap.XStatus = myReader.GetInt32 (11) + (int)RecordStatusEnum.HeaderOnly;
 				if (!myReader.IsDBNull (12)) ap.CaseStudyChapterName = myReader.GetString (12);
 				if ( maxLevel < 0 || cLevel+1 < maxLevel ) {
 					ap.aAcuCaseStudySection = new ACAcuCaseStudySection ();
@@ -551,7 +551,7 @@ namespace Com.Torvilio.Acupuncture {
 				if (!myReader.IsDBNull ( 8)) ap.XReadPrvg = myReader.GetInt32 ( 8);
 				if (!myReader.IsDBNull ( 9)) ap.XWritePrvg = myReader.GetInt32 ( 9);
 				if (!myReader.IsDBNull (10)) ap.XCurrent = myReader.GetInt32 (10);
-				if (!myReader.IsDBNull (11)) ap.XStatus = myReader.GetInt32 (11) + 1000;
+				if (!myReader.IsDBNull (11)) ap.XStatus = myReader.GetInt32 (11) + (int)RecordStatusEnum.HeaderOnly;
 				if (!myReader.IsDBNull (12)) ap.CaseStudyChapterName = myReader.GetString (12);
 				if ( maxLevel < 0 || cLevel+1 < maxLevel ) {
 					ap.aAcuCaseStudySection = new ACAcuCaseStudySection ();

@@ -545,7 +545,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(8)) ap.XReadPrvg = myReader.GetInt32(8);	//열람권한
                 if (!myReader.IsDBNull(9)) ap.XWritePrvg = myReader.GetInt32(9);	//수정권한
                 if (!myReader.IsDBNull(10)) ap.XCurrent = myReader.GetInt32(10);	//현재상태
-                if (!myReader.IsDBNull(11)) ap.XStatus = myReader.GetInt32(11)+1000;    //상태정보-헤더로 받아가는 경우 1000을 더하여 받아간다.
+                if (!myReader.IsDBNull(11)) ap.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;    //상태정보-헤더로 받아가는 경우 1000을 더하여 받아간다.
                 if (!myReader.IsDBNull(12)) ap.CaseStudySectionName = myReader.GetString(12);	//섹션이름
 
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
@@ -589,7 +589,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(8)) ap.XReadPrvg = myReader.GetInt32(8); //열람권한
                 if (!myReader.IsDBNull(9)) ap.XWritePrvg = myReader.GetInt32(9); //수정권한
                 if (!myReader.IsDBNull(10)) ap.XCurrent = myReader.GetInt32(10); //현재상태
-                if (!myReader.IsDBNull(11)) ap.XStatus = myReader.GetInt32(11)+1000;    //상태정보-헤더로 받아가는 경우 1000을 더하여 받아간다.
+                if (!myReader.IsDBNull(11)) ap.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;    //상태정보-헤더로 받아가는 경우 1000을 더하여 받아간다.
                 if (!myReader.IsDBNull(12)) ap.CaseStudySectionName = myReader.GetString(12); //섹션이름
 
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)

@@ -850,7 +850,7 @@ namespace Com.Torvilio.Acupuncture {
 					// can be told from a full load; GetDBbySql stores the value unchanged. Code
 					// that compares XStatus must allow for the offset, e.g. a stored 2 reads back
 					// as 1002.
-					if (!dr.IsDBNull(11)) e.XStatus		= dr.GetInt32(11) + 1000;
+					if (!dr.IsDBNull(11)) e.XStatus		= dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 					if (!dr.IsDBNull(12)) e.CaseStudySubSectionName	= dr.GetString(12);
 
 					// Get All Child
@@ -904,7 +904,7 @@ namespace Com.Torvilio.Acupuncture {
 					if (!dr.IsDBNull(8)) e.XReadPrvg	= dr.GetInt32(8);
 					if (!dr.IsDBNull(9)) e.XWritePrvg	= dr.GetInt32(9);
 					if (!dr.IsDBNull(10)) e.XCurrent	= dr.GetInt32(10);
-					if (!dr.IsDBNull(11)) e.XStatus		= dr.GetInt32(11) + 1000;						
+					if (!dr.IsDBNull(11)) e.XStatus		= dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;						
 					if (!dr.IsDBNull(12)) e.CaseStudySubSectionName = dr.GetString(12);
 
 					// Get All Child

@@ -632,7 +632,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(10)) //XCurrent
                     an.XCurrent = myReader.GetInt32(10);
                 if (!myReader.IsDBNull(11)) //XStatus
-                    an.XStatus = myReader.GetInt32(11) + 1000;
+                    an.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) //CureEachChapterName
                     an.CureEachChapterName = myReader.GetString(12);
 
@@ -688,7 +688,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(10)) //XCurrent
                     an.XCurrent = myReader.GetInt32(10);
                 if (!myReader.IsDBNull(11)) //XStatus
-                    an.XStatus = myReader.GetInt32(11) + 1000;
+                    an.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) //CureEachChapterName
                     an.CureEachChapterName = myReader.GetString(12);
 

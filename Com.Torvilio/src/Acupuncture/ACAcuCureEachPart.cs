@@ -962,7 +962,7 @@ namespace Com.Torvilio.Acupuncture
 				if (!objMyReader.IsDBNull(10))					
 					aCure.XCurrent = objMyReader.GetInt32(10);
 				if (!objMyReader.IsDBNull(11))					
-					aCure.XStatus = objMyReader.GetInt32(11)+1000;
+					aCure.XStatus = objMyReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 				if (!objMyReader.IsDBNull(12))					
 					aCure.CureEachPartName = objMyReader.GetString(12);
 
@@ -1028,7 +1028,7 @@ namespace Com.Torvilio.Acupuncture
 				if (!objMyReader.IsDBNull(10))					
 					aCure.XCurrent = objMyReader.GetInt32(10);
 				if (!objMyReader.IsDBNull(11))					
-					aCure.XStatus = objMyReader.GetInt32(11)+1000;
+					aCure.XStatus = objMyReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 				if (!objMyReader.IsDBNull(12))					
 					aCure.CureEachPartName = objMyReader.GetString(12);
 

@@ -550,7 +550,7 @@ namespace Com.Torvilio.Acupuncture {
             	if(!dbReader.IsDBNull(8))  aCurr.XReadPrvg=dbReader.GetInt32(8);
             	if(!dbReader.IsDBNull(9))  aCurr.XWritePrvg=dbReader.GetInt32(9);
             	if(!dbReader.IsDBNull(10))  aCurr.XCurrent=dbReader.GetInt32(10);
-            	if(!dbReader.IsDBNull(11))  aCurr.XStatus=1000 + dbReader.GetInt32(11);
+            	if(!dbReader.IsDBNull(11))  aCurr.XStatus=(int)RecordStatusEnum.HeaderOnly + dbReader.GetInt32(11);
             	if(!dbReader.IsDBNull(12))  aCurr.CureEachSubSectionName=dbReader.GetString(12);
                 if(maxLevel < 0 || cLevel + 1 < maxLevel) {
             	
@@ -593,7 +593,7 @@ namespace Com.Torvilio.Acupuncture {
             	if(!dbReader.IsDBNull(8))  aNext.XReadPrvg=dbReader.GetInt32(8);
             	if(!dbReader.IsDBNull(9))  aNext.XWritePrvg=dbReader.GetInt32(9);
             	if(!dbReader.IsDBNull(10))  aNext.XCurrent=dbReader.GetInt32(10);
-            	if(!dbReader.IsDBNull(11))  aNext.XStatus=1000 + dbReader.GetInt32(11);
+            	if(!dbReader.IsDBNull(11))  aNext.XStatus=(int)RecordStatusEnum.HeaderOnly + dbReader.GetInt32(11);
             	if(!dbReader.IsDBNull(12))  aNext.CureEachSubSectionName=dbReader.GetString(12);
                 if(maxLevel < 0 || cLevel + 1 < maxLevel) {
             	

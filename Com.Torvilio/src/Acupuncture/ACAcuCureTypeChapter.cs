@@ -542,7 +542,7 @@ namespace Com.Torvilio.Acupuncture
 				if (!aReader.IsDBNull(10))
 					ac.XCurrent = aReader.GetInt32(10);
 				if (!aReader.IsDBNull(11))
-					ac.XStatus = aReader.GetInt32(11) + 1000;
+					ac.XStatus = aReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				if (!aReader.IsDBNull(12))
 					ac.CureTypeChapterName = aReader.GetString(12);
 				if (maxLevel < 0 || cLevel + 1 < maxLevel)
@@ -594,7 +594,7 @@ namespace Com.Torvilio.Acupuncture
 				if (!aReader.IsDBNull(10))
 					ac.XCurrent = aReader.GetInt32(10);
 				if (!aReader.IsDBNull(11))
-					ac.XStatus = aReader.GetInt32(11) + 1000;
+					ac.XStatus = aReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				if (!aReader.IsDBNull(12))
 					ac.CureTypeChapterName = aReader.GetString(12);
 				if (maxLevel < 0 || cLevel + 1 < maxLevel)

@@ -520,7 +520,7 @@ return 1;
         // Head-only loads add 1000 to the stored XStatus. For example, a stored 2 becomes 1002,
         // which marks the record as partly loaded. Writing such a record back through EditDB
         // stores the raised value, so reload it with GetDB first.
-        if (!myReader.IsDBNull(11)) md1.XStatus = myReader.GetInt32(11)+1000;
+        if (!myReader.IsDBNull(11)) md1.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
         // In head-only results CureTypeKeyName is column 12. Seq, content and media columns are
         // not loaded and keep their previous values.
         if (!myReader.IsDBNull(12)) md1.CureTypeKeyName = myReader.GetString(12);
@@ -557,7 +557,7 @@ return 1;
         if (!myReader.IsDBNull(10)) md1.XCurrent = myReader.GetInt32(10);
         // Adds the same +1000 head-only marker as the other GetDBHeadbySql overload. Records added
         // to aList carry the raised XStatus too.
-        if (!myReader.IsDBNull(11)) md1.XStatus = myReader.GetInt32(11)+1000;
+        if (!myReader.IsDBNull(11)) md1.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
         if (!myReader.IsDBNull(12)) md1.CureTypeKeyName = myReader.GetString(12);
         aList.Add(md1);
         mdp = md1;

@@ -719,7 +719,7 @@ namespace Com.Torvilio.Acupuncture
 		if (!myReader.IsDBNull(8))v.XReadPrvg = myReader.GetInt32(8) ;
 		if (!myReader.IsDBNull(9))v.XWritePrvg = myReader.GetInt32(9) ;
 		if (!myReader.IsDBNull(10))v.XCurrent = myReader.GetInt32(10) ;
-		if (!myReader.IsDBNull(11))v.XStatus = myReader.GetInt32(11) + 1000;
+		if (!myReader.IsDBNull(11))v.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 		if (!myReader.IsDBNull(12))v.CureTypePartName = myReader.GetString(12) ;
 				if (maxLevel < 0 || cLevel + 1 < maxLevel)
 				{
@@ -762,7 +762,7 @@ namespace Com.Torvilio.Acupuncture
 		if (!myReader.IsDBNull(8))v.XReadPrvg = myReader.GetInt32(8) ;
 		if (!myReader.IsDBNull(9))v.XWritePrvg = myReader.GetInt32(9) ;
 		if (!myReader.IsDBNull(10))v.XCurrent = myReader.GetInt32(10) ;
-		if (!myReader.IsDBNull(11))v.XStatus = myReader.GetInt32(11) + 1000;
+		if (!myReader.IsDBNull(11))v.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 		if (!myReader.IsDBNull(12))v.CureTypePartName = myReader.GetString(12) ;
 				if (maxLevel < 0 || cLevel + 1 < maxLevel)
 				{

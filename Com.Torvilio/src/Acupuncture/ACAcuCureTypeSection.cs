@@ -695,7 +695,7 @@ namespace Com.Torvilio.Acupuncture
 				if (!myReader.IsDBNull(10))
 					ap.XCurrent = myReader.GetInt32(10);
 				if (!myReader.IsDBNull(11))
-					ap.XStatus = myReader.GetInt32(11) + 1000; // 虚拟状态
+					ap.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly; // 虚拟状态
 				if (!myReader.IsDBNull(12))
 					ap.CureTypeSectionName = myReader.GetString(12);
 				if (maxLevel < 0 || cLevel + 1 < maxLevel)
@@ -749,7 +749,7 @@ namespace Com.Torvilio.Acupuncture
 				if (!myReader.IsDBNull(10))
 					ap.XCurrent = myReader.GetInt32(10);
 				if (!myReader.IsDBNull(11))
-					ap.XStatus = myReader.GetInt32(11) + 1000; // 虚拟状态
+					ap.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly; // 虚拟状态
 				if (!myReader.IsDBNull(12))
 					ap.CureTypeSectionName = myReader.GetString(12);
 				if (maxLevel < 0 || cLevel + 1 < maxLevel)

@@ -728,7 +728,7 @@ namespace Com.Torvilio.Acupuncture
 				if(!myReader.IsDBNull(10)) // XCurrent
 					ap.XCurrent = myReader.GetInt32(10);
 				if(!myReader.IsDBNull(11)) // XStatus
-					ap.XStatus = myReader.GetInt32(11) + 1000;
+					ap.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				if(!myReader.IsDBNull(12)) // CureTypeSubPartName
 					ap.CureTypeSubPartName = myReader.GetString(12);
 				// Same depth rule as the full loader, but the keys are loaded head-only as well.
@@ -784,7 +784,7 @@ namespace Com.Torvilio.Acupuncture
 				if(!myReader.IsDBNull(10)) // XCurrent
 					ap.XCurrent = myReader.GetInt32(10);
 				if(!myReader.IsDBNull(11)) // XStatus
-					ap.XStatus = myReader.GetInt32(11) + 1000;
+					ap.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				if(!myReader.IsDBNull(12)) // CureTypeSubPartName
 					ap.CureTypeSubPartName = myReader.GetString(12);
 				if (maxLevel<0 || cLevel+1<maxLevel) {

@@ -509,7 +509,7 @@ namespace Com.Torvilio.Acupuncture {
 				if (!sqlDataReader.IsDBNull(8)) ap.XReadPrvg = sqlDataReader.GetInt32(8);
 				if (!sqlDataReader.IsDBNull(9)) ap.XWritePrvg = sqlDataReader.GetInt32(9);
 				if (!sqlDataReader.IsDBNull(10)) ap.XCurrent = sqlDataReader.GetInt32(10);
-				if (!sqlDataReader.IsDBNull(11)) ap.XStatus = sqlDataReader.GetInt32(11) + 1000;
+				if (!sqlDataReader.IsDBNull(11)) ap.XStatus = sqlDataReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (!sqlDataReader.IsDBNull(12)) ap.CureTypeSubSectionName = sqlDataReader.GetString(12);
 				if (maxLevel < 0 || cLevel + 1 < maxLevel) {
 					ap.aAcuCureTypePart = new ACAcuCureTypePart();
@@ -544,7 +544,7 @@ namespace Com.Torvilio.Acupuncture {
 				if (!sqlDataReader.IsDBNull(8)) ap.XReadPrvg = sqlDataReader.GetInt32(8);
 				if (!sqlDataReader.IsDBNull(9)) ap.XWritePrvg = sqlDataReader.GetInt32(9);
 				if (!sqlDataReader.IsDBNull(10)) ap.XCurrent = sqlDataReader.GetInt32(10);
-				if (!sqlDataReader.IsDBNull(11)) ap.XStatus = sqlDataReader.GetInt32(11) + 1000;
+				if (!sqlDataReader.IsDBNull(11)) ap.XStatus = sqlDataReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (!sqlDataReader.IsDBNull(12)) ap.CureTypeSubSectionName = sqlDataReader.GetString(12);
 				if (maxLevel < 0 || cLevel + 1 < maxLevel) {
 					ap.aAcuCureTypePart = new ACAcuCureTypePart();

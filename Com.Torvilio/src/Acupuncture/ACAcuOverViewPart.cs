@@ -691,7 +691,7 @@ namespace Com.Torvilio.Acupuncture
 				if (!myReader.IsDBNull(8)) acP.XReadPrvg = myReader.GetInt32(8);
 				if (!myReader.IsDBNull(9)) acP.XWritePrvg = myReader.GetInt32(9);
 				if (!myReader.IsDBNull(10)) acP.XCurrent = myReader.GetInt32(10);
-				if (!myReader.IsDBNull(11)) acP.XStatus = (myReader.GetInt32(11))+1000;
+				if (!myReader.IsDBNull(11)) acP.XStatus = (myReader.GetInt32(11))+(int)RecordStatusEnum.HeaderOnly;
 				if (!myReader.IsDBNull(12)) acP.OverViewPartName = myReader.GetString(12);
 				
 				ap = acP;
@@ -730,7 +730,7 @@ namespace Com.Torvilio.Acupuncture
 				if (!myReader.IsDBNull(8)) acP.XReadPrvg = myReader.GetInt32(8);
 				if (!myReader.IsDBNull(9)) acP.XWritePrvg = myReader.GetInt32(9);
 				if (!myReader.IsDBNull(10)) acP.XCurrent = myReader.GetInt32(10);
-				if (!myReader.IsDBNull(11)) acP.XStatus = (myReader.GetInt32(11))+1000;
+				if (!myReader.IsDBNull(11)) acP.XStatus = (myReader.GetInt32(11))+(int)RecordStatusEnum.HeaderOnly;
 				if (!myReader.IsDBNull(12)) acP.OverViewPartName = myReader.GetString(12);
 				
 				aList.Add(acP);

@@ -548,7 +548,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(8)) anow.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) anow.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) anow.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) anow.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) anow.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) anow.OverViewSectionName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {
@@ -590,7 +590,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(8)) anow.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) anow.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) anow.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) anow.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) anow.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) anow.OverViewSectionName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {

@@ -524,7 +524,7 @@ public string GetDBHeadFields()  {  return "AcuOverViewSubSection.IDX,AcuOverVie
                 if (!myReader.IsDBNull(8)) bp.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) bp.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) bp.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) bp.OverViewSubSectionName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {
@@ -565,7 +565,7 @@ public string GetDBHeadFields()  {  return "AcuOverViewSubSection.IDX,AcuOverVie
                 if (!myReader.IsDBNull(8)) bp.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) bp.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) bp.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) bp.OverViewSubSectionName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {

@@ -673,7 +673,7 @@ namespace Com.Torvilio.Acupuncture {
             if (!myReader.IsDBNull(8)) wp.XReadPrvg = myReader.GetInt32(8);
             if (!myReader.IsDBNull(9)) wp.XWritePrvg = myReader.GetInt32(9);
             if (!myReader.IsDBNull(10)) wp.XCurrent = myReader.GetInt32(10);
-           if (!myReader.IsDBNull(11)) wp.XStatus = myReader.GetInt32(11) + 1000;
+           if (!myReader.IsDBNull(11)) wp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
             if (!myReader.IsDBNull(12)) wp.DifName = myReader.GetString(12);
 
             prev = wp;
@@ -709,7 +709,7 @@ namespace Com.Torvilio.Acupuncture {
             if (!myReader.IsDBNull(8)) wp.XReadPrvg = myReader.GetInt32(8);
             if (!myReader.IsDBNull(9)) wp.XWritePrvg = myReader.GetInt32(9);
             if (!myReader.IsDBNull(10)) wp.XCurrent = myReader.GetInt32(10);
-            if (!myReader.IsDBNull(11)) wp.XStatus = myReader.GetInt32(11) + 1000;
+            if (!myReader.IsDBNull(11)) wp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
             if (!myReader.IsDBNull(12)) wp.DifName = myReader.GetString(12);
 
             aList.Add(wp);

@@ -1032,7 +1032,7 @@ namespace Com.Torvilio.Acupuncture
 				if (dr.IsDBNull(10) == false)
 					ap.XCurrent = dr.GetInt32(10);
 				if (dr.IsDBNull(11) == false)
-					ap.XStatus = dr.GetInt32(11) + 1000;
+					ap.XStatus = dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (dr.IsDBNull(12) == false)
 					ap.JinName = dr.GetString(12);
 				
@@ -1090,7 +1090,7 @@ namespace Com.Torvilio.Acupuncture
 				if (dr.IsDBNull(10) == false)
 					ap.XCurrent = dr.GetInt32(10);
 				if (dr.IsDBNull(11) == false)
-					ap.XStatus = dr.GetInt32(11) + 1000;
+					ap.XStatus = dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (dr.IsDBNull(12) == false)
 					ap.JinName = dr.GetString(12);
 				

@@ -984,7 +984,7 @@ namespace Com.Torvilio.Acupuncture
                     X.XCurrent = myReader.GetInt32(10);
                 // (12) XStatus
                 if (!myReader.IsDBNull(11))
-                    X.XStatus = myReader.GetInt32(11)+1000;
+                    X.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 
                 // (13) JixName
                 if (!myReader.IsDBNull(12))
@@ -1056,7 +1056,7 @@ namespace Com.Torvilio.Acupuncture
                     X.XCurrent = myReader.GetInt32(10);
                 // (12) XStatus
                 if (!myReader.IsDBNull(11))
-                    X.XStatus = myReader.GetInt32(11) + 1000;
+                    X.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
                 // (13) JixName
                 if (!myReader.IsDBNull(12))

@@ -814,7 +814,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!read.IsDBNull(10))
                     aP.XCurrent = read.GetInt32(10);
                 if (!read.IsDBNull(11))
-                    aP.XStatus = read.GetInt32(11) + 1000;
+                    aP.XStatus = read.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 if (!read.IsDBNull(12))
                     aP.LowName = read.GetString(12);
                 aL = aP;
@@ -864,7 +864,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!read.IsDBNull(10))
                     aP.XCurrent = read.GetInt32(10);
                 if (!read.IsDBNull(11))
-                    aP.XStatus = read.GetInt32(11) + 1000;
+                    aP.XStatus = read.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 if (!read.IsDBNull(12))
                     aP.LowName = read.GetString(12);
                 aList.Add(aP);

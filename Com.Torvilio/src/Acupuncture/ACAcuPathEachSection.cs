@@ -529,7 +529,7 @@ xxx.aAcuPathEachSubSection.DeleteDB(connStr, fChild);
       if (!myReader.IsDBNull (8)) wSubject1.XReadPrvg  = myReader.GetInt32(8);
       if (!myReader.IsDBNull (9)) wSubject1.XWritePrvg  = myReader.GetInt32(9);
       if (!myReader.IsDBNull (10)) wSubject1.XCurrent  = myReader.GetInt32(10);
-      if (!myReader.IsDBNull (11)) wSubject1.XStatus  = myReader.GetInt32(11)+1000;
+      if (!myReader.IsDBNull (11)) wSubject1.XStatus  = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
       if (!myReader.IsDBNull (12)) wSubject1.PathEachSectionName  = myReader.GetString(12);
 
       if ((maxLevel < 0 || cLevel + 1 < maxLevel))
@@ -572,7 +572,7 @@ xxx.aAcuPathEachSubSection.DeleteDB(connStr, fChild);
       if (!myReader.IsDBNull (8)) wSubject1.XReadPrvg  = myReader.GetInt32(8);
       if (!myReader.IsDBNull (9)) wSubject1.XWritePrvg  = myReader.GetInt32(9);
       if (!myReader.IsDBNull (10)) wSubject1.XCurrent  = myReader.GetInt32(10);
-      if (!myReader.IsDBNull (11)) wSubject1.XStatus  = myReader.GetInt32(11)+1000;
+      if (!myReader.IsDBNull (11)) wSubject1.XStatus  = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
       if (!myReader.IsDBNull (12)) wSubject1.PathEachSectionName  = myReader.GetString(12);
 
       if ((maxLevel < 0 || cLevel + 1 < maxLevel))

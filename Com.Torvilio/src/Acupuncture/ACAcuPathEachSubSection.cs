@@ -610,7 +610,7 @@ public		ACAcuPathEachSubSection	next;
 				if( !myDs.IsDBNull(8) ) aSS.XReadPrvg = myDs.GetInt32(8);
 				if( !myDs.IsDBNull(9) ) aSS.XWritePrvg = myDs.GetInt32(9);
 				if( !myDs.IsDBNull(10) ) aSS.XCurrent = myDs.GetInt32(10);
-				if( !myDs.IsDBNull(11) ) aSS.XStatus = myDs.GetInt32(11)+1000;
+				if( !myDs.IsDBNull(11) ) aSS.XStatus = myDs.GetInt32(11)+(int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if( !myDs.IsDBNull(12) ) aSS.PathEachSubSectionName = myDs.GetString(12);
 				if( maxLevel < 0 || cLevel + 1 < maxLevel ) {
 					aSS.aAcuPathEachJin = new ACAcuPathEachJin();
@@ -658,7 +658,7 @@ public		ACAcuPathEachSubSection	next;
 				if( !myDs.IsDBNull(8) ) aSS.XReadPrvg = myDs.GetInt32(8);
 				if( !myDs.IsDBNull(9) ) aSS.XWritePrvg = myDs.GetInt32(9);
 				if( !myDs.IsDBNull(10) ) aSS.XCurrent = myDs.GetInt32(10);
-				if( !myDs.IsDBNull(11) ) aSS.XStatus = myDs.GetInt32(11)+1000;
+				if( !myDs.IsDBNull(11) ) aSS.XStatus = myDs.GetInt32(11)+(int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if( !myDs.IsDBNull(12) ) aSS.PathEachSubSectionName = myDs.GetString(12);
 				if( maxLevel < 0 || cLevel + 1 < maxLevel ) {
 					aSS.aAcuPathEachJin = new ACAcuPathEachJin();

@@ -486,7 +486,7 @@ if(!myReader.IsDBNull(7))ms.XOwner=myReader.GetString(7);
 if(!myReader.IsDBNull(8))ms.XReadPrvg=myReader.GetInt32(8);
 if(!myReader.IsDBNull(9))ms.XWritePrvg=myReader.GetInt32(9);
 if(!myReader.IsDBNull(10))ms.XCurrent=myReader.GetInt32(10);
-if(!myReader.IsDBNull(11))ms.XStatus=myReader.GetInt32(11)+1000;
+if(!myReader.IsDBNull(11))ms.XStatus=myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 if(!myReader.IsDBNull(12))ms.PointEachChapterName=myReader.GetString(12);
 if (maxLevel<0 || cLevel+1 < maxLevel) {
 	ms.aAcuPointEachSection=new ACAcuPointEachSection();
@@ -523,7 +523,7 @@ if(!myReader.IsDBNull(7))ms.XOwner=myReader.GetString(7);
 if(!myReader.IsDBNull(8))ms.XReadPrvg=myReader.GetInt32(8);
 if(!myReader.IsDBNull(9))ms.XWritePrvg=myReader.GetInt32(9);
 if(!myReader.IsDBNull(10))ms.XCurrent=myReader.GetInt32(10);
-if(!myReader.IsDBNull(11))ms.XStatus=myReader.GetInt32(11)+1000;
+if(!myReader.IsDBNull(11))ms.XStatus=myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 if(!myReader.IsDBNull(12))ms.PointEachChapterName=myReader.GetString(12);
 if (maxLevel<0 || cLevel+1 < maxLevel) {
 	ms.aAcuPointEachSection=new ACAcuPointEachSection();

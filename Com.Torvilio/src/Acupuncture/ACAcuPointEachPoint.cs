@@ -772,7 +772,7 @@ namespace Com.Torvilio.Acupuncture
 	        // Status is stored as the read value plus 1000, so 2 becomes 1002. Entries loaded this
 	        // way therefore carry a status different from full loads, and comparisons against
 	        // stored status must allow for it.
-	        if (!myReader.IsDBNull(11)) p2.XStatus = myReader.GetInt32(11) + 1000;
+	        if (!myReader.IsDBNull(11)) p2.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
             if (!myReader.IsDBNull(12)) p2.PEPName = myReader.GetString(12);
 	        p3 = p2;
 	    }
@@ -812,7 +812,7 @@ namespace Com.Torvilio.Acupuncture
 	        if (!myReader.IsDBNull(9)) p2.XWritePrvg = myReader.GetInt32(9);
 	        if (!myReader.IsDBNull(10)) p2.XCurrent = myReader.GetInt32(10);
 	        // The same plus-1000 offset applies here as in the other head loader.
-	        if (!myReader.IsDBNull(11)) p2.XStatus = myReader.GetInt32(11) + 1000;
+	        if (!myReader.IsDBNull(11)) p2.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
             if (!myReader.IsDBNull(12)) p2.PEPName = myReader.GetString(12);
 	        aList.Add(p2);
 	        p3 = p2;

@@ -583,7 +583,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!rdr.IsDBNull(10))
                     p.XCurrent = rdr.GetInt32(10);
                 if (!rdr.IsDBNull(11))
-                    p.XStatus = rdr.GetInt32(11) + 1000;
+                    p.XStatus = rdr.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!rdr.IsDBNull(12))
                     p.PointEachSectionName = rdr.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
@@ -635,7 +635,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!rdr.IsDBNull(10))
                     p.XCurrent = rdr.GetInt32(10);
                 if (!rdr.IsDBNull(11))
-                    p.XStatus = rdr.GetInt32(11) + 1000;
+                    p.XStatus = rdr.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!rdr.IsDBNull(12))
                     p.PointEachSectionName = rdr.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)

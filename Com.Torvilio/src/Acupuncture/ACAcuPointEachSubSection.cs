@@ -616,7 +616,7 @@ namespace Com.Torvilio.Acupuncture {
                 if ( !aReader.IsDBNull( 8 ) ) aC.XReadPrvg = aReader.GetInt32( 8 );
                 if ( !aReader.IsDBNull( 9 ) ) aC.XWritePrvg = aReader.GetInt32( 9 );
                 if ( !aReader.IsDBNull( 10 ) ) aC.XCurrent = aReader.GetInt32( 10 );
-                if ( !aReader.IsDBNull( 11 ) ) aC.XStatus = aReader.GetInt32( 11 ) + 1000;
+                if ( !aReader.IsDBNull( 11 ) ) aC.XStatus = aReader.GetInt32( 11 ) + (int)RecordStatusEnum.HeaderOnly;
                 if ( !aReader.IsDBNull( 12 ) ) aC.PointEachSubSectionName = aReader.GetString( 12 );
                 if ( maxLevel < 0 || cLevel + 1 < maxLevel ) {
 
@@ -661,7 +661,7 @@ namespace Com.Torvilio.Acupuncture {
                 if ( !aReader.IsDBNull( 8 ) ) aC.XReadPrvg = aReader.GetInt32( 8 );
                 if ( !aReader.IsDBNull( 9 ) ) aC.XWritePrvg = aReader.GetInt32( 9 );
                 if ( !aReader.IsDBNull( 10 ) ) aC.XCurrent = aReader.GetInt32( 10 );
-                if ( !aReader.IsDBNull( 11 ) ) aC.XStatus = aReader.GetInt32( 11 ) + 1000;
+                if ( !aReader.IsDBNull( 11 ) ) aC.XStatus = aReader.GetInt32( 11 ) + (int)RecordStatusEnum.HeaderOnly;
                 if ( !aReader.IsDBNull( 12 ) ) aC.PointEachSubSectionName = aReader.GetString( 12 );
                 if ( maxLevel < 0 || cLevel + 1 < maxLevel ) {
 

@@ -572,7 +572,7 @@ namespace Com.Torvilio.Acupuncture
 				if (!reader.IsDBNull(8)) acum.XReadPrvg = reader.GetInt32(8);
 				if (!reader.IsDBNull(9)) acum.XWritePrvg = reader.GetInt32(9);
 				if (!reader.IsDBNull(10)) acum.XCurrent = reader.GetInt32(10);
-				if (!reader.IsDBNull(11)) acum.XStatus = reader.GetInt32(11) + 1000;
+				if (!reader.IsDBNull(11)) acum.XStatus = reader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (!reader.IsDBNull(12)) acum.PunchChapterName = reader.GetString(12);
 				if(maxLevel < 0 || cLevel + 1 < maxLevel) 
 				{
@@ -614,7 +614,7 @@ namespace Com.Torvilio.Acupuncture
 				if (!reader.IsDBNull(8)) acum.XReadPrvg = reader.GetInt32(8);
 				if (!reader.IsDBNull(9)) acum.XWritePrvg = reader.GetInt32(9);
 				if (!reader.IsDBNull(10)) acum.XCurrent = reader.GetInt32(10);
-				if (!reader.IsDBNull(11)) acum.XStatus = reader.GetInt32(11) + 1000;
+				if (!reader.IsDBNull(11)) acum.XStatus = reader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (!reader.IsDBNull(12)) acum.PunchChapterName = reader.GetString(12);
 				if(maxLevel < 0 || cLevel + 1 < maxLevel) 
 				{

@@ -578,7 +578,7 @@ namespace Com.Torvilio.Acupuncture {
                 // Head-only loads store the status read from the table plus 1000. A stored 2
                 // becomes 1002, while full loads keep 2. Any code that compares XStatus must know
                 // which kind of load filled the node.
-                if (!dr.IsDBNull(11)) myK1.XStatus = dr.GetInt32(11) + 1000;
+                if (!dr.IsDBNull(11)) myK1.XStatus = dr.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!dr.IsDBNull(12)) myK1.PunchPartName = dr.GetString(12);
                 //*取从属表记录 
                 if ((maxLevel < 0) || (cLevel + 1 < maxLevel)) {
@@ -614,7 +614,7 @@ namespace Com.Torvilio.Acupuncture {
                 if (!dr.IsDBNull(8)) myK1.XReadPrvg = dr.GetInt32(8);
                 if (!dr.IsDBNull(9)) myK1.XWritePrvg = dr.GetInt32(9);
                 if (!dr.IsDBNull(10)) myK1.XCurrent = dr.GetInt32(10);
-                if (!dr.IsDBNull(11)) myK1.XStatus = dr.GetInt32(11) + 1000;
+                if (!dr.IsDBNull(11)) myK1.XStatus = dr.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!dr.IsDBNull(12)) myK1.PunchPartName = dr.GetString(12);
                 if ((maxLevel < 0) || (cLevel + 1 < maxLevel)) {
                     myK1.aAcuPunchSubPart = new ACAcuPunchSubPart();

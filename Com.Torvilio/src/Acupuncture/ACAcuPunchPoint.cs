@@ -645,7 +645,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(8)) oj.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) oj.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) oj.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) oj.XStatus = myReader.GetInt32(11)+1000;
+                if (!myReader.IsDBNull(11)) oj.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) oj.PPName = myReader.GetString(12);
                 oTo = oj;
             }
@@ -684,7 +684,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(8)) oj.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) oj.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) oj.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) oj.XStatus = myReader.GetInt32(11)+1000;
+                if (!myReader.IsDBNull(11)) oj.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) oj.PPName = myReader.GetString(12);
                 aList.Add(oj);
                 oTo = oj;

@@ -635,7 +635,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!aReader.IsDBNull(8)) aACAcuPunchSection.XReadPrvg = aReader.GetInt32(8);
                 if (!aReader.IsDBNull(9)) aACAcuPunchSection.XWritePrvg = aReader.GetInt32(9);
                 if (!aReader.IsDBNull(10)) aACAcuPunchSection.XCurrent = aReader.GetInt32(10);
-                if (!aReader.IsDBNull(11)) aACAcuPunchSection.XStatus = aReader.GetInt32(11) + 1000;
+                if (!aReader.IsDBNull(11)) aACAcuPunchSection.XStatus = aReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
                 if (!aReader.IsDBNull(12)) aACAcuPunchSection.PunchSectionName = aReader.GetString(12);
 
@@ -680,7 +680,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!aReader.IsDBNull(8)) aACAcuPunchSection.XReadPrvg = aReader.GetInt32(8);
                 if (!aReader.IsDBNull(9)) aACAcuPunchSection.XWritePrvg = aReader.GetInt32(9);
                 if (!aReader.IsDBNull(10)) aACAcuPunchSection.XCurrent = aReader.GetInt32(10);
-                if (!aReader.IsDBNull(11)) aACAcuPunchSection.XStatus = aReader.GetInt32(11) + 1000;
+                if (!aReader.IsDBNull(11)) aACAcuPunchSection.XStatus = aReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
                 if (!aReader.IsDBNull(12)) aACAcuPunchSection.PunchSectionName = aReader.GetString(12);
 

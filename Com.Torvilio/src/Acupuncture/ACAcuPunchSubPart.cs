@@ -550,7 +550,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(8)) up.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) up.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) up.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) up.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) up.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) up.PunchSubPartName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
 				{
@@ -593,7 +593,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(8)) up.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) up.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) up.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) up.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) up.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) up.PunchSubPartName = myReader.GetString(12);
 
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)

@@ -549,7 +549,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(8)) pca.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) pca.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) pca.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) pca.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) pca.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) pca.PunchSubSectionName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {
@@ -589,7 +589,7 @@ namespace Com.Torvilio.Acupuncture
                 if (!myReader.IsDBNull(8)) pca.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) pca.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) pca.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) pca.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) pca.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) pca.PunchSubSectionName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {

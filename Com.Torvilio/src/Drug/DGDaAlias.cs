@@ -564,7 +564,7 @@ DGDaAlias aPE = null;
         if(!myReader.IsDBNull(8)) aE.XReadPrvg = myReader.GetInt32(8);
         if(!myReader.IsDBNull(9)) aE.XWritePrvg = myReader.GetInt32(9);
         if(!myReader.IsDBNull(10)) aE.XCurrent = myReader.GetInt32(10);
-        if(!myReader.IsDBNull(11)) aE.XStatus = myReader.GetInt32(11) + 1000;
+        if(!myReader.IsDBNull(11)) aE.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
               aPE = aE;
         }
         myReader.Close();
@@ -599,7 +599,7 @@ DGDaAlias aPE = null;
         if(!myReader.IsDBNull(8)) aE.XReadPrvg = myReader.GetInt32(8);
         if(!myReader.IsDBNull(9)) aE.XWritePrvg = myReader.GetInt32(9);
         if(!myReader.IsDBNull(10)) aE.XCurrent = myReader.GetInt32(10);
-        if(!myReader.IsDBNull(11)) aE.XStatus = myReader.GetInt32(11) + 1000;
+        if(!myReader.IsDBNull(11)) aE.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
         aList.Add(aE);
               aPE = aE;
         }

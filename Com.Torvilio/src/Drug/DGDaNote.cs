@@ -561,7 +561,7 @@ namespace Com.Torvilio.Drug
 			if ( ! myReader.IsDBNull( 10 ) )
 				aTmp.XCurrent = myReader.GetInt32( 10 );
 			if ( ! myReader.IsDBNull( 11 ) )
-				aTmp.XStatus = myReader.GetInt32( 11 ) + 1000;
+				aTmp.XStatus = myReader.GetInt32( 11 ) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 			lastone = aTmp;
 		}
 		myReader.Close();
@@ -612,7 +612,7 @@ namespace Com.Torvilio.Drug
 			if ( ! myReader.IsDBNull( 10 ) )
 				aTmp.XCurrent = myReader.GetInt32( 10 );
 			if ( ! myReader.IsDBNull( 11 ) )
-				aTmp.XStatus = myReader.GetInt32( 11 ) + 1000;
+				aTmp.XStatus = myReader.GetInt32( 11 ) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 			aList.Add( aTmp );
 			lastone = aTmp;
 		}

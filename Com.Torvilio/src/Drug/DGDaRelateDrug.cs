@@ -634,7 +634,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) aNew.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) aNew.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) aNew.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) aNew.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) aNew.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 gg = aNew;
             }
 
@@ -677,7 +677,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) aNew.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) aNew.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) aNew.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) aNew.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) aNew.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aList.Add(aNew);
                 gg = aNew;
             }

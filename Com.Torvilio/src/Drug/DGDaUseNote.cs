@@ -733,7 +733,7 @@ namespace Com.Torvilio.Drug
 				}
 				if (!sqlDataReader.IsDBNull(11))
 				{
-					next.XStatus = sqlDataReader.GetInt32(11) + 1000;
+					next.XStatus = sqlDataReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				}
 				prev = next;
 			}
@@ -812,7 +812,7 @@ namespace Com.Torvilio.Drug
 				}
 				if (!sqlDataReader.IsDBNull(11))
 				{
-					next.XStatus = sqlDataReader.GetInt32(11) + 1000;
+					next.XStatus = sqlDataReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				}
 				aList.Add(next);
 				prev = next;

@@ -819,7 +819,7 @@ GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 		if (!myReader.IsDBNull(8)) bp.XReadPrvg = myReader.GetInt32(8);
 		if (!myReader.IsDBNull(9)) bp.XWritePrvg = myReader.GetInt32(9);
 		if (!myReader.IsDBNull(10)) bp.XCurrent = myReader.GetInt32(10);
-		if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11)+1000;
+		if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11)+(int)MDGlobal.RecordStatusEnum.HeaderOnly;
 
                 sp = bp;
             }
@@ -868,7 +868,7 @@ GetDBHeadbySql(connStr, myQuery, cLevel, maxLevel);
 		if (!myReader.IsDBNull(8)) bp.XReadPrvg = myReader.GetInt32(8);
 		if (!myReader.IsDBNull(9)) bp.XWritePrvg = myReader.GetInt32(9);
 		if (!myReader.IsDBNull(10)) bp.XCurrent = myReader.GetInt32(10);
-		if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11)+1000;
+		if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11)+(int)MDGlobal.RecordStatusEnum.HeaderOnly;
 
                 aList.Add(bp);
 

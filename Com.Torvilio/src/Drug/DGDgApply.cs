@@ -599,7 +599,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) p.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) p.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) p.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 l = p;
             }
             myReader.Close();
@@ -634,7 +634,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) p.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) p.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) p.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aList.Add(p);
                 l = p;
             }

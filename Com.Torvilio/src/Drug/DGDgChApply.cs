@@ -575,7 +575,7 @@ public int FindByName(string connStr,string sName,string sContent,int iParent)
 			if (!myReaderA.IsDBNull(8)) b.XReadPrvg = myReaderA.GetInt32(8);
 			if (!myReaderA.IsDBNull(9)) b.XWritePrvg = myReaderA.GetInt32(9);
 			if (!myReaderA.IsDBNull(10)) b.XCurrent = myReaderA.GetInt32(10);
-			if (!myReaderA.IsDBNull(11)) b.XStatus = myReaderA.GetInt32(11) + 1000;
+			if (!myReaderA.IsDBNull(11)) b.XStatus = myReaderA.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 			bLast = b;
 			}
 			myReaderA.Close();
@@ -615,7 +615,7 @@ public int FindByName(string connStr,string sName,string sContent,int iParent)
 			if (!myReaderA.IsDBNull(8)) b.XReadPrvg = myReaderA.GetInt32(8);
 			if (!myReaderA.IsDBNull(9)) b.XWritePrvg = myReaderA.GetInt32(9);
 			if (!myReaderA.IsDBNull(10)) b.XCurrent = myReaderA.GetInt32(10);
-			if (!myReaderA.IsDBNull(11)) b.XStatus = myReaderA.GetInt32(11) + 1000;
+			if (!myReaderA.IsDBNull(11)) b.XStatus = myReaderA.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 			aList.Add(b);
 			bLast = b;
 			}

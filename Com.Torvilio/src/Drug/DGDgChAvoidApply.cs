@@ -498,7 +498,7 @@ namespace Com.Torvilio.Drug
  				if (!myReader.IsDBNull(8)) pTp.XReadPrvg = myReader.GetInt32(8);
  				if (!myReader.IsDBNull(9)) pTp.XWritePrvg = myReader.GetInt32(9);
  				if (!myReader.IsDBNull(10)) pTp.XCurrent = myReader.GetInt32(10);
- 				if (!myReader.IsDBNull(11)) pTp.XStatus = myReader.GetInt32(11) + 1000;
+ 				if (!myReader.IsDBNull(11)) pTp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				aPrior = pTp;
 			}
 		    myReader.Close();
@@ -531,7 +531,7 @@ namespace Com.Torvilio.Drug
  				if (!myReader.IsDBNull(8)) pTp.XReadPrvg = myReader.GetInt32(8);
  				if (!myReader.IsDBNull(9)) pTp.XWritePrvg = myReader.GetInt32(9);
  				if (!myReader.IsDBNull(10)) pTp.XCurrent = myReader.GetInt32(10);
- 				if (!myReader.IsDBNull(11)) pTp.XStatus = myReader.GetInt32(11) + 1000;
+ 				if (!myReader.IsDBNull(11)) pTp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				aList.Add(pTp);
 				aPrior = pTp;
 			}

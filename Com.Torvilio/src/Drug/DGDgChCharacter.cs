@@ -565,7 +565,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) fp.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) fp.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) fp.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) fp.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) fp.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 lp = fp;
             }
             myReader.Close();
@@ -598,7 +598,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) fp.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) fp.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) fp.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) fp.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) fp.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aList.Add(fp);
                 lp = fp;
             }

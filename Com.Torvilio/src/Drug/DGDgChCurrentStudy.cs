@@ -532,7 +532,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(10))
                     aU.XCurrent = myReader.GetInt32(10);
                 if (!myReader.IsDBNull(11))
-                    aU.XStatus = myReader.GetInt32(11) + 1000;
+                    aU.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 cU = aU;
             }
             myReader.Close();
@@ -580,7 +580,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(10))
                     aU.XCurrent = myReader.GetInt32(10);
                 if (!myReader.IsDBNull(11))
-                    aU.XStatus = myReader.GetInt32(11) + 1000;
+                    aU.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 aList.Add(aU);
                 cU = aU;
             }

@@ -626,7 +626,7 @@ namespace Com.Torvilio.Drug
 				if(!myReader.IsDBNull(8)) aDgChDefinition.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9)) aDgChDefinition.XWritePrvg = myReader.GetInt32(9);
 				if(!myReader.IsDBNull(10)) aDgChDefinition.XCurrent = myReader.GetInt32(10);
-				if(!myReader.IsDBNull(11)) aDgChDefinition.XStatus = myReader.GetInt32(11) + 1000;
+				if(!myReader.IsDBNull(11)) aDgChDefinition.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				oDgChDefinition= aDgChDefinition;
 			}
 			myReader.Close();
@@ -667,7 +667,7 @@ namespace Com.Torvilio.Drug
 				if(!myReader.IsDBNull(8)) aDgChDefinition.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9)) aDgChDefinition.XWritePrvg = myReader.GetInt32(9);
 				if(!myReader.IsDBNull(10)) aDgChDefinition.XCurrent = myReader.GetInt32(10);
-				if(!myReader.IsDBNull(11)) aDgChDefinition.XStatus = myReader.GetInt32(11) + 1000;
+				if(!myReader.IsDBNull(11)) aDgChDefinition.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				aList.Add(aDgChDefinition);
 				oDgChDefinition= aDgChDefinition;
 			}

@@ -566,7 +566,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) pp.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) pp.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) pp.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) pp.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) pp.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 kLast = pp;
             }
             myReader.Close();
@@ -602,7 +602,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) pp.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) pp.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) pp.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) pp.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) pp.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aList.Add(pp);
                 kLast = pp;
             }

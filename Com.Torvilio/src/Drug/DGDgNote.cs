@@ -534,7 +534,7 @@ public class DGDgNote
                 if (!rdr.IsDBNull(8)) tp.XReadPrvg = rdr.GetInt32(8);
                 if (!rdr.IsDBNull(9)) tp.XWritePrvg = rdr.GetInt32(9);
                 if (!rdr.IsDBNull(10)) tp.XCurrent = rdr.GetInt32(10);
-                if (!rdr.IsDBNull(11)) tp.XStatus = rdr.GetInt32(11)+1000;
+                if (!rdr.IsDBNull(11)) tp.XStatus = rdr.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
                 tcp = tp;
             }
             rdr.Close();
@@ -568,7 +568,7 @@ public class DGDgNote
                 if (!rdr.IsDBNull(8)) tp.XReadPrvg = rdr.GetInt32(8);
                 if (!rdr.IsDBNull(9)) tp.XWritePrvg = rdr.GetInt32(9);
                 if (!rdr.IsDBNull(10)) tp.XCurrent = rdr.GetInt32(10);
-                if (!rdr.IsDBNull(11)) tp.XStatus = rdr.GetInt32(11)+1000;
+                if (!rdr.IsDBNull(11)) tp.XStatus = rdr.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
                 aList.Add(tp);
                 tcp = tp;
             }

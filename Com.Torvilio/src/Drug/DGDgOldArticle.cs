@@ -467,7 +467,7 @@ namespace Com.Torvilio.Drug
 				if (!myReader.IsDBNull(8))p.XReadPrvg=myReader.GetInt32(8);
 				if (!myReader.IsDBNull(9))p.XWritePrvg=myReader.GetInt32(9);
 				if (!myReader.IsDBNull(10))p.XCurrent=myReader.GetInt32(10);
-				if (!myReader.IsDBNull(11))p.XStatus=myReader.GetInt32(11)+1000;				p2 = p;
+				if (!myReader.IsDBNull(11))p.XStatus=myReader.GetInt32(11)+(int)MDGlobal.RecordStatusEnum.HeaderOnly;				p2 = p;
 			} // while(myReader.Read()) {
 			myReader.Close();
 			DbConn.Close();
@@ -498,7 +498,7 @@ namespace Com.Torvilio.Drug
 				if (!myReader.IsDBNull(8))p.XReadPrvg=myReader.GetInt32(8);
 				if (!myReader.IsDBNull(9))p.XWritePrvg=myReader.GetInt32(9);
 				if (!myReader.IsDBNull(10))p.XCurrent=myReader.GetInt32(10);
-				if (!myReader.IsDBNull(11))p.XStatus=myReader.GetInt32(11)+1000;	aList.Add(p);
+				if (!myReader.IsDBNull(11))p.XStatus=myReader.GetInt32(11)+(int)MDGlobal.RecordStatusEnum.HeaderOnly;	aList.Add(p);
 			p2 = p;
 			}
 			myReader.Close();

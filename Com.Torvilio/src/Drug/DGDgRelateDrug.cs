@@ -697,7 +697,7 @@ namespace Com.Torvilio.Drug
                 if (!mr.IsDBNull(10)) b1.XCurrent = mr.GetInt32(10);
 
                 // XStatus
-                if (!mr.IsDBNull(11)) b1.XStatus = mr.GetInt32(11) + 1000;
+                if (!mr.IsDBNull(11)) b1.XStatus = mr.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
 
 				// Next
@@ -764,7 +764,7 @@ namespace Com.Torvilio.Drug
                 if (!mr.IsDBNull(10)) b1.XCurrent = mr.GetInt32(10);
 
                 // XStatus
-                if (!mr.IsDBNull(11)) b1.XStatus = mr.GetInt32(11) + 1000;
+                if (!mr.IsDBNull(11)) b1.XStatus = mr.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
 				aList.Add(b1);
 

@@ -620,7 +620,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) aRec.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) aRec.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) aRec.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) aRec.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) aRec.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
                 prevRec = aRec;
             }
@@ -665,7 +665,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) aRec.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) aRec.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) aRec.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) aRec.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) aRec.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
                 aList.Add(aRec);
                 prevRec = aRec;

@@ -571,7 +571,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) aRecord.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) aRecord.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) aRecord.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) aRecord.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) aRecord.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 Record = aRecord;
             }
             myReader.Close();
@@ -603,7 +603,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(8)) aRecord.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) aRecord.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) aRecord.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) aRecord.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) aRecord.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 aList.Add(aRecord);
                 Record = aRecord;
             }

@@ -488,7 +488,7 @@ public int GetDBHeadbySql (String connStr, String myQuery, int cLevel, int maxLe
 		if (!reader2.IsDBNull(8)) cp.XReadPrvg = reader2.GetInt32 (8);
 		if (!reader2.IsDBNull(9)) cp.XWritePrvg = reader2.GetInt32 (9);
 		if (!reader2.IsDBNull(10)) cp.XCurrent = reader2.GetInt32 (10);
-		if (!reader2.IsDBNull(11)) cp.XStatus = (reader2.GetInt32 (11) + 1000);
+		if (!reader2.IsDBNull(11)) cp.XStatus = (reader2.GetInt32 (11) + (int)RecordStatusEnum.HeaderOnly);
 
 		cpNext = cp;
 	}		
@@ -522,7 +522,7 @@ public int GetDBHeadbySql (String connStr, String myQuery, System.Collections.Ar
 		if (!reader2.IsDBNull(8)) cp.XReadPrvg = reader2.GetInt32 (8);
 		if (!reader2.IsDBNull(9)) cp.XWritePrvg = reader2.GetInt32 (9);
 		if (!reader2.IsDBNull(10)) cp.XCurrent = reader2.GetInt32 (10);
-		if (!reader2.IsDBNull(11)) cp.XStatus = (reader2.GetInt32 (11) + 1000);
+		if (!reader2.IsDBNull(11)) cp.XStatus = (reader2.GetInt32 (11) + (int)RecordStatusEnum.HeaderOnly);
 
 		aList.Add (cp);
 		cpNext = cp;

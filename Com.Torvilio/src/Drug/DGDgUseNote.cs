@@ -595,7 +595,7 @@ public void ResetLink(List<SubjectXX> aList)
 				if (!myReader.IsDBNull(8)) mp.XReadPrvg = myReader.GetInt32(8);
 				if (!myReader.IsDBNull(9)) mp.XWritePrvg = myReader.GetInt32(9);
 				if (!myReader.IsDBNull(10)) mp.XCurrent = myReader.GetInt32(10);
-				if (!myReader.IsDBNull(11)) mp.XStatus = myReader.GetInt32(11) + 1000;
+				if (!myReader.IsDBNull(11)) mp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				prev = mp;
 			}
 			myReader.Close ();
@@ -636,7 +636,7 @@ public void ResetLink(List<SubjectXX> aList)
 				if (!myReader.IsDBNull(8)) mp.XReadPrvg = myReader.GetInt32(8);
 				if (!myReader.IsDBNull(9)) mp.XWritePrvg = myReader.GetInt32(9);
 				if (!myReader.IsDBNull(10)) mp.XCurrent = myReader.GetInt32(10);
-				if (!myReader.IsDBNull(11)) mp.XStatus = myReader.GetInt32(11) + 1000;
+				if (!myReader.IsDBNull(11)) mp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				aList.Add (mp);
 				prev = mp;
 			}

@@ -1043,7 +1043,7 @@ namespace Com.Torvilio.Drug
             if(!myReader.IsDBNull(10))
              lp.XCurrent = myReader.GetInt32(10);
             if(!myReader.IsDBNull(11))
-             lp.XStatus = myReader.GetInt32(11)+1000;
+             lp.XStatus = myReader.GetInt32(11)+(int)MDGlobal.RecordStatusEnum.HeaderOnly;
             if(!myReader.IsDBNull(12))
              lp.DgName = myReader.GetString(12);
 
@@ -1123,7 +1123,7 @@ namespace Com.Torvilio.Drug
             if(!myReader.IsDBNull(10))
              lp.XCurrent = myReader.GetInt32(10);
             if(!myReader.IsDBNull(11))
-             lp.XStatus = myReader.GetInt32(11)+1000;
+             lp.XStatus = myReader.GetInt32(11)+(int)MDGlobal.RecordStatusEnum.HeaderOnly;
             if(!myReader.IsDBNull(12))
              lp.DgName = myReader.GetString(12);
 

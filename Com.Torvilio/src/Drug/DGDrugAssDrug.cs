@@ -779,7 +779,7 @@ namespace Com.Torvilio.Drug
 				if(!myReader.IsDBNull(8))cp.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9))cp.XWritePrvg = myReader.GetInt32(9);
 				if(!myReader.IsDBNull(10))cp.XCurrent = myReader.GetInt32(10);
-				if(!myReader.IsDBNull(11))cp.XStatus = myReader.GetInt32(11) + 1000;// this is special
+				if(!myReader.IsDBNull(11))cp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;// this is special
 				if(!myReader.IsDBNull(12))cp.DaName = myReader.GetString(12);
 				if(maxLevel < 0 || cLevel + 1 < maxLevel)
 				{
@@ -832,7 +832,7 @@ namespace Com.Torvilio.Drug
 				if(!myReader.IsDBNull(8))cp.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9))cp.XWritePrvg = myReader.GetInt32(9);
 				if(!myReader.IsDBNull(10))cp.XCurrent = myReader.GetInt32(10);
-				if(!myReader.IsDBNull(11))cp.XStatus = myReader.GetInt32(11) + 1000;// this is special
+				if(!myReader.IsDBNull(11))cp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;// this is special
 				if(!myReader.IsDBNull(12))cp.DaName = myReader.GetString(12);
 				if(maxLevel < 0 || cLevel + 1 < maxLevel)
 				{

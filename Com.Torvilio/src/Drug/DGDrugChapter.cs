@@ -932,7 +932,7 @@ namespace Com.Torvilio.Drug
 				// Head loads add 1000 to the stored status, so a stored 2 reads back as 1002. This
 				// tells a head-only object apart from a fully loaded one. Saving it unchanged
 				// writes the raised value.
-				if (! reader.IsDBNull(11))	ap.XStatus					= 1000 + reader.GetInt32(11);
+				if (! reader.IsDBNull(11))	ap.XStatus					= (int)RecordStatusEnum.HeaderOnly + reader.GetInt32(11);
 				if (! reader.IsDBNull(12))		ap.ChChapter					= reader.GetString(12);
 				if (! reader.IsDBNull(13))		ap.ChName					= reader.GetString(13);
 
@@ -1005,7 +1005,7 @@ namespace Com.Torvilio.Drug
 				if (! reader.IsDBNull(9))	ap.XWritePrvg					= reader.GetInt32(9);
 				if (! reader.IsDBNull(10))	ap.XCurrent					= reader.GetInt32(10);
 				// The 1000 offset applies here too.
-				if (! reader.IsDBNull(11))	ap.XStatus					= 1000 + reader.GetInt32(11);
+				if (! reader.IsDBNull(11))	ap.XStatus					= (int)RecordStatusEnum.HeaderOnly + reader.GetInt32(11);
 				if (! reader.IsDBNull(12))		ap.ChChapter					= reader.GetString(12);
 				if (! reader.IsDBNull(13))		ap.ChName					= reader.GetString(13);
 

@@ -658,7 +658,7 @@ namespace Com.Torvilio.Drug
 				if (!myReader.IsDBNull(10))
 					cd.XCurrent = myReader.GetInt32(10);
 				if (!myReader.IsDBNull(11))
-					cd.XStatus = myReader.GetInt32(11) + 1000;
+					cd.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				pd = cd;
 			}
 			myReader.Close();
@@ -708,7 +708,7 @@ namespace Com.Torvilio.Drug
 				if (!myReader.IsDBNull(10))
 					cd.XCurrent = myReader.GetInt32(10);
 				if (!myReader.IsDBNull(11))
-					cd.XStatus = myReader.GetInt32(11) + 1000;
+					cd.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				aList.Add(cd);
 				pd = cd;
 			}

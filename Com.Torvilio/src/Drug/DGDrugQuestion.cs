@@ -568,7 +568,7 @@ return sRet;
 	   }
 	if (!myReader.IsDBNull(11))
 	   {
-	   pDeal.XStatus = myReader.GetInt32(11)+1000;
+	   pDeal.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 	   }
 	   pPrev = pDeal;
 	}
@@ -640,7 +640,7 @@ return sRet;
 	   }
 	if (!myReader.IsDBNull(11))
 	   {
-	   pDeal.XStatus = myReader.GetInt32(11)+1000;
+	   pDeal.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 	   }
 	aList.Add(pDeal);
 	   pPrev = pDeal;

@@ -698,7 +698,7 @@ namespace Com.Torvilio.Drug
                 if (!rdr.IsDBNull(8)) node.XReadPrvg = (rdr.GetInt32(8));
                 if (!rdr.IsDBNull(9)) node.XWritePrvg = (rdr.GetInt32(9));
                 if (!rdr.IsDBNull(10)) node.XCurrent = (rdr.GetInt32(10));
-                if (!rdr.IsDBNull(11)) node.XStatus = (rdr.GetInt32(11)) + 1000;
+                if (!rdr.IsDBNull(11)) node.XStatus = (rdr.GetInt32(11)) + (int)RecordStatusEnum.HeaderOnly;
                 lead = node;
             }
             rdr.Close();
@@ -735,7 +735,7 @@ namespace Com.Torvilio.Drug
                 if (!rdr.IsDBNull(8)) node.XReadPrvg = (rdr.GetInt32(8));
                 if (!rdr.IsDBNull(9)) node.XWritePrvg = (rdr.GetInt32(9));
                 if (!rdr.IsDBNull(10)) node.XCurrent = (rdr.GetInt32(10));
-                if (!rdr.IsDBNull(11)) node.XStatus = (rdr.GetInt32(11)) + 1000;
+                if (!rdr.IsDBNull(11)) node.XStatus = (rdr.GetInt32(11)) + (int)RecordStatusEnum.HeaderOnly;
                 aList.Add(node);
                 lead = node;
             }

@@ -781,7 +781,7 @@ public class DGDrugSection
 			if (!myDataReader.IsDBNull(8)) ap.XReadPrvg = myDataReader.GetInt32(8);
 			if (!myDataReader.IsDBNull(9)) ap.XWritePrvg = myDataReader.GetInt32(9);
 			if (!myDataReader.IsDBNull(10)) ap.XCurrent = myDataReader.GetInt32(10);
-			if (!myDataReader.IsDBNull(11)) ap.XStatus = myDataReader.GetInt32(11)+ 1000;
+			if (!myDataReader.IsDBNull(11)) ap.XStatus = myDataReader.GetInt32(11)+ (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 			if (!myDataReader.IsDBNull(12)) ap.SeSection = myDataReader.GetString(12);
 			if (!myDataReader.IsDBNull(13)) ap.SeName = myDataReader.GetString(13);
 
@@ -837,7 +837,7 @@ public class DGDrugSection
 			if (!myDataReader.IsDBNull(8)) ap.XReadPrvg = myDataReader.GetInt32(8);
 			if (!myDataReader.IsDBNull(9)) ap.XWritePrvg = myDataReader.GetInt32(9);
 			if (!myDataReader.IsDBNull(10)) ap.XCurrent = myDataReader.GetInt32(10);
-			if (!myDataReader.IsDBNull(11)) ap.XStatus = myDataReader.GetInt32(11)+ 1000;
+			if (!myDataReader.IsDBNull(11)) ap.XStatus = myDataReader.GetInt32(11)+ (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 			if (!myDataReader.IsDBNull(12)) ap.SeSection = myDataReader.GetString(12);
 			if (!myDataReader.IsDBNull(13)) ap.SeName = myDataReader.GetString(13);
 

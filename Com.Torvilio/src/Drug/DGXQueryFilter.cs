@@ -449,7 +449,7 @@ namespace Com.Torvilio.Drug {
                 if (!Reader.IsDBNull(8)) cp.XReadPrvg = Reader.GetInt32(8);
                 if (!Reader.IsDBNull(9)) cp.XWritePrvg = Reader.GetInt32(9);
                 if (!Reader.IsDBNull(10)) cp.XCurrent = Reader.GetInt32(10);
-                if (!Reader.IsDBNull(11)) cp.XStatus = Reader.GetInt32(11) + 1000;
+                if (!Reader.IsDBNull(11)) cp.XStatus = Reader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 if (!Reader.IsDBNull(12)) cp.QName = Reader.GetString(12);
                 lastCp = cp;
             }
@@ -482,7 +482,7 @@ namespace Com.Torvilio.Drug {
                 if (!Reader.IsDBNull(8)) cp.XReadPrvg = Reader.GetInt32(8);
                 if (!Reader.IsDBNull(9)) cp.XWritePrvg = Reader.GetInt32(9);
                 if (!Reader.IsDBNull(10)) cp.XCurrent = Reader.GetInt32(10);
-                if (!Reader.IsDBNull(11)) cp.XStatus = Reader.GetInt32(11) + 1000;
+                if (!Reader.IsDBNull(11)) cp.XStatus = Reader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 if (!Reader.IsDBNull(12)) cp.QName = Reader.GetString(12);
                 aList.Add(cp);
                 lastCp = cp;

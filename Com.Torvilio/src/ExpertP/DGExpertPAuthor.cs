@@ -579,7 +579,7 @@ namespace Com.Torvilio.ExpertP
 				if (!dr.IsDBNull(8)) dp.XReadPrvg = dr.GetInt32(8);
 				if (!dr.IsDBNull(9)) dp.XWritePrvg = dr.GetInt32(9);
 				if (!dr.IsDBNull(10)) dp.XCurrent = dr.GetInt32(10);
-				if (!dr.IsDBNull(11)) dp.XStatus = dr.GetInt32(11) + 1000;
+				if (!dr.IsDBNull(11)) dp.XStatus = dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (!dr.IsDBNull(12)) dp.AuName = dr.GetString(12);
 				dp2 = dp;
 			}
@@ -615,7 +615,7 @@ namespace Com.Torvilio.ExpertP
 				if (!dr.IsDBNull(8)) dp.XReadPrvg = dr.GetInt32(8);
 				if (!dr.IsDBNull(9)) dp.XWritePrvg = dr.GetInt32(9);
 				if (!dr.IsDBNull(10)) dp.XCurrent = dr.GetInt32(10);
-				if (!dr.IsDBNull(11)) dp.XStatus = dr.GetInt32(11) + 1000;
+				if (!dr.IsDBNull(11)) dp.XStatus = dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (!dr.IsDBNull(12)) dp.AuName = dr.GetString(12);
 				aList.Add(dp);
 				dp2 = dp;

@@ -720,7 +720,7 @@ namespace Com.Torvilio.ExpertP
 					if(!dr.IsDBNull(10)) 
 						tp.XCurrent = dr.GetInt32(10);
 					if(!dr.IsDBNull(11)) 
-						tp.XStatus = dr.GetInt32(11) + 1000;
+						tp.XStatus = dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 					if(!dr.IsDBNull(12)) 
 						tp.ChName = dr.GetString (12);
 
@@ -780,7 +780,7 @@ namespace Com.Torvilio.ExpertP
 					if(!dr.IsDBNull(10)) 
 						tp.XCurrent = dr.GetInt32(10);
 					if(!dr.IsDBNull(11)) 
-						tp.XStatus = dr.GetInt32(11) + 1000;
+						tp.XStatus = dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 					if(!dr.IsDBNull(12)) 
 						tp.ChName = dr.GetString (12);
 

@@ -580,7 +580,7 @@ namespace Com.Torvilio.ExpertP
                 if (rdr.IsDBNull(8) == false) aDGO.XReadPrvg = rdr.GetInt32(8);    //XReadPrvg
                 if (rdr.IsDBNull(9) == false) aDGO.XWritePrvg = rdr.GetInt32(9);    //XWritePrvg
                 if (rdr.IsDBNull(10) == false) aDGO.XCurrent = rdr.GetInt32(10);    //XCurrent
-                if (rdr.IsDBNull(11) == false) aDGO.XStatus = 1000 + rdr.GetInt32(11);    //XStatus
+                if (rdr.IsDBNull(11) == false) aDGO.XStatus = (int)RecordStatusEnum.HeaderOnly + rdr.GetInt32(11);    //XStatus
                 if (rdr.IsDBNull(12) == false) aDGO.SeName = rdr.GetString(12);    //SeName
 
                 if (maxLevel < 0 || ((cLevel + 1) < maxLevel))
@@ -626,7 +626,7 @@ namespace Com.Torvilio.ExpertP
                 if (rdr.IsDBNull(8) == false) aDGO.XReadPrvg = rdr.GetInt32(8);    //XReadPrvg
                 if (rdr.IsDBNull(9) == false) aDGO.XWritePrvg = rdr.GetInt32(9);    //XWritePrvg
                 if (rdr.IsDBNull(10) == false) aDGO.XCurrent = rdr.GetInt32(10);    //XCurrent
-                if (rdr.IsDBNull(11) == false) aDGO.XStatus = 1000 + rdr.GetInt32(11);    //XStatus
+                if (rdr.IsDBNull(11) == false) aDGO.XStatus = (int)RecordStatusEnum.HeaderOnly + rdr.GetInt32(11);    //XStatus
                 if (rdr.IsDBNull(12) == false) aDGO.SeName = rdr.GetString(12);    //SeName
 
                 if (maxLevel < 0 || ((cLevel + 1) < maxLevel))

@@ -626,7 +626,7 @@ if(string.IsNullOrEmpty(citem.XParent_OBJ)) citem.XParent_OBJ = "DGExpertPSectio
            if(!myReader.IsDBNull(8)) citem.XReadPrvg = myReader.GetInt32(8);
            if(!myReader.IsDBNull(9)) citem.XWritePrvg = myReader.GetInt32(9);
            if(!myReader.IsDBNull(10)) citem.XCurrent = myReader.GetInt32(10);
-           if(!myReader.IsDBNull(11)) citem.XStatus = myReader.GetInt32(11) + 1000;
+           if(!myReader.IsDBNull(11)) citem.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 			 if(!myReader.IsDBNull(12)) citem.SSeName = myReader.GetString(12);
 
        if((maxLevel < 0) || ((cLevel+1) < maxLevel)) { 
@@ -664,7 +664,7 @@ if(string.IsNullOrEmpty(citem.XParent_OBJ)) citem.XParent_OBJ = "DGExpertPSectio
            if(!myReader.IsDBNull(8)) citem.XReadPrvg = myReader.GetInt32(8);
            if(!myReader.IsDBNull(9)) citem.XWritePrvg = myReader.GetInt32(9);
            if(!myReader.IsDBNull(10)) citem.XCurrent = myReader.GetInt32(10);
-           if(!myReader.IsDBNull(11)) citem.XStatus = myReader.GetInt32(11) + 1000;
+           if(!myReader.IsDBNull(11)) citem.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 			 if(!myReader.IsDBNull(12)) citem.SSeName = myReader.GetString(12);
 
       if((maxLevel < 0) || ((cLevel+1) < maxLevel)) { 

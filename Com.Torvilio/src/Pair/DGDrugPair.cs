@@ -664,7 +664,7 @@ namespace Com.Torvilio.Pair
                 if (!myReader.IsDBNull(8)) Ax.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) Ax.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) Ax.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) Ax.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) Ax.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) Ax.PaName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {
@@ -716,7 +716,7 @@ namespace Com.Torvilio.Pair
                 if (!myReader.IsDBNull(8)) Ax.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) Ax.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) Ax.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) Ax.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) Ax.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) Ax.PaName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {

@@ -552,7 +552,7 @@ namespace Com.Torvilio.Pair
 		    if(!DBReader.IsDBNull(8)) cur.XReadPrvg = DBReader.GetInt32(8);
 		    if(!DBReader.IsDBNull(9)) cur.XWritePrvg = DBReader.GetInt32(9);
 		    if(!DBReader.IsDBNull(10)) cur.XCurrent = DBReader.GetInt32(10);
-		    if(!DBReader.IsDBNull(11)) cur.XStatus = DBReader.GetInt32(11)+1000;
+		    if(!DBReader.IsDBNull(11)) cur.XStatus = DBReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 		    if(!DBReader.IsDBNull(12)) cur.ChName = DBReader.GetString(12);
 
 		if (maxLevel < 0 || cLevel+1 < maxLevel)
@@ -596,7 +596,7 @@ namespace Com.Torvilio.Pair
 		    if(!DBReader.IsDBNull(8)) cur.XReadPrvg = DBReader.GetInt32(8);
 		    if(!DBReader.IsDBNull(9)) cur.XWritePrvg = DBReader.GetInt32(9);
 		    if(!DBReader.IsDBNull(10)) cur.XCurrent = DBReader.GetInt32(10);
-		    if(!DBReader.IsDBNull(11)) cur.XStatus = DBReader.GetInt32(11)+1000;
+		    if(!DBReader.IsDBNull(11)) cur.XStatus = DBReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 		    if(!DBReader.IsDBNull(12)) cur.ChName = DBReader.GetString(12);
 		    aList.Add(cur);
 

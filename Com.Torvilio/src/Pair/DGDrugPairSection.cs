@@ -619,7 +619,7 @@ namespace Com.Torvilio.Pair
                 if (!(dr.IsDBNull(8))) cur.XReadPrvg = dr.GetInt32(8);
                 if (!(dr.IsDBNull(9))) cur.XWritePrvg = dr.GetInt32(9);
                 if (!(dr.IsDBNull(10))) cur.XCurrent = dr.GetInt32(10);
-                if (!(dr.IsDBNull(11))) cur.XStatus = dr.GetInt32(11) + 1000;
+                if (!(dr.IsDBNull(11))) cur.XStatus = dr.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!(dr.IsDBNull(12))) cur.SeName = dr.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {
@@ -660,7 +660,7 @@ namespace Com.Torvilio.Pair
                 if (!(dr.IsDBNull(8))) cur.XReadPrvg = dr.GetInt32(8);
                 if (!(dr.IsDBNull(9))) cur.XWritePrvg = dr.GetInt32(9);
                 if (!(dr.IsDBNull(10))) cur.XCurrent = dr.GetInt32(10);
-                if (!(dr.IsDBNull(11))) cur.XStatus = dr.GetInt32(11) + 1000;
+                if (!(dr.IsDBNull(11))) cur.XStatus = dr.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!(dr.IsDBNull(12))) cur.SeName = dr.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {

@@ -485,7 +485,7 @@ namespace Com.Torvilio.Pair
 	      if(!myReader.IsDBNull(8)) p.XReadPrvg = myReader.GetInt32(8);
 	      if(!myReader.IsDBNull(9)) p.XWritePrvg = myReader.GetInt32(9);
 	      if(!myReader.IsDBNull(10)) p.XCurrent = myReader.GetInt32(10);
-	      if(!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11) + 1000;
+	      if(!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 	      if(!myReader.IsDBNull(12)) p.DfName = myReader.GetString(12);
         pLast = p;
       }
@@ -521,7 +521,7 @@ namespace Com.Torvilio.Pair
 	      if(!myReader.IsDBNull(8)) p.XReadPrvg = myReader.GetInt32(8);
 	      if(!myReader.IsDBNull(9)) p.XWritePrvg = myReader.GetInt32(9);
 	      if(!myReader.IsDBNull(10)) p.XCurrent = myReader.GetInt32(10);
-	      if(!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11) + 1000;
+	      if(!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 	      if(!myReader.IsDBNull(12)) p.DfName = myReader.GetString(12);
         aList.Add((object)p);
         pLast = p;

@@ -545,7 +545,7 @@ namespace Com.Torvilio.Pair
 				if (!reader.IsDBNull(8)) aB.XReadPrvg = reader.GetInt32(8);
 				if (!reader.IsDBNull(9)) aB.XWritePrvg = reader.GetInt32(9);
 				if (!reader.IsDBNull(10)) aB.XCurrent = reader.GetInt32(10);
-				if (!reader.IsDBNull(11)) aB.XStatus = reader.GetInt32(11) + 1000;
+				if (!reader.IsDBNull(11)) aB.XStatus = reader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
 				aPrev = aB;
 			}
@@ -579,7 +579,7 @@ namespace Com.Torvilio.Pair
 				if (!reader.IsDBNull(8)) aB.XReadPrvg = reader.GetInt32(8);
 				if (!reader.IsDBNull(9)) aB.XWritePrvg = reader.GetInt32(9);
 				if (!reader.IsDBNull(10)) aB.XCurrent = reader.GetInt32(10);
-				if (!reader.IsDBNull(11)) aB.XStatus = reader.GetInt32(11) + 1000;
+				if (!reader.IsDBNull(11)) aB.XStatus = reader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
 				aList.Add(aB);
 				aPrev = aB;

@@ -595,7 +595,7 @@ namespace Com.Torvilio.Pair
 		    if (myReader.IsDBNull (8) == false) xx1.XReadPrvg = myReader.GetInt32( 8 );
 		    if (myReader.IsDBNull (9) == false) xx1.XWritePrvg = myReader.GetInt32( 9 );
 		    if (myReader.IsDBNull (10) == false) xx1.XCurrent = myReader.GetInt32( 10 );
-		    if (myReader.IsDBNull (11) == false) xx1.XStatus = myReader.GetInt32( 11 )+1000;
+		    if (myReader.IsDBNull (11) == false) xx1.XStatus = myReader.GetInt32( 11 )+(int)RecordStatusEnum.HeaderOnly;
 
 		xxn = xx1;
             }
@@ -642,7 +642,7 @@ namespace Com.Torvilio.Pair
 		    if (myReader.IsDBNull (8) == false) xx1.XReadPrvg = myReader.GetInt32( 8 );
 		    if (myReader.IsDBNull (9) == false) xx1.XWritePrvg = myReader.GetInt32( 9 );
 		    if (myReader.IsDBNull (10) == false) xx1.XCurrent = myReader.GetInt32( 10 );
-		    if (myReader.IsDBNull (11) == false) xx1.XStatus = myReader.GetInt32( 11 )+1000;
+		    if (myReader.IsDBNull (11) == false) xx1.XStatus = myReader.GetInt32( 11 )+(int)RecordStatusEnum.HeaderOnly;
 
 		aList.Add(xx1);
 		xxn = xx1;

@@ -423,7 +423,7 @@ if (!reader.IsDBNull(7)) rp.XOwner = reader.GetString(7);
 if (!reader.IsDBNull(8)) rp.XReadPrvg = reader.GetInt32(8);
 if (!reader.IsDBNull(9)) rp.XWritePrvg = reader.GetInt32(9);
 if (!reader.IsDBNull(10)) rp.XCurrent = reader.GetInt32(10);
-if (!reader.IsDBNull(11)) rp.XStatus = reader.GetInt32(11) +1000;
+if (!reader.IsDBNull(11)) rp.XStatus = reader.GetInt32(11) +(int)MDGlobal.RecordStatusEnum.HeaderOnly;
 rpl = rp;
 }
 reader.Close();
@@ -455,7 +455,7 @@ if (!reader.IsDBNull(7)) rp.XOwner = reader.GetString(7);
 if (!reader.IsDBNull(8)) rp.XReadPrvg = reader.GetInt32(8);
 if (!reader.IsDBNull(9)) rp.XWritePrvg = reader.GetInt32(9);
 if (!reader.IsDBNull(10)) rp.XCurrent = reader.GetInt32(10);
-if (!reader.IsDBNull(11)) rp.XStatus = reader.GetInt32(11) +1000;
+if (!reader.IsDBNull(11)) rp.XStatus = reader.GetInt32(11) +(int)MDGlobal.RecordStatusEnum.HeaderOnly;
 aList.Add(rp); rpl = rp;
 }
 reader.Close();

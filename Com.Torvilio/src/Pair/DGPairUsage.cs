@@ -511,7 +511,7 @@ namespace Com.Torvilio.Pair
                 if (!myReader.IsDBNull(8)) x.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) x.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) x.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) x.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) x.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 base_ = x;
             }
             myReader.Close();
@@ -545,7 +545,7 @@ namespace Com.Torvilio.Pair
                 if (!myReader.IsDBNull(8)) x.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) x.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) x.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) x.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) x.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aList.Add(x);
                 base_ = x;
             }

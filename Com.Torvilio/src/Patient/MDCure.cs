@@ -624,7 +624,7 @@ namespace Com.Torvilio.Patient
                 if (!myReader.IsDBNull(4)) aPerson.XReadPrvg = myReader.GetInt32(4);
                 if (!myReader.IsDBNull(5)) aPerson.XWritePrvg = myReader.GetInt32(5);
                 if (!myReader.IsDBNull(6)) aPerson.XCurrent = myReader.GetInt32(6);
-                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7) + 1000;
+                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aP = aPerson;
             }
             // always call Close when done reading.
@@ -657,7 +657,7 @@ namespace Com.Torvilio.Patient
                 if (!myReader.IsDBNull(4)) aPerson.XReadPrvg = myReader.GetInt32(4);
                 if (!myReader.IsDBNull(5)) aPerson.XWritePrvg = myReader.GetInt32(5);
                 if (!myReader.IsDBNull(6)) aPerson.XCurrent = myReader.GetInt32(6);
-                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7) + 1000;
+                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aList.Add(aPerson);
                 aP = aPerson;
             }

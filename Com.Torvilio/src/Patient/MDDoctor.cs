@@ -483,7 +483,7 @@ namespace Com.Torvilio.Patient
 				if (!myReader.IsDBNull(4)) p.XReadPrvg = myReader.GetInt32(4);
 				if (!myReader.IsDBNull(5)) p.XWritePrvg = myReader.GetInt32(5);
 				if (!myReader.IsDBNull(6)) p.XCurrent = myReader.GetInt32(6);
-				if (!myReader.IsDBNull(7)) p.XStatus = myReader.GetInt32(7)+1000;
+				if (!myReader.IsDBNull(7)) p.XStatus = myReader.GetInt32(7)+(int)RecordStatusEnum.HeaderOnly;
 				pOld = p;
 			}
 			myReader.Close(); conn.Close();
@@ -507,7 +507,7 @@ namespace Com.Torvilio.Patient
 				if (!myReader.IsDBNull(4)) p.XReadPrvg = myReader.GetInt32(4);
 				if (!myReader.IsDBNull(5)) p.XWritePrvg = myReader.GetInt32(5);
 				if (!myReader.IsDBNull(6)) p.XCurrent = myReader.GetInt32(6);
-				if (!myReader.IsDBNull(7)) p.XStatus = myReader.GetInt32(7)+1000;
+				if (!myReader.IsDBNull(7)) p.XStatus = myReader.GetInt32(7)+(int)RecordStatusEnum.HeaderOnly;
 				aList.Add(p);
 				pOld = p;
 			}

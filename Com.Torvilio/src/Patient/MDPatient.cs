@@ -637,7 +637,7 @@ namespace Com.Torvilio.Patient
                 if( !myReader.IsDBNull(4)) tp.XReadPrvg=myReader.GetInt32(4);
                 if( !myReader.IsDBNull(5)) tp.XWritePrvg=myReader.GetInt32(5);
                 if( !myReader.IsDBNull(6)) tp.XCurrent=myReader.GetInt32(6);
-                if( !myReader.IsDBNull(7)) tp.XStatus=myReader.GetInt32(7)+1000;
+                if( !myReader.IsDBNull(7)) tp.XStatus=myReader.GetInt32(7)+(int)RecordStatusEnum.HeaderOnly;
                 tpBefore = tp;
             }
             myReader.Close();
@@ -677,7 +677,7 @@ namespace Com.Torvilio.Patient
                 if( !myReader.IsDBNull(4)) tp.XReadPrvg=myReader.GetInt32(4);
                 if( !myReader.IsDBNull(5)) tp.XWritePrvg=myReader.GetInt32(5);
                 if( !myReader.IsDBNull(6)) tp.XCurrent=myReader.GetInt32(6);
-                if( !myReader.IsDBNull(7)) tp.XStatus=myReader.GetInt32(7)+1000;
+                if( !myReader.IsDBNull(7)) tp.XStatus=myReader.GetInt32(7)+(int)RecordStatusEnum.HeaderOnly;
                 aList.Add(tp);
                 tpBefore = tp;
             }

@@ -580,7 +580,7 @@ namespace Com.Torvilio.Prescribe
 				if (!myReader3.IsDBNull(8)) aPtr.XReadPrvg	= myReader3.GetInt32(8);
 				if (!myReader3.IsDBNull(9)) aPtr.XWritePrvg	= myReader3.GetInt32(9);
 				if (!myReader3.IsDBNull(10)) aPtr.XCurrent	= myReader3.GetInt32(10);
-				if (!myReader3.IsDBNull(11)) aPtr.XStatus	= 1000 + myReader3.GetInt32(11);
+				if (!myReader3.IsDBNull(11)) aPtr.XStatus	= (int)MDGlobal.RecordStatusEnum.HeaderOnly + myReader3.GetInt32(11);
 				pPtr = aPtr;
 			}
 			myReader3.Close();
@@ -617,7 +617,7 @@ namespace Com.Torvilio.Prescribe
 				if (!myReader3.IsDBNull(8)) aPtr.XReadPrvg	= myReader3.GetInt32(8);
 				if (!myReader3.IsDBNull(9)) aPtr.XWritePrvg	= myReader3.GetInt32(9);
 				if (!myReader3.IsDBNull(10)) aPtr.XCurrent	= myReader3.GetInt32(10);
-				if (!myReader3.IsDBNull(11)) aPtr.XStatus	= 1000 + myReader3.GetInt32(11);
+				if (!myReader3.IsDBNull(11)) aPtr.XStatus	= (int)MDGlobal.RecordStatusEnum.HeaderOnly + myReader3.GetInt32(11);
 				aList.Add(aPtr);
 				pPtr = aPtr;
 			}

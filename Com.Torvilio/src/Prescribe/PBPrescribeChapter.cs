@@ -678,7 +678,7 @@ namespace Com.Torvilio.Prescribe {
                 }
                 if (rdr.IsDBNull(11) == false) {
                     p.XStatus = rdr.GetInt32(11);
-                p.XStatus += 1000; // head attribute 
+                p.XStatus += (int)MDGlobal.RecordStatusEnum.HeaderOnly; // head attribute 
                 }
                 if (rdr.IsDBNull(12) == false) {
                     p.ChName = rdr.GetString(12);
@@ -749,7 +749,7 @@ namespace Com.Torvilio.Prescribe {
                 }
                 if (rdr.IsDBNull(11) == false) {
                     p.XStatus = rdr.GetInt32(11);
-                p.XStatus += 1000; // head attribute 
+                p.XStatus += (int)MDGlobal.RecordStatusEnum.HeaderOnly; // head attribute 
                 }
                 if (rdr.IsDBNull(12) == false) {
                     p.ChName = rdr.GetString(12);

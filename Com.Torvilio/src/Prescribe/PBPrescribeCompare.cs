@@ -452,7 +452,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(8)) co.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) co.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) co.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) co.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) co.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
                 lco = co;
             }
@@ -489,7 +489,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(8)) co.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) co.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) co.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) co.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) co.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 aList.Add(co);
 
                 lco = co;

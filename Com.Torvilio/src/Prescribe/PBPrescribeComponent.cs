@@ -704,7 +704,7 @@ namespace Com.Torvilio.Prescribe
 				if( (aReader.IsDBNull( 10 ) == false) )
 					aObj.XCurrent = aReader.GetInt32( 10 );
 				if( (aReader.IsDBNull( 11 ) == false) )
-					aObj.XStatus = aReader.GetInt32( 11 ) + 1000;
+					aObj.XStatus = aReader.GetInt32( 11 ) + (int)RecordStatusEnum.HeaderOnly;
 				pObj = aObj;
 			}
 
@@ -754,7 +754,7 @@ namespace Com.Torvilio.Prescribe
 				if( (aReader.IsDBNull( 10 ) == false) )
 					aObj.XCurrent = aReader.GetInt32( 10 );
 				if( (aReader.IsDBNull( 11 ) == false) )
-					aObj.XStatus = aReader.GetInt32( 11 ) + 1000;
+					aObj.XStatus = aReader.GetInt32( 11 ) + (int)RecordStatusEnum.HeaderOnly;
 				aList.Add( (Object) aObj );
 				pObj = aObj;
 			}

@@ -669,7 +669,7 @@ aNode.XWritePrvg = myReader.GetInt32(9);
 if (!myReader.IsDBNull(10))
 aNode.XCurrent = myReader.GetInt32(10);
 if (!myReader.IsDBNull(11))
-aNode.XStatus = myReader.GetInt32(11)+1000;
+aNode.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 if(maxLevel <= -1 || cLevel+1 < maxLevel){
 aNode.aPrescribeCustomerize = new PBPrescribeCustomerize();
 aNode.aPrescribeCustomerize.GetDBHeadbyPar(connStr,aNode.IDX,cLevel+1,maxLevel);
@@ -726,7 +726,7 @@ aNode.XWritePrvg = myReader.GetInt32(9);
 if (!myReader.IsDBNull(10))
 aNode.XCurrent = myReader.GetInt32(10);
 if (!myReader.IsDBNull(11))
-aNode.XStatus = myReader.GetInt32(11)+1000;
+aNode.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 if(maxLevel <= -1 || cLevel+1 < maxLevel){
 aNode.aPrescribeCustomerize = new PBPrescribeCustomerize();
 aNode.aPrescribeCustomerize.GetDBHeadbyPar(connStr,aNode.IDX,cLevel+1,maxLevel);

@@ -612,7 +612,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(8)) { myBB.XReadPrvg = myReader.GetInt32(8); }
                 if (!myReader.IsDBNull(9)) { myBB.XWritePrvg = myReader.GetInt32(9); }
                 if (!myReader.IsDBNull(10)) { myBB.XCurrent = myReader.GetInt32(10); }
-                if (!myReader.IsDBNull(11)) { myBB.XStatus = myReader.GetInt32(11) + 1000; }
+                if (!myReader.IsDBNull(11)) { myBB.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly; }
                 myAt = myBB;
             }
             myReader.Close();
@@ -650,7 +650,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(8)) { myBB.XReadPrvg = myReader.GetInt32(8); }
                 if (!myReader.IsDBNull(9)) { myBB.XWritePrvg = myReader.GetInt32(9); }
                 if (!myReader.IsDBNull(10)) { myBB.XCurrent = myReader.GetInt32(10); }
-                if (!myReader.IsDBNull(11)) { myBB.XStatus = myReader.GetInt32(11) + 1000; }
+                if (!myReader.IsDBNull(11)) { myBB.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly; }
 
                 aList.Add(myBB);
                 myAt = myBB;

@@ -542,7 +542,7 @@ public class PBPrescribeCustomerize
             if (! dbread.IsDBNull(8)) aPB.XReadPrvg = dbread.GetInt32(8) ;
             if (! dbread.IsDBNull(9)) aPB.XWritePrvg = dbread.GetInt32(9) ;
             if (! dbread.IsDBNull(10)) aPB.XCurrent = dbread.GetInt32(10) ;
-            if (! dbread.IsDBNull(11)) aPB.XStatus = dbread.GetInt32(11) + 1000;
+            if (! dbread.IsDBNull(11)) aPB.XStatus = dbread.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
             curPB = aPB;
         }
         dbread.Close() ;
@@ -576,7 +576,7 @@ public class PBPrescribeCustomerize
             if (! dbread.IsDBNull(8)) aPB.XReadPrvg = dbread.GetInt32(8) ;
             if (! dbread.IsDBNull(9)) aPB.XWritePrvg = dbread.GetInt32(9) ;
             if (! dbread.IsDBNull(10)) aPB.XCurrent = dbread.GetInt32(10) ;
-            if (! dbread.IsDBNull(11)) aPB.XStatus = dbread.GetInt32(11) + 1000;
+            if (! dbread.IsDBNull(11)) aPB.XStatus = dbread.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
             aList.Add(aPB) ;
             curPB = aPB;
         }

@@ -575,7 +575,7 @@ namespace Com.Torvilio.Prescribe
 				if(!myReader.IsDBNull(8))		p.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9))		p.XWritePrvg = myReader.GetInt32(9);
 				if(!myReader.IsDBNull(10))		p.XCurrent = myReader.GetInt32(10);
-				if(!myReader.IsDBNull(11))		p.XStatus = myReader.GetInt32(11)+1000;
+				if(!myReader.IsDBNull(11))		p.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 				pp = p;
 			}
 			myReader.Close();
@@ -614,7 +614,7 @@ namespace Com.Torvilio.Prescribe
 				if(!myReader.IsDBNull(8))		p.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9))		p.XWritePrvg = myReader.GetInt32(9);
 				if(!myReader.IsDBNull(10))		p.XCurrent = myReader.GetInt32(10);
-				if(!myReader.IsDBNull(11))		p.XStatus = myReader.GetInt32(11)+1000;
+				if(!myReader.IsDBNull(11))		p.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 				aList.Add(p);
 				pp = p;
 			}

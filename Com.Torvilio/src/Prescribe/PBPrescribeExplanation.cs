@@ -510,7 +510,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(8)) a.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) a.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) a.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) a.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) a.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aPrev = a;
             }
             myReader.Close();
@@ -544,7 +544,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(8)) a.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) a.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) a.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) a.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) a.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aList.Add(a);
                 aPrev = a;
             }

@@ -569,7 +569,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull (10))
                     o.XCurrent = myReader.GetInt32 (10);
                 if (!myReader.IsDBNull (11))
-                    o.XStatus = myReader.GetInt32 (11) + 1000;
+                    o.XStatus = myReader.GetInt32 (11) + (int)RecordStatusEnum.HeaderOnly;
                 o1 = o;
             }
             myReader.Close ();
@@ -618,7 +618,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull (10))
                     o.XCurrent = myReader.GetInt32 (10);
                 if (!myReader.IsDBNull (11))
-                    o.XStatus = myReader.GetInt32 (11) + 1000;
+                    o.XStatus = myReader.GetInt32 (11) + (int)RecordStatusEnum.HeaderOnly;
                 aList.Add (o);
                 o1 = o;
             }

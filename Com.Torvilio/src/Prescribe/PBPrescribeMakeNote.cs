@@ -611,7 +611,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(10))
                     bFirst.XCurrent = myReader.GetInt32(10);
                 if (!myReader.IsDBNull(11))
-                    bFirst.XStatus = myReader.GetInt32(11)+1000;
+                    bFirst.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
                 bLast = bFirst;
             }
             myReader.Close();
@@ -664,7 +664,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(10))
                     bFirst.XCurrent = myReader.GetInt32(10);
                 if (!myReader.IsDBNull(11))
-                    bFirst.XStatus = myReader.GetInt32(11)+1000;
+                    bFirst.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
                 aList.Add(bFirst);
                 bLast = bFirst;
             }

@@ -978,7 +978,7 @@ namespace Com.Torvilio.Prescribe
 				if (!myReader.IsDBNull(8)) { cp1.XReadPrvg = myReader.GetInt32(8); }
 				if (!myReader.IsDBNull(9)) { cp1.XWritePrvg = myReader.GetInt32(9); }
 				if (!myReader.IsDBNull(10)) { cp1.XCurrent = myReader.GetInt32(10); }
-				if (!myReader.IsDBNull(11)) { cp1.XStatus = myReader.GetInt32(11) + 1000; }
+				if (!myReader.IsDBNull(11)) { cp1.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly; }
 				cp2 = cp1;
 			}
 			myReader.Close();
@@ -1019,7 +1019,7 @@ namespace Com.Torvilio.Prescribe
 				if (!myReader.IsDBNull(8)) { cp1.XReadPrvg = myReader.GetInt32(8); }
 				if (!myReader.IsDBNull(9)) { cp1.XWritePrvg = myReader.GetInt32(9); }
 				if (!myReader.IsDBNull(10)) { cp1.XCurrent = myReader.GetInt32(10); }
-				if (!myReader.IsDBNull(11)) { cp1.XStatus = myReader.GetInt32(11) + 1000; }
+				if (!myReader.IsDBNull(11)) { cp1.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly; }
 				aList.Add(cp1);
 				cp2 = cp1;
 			}

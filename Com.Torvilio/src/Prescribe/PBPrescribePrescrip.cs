@@ -897,7 +897,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(10)) s.XCurrent = myReader.GetInt32(10);
                 // Header loads add 1000 to the stored status, so a record loaded this way shows
                 // XStatus 2 as 1002. Any code that reads XStatus has to allow for the offset.
-                if (!myReader.IsDBNull(11)) s.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) s.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) s.PrName = myReader.GetString(12);
                 // Child lists are loaded as headers too, with the same level rule as the full
                 // load.
@@ -956,7 +956,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(8)) s.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) s.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) s.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) s.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) s.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) s.PrName = myReader.GetString(12);
                 if (maxLevel < 0 || (cLevel + 1) < maxLevel) {
                     s.aPrescribeComponent = new PBPrescribeComponent();

@@ -587,7 +587,7 @@ namespace Com.Torvilio.Prescribe
 			if (!myReader.IsDBNull(8)) bp.XReadPrvg = myReader.GetInt32(8);
 			if (!myReader.IsDBNull(9)) bp.XWritePrvg = myReader.GetInt32(9);
 			if (!myReader.IsDBNull(10)) bp.XCurrent = myReader.GetInt32(10);
-			if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11) + 1000;
+			if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
 			lastP = bp;
 		}
@@ -629,7 +629,7 @@ namespace Com.Torvilio.Prescribe
 			if (!myReader.IsDBNull(8)) bp.XReadPrvg = myReader.GetInt32(8);
 			if (!myReader.IsDBNull(9)) bp.XWritePrvg = myReader.GetInt32(9);
 			if (!myReader.IsDBNull(10)) bp.XCurrent = myReader.GetInt32(10);
-			if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11) + 1000;
+			if (!myReader.IsDBNull(11)) bp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 
 			aList.Add(bp); lastP = bp;
 		}

@@ -738,7 +738,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(8)) pr.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) pr.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) pr.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) pr.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) pr.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) pr.SeName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {
@@ -777,7 +777,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myReader.IsDBNull(8)) pr.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) pr.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) pr.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) pr.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) pr.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) pr.SeName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {

@@ -506,7 +506,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myDataReader.IsDBNull(8)) p.XReadPrvg = myDataReader.GetInt32(8);
                 if (!myDataReader.IsDBNull(9)) p.XWritePrvg = myDataReader.GetInt32(9);
                 if (!myDataReader.IsDBNull(10)) p.XCurrent = myDataReader.GetInt32(10);
-                if (!myDataReader.IsDBNull(11)) p.XStatus = 1000 + myDataReader.GetInt32(11);
+                if (!myDataReader.IsDBNull(11)) p.XStatus = (int)RecordStatusEnum.HeaderOnly + myDataReader.GetInt32(11);
 
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {
@@ -553,7 +553,7 @@ namespace Com.Torvilio.Prescribe
                 if (!myDataReader.IsDBNull(8)) p.XReadPrvg = myDataReader.GetInt32(8);
                 if (!myDataReader.IsDBNull(9)) p.XWritePrvg = myDataReader.GetInt32(9);
                 if (!myDataReader.IsDBNull(10)) p.XCurrent = myDataReader.GetInt32(10);
-                if (!myDataReader.IsDBNull(11)) p.XStatus = 1000 + myDataReader.GetInt32(11);
+                if (!myDataReader.IsDBNull(11)) p.XStatus = (int)RecordStatusEnum.HeaderOnly + myDataReader.GetInt32(11);
 
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {

@@ -534,7 +534,7 @@ namespace Com.Torvilio.Prescribe
                 if (!dr.IsDBNull(8)) aCur.XReadPrvg = dr.GetInt32(8);
                 if (!dr.IsDBNull(9)) aCur.XWritePrvg = dr.GetInt32(9);
                 if (!dr.IsDBNull(10)) aCur.XCurrent = dr.GetInt32(10);
-                if (!dr.IsDBNull(11)) aCur.XStatus = dr.GetInt32(11) + 1000;
+                if (!dr.IsDBNull(11)) aCur.XStatus = dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aLast = aCur;
             }
             dr.Close();
@@ -569,7 +569,7 @@ namespace Com.Torvilio.Prescribe
                 if (!dr.IsDBNull(8)) aCur.XReadPrvg = dr.GetInt32(8);
                 if (!dr.IsDBNull(9)) aCur.XWritePrvg = dr.GetInt32(9);
                 if (!dr.IsDBNull(10)) aCur.XCurrent = dr.GetInt32(10);
-                if (!dr.IsDBNull(11)) aCur.XStatus = dr.GetInt32(11) + 1000;
+                if (!dr.IsDBNull(11)) aCur.XStatus = dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aList.Add(aCur);
                 aLast = aCur;
             }

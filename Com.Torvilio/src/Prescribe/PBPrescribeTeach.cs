@@ -525,7 +525,7 @@ namespace Com.Torvilio.Prescribe
 			  if(! myReader.IsDBNull( 8 ) ) dL.XReadPrvg = myReader.GetInt32( 8 );
 			  if(! myReader.IsDBNull( 9 ) ) dL.XWritePrvg = myReader.GetInt32( 9 );
 			  if(! myReader.IsDBNull( 10 ) ) dL.XCurrent = myReader.GetInt32( 10 );
-			  if(! myReader.IsDBNull( 11 ) ) dL.XStatus = myReader.GetInt32( 11 ) + 1000;
+			  if(! myReader.IsDBNull( 11 ) ) dL.XStatus = myReader.GetInt32( 11 ) + (int)RecordStatusEnum.HeaderOnly;
 			  preL = dL;
 			}
 			myReader.Close();
@@ -559,7 +559,7 @@ namespace Com.Torvilio.Prescribe
 			  if(! myReader.IsDBNull( 8 ) ) dL.XReadPrvg = myReader.GetInt32( 8 );
 			  if(! myReader.IsDBNull( 9 ) ) dL.XWritePrvg = myReader.GetInt32( 9 );
 			  if(! myReader.IsDBNull( 10 ) ) dL.XCurrent = myReader.GetInt32( 10 );
-			  if(! myReader.IsDBNull( 11 ) ) dL.XStatus = myReader.GetInt32( 11 ) + 1000;
+			  if(! myReader.IsDBNull( 11 ) ) dL.XStatus = myReader.GetInt32( 11 ) + (int)RecordStatusEnum.HeaderOnly;
 			  aList.Add( dL );
 			  preL = dL;
 			}

@@ -672,7 +672,7 @@ namespace Com.Torvilio.Reason
 				if (!rdr.IsDBNull(10))
 				   curr.XCurrent = rdr.GetInt32(10);
 				if (!rdr.IsDBNull(11))
-				   curr.XStatus = rdr.GetInt32(11) + 1000;
+				   curr.XStatus = rdr.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				if (!rdr.IsDBNull(12))
 				   curr.ChName = rdr.GetString(12);
 
@@ -728,7 +728,7 @@ namespace Com.Torvilio.Reason
 				if (!rdr.IsDBNull(10))
 				   curr.XCurrent = rdr.GetInt32(10);
 				if (!rdr.IsDBNull(11))
-				   curr.XStatus = rdr.GetInt32(11) + 1000;
+				   curr.XStatus = rdr.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
 				if (!rdr.IsDBNull(12))
 				   curr.ChName = rdr.GetString(12);
 

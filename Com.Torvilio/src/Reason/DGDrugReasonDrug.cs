@@ -617,7 +617,7 @@ namespace Com.Torvilio.Reason
 				if (!myReader.IsDBNull(8)) adata.XReadPrvg = myReader.GetInt32(8);
 				if (!myReader.IsDBNull(9)) adata.XWritePrvg = myReader.GetInt32(9);
 				if (!myReader.IsDBNull(10)) adata.XCurrent = myReader.GetInt32(10);
-				if (!myReader.IsDBNull(11)) adata.XStatus = myReader.GetInt32(11) + 1000;
+				if (!myReader.IsDBNull(11)) adata.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (!myReader.IsDBNull(12)) adata.DgName = myReader.GetString(12);
 				if (maxLevel < 0 || cLevel + 1 < maxLevel)
 				{
@@ -669,7 +669,7 @@ namespace Com.Torvilio.Reason
 				if (!myReader.IsDBNull(8)) adata.XReadPrvg = myReader.GetInt32(8);
 				if (!myReader.IsDBNull(9)) adata.XWritePrvg = myReader.GetInt32(9);
 				if (!myReader.IsDBNull(10)) adata.XCurrent = myReader.GetInt32(10);
-				if (!myReader.IsDBNull(11)) adata.XStatus = myReader.GetInt32(11) + 1000;
+				if (!myReader.IsDBNull(11)) adata.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (!myReader.IsDBNull(12)) adata.DgName = myReader.GetString(12);
 				if (maxLevel < 0 || cLevel + 1 < maxLevel)
 				{

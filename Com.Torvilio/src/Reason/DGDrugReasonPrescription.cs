@@ -516,7 +516,7 @@ namespace Com.Torvilio.Reason
                 if (!retSql.IsDBNull(8)) tBP.XReadPrvg = retSql.GetInt32(8);
                 if (!retSql.IsDBNull(9)) tBP.XWritePrvg = retSql.GetInt32(9);
                 if (!retSql.IsDBNull(10)) tBP.XCurrent = retSql.GetInt32(10);
-                if (!retSql.IsDBNull(11)) tBP.XStatus = retSql.GetInt32(11) + 1000;
+                if (!retSql.IsDBNull(11)) tBP.XStatus = retSql.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 if (!retSql.IsDBNull(12)) tBP.PrName = retSql.GetString(12);
                 oBP = tBP;
             }
@@ -555,7 +555,7 @@ namespace Com.Torvilio.Reason
                 if (!retSql.IsDBNull(8)) tBP.XReadPrvg = retSql.GetInt32(8);
                 if (!retSql.IsDBNull(9)) tBP.XWritePrvg = retSql.GetInt32(9);
                 if (!retSql.IsDBNull(10)) tBP.XCurrent = retSql.GetInt32(10);
-                if (!retSql.IsDBNull(11)) tBP.XStatus = retSql.GetInt32(11) + 1000;
+                if (!retSql.IsDBNull(11)) tBP.XStatus = retSql.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 if (!retSql.IsDBNull(12)) tBP.PrName = retSql.GetString(12);
                 aList.Add(tBP);
                 oBP = tBP;

@@ -633,7 +633,7 @@ if (!oReader.IsDBNull(17)) pp.StVideoFile = oReader.GetString(17);
             if (!oReader.IsDBNull(8)) pp.XReadPrvg = oReader.GetInt32(8);
             if (!oReader.IsDBNull(9)) pp.XWritePrvg = oReader.GetInt32(9);
             if (!oReader.IsDBNull(10)) pp.XCurrent = oReader.GetInt32(10);
-            if (!oReader.IsDBNull(11)) pp.XStatus = oReader.GetInt32(11) + 1000;
+            if (!oReader.IsDBNull(11)) pp.XStatus = oReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 
             qp = pp;
         } // while
@@ -672,7 +672,7 @@ if (!oReader.IsDBNull(17)) pp.StVideoFile = oReader.GetString(17);
             if (!oReader.IsDBNull(8)) pp.XReadPrvg = oReader.GetInt32(8);
             if (!oReader.IsDBNull(9)) pp.XWritePrvg = oReader.GetInt32(9);
             if (!oReader.IsDBNull(10)) pp.XCurrent = oReader.GetInt32(10);
-            if (!oReader.IsDBNull(11)) pp.XStatus = oReader.GetInt32(11) + 1000;
+            if (!oReader.IsDBNull(11)) pp.XStatus = oReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 
             aList.Add (pp);
             qp = pp;

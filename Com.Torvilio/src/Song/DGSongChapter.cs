@@ -608,7 +608,7 @@ namespace Com.Torvilio.Song
                 if (!myReader.IsDBNull(8)) xp.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) xp.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) xp.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) xp.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) xp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) xp.ChName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {	// extend tree structure to all descendent levels until end of the structure or until level defined by maxLevel
@@ -654,7 +654,7 @@ namespace Com.Torvilio.Song
                 if (!myReader.IsDBNull(8)) xp.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) xp.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) xp.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) xp.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) xp.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) xp.ChName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {	// extend tree structure to all descendent levels until end of the structure or until level defined by maxLevel

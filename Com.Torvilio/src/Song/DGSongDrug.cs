@@ -883,7 +883,7 @@ namespace Com.Torvilio.Song
                 if (!myReader.IsDBNull(10))
                     q.XCurrent = myReader.GetInt32(10);
                 if (!myReader.IsDBNull(11))
-                    q.XStatus = myReader.GetInt32(11) + 1000;
+                    q.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12))
                     q.DgName = myReader.GetString(12);
                 p = q;
@@ -941,7 +941,7 @@ namespace Com.Torvilio.Song
                 if (!myReader.IsDBNull(10))
                     q.XCurrent = myReader.GetInt32(10);
                 if (!myReader.IsDBNull(11))
-                    q.XStatus = myReader.GetInt32(11) + 1000;
+                    q.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12))
                     q.DgName = myReader.GetString(12);
                 aList.Add(q);

@@ -537,7 +537,7 @@ namespace Com.Torvilio.Song
                 if (!aReader.IsDBNull(8)) aData.XReadPrvg = aReader.GetInt32(8);
                 if (!aReader.IsDBNull(9)) aData.XWritePrvg = aReader.GetInt32(9);
                 if (!aReader.IsDBNull(10)) aData.XCurrent = aReader.GetInt32(10);
-                if (!aReader.IsDBNull(11)) aData.XStatus = aReader.GetInt32(11) + 1000;
+                if (!aReader.IsDBNull(11)) aData.XStatus = aReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 lastData = aData;
             }
             aReader.Close();
@@ -572,7 +572,7 @@ namespace Com.Torvilio.Song
                 if (!aReader.IsDBNull(8)) aData.XReadPrvg = aReader.GetInt32(8);
                 if (!aReader.IsDBNull(9)) aData.XWritePrvg = aReader.GetInt32(9);
                 if (!aReader.IsDBNull(10)) aData.XCurrent = aReader.GetInt32(10);
-                if (!aReader.IsDBNull(11)) aData.XStatus = aReader.GetInt32(11) + 1000;
+                if (!aReader.IsDBNull(11)) aData.XStatus = aReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 aList.Add(aData);
                 lastData = aData;
             }

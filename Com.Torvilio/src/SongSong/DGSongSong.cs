@@ -457,7 +457,7 @@ namespace Com.Torvilio.SongSong
 				if (!sdr.IsDBNull(8)) curSongSong.XReadPrvg = sdr.GetInt32(8);
 				if (!sdr.IsDBNull(9)) curSongSong.XWritePrvg = sdr.GetInt32(9);
 				if (!sdr.IsDBNull(10)) curSongSong.XCurrent = sdr.GetInt32(10);
-				if (!sdr.IsDBNull(11)) curSongSong.XStatus = sdr.GetInt32(11)+1000;
+				if (!sdr.IsDBNull(11)) curSongSong.XStatus = sdr.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 				if (!sdr.IsDBNull(12)) curSongSong.Name = sdr.GetString(12);
 
 				lastSongSong = curSongSong;
@@ -499,7 +499,7 @@ namespace Com.Torvilio.SongSong
 				if (!sdr.IsDBNull(8)) curSongSong.XReadPrvg = sdr.GetInt32(8);
 				if (!sdr.IsDBNull(9)) curSongSong.XWritePrvg = sdr.GetInt32(9);
 				if (!sdr.IsDBNull(10)) curSongSong.XCurrent = sdr.GetInt32(10);
-				if (!sdr.IsDBNull(11)) curSongSong.XStatus = sdr.GetInt32(11)+1000;
+				if (!sdr.IsDBNull(11)) curSongSong.XStatus = sdr.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
 				if (!sdr.IsDBNull(12)) curSongSong.Name = sdr.GetString(12);
 				aList.Add(curSongSong);
 				lastSongSong = curSongSong;

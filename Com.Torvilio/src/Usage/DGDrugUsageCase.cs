@@ -583,7 +583,7 @@ namespace Com.Torvilio.Usage {
                 if (!myReader.IsDBNull(8)) p.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) p.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) p.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11)+1000;
+                if (!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) p.CaName = myReader.GetString(12);
                 bpBefore = p;
             }
@@ -621,7 +621,7 @@ namespace Com.Torvilio.Usage {
                 if (!myReader.IsDBNull(8)) p.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) p.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) p.XCurrent = myReader.GetInt32(10);
-				if (!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11)+1000;
+				if (!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) p.CaName = myReader.GetString(12);
                 aList.Add(p);
                 bpBefore = p;

@@ -637,7 +637,7 @@ namespace Com.Torvilio.Usage
 				if (!myReader.IsDBNull(8)) currNode.XReadPrvg = myReader.GetInt32(8);
 				if (!myReader.IsDBNull(9)) currNode.XWritePrvg = myReader.GetInt32(9);
 				if (!myReader.IsDBNull(10)) currNode.XCurrent = myReader.GetInt32(10);
-				if (!myReader.IsDBNull(11)) currNode.XStatus = myReader.GetInt32(11) + 1000;
+				if (!myReader.IsDBNull(11)) currNode.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (!myReader.IsDBNull(12)) currNode.DgName = myReader.GetString(12);
 
 				lastNode = currNode;
@@ -676,7 +676,7 @@ namespace Com.Torvilio.Usage
 				if (!myReader.IsDBNull(8)) currNode.XReadPrvg = myReader.GetInt32(8);
 				if (!myReader.IsDBNull(9)) currNode.XWritePrvg = myReader.GetInt32(9);
 				if (!myReader.IsDBNull(10)) currNode.XCurrent = myReader.GetInt32(10);
-				if (!myReader.IsDBNull(11)) currNode.XStatus = myReader.GetInt32(11) + 1000;
+				if (!myReader.IsDBNull(11)) currNode.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 				if (!myReader.IsDBNull(12)) currNode.DgName = myReader.GetString(12);
 
 				aList.Add(currNode);

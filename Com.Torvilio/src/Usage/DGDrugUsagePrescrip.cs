@@ -561,7 +561,7 @@ public int GetDBHeadbySql (string connStr, string myQuery, int cLevel, int maxLe
 		if (!dr.IsDBNull (8)) aObj.XReadPrvg = dr.GetInt32 (8);
 		if (!dr.IsDBNull (9)) aObj.XWritePrvg = dr.GetInt32 (9);
 		if (!dr.IsDBNull (10)) aObj.XCurrent = dr.GetInt32 (10);
-		if (!dr.IsDBNull (11)) aObj.XStatus = dr.GetInt32 (11) + 1000;
+		if (!dr.IsDBNull (11)) aObj.XStatus = dr.GetInt32 (11) + (int)RecordStatusEnum.HeaderOnly;
 		if (!dr.IsDBNull (12)) aObj.PrName = dr.GetString (12);
 		aObj0 = aObj;
 	}
@@ -594,7 +594,7 @@ public int GetDBHeadbySql (string connStr, string myQuery, ArrayList aList, int 
 		if (!dr.IsDBNull (8)) aObj.XReadPrvg = dr.GetInt32 (8);
 		if (!dr.IsDBNull (9)) aObj.XWritePrvg = dr.GetInt32 (9);
 		if (!dr.IsDBNull (10)) aObj.XCurrent = dr.GetInt32 (10);
-		if (!dr.IsDBNull (11)) aObj.XStatus = dr.GetInt32 (11) + 1000;
+		if (!dr.IsDBNull (11)) aObj.XStatus = dr.GetInt32 (11) + (int)RecordStatusEnum.HeaderOnly;
 		if (!dr.IsDBNull (12)) aObj.PrName = dr.GetString (12);
 		aList.Add (aObj);
 		aObj0 = aObj;

@@ -677,7 +677,7 @@ namespace Com.Torvilio.Usage
                 if (!myReader.IsDBNull(8)) p1.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) p1.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) p1.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) p1.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) p1.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) p1.GpName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {
@@ -725,7 +725,7 @@ namespace Com.Torvilio.Usage
                 if (!myReader.IsDBNull(8)) p1.XReadPrvg = myReader.GetInt32(8);
                 if (!myReader.IsDBNull(9)) p1.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) p1.XCurrent = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) p1.XStatus = myReader.GetInt32(11) + 1000;
+                if (!myReader.IsDBNull(11)) p1.XStatus = myReader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!myReader.IsDBNull(12)) p1.GpName = myReader.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
                 {

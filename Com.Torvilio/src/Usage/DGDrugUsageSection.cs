@@ -661,7 +661,7 @@ public class DGDrugUsageSection
                 if (myd.IsDBNull((10)) == false)
                     cp.XCurrent = myd.GetInt32(10);
                 if (myd.IsDBNull((11)) == false)
-                    cp.XStatus = myd.GetInt32(11) + 1000;
+                    cp.XStatus = myd.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (myd.IsDBNull((12)) == false)
                     cp.SeName = myd.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)
@@ -718,7 +718,7 @@ public class DGDrugUsageSection
                 if (myd.IsDBNull((10)) == false)
                     cp.XCurrent = myd.GetInt32(10);
                 if (myd.IsDBNull((11)) == false)
-                    cp.XStatus = myd.GetInt32(11) + 1000;
+                    cp.XStatus = myd.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (myd.IsDBNull((12)) == false)
                     cp.SeName = myd.GetString(12);
                 if (maxLevel < 0 || cLevel + 1 < maxLevel)

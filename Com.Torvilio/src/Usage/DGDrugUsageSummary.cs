@@ -544,7 +544,7 @@ namespace Com.Torvilio.Usage
                 if (!reader.IsDBNull(8)) head.XReadPrvg = reader.GetInt32(8);
                 if (!reader.IsDBNull(9)) head.XWritePrvg = reader.GetInt32(9);
                 if (!reader.IsDBNull(10)) head.XCurrent = reader.GetInt32(10);
-                if (!reader.IsDBNull(11)) head.XStatus = reader.GetInt32(11) + 1000;
+                if (!reader.IsDBNull(11)) head.XStatus = reader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!reader.IsDBNull(12)) head.SuName = reader.GetString(12);
                 cur = head;
             }
@@ -584,7 +584,7 @@ namespace Com.Torvilio.Usage
                 if (!reader.IsDBNull(8)) head.XReadPrvg = reader.GetInt32(8);
                 if (!reader.IsDBNull(9)) head.XWritePrvg = reader.GetInt32(9);
                 if (!reader.IsDBNull(10)) head.XCurrent = reader.GetInt32(10);
-                if (!reader.IsDBNull(11)) head.XStatus = reader.GetInt32(11) + 1000;
+                if (!reader.IsDBNull(11)) head.XStatus = reader.GetInt32(11) + (int)RecordStatusEnum.HeaderOnly;
                 if (!reader.IsDBNull(12)) head.SuName = reader.GetString(12);
                 aList.Add(head);
                 cur = head;

@@ -717,7 +717,7 @@ namespace Com.Torvilio.XBook
                 if(!myreader.IsDBNull(8)) tmpbp.XReadPrvg=myreader.GetInt32(8); //XReadPrvg
                 if(!myreader.IsDBNull(9)) tmpbp.XWritePrvg=myreader.GetInt32(9); //XWritePrvg
                 if(!myreader.IsDBNull(10)) tmpbp.XCurrent=myreader.GetInt32(10); //XCurrent
-                if(!myreader.IsDBNull(11)) tmpbp.XStatus=myreader.GetInt32(11)+1000; //XStatus
+                if(!myreader.IsDBNull(11)) tmpbp.XStatus=myreader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly; //XStatus
                 lastbp=tmpbp;
 		    }
 		    myreader.Close();
@@ -753,7 +753,7 @@ namespace Com.Torvilio.XBook
                 if(!myreader.IsDBNull(8)) tmpbp.XReadPrvg=myreader.GetInt32(8); //XReadPrvg
                 if(!myreader.IsDBNull(9)) tmpbp.XWritePrvg=myreader.GetInt32(9); //XWritePrvg
                 if(!myreader.IsDBNull(10)) tmpbp.XCurrent=myreader.GetInt32(10); //XCurrent
-                if(!myreader.IsDBNull(11)) tmpbp.XStatus=myreader.GetInt32(11)+1000; //XStatus
+                if(!myreader.IsDBNull(11)) tmpbp.XStatus=myreader.GetInt32(11)+(int)RecordStatusEnum.HeaderOnly; //XStatus
                 aList.Add(tmpbp);
                 lastbp=tmpbp;
 		    }

@@ -538,7 +538,7 @@ namespace Com.Torvilio.XBook
 				if(!dr.IsDBNull(8))  getOne.XReadPrvg = dr.GetInt32(8);
 				if(!dr.IsDBNull(9))  getOne.XWritePrvg = dr.GetInt32(9);
 				if(!dr.IsDBNull(10))  getOne.XCurrent = dr.GetInt32(10);
-				if(!dr.IsDBNull(11))  getOne.XStatus = dr.GetInt32(11) + 1000;
+				if(!dr.IsDBNull(11))  getOne.XStatus = dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 
                     qList = getOne;
 			}
@@ -576,7 +576,7 @@ namespace Com.Torvilio.XBook
 				if(!dr.IsDBNull(8))  getOne.XReadPrvg = dr.GetInt32(8);
 				if(!dr.IsDBNull(9))  getOne.XWritePrvg = dr.GetInt32(9);
 				if(!dr.IsDBNull(10))  getOne.XCurrent = dr.GetInt32(10);
-				if(!dr.IsDBNull(11))  getOne.XStatus = dr.GetInt32(11) + 1000;
+				if(!dr.IsDBNull(11))  getOne.XStatus = dr.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 
                 aList.Add(getOne);
 
