@@ -145,95 +145,95 @@ namespace Com.Torvilio.Pair
                 SqlCommand cmdAdd = new SqlCommand("DrugPairSectionAdd", cn);
                 cmdAdd.CommandType = CommandType.StoredProcedure;
                 // Parameters[0] - Return Value
-                System.Data.SqlClient.SqlParameter golangGenParam1 = new System.Data.SqlClient.SqlParameter("RETURN_VALUE", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmRet = new System.Data.SqlClient.SqlParameter("RETURN_VALUE", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam1.Direction = System.Data.ParameterDirection.ReturnValue;
-                    cmdAdd.Parameters.Add(golangGenParam1);
+                    prmRet.Direction = System.Data.ParameterDirection.ReturnValue;
+                    cmdAdd.Parameters.Add(prmRet);
                 }
                 if ((string.IsNullOrEmpty(cur.XParent_TBL))) cur.XParent_TBL = "DrugPairChapter";
                 if ((string.IsNullOrEmpty(cur.XParent_OBJ))) cur.XParent_OBJ = "DGDrugPairChapter";
                 // Additional Parameters
-                System.Data.SqlClient.SqlParameter golangGenParam2 = new System.Data.SqlClient.SqlParameter("@XSource_IDX", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXSource_IDX = new System.Data.SqlClient.SqlParameter("@XSource_IDX", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam2.Value = cur.XSource_IDX;
-                    cmdAdd.Parameters.Add(golangGenParam2);
+                    prmXSource_IDX.Value = cur.XSource_IDX;
+                    cmdAdd.Parameters.Add(prmXSource_IDX);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam3 = new System.Data.SqlClient.SqlParameter("@XParent_IDX", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXParent_IDX = new System.Data.SqlClient.SqlParameter("@XParent_IDX", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam3.Value = cur.XParent_IDX;
-                    cmdAdd.Parameters.Add(golangGenParam3);
+                    prmXParent_IDX.Value = cur.XParent_IDX;
+                    cmdAdd.Parameters.Add(prmXParent_IDX);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam4 = new System.Data.SqlClient.SqlParameter("@XParent_TBL", System.Data.SqlDbType.NVarChar, 64);
+                System.Data.SqlClient.SqlParameter prmXParent_TBL = new System.Data.SqlClient.SqlParameter("@XParent_TBL", System.Data.SqlDbType.NVarChar, 64);
             {
-                    if ((cur.XParent_TBL == null)) golangGenParam4.Value = System.DBNull.Value; else golangGenParam4.Value = cur.XParent_TBL;
-                    cmdAdd.Parameters.Add(golangGenParam4);
+                    if ((cur.XParent_TBL == null)) prmXParent_TBL.Value = System.DBNull.Value; else prmXParent_TBL.Value = cur.XParent_TBL;
+                    cmdAdd.Parameters.Add(prmXParent_TBL);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam5 = new System.Data.SqlClient.SqlParameter("@XParent_OBJ", System.Data.SqlDbType.NVarChar, 64);
+                System.Data.SqlClient.SqlParameter prmXParent_OBJ = new System.Data.SqlClient.SqlParameter("@XParent_OBJ", System.Data.SqlDbType.NVarChar, 64);
             {
-                    if ((cur.XParent_OBJ == null)) golangGenParam5.Value = System.DBNull.Value; else golangGenParam5.Value = cur.XParent_OBJ;
-                    cmdAdd.Parameters.Add(golangGenParam5);
+                    if ((cur.XParent_OBJ == null)) prmXParent_OBJ.Value = System.DBNull.Value; else prmXParent_OBJ.Value = cur.XParent_OBJ;
+                    cmdAdd.Parameters.Add(prmXParent_OBJ);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam6 = new System.Data.SqlClient.SqlParameter("@XCreateTime", System.Data.SqlDbType.DateTime, 8);
+                System.Data.SqlClient.SqlParameter prmXCreateTime = new System.Data.SqlClient.SqlParameter("@XCreateTime", System.Data.SqlDbType.DateTime, 8);
             {
-                    if ((cur.XCreateTime == null)) golangGenParam6.Value = System.DBNull.Value; else golangGenParam6.Value = cur.XCreateTime;
-                    cmdAdd.Parameters.Add(golangGenParam6);
+                    if ((cur.XCreateTime == null)) prmXCreateTime.Value = System.DBNull.Value; else prmXCreateTime.Value = cur.XCreateTime;
+                    cmdAdd.Parameters.Add(prmXCreateTime);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam7 = new System.Data.SqlClient.SqlParameter("@XTime", System.Data.SqlDbType.DateTime, 8);
+                System.Data.SqlClient.SqlParameter prmXTime = new System.Data.SqlClient.SqlParameter("@XTime", System.Data.SqlDbType.DateTime, 8);
             {
-                    if ((cur.XTime == null)) golangGenParam7.Value = System.DBNull.Value; else golangGenParam7.Value = cur.XTime;
-                    cmdAdd.Parameters.Add(golangGenParam7);
+                    if ((cur.XTime == null)) prmXTime.Value = System.DBNull.Value; else prmXTime.Value = cur.XTime;
+                    cmdAdd.Parameters.Add(prmXTime);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam8 = new System.Data.SqlClient.SqlParameter("@XOwner", System.Data.SqlDbType.NVarChar, 64);
+                System.Data.SqlClient.SqlParameter prmXOwner = new System.Data.SqlClient.SqlParameter("@XOwner", System.Data.SqlDbType.NVarChar, 64);
             {
-                    if ((cur.XOwner == null)) golangGenParam8.Value = System.DBNull.Value; else golangGenParam8.Value = cur.XOwner;
-                    cmdAdd.Parameters.Add(golangGenParam8);
+                    if ((cur.XOwner == null)) prmXOwner.Value = System.DBNull.Value; else prmXOwner.Value = cur.XOwner;
+                    cmdAdd.Parameters.Add(prmXOwner);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam9 = new System.Data.SqlClient.SqlParameter("@XReadPrvg", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXReadPrvg = new System.Data.SqlClient.SqlParameter("@XReadPrvg", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam9.Value = cur.XReadPrvg;
-                    cmdAdd.Parameters.Add(golangGenParam9);
+                    prmXReadPrvg.Value = cur.XReadPrvg;
+                    cmdAdd.Parameters.Add(prmXReadPrvg);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam10 = new System.Data.SqlClient.SqlParameter("@XWritePrvg", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXWritePrvg = new System.Data.SqlClient.SqlParameter("@XWritePrvg", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam10.Value = cur.XWritePrvg;
-                    cmdAdd.Parameters.Add(golangGenParam10);
+                    prmXWritePrvg.Value = cur.XWritePrvg;
+                    cmdAdd.Parameters.Add(prmXWritePrvg);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam11 = new System.Data.SqlClient.SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXCurrent = new System.Data.SqlClient.SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam11.Value = cur.XCurrent;
-                    cmdAdd.Parameters.Add(golangGenParam11);
+                    prmXCurrent.Value = cur.XCurrent;
+                    cmdAdd.Parameters.Add(prmXCurrent);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam12 = new System.Data.SqlClient.SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXStatus = new System.Data.SqlClient.SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam12.Value = cur.XStatus;
-                    cmdAdd.Parameters.Add(golangGenParam12);
+                    prmXStatus.Value = cur.XStatus;
+                    cmdAdd.Parameters.Add(prmXStatus);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam13 = new System.Data.SqlClient.SqlParameter("@Section", System.Data.SqlDbType.NVarChar, 32);
+                System.Data.SqlClient.SqlParameter prmSection = new System.Data.SqlClient.SqlParameter("@Section", System.Data.SqlDbType.NVarChar, 32);
             {
-                    if ((cur.Section == null)) golangGenParam13.Value = System.DBNull.Value; else golangGenParam13.Value = cur.Section;
-                    cmdAdd.Parameters.Add(golangGenParam13);
+                    if ((cur.Section == null)) prmSection.Value = System.DBNull.Value; else prmSection.Value = cur.Section;
+                    cmdAdd.Parameters.Add(prmSection);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam14 = new System.Data.SqlClient.SqlParameter("@Name", System.Data.SqlDbType.NVarChar, 128);
+                System.Data.SqlClient.SqlParameter prmName = new System.Data.SqlClient.SqlParameter("@Name", System.Data.SqlDbType.NVarChar, 128);
             {
-                    if ((cur.SeName == null)) golangGenParam14.Value = System.DBNull.Value; else golangGenParam14.Value = cur.SeName;
-                    cmdAdd.Parameters.Add(golangGenParam14);
+                    if ((cur.SeName == null)) prmName.Value = System.DBNull.Value; else prmName.Value = cur.SeName;
+                    cmdAdd.Parameters.Add(prmName);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam15 = new System.Data.SqlClient.SqlParameter("@PictureFile", System.Data.SqlDbType.NVarChar, 1024);
+                System.Data.SqlClient.SqlParameter prmPictureFile = new System.Data.SqlClient.SqlParameter("@PictureFile", System.Data.SqlDbType.NVarChar, 1024);
             {
-                    if ((cur.SePictureFile == null)) golangGenParam15.Value = System.DBNull.Value; else golangGenParam15.Value = cur.SePictureFile;
-                    cmdAdd.Parameters.Add(golangGenParam15);
+                    if ((cur.SePictureFile == null)) prmPictureFile.Value = System.DBNull.Value; else prmPictureFile.Value = cur.SePictureFile;
+                    cmdAdd.Parameters.Add(prmPictureFile);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam16 = new System.Data.SqlClient.SqlParameter("@VideoFile", System.Data.SqlDbType.NVarChar, 1024);
+                System.Data.SqlClient.SqlParameter prmVideoFile = new System.Data.SqlClient.SqlParameter("@VideoFile", System.Data.SqlDbType.NVarChar, 1024);
             {
-                    if ((cur.SeVideoFile == null)) golangGenParam16.Value = System.DBNull.Value; else golangGenParam16.Value = cur.SeVideoFile;
-                    cmdAdd.Parameters.Add(golangGenParam16);
+                    if ((cur.SeVideoFile == null)) prmVideoFile.Value = System.DBNull.Value; else prmVideoFile.Value = cur.SeVideoFile;
+                    cmdAdd.Parameters.Add(prmVideoFile);
                 }
 
                 // Execute command
                 cn.Open();
                 cmdAdd.ExecuteNonQuery();
                 cn.Close();
-                IDX = (int)golangGenParam1.Value;
+                IDX = (int)prmRet.Value;
                 cur.IDX = IDX;
                 if (fChild)
                 {
@@ -257,30 +257,30 @@ namespace Com.Torvilio.Pair
             var cmdAdd = new SqlCommand("DrugPairSectionCopy", cn);
             cmdAdd.CommandType = CommandType.StoredProcedure;
             // Parameters[0] - Return Value
-            var golangGenParam1 = new System.Data.SqlClient.SqlParameter("RETURN_VALUE", System.Data.SqlDbType.Int, 4);
+            var prmRet = new System.Data.SqlClient.SqlParameter("RETURN_VALUE", System.Data.SqlDbType.Int, 4);
 
-            golangGenParam1.Direction = System.Data.ParameterDirection.ReturnValue;
-            cmdAdd.Parameters.Add(golangGenParam1);
+            prmRet.Direction = System.Data.ParameterDirection.ReturnValue;
+            cmdAdd.Parameters.Add(prmRet);
 
             // Additional Parameters
-            var golangGenParam2 = new System.Data.SqlClient.SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
+            var prmIDX = new System.Data.SqlClient.SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
 
-            golangGenParam2.Value = iIDX;
-            cmdAdd.Parameters.Add(golangGenParam2);
-            var golangGenParam3 = new System.Data.SqlClient.SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
+            prmIDX.Value = iIDX;
+            cmdAdd.Parameters.Add(prmIDX);
+            var prmXCurrent = new System.Data.SqlClient.SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
 
-            golangGenParam3.Value = iCurrent;
-            cmdAdd.Parameters.Add(golangGenParam3);
-            var golangGenParam4 = new System.Data.SqlClient.SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
+            prmXCurrent.Value = iCurrent;
+            cmdAdd.Parameters.Add(prmXCurrent);
+            var prmXStatus = new System.Data.SqlClient.SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
 
-            golangGenParam4.Value = iStatus;
-            cmdAdd.Parameters.Add(golangGenParam4);
+            prmXStatus.Value = iStatus;
+            cmdAdd.Parameters.Add(prmXStatus);
 
             // Execute command
 
             cn.Open();
             cmdAdd.ExecuteNonQuery();
-            var iRes = (int)golangGenParam1.Value;
+            var iRes = (int)prmRet.Value;
             cn.Close();
             return iRes;
         }
@@ -311,95 +311,95 @@ namespace Com.Torvilio.Pair
                 SqlCommand cmdAdd = new SqlCommand(sProc, cn1);
                 cmdAdd.CommandType = CommandType.StoredProcedure;
                 // Parameters[0] - Return Value
-                System.Data.SqlClient.SqlParameter golangGenParam1 = new System.Data.SqlClient.SqlParameter("RETURN_VALUE", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmRet = new System.Data.SqlClient.SqlParameter("RETURN_VALUE", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam1.Direction = System.Data.ParameterDirection.ReturnValue;
-                    cmdAdd.Parameters.Add(golangGenParam1);
+                    prmRet.Direction = System.Data.ParameterDirection.ReturnValue;
+                    cmdAdd.Parameters.Add(prmRet);
                 }
                 if ((string.IsNullOrEmpty(cur.XParent_TBL))) cur.XParent_TBL = "DrugPairChapter";
                 if ((string.IsNullOrEmpty(cur.XParent_OBJ))) cur.XParent_OBJ = "DGDrugPairChapter";
                 // Additional Parameters
-                System.Data.SqlClient.SqlParameter golangGenParam2 = new System.Data.SqlClient.SqlParameter("@XSource_IDX", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXSource_IDX = new System.Data.SqlClient.SqlParameter("@XSource_IDX", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam2.Value = cur.XSource_IDX;
-                    cmdAdd.Parameters.Add(golangGenParam2);
+                    prmXSource_IDX.Value = cur.XSource_IDX;
+                    cmdAdd.Parameters.Add(prmXSource_IDX);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam3 = new System.Data.SqlClient.SqlParameter("@XParent_IDX", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXParent_IDX = new System.Data.SqlClient.SqlParameter("@XParent_IDX", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam3.Value = cur.XParent_IDX;
-                    cmdAdd.Parameters.Add(golangGenParam3);
+                    prmXParent_IDX.Value = cur.XParent_IDX;
+                    cmdAdd.Parameters.Add(prmXParent_IDX);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam4 = new System.Data.SqlClient.SqlParameter("@XParent_TBL", System.Data.SqlDbType.NVarChar, 64);
+                System.Data.SqlClient.SqlParameter prmXParent_TBL = new System.Data.SqlClient.SqlParameter("@XParent_TBL", System.Data.SqlDbType.NVarChar, 64);
             {
-                    if ((cur.XParent_TBL == null)) golangGenParam4.Value = System.DBNull.Value; else golangGenParam4.Value = cur.XParent_TBL;
-                    cmdAdd.Parameters.Add(golangGenParam4);
+                    if ((cur.XParent_TBL == null)) prmXParent_TBL.Value = System.DBNull.Value; else prmXParent_TBL.Value = cur.XParent_TBL;
+                    cmdAdd.Parameters.Add(prmXParent_TBL);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam5 = new System.Data.SqlClient.SqlParameter("@XParent_OBJ", System.Data.SqlDbType.NVarChar, 64);
+                System.Data.SqlClient.SqlParameter prmXParent_OBJ = new System.Data.SqlClient.SqlParameter("@XParent_OBJ", System.Data.SqlDbType.NVarChar, 64);
             {
-                    if ((cur.XParent_OBJ == null)) golangGenParam5.Value = System.DBNull.Value; else golangGenParam5.Value = cur.XParent_OBJ;
-                    cmdAdd.Parameters.Add(golangGenParam5);
+                    if ((cur.XParent_OBJ == null)) prmXParent_OBJ.Value = System.DBNull.Value; else prmXParent_OBJ.Value = cur.XParent_OBJ;
+                    cmdAdd.Parameters.Add(prmXParent_OBJ);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam6 = new System.Data.SqlClient.SqlParameter("@XCreateTime", System.Data.SqlDbType.DateTime, 8);
+                System.Data.SqlClient.SqlParameter prmXCreateTime = new System.Data.SqlClient.SqlParameter("@XCreateTime", System.Data.SqlDbType.DateTime, 8);
             {
-                    if ((cur.XCreateTime == null)) golangGenParam6.Value = System.DBNull.Value; else golangGenParam6.Value = cur.XCreateTime;
-                    cmdAdd.Parameters.Add(golangGenParam6);
+                    if ((cur.XCreateTime == null)) prmXCreateTime.Value = System.DBNull.Value; else prmXCreateTime.Value = cur.XCreateTime;
+                    cmdAdd.Parameters.Add(prmXCreateTime);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam7 = new System.Data.SqlClient.SqlParameter("@XTime", System.Data.SqlDbType.DateTime, 8);
+                System.Data.SqlClient.SqlParameter prmXTime = new System.Data.SqlClient.SqlParameter("@XTime", System.Data.SqlDbType.DateTime, 8);
             {
-                    if ((cur.XTime == null)) golangGenParam7.Value = System.DBNull.Value; else golangGenParam7.Value = cur.XTime;
-                    cmdAdd.Parameters.Add(golangGenParam7);
+                    if ((cur.XTime == null)) prmXTime.Value = System.DBNull.Value; else prmXTime.Value = cur.XTime;
+                    cmdAdd.Parameters.Add(prmXTime);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam8 = new System.Data.SqlClient.SqlParameter("@XOwner", System.Data.SqlDbType.NVarChar, 64);
+                System.Data.SqlClient.SqlParameter prmXOwner = new System.Data.SqlClient.SqlParameter("@XOwner", System.Data.SqlDbType.NVarChar, 64);
             {
-                    if ((cur.XOwner == null)) golangGenParam8.Value = System.DBNull.Value; else golangGenParam8.Value = cur.XOwner;
-                    cmdAdd.Parameters.Add(golangGenParam8);
+                    if ((cur.XOwner == null)) prmXOwner.Value = System.DBNull.Value; else prmXOwner.Value = cur.XOwner;
+                    cmdAdd.Parameters.Add(prmXOwner);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam9 = new System.Data.SqlClient.SqlParameter("@XReadPrvg", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXReadPrvg = new System.Data.SqlClient.SqlParameter("@XReadPrvg", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam9.Value = cur.XReadPrvg;
-                    cmdAdd.Parameters.Add(golangGenParam9);
+                    prmXReadPrvg.Value = cur.XReadPrvg;
+                    cmdAdd.Parameters.Add(prmXReadPrvg);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam10 = new System.Data.SqlClient.SqlParameter("@XWritePrvg", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXWritePrvg = new System.Data.SqlClient.SqlParameter("@XWritePrvg", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam10.Value = cur.XWritePrvg;
-                    cmdAdd.Parameters.Add(golangGenParam10);
+                    prmXWritePrvg.Value = cur.XWritePrvg;
+                    cmdAdd.Parameters.Add(prmXWritePrvg);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam11 = new System.Data.SqlClient.SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXCurrent = new System.Data.SqlClient.SqlParameter("@XCurrent", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam11.Value = cur.XCurrent;
-                    cmdAdd.Parameters.Add(golangGenParam11);
+                    prmXCurrent.Value = cur.XCurrent;
+                    cmdAdd.Parameters.Add(prmXCurrent);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam12 = new System.Data.SqlClient.SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmXStatus = new System.Data.SqlClient.SqlParameter("@XStatus", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam12.Value = cur.XStatus;
-                    cmdAdd.Parameters.Add(golangGenParam12);
+                    prmXStatus.Value = cur.XStatus;
+                    cmdAdd.Parameters.Add(prmXStatus);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam13 = new System.Data.SqlClient.SqlParameter("@Section", System.Data.SqlDbType.NVarChar, 32);
+                System.Data.SqlClient.SqlParameter prmSection = new System.Data.SqlClient.SqlParameter("@Section", System.Data.SqlDbType.NVarChar, 32);
             {
-                    if ((cur.Section == null)) golangGenParam13.Value = System.DBNull.Value; else golangGenParam13.Value = cur.Section;
-                    cmdAdd.Parameters.Add(golangGenParam13);
+                    if ((cur.Section == null)) prmSection.Value = System.DBNull.Value; else prmSection.Value = cur.Section;
+                    cmdAdd.Parameters.Add(prmSection);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam14 = new System.Data.SqlClient.SqlParameter("@Name", System.Data.SqlDbType.NVarChar, 128);
+                System.Data.SqlClient.SqlParameter prmName = new System.Data.SqlClient.SqlParameter("@Name", System.Data.SqlDbType.NVarChar, 128);
             {
-                    if ((cur.SeName == null)) golangGenParam14.Value = System.DBNull.Value; else golangGenParam14.Value = cur.SeName;
-                    cmdAdd.Parameters.Add(golangGenParam14);
+                    if ((cur.SeName == null)) prmName.Value = System.DBNull.Value; else prmName.Value = cur.SeName;
+                    cmdAdd.Parameters.Add(prmName);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam15 = new System.Data.SqlClient.SqlParameter("@PictureFile", System.Data.SqlDbType.NVarChar, 1024);
+                System.Data.SqlClient.SqlParameter prmPictureFile = new System.Data.SqlClient.SqlParameter("@PictureFile", System.Data.SqlDbType.NVarChar, 1024);
             {
-                    if ((cur.SePictureFile == null)) golangGenParam15.Value = System.DBNull.Value; else golangGenParam15.Value = cur.SePictureFile;
-                    cmdAdd.Parameters.Add(golangGenParam15);
+                    if ((cur.SePictureFile == null)) prmPictureFile.Value = System.DBNull.Value; else prmPictureFile.Value = cur.SePictureFile;
+                    cmdAdd.Parameters.Add(prmPictureFile);
                 }
-                System.Data.SqlClient.SqlParameter golangGenParam16 = new System.Data.SqlClient.SqlParameter("@VideoFile", System.Data.SqlDbType.NVarChar, 1024);
+                System.Data.SqlClient.SqlParameter prmVideoFile = new System.Data.SqlClient.SqlParameter("@VideoFile", System.Data.SqlDbType.NVarChar, 1024);
             {
-                    if ((cur.SeVideoFile == null)) golangGenParam16.Value = System.DBNull.Value; else golangGenParam16.Value = cur.SeVideoFile;
-                    cmdAdd.Parameters.Add(golangGenParam16);
+                    if ((cur.SeVideoFile == null)) prmVideoFile.Value = System.DBNull.Value; else prmVideoFile.Value = cur.SeVideoFile;
+                    cmdAdd.Parameters.Add(prmVideoFile);
                 }
                 if (cur.IDX > 0)
                 {
-                    System.Data.SqlClient.SqlParameter golangGenParam17 = new System.Data.SqlClient.SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
+                    System.Data.SqlClient.SqlParameter prmIDX = new System.Data.SqlClient.SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
 
-                golangGenParam17.Value = cur.IDX;
-                    cmdAdd.Parameters.Add(golangGenParam17);
+                prmIDX.Value = cur.IDX;
+                    cmdAdd.Parameters.Add(prmIDX);
                 }
 
                 // Execute command
@@ -408,7 +408,7 @@ namespace Com.Torvilio.Pair
                 cmdAdd.ExecuteNonQuery();
 
                 cn1.Close();
-                IDX = (int)golangGenParam1.Value;
+                IDX = (int)prmRet.Value;
                 if (fChild)
                 {
                     if (cur.aDrugPair != null)
@@ -442,16 +442,16 @@ namespace Com.Torvilio.Pair
                 SqlCommand cmdDelete = new SqlCommand("DrugPairSectionDelete", cn);
                 cmdDelete.CommandType = CommandType.StoredProcedure;
                 // Parameters[0] - Return Value
-                System.Data.SqlClient.SqlParameter golangGenParam1 = new System.Data.SqlClient.SqlParameter("RETURN_VALUE", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmRet = new System.Data.SqlClient.SqlParameter("RETURN_VALUE", System.Data.SqlDbType.Int, 4);
             {
-                    golangGenParam1.Direction = System.Data.ParameterDirection.ReturnValue;
-                    cmdDelete.Parameters.Add(golangGenParam1);
+                    prmRet.Direction = System.Data.ParameterDirection.ReturnValue;
+                    cmdDelete.Parameters.Add(prmRet);
                 }
                 // Additional Parameters
-                System.Data.SqlClient.SqlParameter golangGenParam2 = new System.Data.SqlClient.SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
+                System.Data.SqlClient.SqlParameter prmIDX = new System.Data.SqlClient.SqlParameter("@IDX", System.Data.SqlDbType.Int, 4);
 
-            golangGenParam2.Value = cur.IDX;
-                cmdDelete.Parameters.Add(golangGenParam2);
+            prmIDX.Value = cur.IDX;
+                cmdDelete.Parameters.Add(prmIDX);
 
                 // Execute command
                 cn.Open();
