@@ -312,9 +312,9 @@ namespace Com.Torvilio.Acupuncture
 				
                 if (ap.IDX > 0)
                 {
-                    SqlParameter selxho = new SqlParameter("@IDX", SqlDbType.Int, 4);
-                    selxho.Value = ap.IDX;
-                    myCommand.Parameters.Add(selxho);
+                    SqlParameter prm_IDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
+                    prm_IDX.Value = ap.IDX;
+                    myCommand.Parameters.Add(prm_IDX);
                 }
 
                 myConn1.Open();
@@ -428,13 +428,13 @@ namespace Com.Torvilio.Acupuncture
             myConn.Open();
 
             SqlDataReader myReader = myCommand.ExecuteReader();
-            int jjj = 0;
+            int nRow = 0;
             while (myReader.Read())
             {
-                if (jjj == 0) ap = this;
+                if (nRow == 0) ap = this;
                 else ap = new ACAcuOverViewChapter();
 
-                jjj++;
+                nRow++;
                 if (myLast != null) myLast.next = ap;
                 if (!myReader.IsDBNull(0)) ap.IDX = myReader.GetInt32(0);
                 if (!myReader.IsDBNull(1)) ap.XSource_IDX = myReader.GetInt32(1);
@@ -547,13 +547,13 @@ namespace Com.Torvilio.Acupuncture
             myConn.Open();
 
             SqlDataReader myReader = myCommand.ExecuteReader();
-            int jjj = 0;
+            int nRow = 0;
             while (myReader.Read())
             {
-                if (jjj == 0) ap = this;
+                if (nRow == 0) ap = this;
                 else ap = new ACAcuOverViewChapter();
 
-                jjj++;
+                nRow++;
                 if (myLast != null) myLast.next = ap;
                 if (!myReader.IsDBNull(0)) ap.IDX = myReader.GetInt32(0);
                 if (!myReader.IsDBNull(1)) ap.XSource_IDX = myReader.GetInt32(1);
@@ -593,13 +593,13 @@ namespace Com.Torvilio.Acupuncture
             myConn.Open();
 
             SqlDataReader myReader = myCommand.ExecuteReader();
-            int jjj = 0;
+            int nRow = 0;
             while (myReader.Read())
             {
-                if (jjj == 0) ap = this;
+                if (nRow == 0) ap = this;
                 else ap = new ACAcuOverViewChapter();
 
-                jjj++;
+                nRow++;
                 if (myLast != null) myLast.next = ap;
                 if (!myReader.IsDBNull(0)) ap.IDX = myReader.GetInt32(0);
                 if (!myReader.IsDBNull(1)) ap.XSource_IDX = myReader.GetInt32(1);
@@ -644,13 +644,13 @@ namespace Com.Torvilio.Acupuncture
             myConn.Open();
 
             SqlDataReader myReader = myCommand.ExecuteReader();
-            int jjj = 0;
+            int nRow = 0;
             while (myReader.Read())
             {
-                if (jjj == 0) ap = this;
+                if (nRow == 0) ap = this;
                 else ap = new ACAcuOverViewChapter();
 
-                jjj++;
+                nRow++;
                 if (myLast != null) myLast.next = ap;
                 
                 if (!myReader.IsDBNull(0)) ap.IDX = myReader.GetInt32(0);

@@ -745,31 +745,31 @@ public class ACAcuPathEachChapter
      {
          String strRet = "";
          if (!(IDX > 0)) return strRet;
-         string sYin = "";
-         for (int i = 0; i < nind; i++) sYin += " ";
-         strRet += sYin + "*IDX: " + IDX.ToString() + "\r\n";
+         string pad = "";
+         for (int i = 0; i < nind; i++) pad += " ";
+         strRet += pad + "*IDX: " + IDX.ToString() + "\r\n";
          if (iopt > 0)
          {
-             strRet += sYin + "XSource_IDX: " + XSource_IDX.ToString() + "\r\n";
-             strRet += sYin + "XParent_IDX: " + XParent_IDX.ToString() + "\r\n";
-             strRet += sYin + "XParent_TBL: " + XParent_TBL + "\r\n";
-             strRet += sYin + "XParent_OBJ: " + XParent_OBJ + "\r\n";
-             if (XCreateTime != null) strRet += sYin + "XCreateTime: " + XCreateTime.ToString() + "\r\n";
-             if (XTime != null) strRet += sYin + "XTime: " + XTime.ToString() + "\r\n";
-             if (XOwner != null) strRet += sYin + "XOwner: " + XOwner + "\r\n";
-             strRet += sYin + "XReadPrvg: " + XReadPrvg.ToString() + "\r\n";
-             strRet += sYin + "XWritePrvg: " + XWritePrvg.ToString() + "\r\n";
-             strRet += sYin + "XCurrent: " + XCurrent.ToString() + "\r\n";
-             strRet += sYin + "XStatus: " + XStatus.ToString() + "\r\n";
+             strRet += pad + "XSource_IDX: " + XSource_IDX.ToString() + "\r\n";
+             strRet += pad + "XParent_IDX: " + XParent_IDX.ToString() + "\r\n";
+             strRet += pad + "XParent_TBL: " + XParent_TBL + "\r\n";
+             strRet += pad + "XParent_OBJ: " + XParent_OBJ + "\r\n";
+             if (XCreateTime != null) strRet += pad + "XCreateTime: " + XCreateTime.ToString() + "\r\n";
+             if (XTime != null) strRet += pad + "XTime: " + XTime.ToString() + "\r\n";
+             if (XOwner != null) strRet += pad + "XOwner: " + XOwner + "\r\n";
+             strRet += pad + "XReadPrvg: " + XReadPrvg.ToString() + "\r\n";
+             strRet += pad + "XWritePrvg: " + XWritePrvg.ToString() + "\r\n";
+             strRet += pad + "XCurrent: " + XCurrent.ToString() + "\r\n";
+             strRet += pad + "XStatus: " + XStatus.ToString() + "\r\n";
          }
-         strRet += sYin + "PathEachChapter: " + PathEachChapter + "\r\n";
-         strRet += sYin + "PathEachChapterName: " + PathEachChapterName + "\r\n";
-         strRet += sYin + "PathEachChapterContent: " + PathEachChapterContent + "\r\n";
-         strRet += sYin + "PathEachChapterPictureFile: " + PathEachChapterPictureFile + "\r\n";
-         strRet += sYin + "PathEachChapterVideoFile: " + PathEachChapterVideoFile + "\r\n";
+         strRet += pad + "PathEachChapter: " + PathEachChapter + "\r\n";
+         strRet += pad + "PathEachChapterName: " + PathEachChapterName + "\r\n";
+         strRet += pad + "PathEachChapterContent: " + PathEachChapterContent + "\r\n";
+         strRet += pad + "PathEachChapterPictureFile: " + PathEachChapterPictureFile + "\r\n";
+         strRet += pad + "PathEachChapterVideoFile: " + PathEachChapterVideoFile + "\r\n";
          if (aAcuPathEachSection != null)
          {
-             strRet += sYin + "AcuPathEachSection:\r\n";
+             strRet += pad + "AcuPathEachSection:\r\n";
              strRet += aAcuPathEachSection.ToString(nind + 2, iopt);
          }
          if (next != null) strRet += "\r\n" + next.ToString(nind, iopt);
@@ -780,14 +780,14 @@ public class ACAcuPathEachChapter
      {
          String strRet = "";
          if (!(IDX > 0)) return strRet;
-         string sYin = "";
-         for (int i = 0; i < nind; i++) sYin += "&nbsp;";
-         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "<b>*AcuPathEachChapter: </b></span><a href=\"ACAcuPathEachChapter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapter: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapter) + "</span></P>";
-         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterName: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterName) + "</span></P>";
-         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterContent: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterContent) + "</span></P>";
-         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterPictureFile) + "</span></P>";
-         strRet += "<P class=\"MsoNormal\"><span>" + sYin + "&nbsp;&nbsp;<b>PathEachChapterVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterVideoFile) + "</span></P>";
+         string pad = "";
+         for (int i = 0; i < nind; i++) pad += "&nbsp;";
+         strRet += "<P class=\"MsoNormal\"><span>" + pad + "<b>*AcuPathEachChapter: </b></span><a href=\"ACAcuPathEachChapter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
+         strRet += "<P class=\"MsoNormal\"><span>" + pad + "&nbsp;&nbsp;<b>PathEachChapter: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapter) + "</span></P>";
+         strRet += "<P class=\"MsoNormal\"><span>" + pad + "&nbsp;&nbsp;<b>PathEachChapterName: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterName) + "</span></P>";
+         strRet += "<P class=\"MsoNormal\"><span>" + pad + "&nbsp;&nbsp;<b>PathEachChapterContent: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterContent) + "</span></P>";
+         strRet += "<P class=\"MsoNormal\"><span>" + pad + "&nbsp;&nbsp;<b>PathEachChapterPictureFile: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterPictureFile) + "</span></P>";
+         strRet += "<P class=\"MsoNormal\"><span>" + pad + "&nbsp;&nbsp;<b>PathEachChapterVideoFile: </b>" + System.Net.WebUtility.HtmlEncode(PathEachChapterVideoFile) + "</span></P>";
          if (aAcuPathEachSection != null)
          {
              strRet += aAcuPathEachSection.ToHTML(nind + 2);
@@ -800,14 +800,14 @@ public class ACAcuPathEachChapter
      {
          String strRet = "";
          if (!(IDX > 0)) return strRet;
-         string sYin = "";
-         for (int i = 0; i < nind; i++) sYin += " ";
-         strRet += sYin + "*AcuPathEachChapter:<<" + IDX.ToString() + "@ACAcuPathEachChapter:" + IDX.ToString() + ">>\r\n";
-         strRet += sYin + "  PathEachChapter: " + PathEachChapter + "\r\n";
-         strRet += sYin + "  PathEachChapterName: " + PathEachChapterName + "\r\n";
-         strRet += sYin + "  PathEachChapterContent: " + PathEachChapterContent + "\r\n";
-         strRet += sYin + "  PathEachChapterPictureFile: " + PathEachChapterPictureFile + "\r\n";
-         strRet += sYin + "  PathEachChapterVideoFile: " + PathEachChapterVideoFile + "\r\n";
+         string pad = "";
+         for (int i = 0; i < nind; i++) pad += " ";
+         strRet += pad + "*AcuPathEachChapter:<<" + IDX.ToString() + "@ACAcuPathEachChapter:" + IDX.ToString() + ">>\r\n";
+         strRet += pad + "  PathEachChapter: " + PathEachChapter + "\r\n";
+         strRet += pad + "  PathEachChapterName: " + PathEachChapterName + "\r\n";
+         strRet += pad + "  PathEachChapterContent: " + PathEachChapterContent + "\r\n";
+         strRet += pad + "  PathEachChapterPictureFile: " + PathEachChapterPictureFile + "\r\n";
+         strRet += pad + "  PathEachChapterVideoFile: " + PathEachChapterVideoFile + "\r\n";
          if (aAcuPathEachSection != null)
          {
              strRet += aAcuPathEachSection.ToTagString(nind + 2);

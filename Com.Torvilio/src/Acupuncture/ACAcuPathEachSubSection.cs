@@ -140,7 +140,7 @@ public		ACAcuPathEachSubSection	next;
 		}
 
 		public Int32 AddDB(string connStr, bool fChild, bool fCheckName)
-		{			Int32	Tot = 0;
+		{			Int32	firstIDX = 0;
 					Int32	i = 0;
 			string	sSql, sResult="";
 
@@ -237,10 +237,10 @@ public		ACAcuPathEachSubSection	next;
 						aSS.aAcuPathEachJix.EditDB( connStr, fChild, fCheckName );
 					}
 				}
-				if( Tot <= 0 ) Tot = i;		// first IDX;
+				if( firstIDX <= 0 ) firstIDX = i;		// first IDX;
 				aSS = aSS.next;
 			}
-			return Tot;
+			return firstIDX;
 		}
 
 		public Int32 CopyDB(string connStr, Int32 iIDX, int iCurrent, int iStatus)
@@ -275,7 +275,7 @@ public		ACAcuPathEachSubSection	next;
 		public Int32 EditDB(string connStr, bool fChild, bool fCheckName)
 		{			ACAcuPathEachSubSection	aSS = this;
 
-					int		Tot = 0;
+					int		firstIDX = 0;
 					Int32	i = 0;
 			string	sCmd="", sResult="";
 
@@ -379,12 +379,12 @@ public		ACAcuPathEachSubSection	next;
 						aSS.aAcuPathEachJix.EditDB( connStr, fChild, fCheckName );
 					}
 				}
-				if( Tot <= 0 ) Tot = i;		// first IDX;
+				if( firstIDX <= 0 ) firstIDX = i;		// first IDX;
 				aSS.IDX = i;
 				aSS = aSS.next;
 			}
-			Console.WriteLine( "ACAcuPathEachSubSection {0} {1}  => {2}", sCmd, PathEachSubSectionName, Tot );
-			return Tot;
+			Console.WriteLine( "ACAcuPathEachSubSection {0} {1}  => {2}", sCmd, PathEachSubSectionName, firstIDX );
+			return firstIDX;
 		}
 
 		public Int32 DeleteDB(string connStr, bool fChild)

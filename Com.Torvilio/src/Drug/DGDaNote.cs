@@ -236,20 +236,20 @@ namespace Com.Torvilio.Drug
 	}
 	public int EditDB(string connStr, bool fChild, bool fCheckName )
 	{
-		DGDaNote	This = this;
+		DGDaNote	bp = this;
 		int	iRet0 = 0;
 		int	newfirstidx = 0;
 		string	myCommText = "";
-		for ( This = this; This != null; This = This.next )
+		for ( bp = this; bp != null; bp = bp.next )
 		{
-			This.XParent_IDX = XParent_IDX;
+			bp.XParent_IDX = XParent_IDX;
 			if ( fCheckName )
-                This.IDX = FindByName( connStr, This.DaNote_From, This.DaNote_Value, This.XParent_IDX );
+                bp.IDX = FindByName( connStr, bp.DaNote_From, bp.DaNote_Value, bp.XParent_IDX );
             
 			SqlConnection	mySqlConnection = new SqlConnection( connStr );
 			SqlConnection	myConnection = new SqlConnection( connStr );
 			myCommText = "DaNoteAdd"; 
-			if ( This.IDX > 0 ) myCommText = "DaNoteEdit"; 
+			if ( bp.IDX > 0 ) myCommText = "DaNoteEdit"; 
 			
 				SqlCommand myCommand = new SqlCommand(myCommText, myConnection);
 				myCommand.CommandType = CommandType.StoredProcedure;
@@ -257,72 +257,72 @@ namespace Com.Torvilio.Drug
 				SqlParameter myParm0 = new SqlParameter ("RETURN_VALUE", SqlDbType.Int, 4);
 				myParm0.Direction = ParameterDirection.ReturnValue;
 				myCommand.Parameters.Add ( myParm0 );
-				if ( string.IsNullOrEmpty( This.XParent_TBL ) ) This.XParent_TBL = "DrugAssDrug";
-				if ( string.IsNullOrEmpty( This.XParent_OBJ ) ) This.XParent_OBJ = "DGDrugAssDrug";
+				if ( string.IsNullOrEmpty( bp.XParent_TBL ) ) bp.XParent_TBL = "DrugAssDrug";
+				if ( string.IsNullOrEmpty( bp.XParent_OBJ ) ) bp.XParent_OBJ = "DGDrugAssDrug";
 				{
 					SqlParameter myParm3 = new SqlParameter ("@XSource_IDX", SqlDbType.Int, 4);
-					myParm3.Value = This.XSource_IDX;
+					myParm3.Value = bp.XSource_IDX;
 					myCommand.Parameters.Add ( myParm3 );
 	
 					SqlParameter myParm4 = new SqlParameter ("@XParent_IDX", SqlDbType.Int, 4);
-					myParm4.Value = This.XParent_IDX;
+					myParm4.Value = bp.XParent_IDX;
 					myCommand.Parameters.Add ( myParm4 );
 	
 					SqlParameter myParm5 = new SqlParameter ("@XParent_TBL", SqlDbType.NVarChar, 64);
-				if ( This.XParent_TBL == null ) myParm5.Value = System.DBNull.Value;
-				else myParm5.Value = This.XParent_TBL; 
+				if ( bp.XParent_TBL == null ) myParm5.Value = System.DBNull.Value;
+				else myParm5.Value = bp.XParent_TBL; 
 					myCommand.Parameters.Add ( myParm5 );
 	
 					SqlParameter myParm6 = new SqlParameter ("@XParent_OBJ", SqlDbType.NVarChar, 64);
-				if ( This.XParent_OBJ == null ) myParm6.Value = System.DBNull.Value;
-				else myParm6.Value = This.XParent_OBJ; 
+				if ( bp.XParent_OBJ == null ) myParm6.Value = System.DBNull.Value;
+				else myParm6.Value = bp.XParent_OBJ; 
 					myCommand.Parameters.Add ( myParm6 );
 	
 					SqlParameter myParm7 = new SqlParameter ("@XCreateTime", SqlDbType.DateTime, 8);
-				if ( This.XCreateTime == null ) myParm7.Value = System.DBNull.Value;
-				else myParm7.Value = This.XCreateTime; 
+				if ( bp.XCreateTime == null ) myParm7.Value = System.DBNull.Value;
+				else myParm7.Value = bp.XCreateTime; 
 					myCommand.Parameters.Add ( myParm7 );
 	
 					SqlParameter myParm8 = new SqlParameter ("@XTime", SqlDbType.DateTime, 8);
-				if ( This.XTime == null ) myParm8.Value = System.DBNull.Value;
-				else myParm8.Value = This.XTime; 
+				if ( bp.XTime == null ) myParm8.Value = System.DBNull.Value;
+				else myParm8.Value = bp.XTime; 
 					myCommand.Parameters.Add ( myParm8 );
 	
 					SqlParameter myParm9 = new SqlParameter ("@XOwner", SqlDbType.NVarChar, 64);
-				if ( This.XOwner == null ) myParm9.Value = System.DBNull.Value;
-				else myParm9.Value = This.XOwner; 
+				if ( bp.XOwner == null ) myParm9.Value = System.DBNull.Value;
+				else myParm9.Value = bp.XOwner; 
 					myCommand.Parameters.Add ( myParm9 );
 	
 					SqlParameter myParm10 = new SqlParameter ("@XReadPrvg", SqlDbType.Int, 4);
-					myParm10.Value = This.XReadPrvg; 
+					myParm10.Value = bp.XReadPrvg; 
 					myCommand.Parameters.Add ( myParm10 );
 	
 					SqlParameter myParm11 = new SqlParameter ("@XWritePrvg", SqlDbType.Int, 4);
-					myParm11.Value = This.XWritePrvg; 
+					myParm11.Value = bp.XWritePrvg; 
 					myCommand.Parameters.Add ( myParm11 );
 	
 					SqlParameter myParm12 = new SqlParameter ("@XCurrent", SqlDbType.Int, 4);
-					myParm12.Value = This.XCurrent; 
+					myParm12.Value = bp.XCurrent; 
 					myCommand.Parameters.Add ( myParm12 );
 	
 					SqlParameter myParm13 = new SqlParameter ("@XStatus", SqlDbType.Int, 4);
-					myParm13.Value = This.XStatus; 
+					myParm13.Value = bp.XStatus; 
 					myCommand.Parameters.Add ( myParm13 );
 	
 					SqlParameter myParm14 = new SqlParameter ("@DaNote_From", SqlDbType.NVarChar, 256);
-				if ( This.DaNote_From == null ) myParm14.Value = System.DBNull.Value;
-				else myParm14.Value = This.DaNote_From; 
+				if ( bp.DaNote_From == null ) myParm14.Value = System.DBNull.Value;
+				else myParm14.Value = bp.DaNote_From; 
 					myCommand.Parameters.Add ( myParm14 );
 	
 					SqlParameter myParm15 = new SqlParameter ("@DaNote_Value", SqlDbType.NText);
-				if ( This.DaNote_Value == null ) myParm15.Value = System.DBNull.Value;
-				else myParm15.Value = This.DaNote_Value; 
+				if ( bp.DaNote_Value == null ) myParm15.Value = System.DBNull.Value;
+				else myParm15.Value = bp.DaNote_Value; 
 					myCommand.Parameters.Add ( myParm15 );
 				}
-				if ( This.IDX > 0 )
+				if ( bp.IDX > 0 )
 				{
 					SqlParameter myParm16 = new SqlParameter("@IDX", SqlDbType.Int, 4 );
-					myParm16.Value = This.IDX;
+					myParm16.Value = bp.IDX;
 					myCommand.Parameters.Add( myParm16 );
 				}
 
@@ -338,7 +338,7 @@ namespace Com.Torvilio.Drug
 			}
 			if ( newfirstidx <= 0 )
 				newfirstidx = iRet0;
-			This.IDX = iRet0;
+			bp.IDX = iRet0;
 		}
 		Console.WriteLine("DGDaNote {0} {1}  => {2}", myCommText, DaNote_From, newfirstidx ) ;
 		return newfirstidx;

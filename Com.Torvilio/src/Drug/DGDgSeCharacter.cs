@@ -776,29 +776,29 @@ namespace Com.Torvilio.Drug
             string aStr = "";
             if (IDX <= 0) return aStr;
 
-            string rgn = "";
+            string pad = "";
             for (int i = 0; i < nind; i++)
             {
-                rgn += " ";
+                pad += " ";
             }
-            aStr += rgn + "*IDX: " + IDX.ToString() + "\r\n";
+            aStr += pad + "*IDX: " + IDX.ToString() + "\r\n";
             if (iopt > 0)
             {
-                aStr += rgn + "XSource_IDX: " + XSource_IDX.ToString() + "\r\n";
-                aStr += rgn + "XParent_IDX: " + XParent_IDX.ToString() + "\r\n";
-                aStr += rgn + "XParent_TBL: " + XParent_TBL + "\r\n";
-                aStr += rgn + "XParent_OBJ: " + XParent_OBJ + "\r\n";
+                aStr += pad + "XSource_IDX: " + XSource_IDX.ToString() + "\r\n";
+                aStr += pad + "XParent_IDX: " + XParent_IDX.ToString() + "\r\n";
+                aStr += pad + "XParent_TBL: " + XParent_TBL + "\r\n";
+                aStr += pad + "XParent_OBJ: " + XParent_OBJ + "\r\n";
 
-                if (XCreateTime != null) aStr += rgn + "XCreateTime: " + XCreateTime + "\r\n";
-                if (XTime != null) aStr += rgn + "XTime: " + XTime + "\r\n";
-                if (XOwner != null) aStr += rgn + "XOwner: " + XOwner + "\r\n";
-                aStr += rgn + "XReadPrvg: " + XReadPrvg.ToString() + "\r\n";
-                aStr += rgn + "XWritePrvg: " + XWritePrvg.ToString() + "\r\n";
-                aStr += rgn + "XCurrent: " + XCurrent.ToString() + "\r\n";
-                aStr += rgn + "XStatus: " + XStatus.ToString() + "\r\n";
+                if (XCreateTime != null) aStr += pad + "XCreateTime: " + XCreateTime + "\r\n";
+                if (XTime != null) aStr += pad + "XTime: " + XTime + "\r\n";
+                if (XOwner != null) aStr += pad + "XOwner: " + XOwner + "\r\n";
+                aStr += pad + "XReadPrvg: " + XReadPrvg.ToString() + "\r\n";
+                aStr += pad + "XWritePrvg: " + XWritePrvg.ToString() + "\r\n";
+                aStr += pad + "XCurrent: " + XCurrent.ToString() + "\r\n";
+                aStr += pad + "XStatus: " + XStatus.ToString() + "\r\n";
             }
-            aStr += rgn + "SeCharacter_From: " + SeCharacter_From + "\r\n";
-            aStr += rgn + "SeCharacter_Value: " + SeCharacter_Value + "\r\n";
+            aStr += pad + "SeCharacter_From: " + SeCharacter_From + "\r\n";
+            aStr += pad + "SeCharacter_Value: " + SeCharacter_Value + "\r\n";
 
             if (next != null) aStr += "\r\n" + next.ToString(nind, iopt);
 
@@ -809,14 +809,14 @@ namespace Com.Torvilio.Drug
             string aStr = "";
             if (IDX <= 0) return aStr;
 
-            string rgn = "";
+            string pad = "";
             for (int i = 0; i < nind; i++)
             {
-                rgn += "&nbsp;";
+                pad += "&nbsp;";
             }
-            aStr += "<P class=\"MsoNormal\"><span>" + rgn + "<b>*DgSeCharacter: </b></span><a href=\"DGDgSeCharacter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
-            aStr += "<P class=\"MsoNormal\"><span>" + rgn + "&nbsp;&nbsp;<b>SeCharacter_From: </b>" + System.Net.WebUtility.HtmlEncode(SeCharacter_From) + "</span></P>";
-            aStr += "<P class=\"MsoNormal\"><span>" + rgn + "&nbsp;&nbsp;<b>SeCharacter_Value: </b>" + System.Net.WebUtility.HtmlEncode(SeCharacter_Value) + "</span></P>";
+            aStr += "<P class=\"MsoNormal\"><span>" + pad + "<b>*DgSeCharacter: </b></span><a href=\"DGDgSeCharacter:" + IDX.ToString() + "\">" + IDX.ToString() + "</a></P>";
+            aStr += "<P class=\"MsoNormal\"><span>" + pad + "&nbsp;&nbsp;<b>SeCharacter_From: </b>" + System.Net.WebUtility.HtmlEncode(SeCharacter_From) + "</span></P>";
+            aStr += "<P class=\"MsoNormal\"><span>" + pad + "&nbsp;&nbsp;<b>SeCharacter_Value: </b>" + System.Net.WebUtility.HtmlEncode(SeCharacter_Value) + "</span></P>";
 
             if (next != null) aStr += next.ToHTML(nind);
 
@@ -827,16 +827,16 @@ namespace Com.Torvilio.Drug
             string aStr = "";
             if (IDX <= 0) return aStr;
 
-            string rgn = "";
+            string pad = "";
             for (int i = 0; i < nind; i++)
             {
-                rgn += " ";
+                pad += " ";
             }
-            aStr += rgn + "*DgSeCharacter:<<" + IDX.ToString() + "" +
+            aStr += pad + "*DgSeCharacter:<<" + IDX.ToString() + "" +
                 "@DGDgSeCharacter:" + IDX.ToString() + ">>" + "\r\n";
 
-            aStr += rgn + "  SeCharacter_From: " + SeCharacter_From + "\r\n";
-            aStr += rgn + "  SeCharacter_Value: " + SeCharacter_Value + "\r\n";
+            aStr += pad + "  SeCharacter_From: " + SeCharacter_From + "\r\n";
+            aStr += pad + "  SeCharacter_Value: " + SeCharacter_Value + "\r\n";
 		
             if (next != null) aStr += next.ToTagString(nind);
             return aStr;

@@ -132,78 +132,78 @@ namespace Com.Torvilio.Pair
 
              next.XParent_IDX = iPar;
 	     SqlConnection sqlConnection1 = new SqlConnection(connStr);
-	     SqlCommand sqlCmdInstertRows = new SqlCommand("PairMainApplyAdd", sqlConnection1);
-	     sqlCmdInstertRows.CommandType = CommandType.StoredProcedure;
+	     SqlCommand sqlCmd = new SqlCommand("PairMainApplyAdd", sqlConnection1);
+	     sqlCmd.CommandType = CommandType.StoredProcedure;
 
 	     SqlParameter parameterReturnValue = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4 );
 	     parameterReturnValue.Direction = ParameterDirection.ReturnValue;
-	     sqlCmdInstertRows.Parameters.Add( parameterReturnValue );
+	     sqlCmd.Parameters.Add( parameterReturnValue );
 
              if (string.IsNullOrEmpty(next.XParent_TBL)) next.XParent_TBL = "DrugPair";
              if (string.IsNullOrEmpty(next.XParent_OBJ)) next.XParent_OBJ = "DGDrugPair";
             	SqlParameter param1 = new SqlParameter( "@XSource_IDX", SqlDbType.Int, 4 );
 	     param1.Value = next.XSource_IDX ;
-	     sqlCmdInstertRows.Parameters.Add( param1 );
+	     sqlCmd.Parameters.Add( param1 );
             	SqlParameter param2 = new SqlParameter( "@XParent_IDX", SqlDbType.Int, 4 );
 	     param2.Value = next.XParent_IDX ;
-	     sqlCmdInstertRows.Parameters.Add( param2 );
+	     sqlCmd.Parameters.Add( param2 );
 	    SqlParameter param3 = new SqlParameter( "@XParent_TBL", SqlDbType.NVarChar, 64 );
 	     if ( next.XParent_TBL == null )
 		param3.Value = DBNull.Value;
 	     else
 		param3.Value = next.XParent_TBL ;
-	     sqlCmdInstertRows.Parameters.Add( param3 );
+	     sqlCmd.Parameters.Add( param3 );
 	    SqlParameter param4 = new SqlParameter( "@XParent_OBJ", SqlDbType.NVarChar, 64 );
 	     if ( next.XParent_OBJ == null )
 		param4.Value = DBNull.Value;
 	     else
 		param4.Value = next.XParent_OBJ ;
-	     sqlCmdInstertRows.Parameters.Add( param4 );
+	     sqlCmd.Parameters.Add( param4 );
 	    SqlParameter param5 = new SqlParameter( "@XCreateTime", SqlDbType.DateTime, 8 );
 	     if ( !next.XCreateTime.HasValue)
 		param5.Value = DBNull.Value;
 	     else
 		param5.Value = next.XCreateTime ;
-	     sqlCmdInstertRows.Parameters.Add( param5 );
+	     sqlCmd.Parameters.Add( param5 );
 	    SqlParameter param6 = new SqlParameter( "@XTime", SqlDbType.DateTime, 8 );
 	     if ( !next.XTime.HasValue)
 		param6.Value = DBNull.Value;
 	     else
 		param6.Value = next.XTime ;
-	     sqlCmdInstertRows.Parameters.Add( param6 );
+	     sqlCmd.Parameters.Add( param6 );
 	    SqlParameter param7 = new SqlParameter( "@XOwner", SqlDbType.NVarChar, 64 );
 	     if ( next.XOwner == null )
 		param7.Value = DBNull.Value;
 	     else
 		param7.Value = next.XOwner ;
-	     sqlCmdInstertRows.Parameters.Add( param7 );
+	     sqlCmd.Parameters.Add( param7 );
             	SqlParameter param8 = new SqlParameter( "@XReadPrvg", SqlDbType.Int, 4 );
 	     param8.Value = next.XReadPrvg ;
-	     sqlCmdInstertRows.Parameters.Add( param8 );
+	     sqlCmd.Parameters.Add( param8 );
             	SqlParameter param9 = new SqlParameter( "@XWritePrvg", SqlDbType.Int, 4 );
 	     param9.Value = next.XWritePrvg ;
-	     sqlCmdInstertRows.Parameters.Add( param9 );
+	     sqlCmd.Parameters.Add( param9 );
             	SqlParameter param10 = new SqlParameter( "@XCurrent", SqlDbType.Int, 4 );
 	     param10.Value = next.XCurrent ;
-	     sqlCmdInstertRows.Parameters.Add( param10 );
+	     sqlCmd.Parameters.Add( param10 );
             	SqlParameter param11 = new SqlParameter( "@XStatus", SqlDbType.Int, 4 );
 	     param11.Value = next.XStatus ;
-	     sqlCmdInstertRows.Parameters.Add( param11 );
+	     sqlCmd.Parameters.Add( param11 );
 	    SqlParameter param12 = new SqlParameter( "@MainApply_From", SqlDbType.NVarChar, 256 );
 	     if ( next.MainApply_From == null )
 		param12.Value = DBNull.Value;
 	     else
 		param12.Value = next.MainApply_From ;
-	     sqlCmdInstertRows.Parameters.Add( param12 );
+	     sqlCmd.Parameters.Add( param12 );
 	    SqlParameter param13 = new SqlParameter( "@MainApply_Value", SqlDbType.NText );
 	     if ( next.MainApply_Value == null )
 		param13.Value = DBNull.Value;
 	     else
 		param13.Value = next.MainApply_Value ;
-	     sqlCmdInstertRows.Parameters.Add( param13 );
+	     sqlCmd.Parameters.Add( param13 );
 
 	     sqlConnection1.Open();
-	     sqlCmdInstertRows.ExecuteNonQuery();
+	     sqlCmd.ExecuteNonQuery();
 	     sqlConnection1.Close();
 
 	     addv = (int)parameterReturnValue.Value;
@@ -224,25 +224,25 @@ namespace Com.Torvilio.Pair
                 return 0;
 
 	     SqlConnection sqlConnection1 = new SqlConnection(connStr);
-	     SqlCommand sqlCmdInstertRows = new SqlCommand("PairMainApplyCopy", sqlConnection1);
-	     sqlCmdInstertRows.CommandType = CommandType.StoredProcedure;
+	     SqlCommand sqlCmd = new SqlCommand("PairMainApplyCopy", sqlConnection1);
+	     sqlCmd.CommandType = CommandType.StoredProcedure;
 
 	     SqlParameter parameterReturnValue = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4 );
 	     parameterReturnValue.Direction = ParameterDirection.ReturnValue;
-	     sqlCmdInstertRows.Parameters.Add( parameterReturnValue );
+	     sqlCmd.Parameters.Add( parameterReturnValue );
 
 	     SqlParameter param1 = new SqlParameter( "@IDX", SqlDbType.Int, 4 );
 	     param1.Value = iIDX;
-	     sqlCmdInstertRows.Parameters.Add( param1 );
+	     sqlCmd.Parameters.Add( param1 );
 	     SqlParameter param2 = new SqlParameter( "@XCurrent", SqlDbType.Int, 4 );
 	     param2.Value = iCurrent;
-	     sqlCmdInstertRows.Parameters.Add( param2 );
+	     sqlCmd.Parameters.Add( param2 );
 	     SqlParameter param3 = new SqlParameter( "@XStatus", SqlDbType.Int, 4 );
 	     param3.Value = iStatus;
-	     sqlCmdInstertRows.Parameters.Add( param3 );
+	     sqlCmd.Parameters.Add( param3 );
 
 	sqlConnection1.Open();
-	sqlCmdInstertRows.ExecuteNonQuery();
+	sqlCmd.ExecuteNonQuery();
 
 	int iret = (int)parameterReturnValue.Value;
 
@@ -282,85 +282,85 @@ namespace Com.Torvilio.Pair
 	        if (next.IDX > 0)
                     instr = "PairMainApplyEdit";
 
-	        SqlCommand sqlCmdInstertRows = new SqlCommand(instr, sqlConnection2);
-	        sqlCmdInstertRows.CommandType = CommandType.StoredProcedure;
+	        SqlCommand sqlCmd = new SqlCommand(instr, sqlConnection2);
+	        sqlCmd.CommandType = CommandType.StoredProcedure;
 
 	        SqlParameter parameterReturnValue = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4 );
 	        parameterReturnValue.Direction = ParameterDirection.ReturnValue;
-	        sqlCmdInstertRows.Parameters.Add( parameterReturnValue );
+	        sqlCmd.Parameters.Add( parameterReturnValue );
 
 	        if (string.IsNullOrEmpty(next.XParent_TBL)) next.XParent_TBL = "DrugPair";
                 if (string.IsNullOrEmpty(next.XParent_OBJ)) next.XParent_OBJ = "DGDrugPair";
             	SqlParameter param1 = new SqlParameter( "@XSource_IDX", SqlDbType.Int, 4 );
 	     param1.Value = next.XSource_IDX ;
-	     sqlCmdInstertRows.Parameters.Add( param1 );
+	     sqlCmd.Parameters.Add( param1 );
             	SqlParameter param2 = new SqlParameter( "@XParent_IDX", SqlDbType.Int, 4 );
 	     param2.Value = next.XParent_IDX ;
-	     sqlCmdInstertRows.Parameters.Add( param2 );
+	     sqlCmd.Parameters.Add( param2 );
 	    SqlParameter param3 = new SqlParameter( "@XParent_TBL", SqlDbType.NVarChar, 64 );
 	     if ( next.XParent_TBL == null )
 		param3.Value = DBNull.Value;
 	     else
 		param3.Value = next.XParent_TBL ;
-	     sqlCmdInstertRows.Parameters.Add( param3 );
+	     sqlCmd.Parameters.Add( param3 );
 	    SqlParameter param4 = new SqlParameter( "@XParent_OBJ", SqlDbType.NVarChar, 64 );
 	     if ( next.XParent_OBJ == null )
 		param4.Value = DBNull.Value;
 	     else
 		param4.Value = next.XParent_OBJ ;
-	     sqlCmdInstertRows.Parameters.Add( param4 );
+	     sqlCmd.Parameters.Add( param4 );
 	    SqlParameter param5 = new SqlParameter( "@XCreateTime", SqlDbType.DateTime, 8 );
 	     if ( !next.XCreateTime.HasValue)
 		param5.Value = DBNull.Value;
 	     else
 		param5.Value = next.XCreateTime ;
-	     sqlCmdInstertRows.Parameters.Add( param5 );
+	     sqlCmd.Parameters.Add( param5 );
 	    SqlParameter param6 = new SqlParameter( "@XTime", SqlDbType.DateTime, 8 );
 	     if ( !next.XTime.HasValue)
 		param6.Value = DBNull.Value;
 	     else
 		param6.Value = next.XTime ;
-	     sqlCmdInstertRows.Parameters.Add( param6 );
+	     sqlCmd.Parameters.Add( param6 );
 	    SqlParameter param7 = new SqlParameter( "@XOwner", SqlDbType.NVarChar, 64 );
 	     if ( next.XOwner == null )
 		param7.Value = DBNull.Value;
 	     else
 		param7.Value = next.XOwner ;
-	     sqlCmdInstertRows.Parameters.Add( param7 );
+	     sqlCmd.Parameters.Add( param7 );
             	SqlParameter param8 = new SqlParameter( "@XReadPrvg", SqlDbType.Int, 4 );
 	     param8.Value = next.XReadPrvg ;
-	     sqlCmdInstertRows.Parameters.Add( param8 );
+	     sqlCmd.Parameters.Add( param8 );
             	SqlParameter param9 = new SqlParameter( "@XWritePrvg", SqlDbType.Int, 4 );
 	     param9.Value = next.XWritePrvg ;
-	     sqlCmdInstertRows.Parameters.Add( param9 );
+	     sqlCmd.Parameters.Add( param9 );
             	SqlParameter param10 = new SqlParameter( "@XCurrent", SqlDbType.Int, 4 );
 	     param10.Value = next.XCurrent ;
-	     sqlCmdInstertRows.Parameters.Add( param10 );
+	     sqlCmd.Parameters.Add( param10 );
             	SqlParameter param11 = new SqlParameter( "@XStatus", SqlDbType.Int, 4 );
 	     param11.Value = next.XStatus ;
-	     sqlCmdInstertRows.Parameters.Add( param11 );
+	     sqlCmd.Parameters.Add( param11 );
 	    SqlParameter param12 = new SqlParameter( "@MainApply_From", SqlDbType.NVarChar, 256 );
 	     if ( next.MainApply_From == null )
 		param12.Value = DBNull.Value;
 	     else
 		param12.Value = next.MainApply_From ;
-	     sqlCmdInstertRows.Parameters.Add( param12 );
+	     sqlCmd.Parameters.Add( param12 );
 	    SqlParameter param13 = new SqlParameter( "@MainApply_Value", SqlDbType.NText );
 	     if ( next.MainApply_Value == null )
 		param13.Value = DBNull.Value;
 	     else
 		param13.Value = next.MainApply_Value ;
-	     sqlCmdInstertRows.Parameters.Add( param13 );
+	     sqlCmd.Parameters.Add( param13 );
 
 	     if (next.IDX > 0)
 	     {
 	         SqlParameter param14 = new SqlParameter( "@IDX", SqlDbType.Int, 4 );
 	         param14.Value = next.IDX;
-	         sqlCmdInstertRows.Parameters.Add( param14 );
+	         sqlCmd.Parameters.Add( param14 );
 	     }
 
 	     sqlConnection2.Open();
-	     sqlCmdInstertRows.ExecuteNonQuery();
+	     sqlCmd.ExecuteNonQuery();
 	     sqlConnection2.Close();
 
 	     retv = (int)parameterReturnValue.Value;
@@ -387,19 +387,19 @@ namespace Com.Torvilio.Pair
                     return 0;
 
                 SqlConnection sqlConnection1 = new SqlConnection(connStr);
-                SqlCommand sqlCmdInstertRows = new SqlCommand("PairMainApplyDelete", sqlConnection1);
-                sqlCmdInstertRows.CommandType = CommandType.StoredProcedure;
+                SqlCommand sqlCmd = new SqlCommand("PairMainApplyDelete", sqlConnection1);
+                sqlCmd.CommandType = CommandType.StoredProcedure;
 
                 SqlParameter parameterReturnValue = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4);
                 parameterReturnValue.Direction = ParameterDirection.ReturnValue;
-                sqlCmdInstertRows.Parameters.Add(parameterReturnValue);
+                sqlCmd.Parameters.Add(parameterReturnValue);
 
                 SqlParameter param1 = new SqlParameter("@IDX", SqlDbType.Int, 4);
                 param1.Value = ttt.IDX;
-                sqlCmdInstertRows.Parameters.Add(param1);
+                sqlCmd.Parameters.Add(param1);
 
                 sqlConnection1.Open();
-                sqlCmdInstertRows.ExecuteNonQuery();
+                sqlCmd.ExecuteNonQuery();
                 sqlConnection1.Close();
             }
 

@@ -503,11 +503,11 @@ namespace Com.Torvilio.Prescribe {
             if (sName != null) comm.Parameters.AddWithValue("@Name", sName);
             conn.Open();
             SqlDataReader rdr = comm.ExecuteReader();
-            int nReocrd = 0;
+            int nRecord = 0;
             while (rdr.Read()) {
-                if (nReocrd == 0) p = this;
+                if (nRecord == 0) p = this;
                 else p = new PBPrescribeChapter();
-                nReocrd++;
+                nRecord++;
                 if (px != null) px.next = p;
                 if (rdr.IsDBNull(0) == false) {
                     p.IDX = rdr.GetInt32(0);
@@ -637,11 +637,11 @@ namespace Com.Torvilio.Prescribe {
             SqlCommand comm = new SqlCommand(myQuery, conn);
             conn.Open();
             SqlDataReader rdr = comm.ExecuteReader();
-            int nReocrd = 0;
+            int nRecord = 0;
             while (rdr.Read()) {
-                if (nReocrd == 0) p = this;
+                if (nRecord == 0) p = this;
                 else p = new PBPrescribeChapter();
-                nReocrd++;
+                nRecord++;
                 if (px != null) px.next = p;
                 if (rdr.IsDBNull(0) == false) {
                     p.IDX = rdr.GetInt32(0);
@@ -708,11 +708,11 @@ namespace Com.Torvilio.Prescribe {
             SqlCommand comm = new SqlCommand(myQuery, conn);
             conn.Open();
             SqlDataReader rdr = comm.ExecuteReader();
-            int nReocrd = 0;
+            int nRecord = 0;
             while (rdr.Read()) {
-                if (nReocrd == 0) p = this;
+                if (nRecord == 0) p = this;
                 else p = new PBPrescribeChapter();
-                nReocrd++;
+                nRecord++;
                 if (px != null) px.next = p;
                 if (rdr.IsDBNull(0) == false) {
                     p.IDX = rdr.GetInt32(0);
@@ -781,11 +781,11 @@ namespace Com.Torvilio.Prescribe {
             SqlCommand comm = new SqlCommand(myQuery, conn);
             conn.Open();
             SqlDataReader rdr = comm.ExecuteReader();
-            int nReocrd = 0;
+            int nRecord = 0;
             while (rdr.Read()) {
-                if (nReocrd == 0) p = this;
+                if (nRecord == 0) p = this;
                 else p = new PBPrescribeChapter();
-                nReocrd++;
+                nRecord++;
                 if (px != null) px.next = p;
                 if (rdr.IsDBNull(0) == false) {
                     p.IDX = rdr.GetInt32(0);

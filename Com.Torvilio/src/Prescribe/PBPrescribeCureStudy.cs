@@ -720,18 +720,18 @@ namespace Com.Torvilio.Prescribe
         public int XCopy(PBPrescribeCureStudy bp)
         {
             if (bp == null) return (0);
-            int Fir = 0;
+            int nRow = 0;
             PBPrescribeCureStudy bq = null;
             PBPrescribeCureStudy ap = this; //keep it 
             PBPrescribeCureStudy cq = ap;
             for (; bp != null; bp = bp.next)
             {
-                if (Fir != 0)
+                if (nRow != 0)
                 {
                     ap = new PBPrescribeCureStudy();
                     bq.next = ap;
                 }
-                Fir++;
+                nRow++;
                 ap.XSource_IDX = bp.XSource_IDX;
                 ap.XParent_IDX = bp.XParent_IDX;
                 ap.XParent_TBL = bp.XParent_TBL;

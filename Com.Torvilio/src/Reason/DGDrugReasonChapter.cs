@@ -302,7 +302,7 @@ namespace Com.Torvilio.Reason
 		public int EditDB(String connStr, Boolean fChild, Boolean fCheckName)
 		{
 			DGDrugReasonChapter cp = this;
-			int		iras = 0;
+			int		retIDX = 0;
 			int		iret = 0;
 			String	ostr = "";	
 			for(cp = this; cp != null; cp = cp.next)
@@ -419,22 +419,22 @@ namespace Com.Torvilio.Reason
 				conn.Open();
 				cmd.ExecuteNonQuery();
 				conn.Close();
-				iras = (int)par0.Value;
+				retIDX = (int)par0.Value;
 				if (fChild)
 				{
 					if (cp.aDrugReasonDrug != null)
 					{
-						cp.aDrugReasonDrug.XParent_IDX = iras;
+						cp.aDrugReasonDrug.XParent_IDX = retIDX;
 						cp.aDrugReasonDrug.EditDB(connStr, fChild, fCheckName);
 					}
 					if (cp.aDrugReasonPrescription != null)
 					{
-						cp.aDrugReasonPrescription.XParent_IDX = iras;
+						cp.aDrugReasonPrescription.XParent_IDX = retIDX;
 						cp.aDrugReasonPrescription.EditDB(connStr, fChild, fCheckName);
 					}
 				}
-				if (iret <= 0) iret = iras;
-				cp.IDX = iras;
+				if (iret <= 0) iret = retIDX;
+				cp.IDX = retIDX;
 			}
 			Console.WriteLine("DGDrugReasonChapter {0} {1}   => {2}", ostr, ChName, iret);
 			return iret;

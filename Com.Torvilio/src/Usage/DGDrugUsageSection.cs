@@ -521,12 +521,12 @@ public class DGDrugUsageSection
 
             conn.Open();
             SqlDataReader myd = oCommand.ExecuteReader();
-            Int32 la = 0;
+            Int32 nRow = 0;
             while (myd.Read())
             {
-                if (la == 0) cp = this;
+                if (nRow == 0) cp = this;
                 else cp = new DGDrugUsageSection();
-                la++;
+                nRow++;
                 if (pp != null) pp.next = cp;
                 if (myd.IsDBNull((0)) == false)
                     cp.IDX = myd.GetInt32(0);
@@ -631,12 +631,12 @@ public class DGDrugUsageSection
 
             conn.Open();
             SqlDataReader myd = oCommand.ExecuteReader();
-            Int32 la = 0;
+            Int32 nRow = 0;
             while (myd.Read())
             {
-                if (la == 0) cp = this;
+                if (nRow == 0) cp = this;
                 else cp = new DGDrugUsageSection();
-                la++;
+                nRow++;
                 if (pp != null) pp.next = cp;
                 if (myd.IsDBNull((0)) == false)
                     cp.IDX = myd.GetInt32(0);
@@ -688,12 +688,12 @@ public class DGDrugUsageSection
 
             conn.Open();
             SqlDataReader myd = oCommand.ExecuteReader();
-            Int32 la = 0;
+            Int32 nRow = 0;
             while (myd.Read())
             {
-                if (la == 0) cp = this;
+                if (nRow == 0) cp = this;
                 else cp = new DGDrugUsageSection();
-                la++;
+                nRow++;
                 if (pp != null) pp.next = cp;
                 if (myd.IsDBNull((0)) == false)
                     cp.IDX = myd.GetInt32(0);
@@ -746,12 +746,12 @@ public class DGDrugUsageSection
 
             conn.Open();
             SqlDataReader myd = oCommand.ExecuteReader();
-            Int32 la = 0;
+            Int32 nRow = 0;
             while (myd.Read())
             {
-                if (la == 0) cp = this;
+                if (nRow == 0) cp = this;
                 else cp = new DGDrugUsageSection();
-                la++;
+                nRow++;
                 if (pp != null) pp.next = cp;
                 if (myd.IsDBNull((0)) == false)
                     cp.IDX = myd.GetInt32(0);

@@ -407,12 +407,12 @@ namespace Com.Torvilio.XArticle
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
             myConnection.Open();
             SqlDataReader dr = myCommand.ExecuteReader();
-            int kount = 0;
+            int count = 0;
             while (dr.Read())
             {
-                if(kount == 0) ip = this;
+                if(count == 0) ip = this;
                  else ip = new MDXArticle();
-                kount++;
+                count++;
                 if(ipo != null) ipo.next = ip;
                 if ( !dr.IsDBNull(0) ) ip.IDX = dr.GetInt32(0);
                 if ( !dr.IsDBNull(1) ) ip.XParent_IDX = dr.GetInt32(1);
@@ -448,12 +448,12 @@ namespace Com.Torvilio.XArticle
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
             myConnection.Open();
             SqlDataReader dr = myCommand.ExecuteReader();
-            int kount = 0;
+            int count = 0;
             while (dr.Read())
             {
-                if(kount == 0) ip = this;
+                if(count == 0) ip = this;
                  else ip = new MDXArticle();
-                kount++;
+                count++;
                 if(ipo != null) ipo.next = ip;
                 if ( !dr.IsDBNull(0) ) ip.IDX = dr.GetInt32(0);
                 if ( !dr.IsDBNull(1) ) ip.XParent_IDX = dr.GetInt32(1);
@@ -493,17 +493,17 @@ namespace Com.Torvilio.XArticle
 	        public int XCopy(MDXArticle bp)
         {
 		if(bp == null ) return 0;
-        int kount = 0;
+        int count = 0;
 		MDXArticle newPtr = null;
 		MDXArticle ip = this;
 		MDXArticle ipRet = ip;
             for (MDXArticle srcPtr = bp; srcPtr != null ; srcPtr = srcPtr.next )
             {
-                if(kount != 0) {
+                if(count != 0) {
                     ip = new MDXArticle();
                     newPtr.next = ip;
                 }
-                kount++;
+                count++;
 		ip.XParent_IDX = srcPtr.XParent_IDX;
 		ip.XCreateTime = srcPtr.XCreateTime;
 		ip.XTime = srcPtr.XTime;
