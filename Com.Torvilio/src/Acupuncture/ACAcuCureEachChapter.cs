@@ -824,7 +824,6 @@ namespace Com.Torvilio.Acupuncture
             ACAcuCureEachChapter a_last = null;
             an = this;
 
-            ACAcuCureEachChapter anx = an;
 
             for (ACAcuCureEachChapter p = bp; p != null; p = p.next)
             {

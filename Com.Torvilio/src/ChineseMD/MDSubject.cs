@@ -617,7 +617,6 @@ namespace Com.Torvilio.ChineseMD
             int iLoop = 0;
             MDSubject buf = null;
             MDSubject p = this;
-            MDSubject bf = p;
 
             for (MDSubject pm = bp; pm != null; pm = pm.next)
             {

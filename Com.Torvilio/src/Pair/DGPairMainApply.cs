@@ -722,7 +722,6 @@ namespace Com.Torvilio.Pair
 
 	int ist = 0;
 	DGPairMainApply xx = this;
-	DGPairMainApply yy = xx;
         for(DGPairMainApply xp = bp; xp != null; xp = xp.next )
 	{
 		if (ist != 0)
