@@ -591,7 +591,7 @@ namespace Com.Torvilio.Acupuncture
 				if(!myReader.IsDBNull(6)) // XTime
 					ap.XTime = myReader.GetDateTime(6);
 				if(!myReader.IsDBNull(7)) // XOwner
-					ap.XOwner = (string)myReader.GetString(7);
+					ap.XOwner = myReader.GetString(7);
 				if(!myReader.IsDBNull(8)) // XReadPrvg
 					ap.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9)) // XWritePrvg
@@ -601,15 +601,15 @@ namespace Com.Torvilio.Acupuncture
 				if(!myReader.IsDBNull(11)) // XStatus
 					ap.XStatus = myReader.GetInt32(11);
 				if(!myReader.IsDBNull(12)) // CureTypeSubPartSeq
-					ap.CureTypeSubPartSeq = (string)myReader.GetString(12);
+					ap.CureTypeSubPartSeq = myReader.GetString(12);
 				if(!myReader.IsDBNull(13)) // CureTypeSubPartName
-					ap.CureTypeSubPartName = (string)myReader.GetString(13);
+					ap.CureTypeSubPartName = myReader.GetString(13);
 				if(!myReader.IsDBNull(14)) // CureTypeSubPartContent
-					ap.CureTypeSubPartContent = (string)myReader.GetString(14);
+					ap.CureTypeSubPartContent = myReader.GetString(14);
 				if(!myReader.IsDBNull(15)) // CureTypeSubPartPictureFile
-					ap.CureTypeSubPartPictureFile = (string)myReader.GetString(15);
+					ap.CureTypeSubPartPictureFile = myReader.GetString(15);
 				if(!myReader.IsDBNull(16)) // CureTypeSubPartVideoFile
-					ap.CureTypeSubPartVideoFile = (string)myReader.GetString(16);
+					ap.CureTypeSubPartVideoFile = myReader.GetString(16);
 				// Keys are loaded only while the next level stays below maxLevel, and a negative
 				// maxLevel means no limit. E.g. cLevel 0 and maxLevel 2 loads keys at level 1, but
 				// their own children at level 2 are not loaded.
@@ -720,7 +720,7 @@ namespace Com.Torvilio.Acupuncture
 				if(!myReader.IsDBNull(6)) // XTime
 					ap.XTime = myReader.GetDateTime(6);
 				if(!myReader.IsDBNull(7)) // XOwner
-					ap.XOwner = (string)myReader.GetString(7);
+					ap.XOwner = myReader.GetString(7);
 				if(!myReader.IsDBNull(8)) // XReadPrvg
 					ap.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9)) // XWritePrvg
@@ -776,7 +776,7 @@ namespace Com.Torvilio.Acupuncture
 				if(!myReader.IsDBNull(6)) // XTime
 					ap.XTime = myReader.GetDateTime(6);
 				if(!myReader.IsDBNull(7)) // XOwner
-					ap.XOwner = (string)myReader.GetString(7);
+					ap.XOwner = myReader.GetString(7);
 				if(!myReader.IsDBNull(8)) // XReadPrvg
 					ap.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9)) // XWritePrvg
@@ -834,7 +834,7 @@ namespace Com.Torvilio.Acupuncture
 				if(!myReader.IsDBNull(6)) // XTime
 					ap.XTime = myReader.GetDateTime(6);
 				if(!myReader.IsDBNull(7)) // XOwner
-					ap.XOwner = (string)myReader.GetString(7);
+					ap.XOwner = myReader.GetString(7);
 				if(!myReader.IsDBNull(8)) // XReadPrvg
 					ap.XReadPrvg = myReader.GetInt32(8);
 				if(!myReader.IsDBNull(9)) // XWritePrvg
@@ -844,15 +844,15 @@ namespace Com.Torvilio.Acupuncture
 				if(!myReader.IsDBNull(11)) // XStatus
 					ap.XStatus = myReader.GetInt32(11);
 				if(!myReader.IsDBNull(12)) // CureTypeSubPartSeq
-					ap.CureTypeSubPartSeq = (string)myReader.GetString(12);
+					ap.CureTypeSubPartSeq = myReader.GetString(12);
 				if(!myReader.IsDBNull(13)) // CureTypeSubPartName
-					ap.CureTypeSubPartName = (string)myReader.GetString(13);
+					ap.CureTypeSubPartName = myReader.GetString(13);
 				if(!myReader.IsDBNull(14)) // CureTypeSubPartContent
-					ap.CureTypeSubPartContent = (string)myReader.GetString(14);
+					ap.CureTypeSubPartContent = myReader.GetString(14);
 				if(!myReader.IsDBNull(15)) // CureTypeSubPartPictureFile
-					ap.CureTypeSubPartPictureFile = (string)myReader.GetString(15);
+					ap.CureTypeSubPartPictureFile = myReader.GetString(15);
 				if(!myReader.IsDBNull(16)) // CureTypeSubPartVideoFile
-					ap.CureTypeSubPartVideoFile = (string)myReader.GetString(16);
+					ap.CureTypeSubPartVideoFile = myReader.GetString(16);
 				if (maxLevel<0 || cLevel+1<maxLevel) {
 									ap.aAcuCureTypeKey = new ACAcuCureTypeKey();
 									ap.aAcuCureTypeKey.GetDBbyPar(connStr,ap.IDX, cLevel+1, maxLevel );

@@ -531,7 +531,7 @@ namespace Com.Torvilio.Drug {
             string myQuery = "SELECT IDX from XQueryFilter where XCurrent = 1 AND QName = @QName";
             System.Data.SqlClient.SqlConnection Conn = new System.Data.SqlClient.SqlConnection(connStr);
             System.Data.SqlClient.SqlCommand Comm = new System.Data.SqlClient.SqlCommand(myQuery, Conn);
-            Comm.Parameters.AddWithValue("@QName", (object)sValue ?? "");
+            Comm.Parameters.AddWithValue("@QName", sValue ?? "");
             Conn.Open();
             System.Data.SqlClient.SqlDataReader Reader;
             Reader = Comm.ExecuteReader();

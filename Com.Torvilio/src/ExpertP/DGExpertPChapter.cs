@@ -885,7 +885,7 @@ namespace Com.Torvilio.ExpertP
 			while(dr.Read()) 
 			{
 					if(!dr.IsDBNull(0)) 
-						aList.Add ((int)dr.GetInt32 (0));
+						aList.Add (dr.GetInt32 (0));
 			}  
 			dr.Close();  
 			conn.Close();

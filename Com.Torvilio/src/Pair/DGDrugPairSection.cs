@@ -103,8 +103,8 @@ namespace Com.Torvilio.Pair
                 sXML = sXML + "XParent_IDX='" + XParent_IDX.ToString() + "' ";
                 sXML = sXML + "XParent_TBL='" + XParent_TBL + "' ";
                 sXML = sXML + "XParent_OBJ='" + XParent_OBJ + "' ";
-                if (XCreateTime != null) sXML = sXML + "XCreateTime='" + ((DateTime)XCreateTime).ToString() + "' ";
-                if (XTime != null) sXML = sXML + "XTime='" + ((DateTime)XTime).ToString() + "' ";
+                if (XCreateTime != null) sXML = sXML + "XCreateTime='" + XCreateTime.ToString() + "' ";
+                if (XTime != null) sXML = sXML + "XTime='" + XTime.ToString() + "' ";
                 if (XOwner != null) sXML = sXML + "XOwner='" + XOwner + "' ";
                 sXML = sXML + "XReadPrvg='" + XReadPrvg.ToString() + "' ";
                 sXML = sXML + "XWritePrvg='" + XWritePrvg.ToString() + "' ";
@@ -813,8 +813,8 @@ namespace Com.Torvilio.Pair
                 sStr = sStr + head + "XParent_IDX: " + XParent_IDX.ToString() + "\r\n";
                 sStr = sStr + head + "XParent_TBL: " + XParent_TBL + "\r\n";
                 sStr = sStr + head + "XParent_OBJ: " + XParent_OBJ + "\r\n";
-                if (XCreateTime != null) sStr = sStr + head + "XCreateTime: " + ((DateTime)XCreateTime).ToString() + "\r\n";
-                if (XTime != null) sStr = sStr + head + "XTime: " + ((DateTime)XTime).ToString() + "\r\n";
+                if (XCreateTime != null) sStr = sStr + head + "XCreateTime: " + XCreateTime.ToString() + "\r\n";
+                if (XTime != null) sStr = sStr + head + "XTime: " + XTime.ToString() + "\r\n";
                 if (XOwner != null) sStr = sStr + head + "XOwner: " + XOwner + "\r\n";
                 sStr = sStr + head + "XReadPrvg: " + XReadPrvg.ToString() + "\r\n";
                 sStr = sStr + head + "XWritePrvg: " + XWritePrvg.ToString() + "\r\n";

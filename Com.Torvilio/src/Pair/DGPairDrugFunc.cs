@@ -523,7 +523,7 @@ namespace Com.Torvilio.Pair
 	      if(!myReader.IsDBNull(10)) p.XCurrent = myReader.GetInt32(10);
 	      if(!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
 	      if(!myReader.IsDBNull(12)) p.DfName = myReader.GetString(12);
-        aList.Add((object)p);
+        aList.Add(p);
         pLast = p;
       }
       myReader.Close();
@@ -561,7 +561,7 @@ namespace Com.Torvilio.Pair
 	      if(!myReader.IsDBNull(11)) p.XStatus = myReader.GetInt32(11);
 	      if(!myReader.IsDBNull(12)) p.DfName = myReader.GetString(12);
 	      if(!myReader.IsDBNull(13)) p.DfValue = myReader.GetString(13);
-        aList.Add((object)p);
+        aList.Add(p);
         pLast = p;
       }
       myReader.Close();

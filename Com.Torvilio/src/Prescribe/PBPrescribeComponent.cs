@@ -755,7 +755,7 @@ namespace Com.Torvilio.Prescribe
 					aObj.XCurrent = aReader.GetInt32( 10 );
 				if( (aReader.IsDBNull( 11 ) == false) )
 					aObj.XStatus = aReader.GetInt32( 11 ) + (int)RecordStatusEnum.HeaderOnly;
-				aList.Add( (Object) aObj );
+				aList.Add( aObj );
 				pObj = aObj;
 			}
 
@@ -821,7 +821,7 @@ namespace Com.Torvilio.Prescribe
 					aObj.CoOldAmount = aReader.GetString( 18 );
 				if( (aReader.IsDBNull( 19 ) == false) )
 					aObj.CoNewAmount = aReader.GetString( 19 );
-				aList.Add( (Object) aObj );
+				aList.Add( aObj );
 				pObj = aObj;
 			}
 

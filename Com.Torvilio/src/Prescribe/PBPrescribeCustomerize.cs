@@ -126,7 +126,7 @@ public class PBPrescribeCustomerize
         String sMsg = "";
 
         PBPrescribeCustomerize aPB = this;
-		int XParent_IDX = (int) aPB.XParent_IDX;
+		int XParent_IDX = aPB.XParent_IDX;
         while(aPB != null) {
 			aPB.XParent_IDX = XParent_IDX;
             SqlConnection conn = new SqlConnection(connStr);
@@ -260,7 +260,7 @@ public class PBPrescribeCustomerize
         String sSql = "";
         String sMsg = "";
 
-		int XParent_IDX = (int) aPB.XParent_IDX;
+		int XParent_IDX = aPB.XParent_IDX;
         while(aPB != null) {
 			aPB.XParent_IDX = XParent_IDX;
             if(fCheckName) aPB.IDX = FindByName(connStr, aPB.CmSymptom1, aPB.CmSymptom2, aPB.XParent_IDX) ;

@@ -649,7 +649,7 @@ else myQuery += " WHERE DrugUsageChapter.XCurrent = 1";
 string myQuery = "SELECT IDX from DrugUsageChapter where XCurrent = 1 AND XSource_IDX=" + iSource.ToString() + " AND Name = @Name";
 SqlConnection myConnection = new SqlConnection(connStr);
 SqlCommand myCommand = new SqlCommand(myQuery,myConnection );
-myCommand.Parameters.Add(new SqlParameter("@Name", SqlDbType.NVarChar, 128)).Value = (object)sValue ?? "";
+myCommand.Parameters.Add(new SqlParameter("@Name", SqlDbType.NVarChar, 128)).Value = sValue ?? "";
 myConnection.Open();
 SqlDataReader myReader = myCommand.ExecuteReader();
 while (myReader.Read())

@@ -347,8 +347,8 @@ namespace Com.Torvilio.XBook
             String myQuery="SELECT IDX from XBook where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Name = @Name AND CAST(Description AS NVARCHAR(MAX)) = @Description";
             SqlConnection myconn=new SqlConnection(connStr);
             SqlCommand mycmd=new SqlCommand(myQuery,myconn);
-            mycmd.Parameters.AddWithValue("@Name",(object)sName??"");
-            mycmd.Parameters.AddWithValue("@Description",(object)sDescription??"");
+            mycmd.Parameters.AddWithValue("@Name",sName??"");
+            mycmd.Parameters.AddWithValue("@Description",sDescription??"");
             myconn.Open();
             object oIDX=mycmd.ExecuteScalar();
             myconn.Close();

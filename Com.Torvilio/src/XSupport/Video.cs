@@ -195,8 +195,8 @@ namespace Com.Torvilio.XSupport
 			string sql = "SELECT IDX from XVideo where sName = @sName AND sFile=@sFile";
 			SqlConnection myConnection = new SqlConnection(connStr);
 			SqlCommand myCommand = new SqlCommand(sql,myConnection);
-			myCommand.Parameters.Add(new SqlParameter("@sName", SqlDbType.VarChar,256) { Value = (object)sName ?? "" });
-			myCommand.Parameters.Add(new SqlParameter("@sFile", SqlDbType.VarChar,256) { Value = (object)sFile ?? "" });
+			myCommand.Parameters.Add(new SqlParameter("@sName", SqlDbType.VarChar,256) { Value = sName ?? "" });
+			myCommand.Parameters.Add(new SqlParameter("@sFile", SqlDbType.VarChar,256) { Value = sFile ?? "" });
 			myConnection.Open();
 			SqlDataReader myReader0 = myCommand.ExecuteReader();
 			while(myReader0.Read())
@@ -217,10 +217,10 @@ namespace Com.Torvilio.XSupport
 				" AND sFile=@sFile AND PIDX=@PIDX AND sTable=@sTable";
 			SqlParameter[] myParms = new SqlParameter[]
 			{
-				new SqlParameter("@sName", SqlDbType.VarChar,256) { Value = (object)sName ?? "" },
-				new SqlParameter("@sFile", SqlDbType.VarChar,256) { Value = (object)sFile ?? "" },
+				new SqlParameter("@sName", SqlDbType.VarChar,256) { Value = sName ?? "" },
+				new SqlParameter("@sFile", SqlDbType.VarChar,256) { Value = sFile ?? "" },
 				new SqlParameter("@PIDX", SqlDbType.Int,4) { Value = pidx },
-				new SqlParameter("@sTable", SqlDbType.VarChar,128) { Value = (object)sTable ?? "" }
+				new SqlParameter("@sTable", SqlDbType.VarChar,128) { Value = sTable ?? "" }
 			};
 			agentVideo.GetDBbySql(connStr,sql,myParms);
 			return agentVideo.IDX;
