@@ -127,10 +127,10 @@ namespace Com.Torvilio.Drug
             
             
             DGDgSpecialChar aRecord = this;
-            int XParent_IDX = this.XParent_IDX;
+            int saveParID = this.XParent_IDX;
             while(aRecord != null)
             {
-                aRecord.XParent_IDX = XParent_IDX;
+                aRecord.XParent_IDX = saveParID;
                 SqlConnection Conn = new SqlConnection(connStr);
                 SqlCommand Cmd = new SqlCommand("DgSpecialCharAdd", Conn);
                 Cmd.CommandType = CommandType.StoredProcedure;
@@ -251,10 +251,10 @@ namespace Com.Torvilio.Drug
             int iResult = 0;
             int iReturn = 0;
             string sCmd = "";
-            int XParent_IDX = this.XParent_IDX;
+            int saveParID = this.XParent_IDX;
             while(aRecord != null)
             {
-                aRecord.XParent_IDX = XParent_IDX;
+                aRecord.XParent_IDX = saveParID;
                 if ( fCheckName ) aRecord.IDX = FindByName(connStr, aRecord.DgSpecialChar_From, aRecord.DgSpecialChar_Value, aRecord.XParent_IDX);
                 SqlConnection Conn0 = new SqlConnection(connStr);
                 SqlConnection Conn = new SqlConnection(connStr);

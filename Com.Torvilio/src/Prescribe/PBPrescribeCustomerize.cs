@@ -126,9 +126,9 @@ public class PBPrescribeCustomerize
         String sMsg = "";
 
         PBPrescribeCustomerize aPB = this;
-		int XParent_IDX = aPB.XParent_IDX;
+		int saveParID = aPB.XParent_IDX;
         while(aPB != null) {
-			aPB.XParent_IDX = XParent_IDX;
+			aPB.XParent_IDX = saveParID;
             SqlConnection conn = new SqlConnection(connStr);
             SqlCommand dbcmd = new SqlCommand("PrescribeCustomerizeAdd" , conn);
             dbcmd.CommandType = System.Data.CommandType.StoredProcedure;
@@ -260,9 +260,9 @@ public class PBPrescribeCustomerize
         String sSql = "";
         String sMsg = "";
 
-		int XParent_IDX = aPB.XParent_IDX;
+		int saveParID = aPB.XParent_IDX;
         while(aPB != null) {
-			aPB.XParent_IDX = XParent_IDX;
+			aPB.XParent_IDX = saveParID;
             if(fCheckName) aPB.IDX = FindByName(connStr, aPB.CmSymptom1, aPB.CmSymptom2, aPB.XParent_IDX) ;
             SqlConnection conn = new SqlConnection(connStr);
             SqlConnection connAdd = new SqlConnection(connStr);

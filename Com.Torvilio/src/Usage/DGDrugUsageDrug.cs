@@ -480,8 +480,7 @@ namespace Com.Torvilio.Usage
 		public int GetDBx(string connStr, int iID, int cLevel, int maxLevel)
 		{
 			//同層所有節點
-			string XParent_IDX = "SELECT * FROM DrugUsageDrug WHERE IDX=" + iID.ToString();
-			string myQuery = XParent_IDX;
+			string myQuery = "SELECT * FROM DrugUsageDrug WHERE IDX=" + iID.ToString();
 			myQuery += " UNION ALL SELECT * FROM DrugUsageDrug WHERE XPARENT_IDX IN ";
 			myQuery += " (SELECT XPARENT_IDX FROM DrugUsageDrug WHERE IDX=" + iID.ToString() + ")";
 			myQuery += " AND IDX != " + iID.ToString();
