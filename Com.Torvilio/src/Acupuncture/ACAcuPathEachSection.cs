@@ -28,10 +28,10 @@ namespace Com.Torvilio.Acupuncture
   public ACAcuPathEachSubSection aAcuPathEachSubSection;
   public ACAcuPathEachSection next;
 public void ResetLink (List<SubjectXX> aList) {
-for (ACAcuPathEachSection xxx = this; xxx != null; xxx = xxx.next) {
-    Helper.RemoveLink (ref xxx.PathEachSectionContent);
-    Helper.SetLink (ref xxx.PathEachSectionContent, aList);
-    if (xxx.aAcuPathEachSubSection != null) xxx.aAcuPathEachSubSection.ResetLink (aList);
+for (ACAcuPathEachSection aSec = this; aSec != null; aSec = aSec.next) {
+    Helper.RemoveLink (ref aSec.PathEachSectionContent);
+    Helper.SetLink (ref aSec.PathEachSectionContent, aList);
+    if (aSec.aAcuPathEachSubSection != null) aSec.aAcuPathEachSubSection.ResetLink (aList);
 	}
 }
 
@@ -115,9 +115,9 @@ for (ACAcuPathEachSection xxx = this; xxx != null; xxx = xxx.next) {
       int newID = 0;
       int mID = 0;
       int pIDX = XParent_IDX;
-      for (ACAcuPathEachSection xxx = this; xxx != null; xxx = xxx.next)
+      for (ACAcuPathEachSection aSec = this; aSec != null; aSec = aSec.next)
       {
-          xxx.XParent_IDX = pIDX;
+          aSec.XParent_IDX = pIDX;
 
           SqlConnection myConnection = new SqlConnection(connStr);
           SqlCommand myCommand = new SqlCommand("AcuPathEachSectionAdd",myConnection);
@@ -126,75 +126,75 @@ for (ACAcuPathEachSection xxx = this; xxx != null; xxx = xxx.next) {
           rp.Direction = System.Data.ParameterDirection.ReturnValue;
           myCommand.Parameters.Add (rp);
 
-if (String.IsNullOrEmpty (xxx.XParent_TBL)) xxx.XParent_TBL = "AcuPathEachChapter";
-if (String.IsNullOrEmpty (xxx.XParent_OBJ)) xxx.XParent_OBJ = "ACAcuPathEachChapter";
+if (String.IsNullOrEmpty (aSec.XParent_TBL)) aSec.XParent_TBL = "AcuPathEachChapter";
+if (String.IsNullOrEmpty (aSec.XParent_OBJ)) aSec.XParent_OBJ = "ACAcuPathEachChapter";
 SqlParameter XSource_IDXParameter = new SqlParameter ("@XSource_IDX", System.Data.SqlDbType.Int, 4);
-XSource_IDXParameter.Value = xxx.XSource_IDX; 
+XSource_IDXParameter.Value = aSec.XSource_IDX; 
 myCommand.Parameters.Add (XSource_IDXParameter);
 SqlParameter XParent_IDXParameter = new SqlParameter ("@XParent_IDX", System.Data.SqlDbType.Int, 4);
-XParent_IDXParameter.Value = xxx.XParent_IDX; 
+XParent_IDXParameter.Value = aSec.XParent_IDX; 
 myCommand.Parameters.Add (XParent_IDXParameter);
 SqlParameter XParent_TBLParameter = new SqlParameter ("@XParent_TBL", System.Data.SqlDbType.NVarChar, 64);
-if (xxx.XParent_TBL == null) XParent_TBLParameter.Value = System.DBNull.Value;
-else XParent_TBLParameter.Value = xxx.XParent_TBL;
+if (aSec.XParent_TBL == null) XParent_TBLParameter.Value = System.DBNull.Value;
+else XParent_TBLParameter.Value = aSec.XParent_TBL;
 myCommand.Parameters.Add (XParent_TBLParameter);
 SqlParameter XParent_OBJParameter = new SqlParameter ("@XParent_OBJ", System.Data.SqlDbType.NVarChar, 64);
-if (xxx.XParent_OBJ == null) XParent_OBJParameter.Value = System.DBNull.Value;
-else XParent_OBJParameter.Value = xxx.XParent_OBJ;
+if (aSec.XParent_OBJ == null) XParent_OBJParameter.Value = System.DBNull.Value;
+else XParent_OBJParameter.Value = aSec.XParent_OBJ;
 myCommand.Parameters.Add (XParent_OBJParameter);
 SqlParameter XCreateTimeParameter = new SqlParameter ("@XCreateTime", System.Data.SqlDbType.DateTime, 8);
-if (xxx.XCreateTime == null) XCreateTimeParameter.Value = System.DBNull.Value;
-else XCreateTimeParameter.Value = xxx.XCreateTime;
+if (aSec.XCreateTime == null) XCreateTimeParameter.Value = System.DBNull.Value;
+else XCreateTimeParameter.Value = aSec.XCreateTime;
 myCommand.Parameters.Add (XCreateTimeParameter);
 SqlParameter XTimeParameter = new SqlParameter ("@XTime", System.Data.SqlDbType.DateTime, 8);
-if (xxx.XTime == null) XTimeParameter.Value = System.DBNull.Value;
-else XTimeParameter.Value = xxx.XTime;
+if (aSec.XTime == null) XTimeParameter.Value = System.DBNull.Value;
+else XTimeParameter.Value = aSec.XTime;
 myCommand.Parameters.Add (XTimeParameter);
 SqlParameter XOwnerParameter = new SqlParameter ("@XOwner", System.Data.SqlDbType.NVarChar, 64);
-if (xxx.XOwner == null) XOwnerParameter.Value = System.DBNull.Value;
-else XOwnerParameter.Value = xxx.XOwner;
+if (aSec.XOwner == null) XOwnerParameter.Value = System.DBNull.Value;
+else XOwnerParameter.Value = aSec.XOwner;
 myCommand.Parameters.Add (XOwnerParameter);
 SqlParameter XReadPrvgParameter = new SqlParameter ("@XReadPrvg", System.Data.SqlDbType.Int, 4);
-XReadPrvgParameter.Value = xxx.XReadPrvg; 
+XReadPrvgParameter.Value = aSec.XReadPrvg; 
 myCommand.Parameters.Add (XReadPrvgParameter);
 SqlParameter XWritePrvgParameter = new SqlParameter ("@XWritePrvg", System.Data.SqlDbType.Int, 4);
-XWritePrvgParameter.Value = xxx.XWritePrvg; 
+XWritePrvgParameter.Value = aSec.XWritePrvg; 
 myCommand.Parameters.Add (XWritePrvgParameter);
 SqlParameter XCurrentParameter = new SqlParameter ("@XCurrent", System.Data.SqlDbType.Int, 4);
-XCurrentParameter.Value = xxx.XCurrent; 
+XCurrentParameter.Value = aSec.XCurrent; 
 myCommand.Parameters.Add (XCurrentParameter);
 SqlParameter XStatusParameter = new SqlParameter ("@XStatus", System.Data.SqlDbType.Int, 4);
-XStatusParameter.Value = xxx.XStatus; 
+XStatusParameter.Value = aSec.XStatus; 
 myCommand.Parameters.Add (XStatusParameter);
 SqlParameter PathEachSectionParameter = new SqlParameter ("@PathEachSection", System.Data.SqlDbType.NVarChar, 32);
-if (xxx.PathEachSection == null) PathEachSectionParameter.Value = System.DBNull.Value;
-else PathEachSectionParameter.Value = xxx.PathEachSection;
+if (aSec.PathEachSection == null) PathEachSectionParameter.Value = System.DBNull.Value;
+else PathEachSectionParameter.Value = aSec.PathEachSection;
 myCommand.Parameters.Add (PathEachSectionParameter);
 SqlParameter PathEachSectionNameParameter = new SqlParameter ("@PathEachSectionName", System.Data.SqlDbType.NVarChar, 128);
-if (xxx.PathEachSectionName == null) PathEachSectionNameParameter.Value = System.DBNull.Value;
-else PathEachSectionNameParameter.Value = xxx.PathEachSectionName;
+if (aSec.PathEachSectionName == null) PathEachSectionNameParameter.Value = System.DBNull.Value;
+else PathEachSectionNameParameter.Value = aSec.PathEachSectionName;
 myCommand.Parameters.Add (PathEachSectionNameParameter);
 SqlParameter PathEachSectionContentParameter = new SqlParameter ("@PathEachSectionContent", System.Data.SqlDbType.NText);
-if (xxx.PathEachSectionContent == null) PathEachSectionContentParameter.Value = System.DBNull.Value;
-else PathEachSectionContentParameter.Value = xxx.PathEachSectionContent;
+if (aSec.PathEachSectionContent == null) PathEachSectionContentParameter.Value = System.DBNull.Value;
+else PathEachSectionContentParameter.Value = aSec.PathEachSectionContent;
 myCommand.Parameters.Add (PathEachSectionContentParameter);
 SqlParameter PathEachSectionPictureFileParameter = new SqlParameter ("@PathEachSectionPictureFile", System.Data.SqlDbType.NVarChar, 1024);
-if (xxx.PathEachSectionPictureFile == null) PathEachSectionPictureFileParameter.Value = System.DBNull.Value;
-else PathEachSectionPictureFileParameter.Value = xxx.PathEachSectionPictureFile;
+if (aSec.PathEachSectionPictureFile == null) PathEachSectionPictureFileParameter.Value = System.DBNull.Value;
+else PathEachSectionPictureFileParameter.Value = aSec.PathEachSectionPictureFile;
 myCommand.Parameters.Add (PathEachSectionPictureFileParameter);
 SqlParameter PathEachSectionVideoFileParameter = new SqlParameter ("@PathEachSectionVideoFile", System.Data.SqlDbType.NVarChar, 1024);
-if (xxx.PathEachSectionVideoFile == null) PathEachSectionVideoFileParameter.Value = System.DBNull.Value;
-else PathEachSectionVideoFileParameter.Value = xxx.PathEachSectionVideoFile;
+if (aSec.PathEachSectionVideoFile == null) PathEachSectionVideoFileParameter.Value = System.DBNull.Value;
+else PathEachSectionVideoFileParameter.Value = aSec.PathEachSectionVideoFile;
 myCommand.Parameters.Add (PathEachSectionVideoFileParameter);
           myConnection.Open();
           myCommand.ExecuteNonQuery();
           myConnection.Close();
           newID = (int)rp.Value;
-        xxx.IDX = newID;
+        aSec.IDX = newID;
         if (fChild) {
-            if (xxx.aAcuPathEachSubSection != null) {
-xxx.aAcuPathEachSubSection.XParent_IDX = newID;
-xxx.aAcuPathEachSubSection.EditDB(connStr, fChild, fCheckName);
+            if (aSec.aAcuPathEachSubSection != null) {
+aSec.aAcuPathEachSubSection.XParent_IDX = newID;
+aSec.aAcuPathEachSubSection.EditDB(connStr, fChild, fCheckName);
         }}
           if (mID <=0) mID = newID;
       }
@@ -236,9 +236,9 @@ xxx.aAcuPathEachSubSection.EditDB(connStr, fChild, fCheckName);
 		return newID;
 	}
   public int CheckNameDB (String connStr, ACAcuPathEachSection ap) {
-    ACAcuPathEachSection xxx = new ACAcuPathEachSection ();
-    xxx.FindByPathEachSectionName (connStr, ap.PathEachSectionName , ap.XSource_IDX, ap.XParent_IDX);
-    if (xxx.IDX > 0) return xxx.IDX; else return -1;
+    ACAcuPathEachSection aSec = new ACAcuPathEachSection ();
+    aSec.FindByPathEachSectionName (connStr, ap.PathEachSectionName , ap.XSource_IDX, ap.XParent_IDX);
+    if (aSec.IDX > 0) return aSec.IDX; else return -1;
   }
 
   public int EditDB(String connStr, Boolean fChild, Boolean fCheckName)
@@ -247,83 +247,83 @@ xxx.aAcuPathEachSubSection.EditDB(connStr, fChild, fCheckName);
       int mID = 0;
       String cString = "";
       int pIDX = XParent_IDX;
-      for (ACAcuPathEachSection xxx = this; xxx != null; xxx = xxx.next)
+      for (ACAcuPathEachSection aSec = this; aSec != null; aSec = aSec.next)
       {
-xxx.XParent_IDX = pIDX;
-if (fCheckName) xxx.IDX = CheckNameDB (connStr, xxx);
+aSec.XParent_IDX = pIDX;
+if (fCheckName) aSec.IDX = CheckNameDB (connStr, aSec);
 
           SqlConnection myConnection = new SqlConnection(connStr);
           SqlConnection pConnection = new SqlConnection(connStr);
           cString = "AcuPathEachSectionAdd";
-          if (xxx.IDX > 0) cString = "AcuPathEachSectionEdit";
+          if (aSec.IDX > 0) cString = "AcuPathEachSectionEdit";
           SqlCommand myCommand = new SqlCommand(cString,pConnection);
           myCommand.CommandType = System.Data.CommandType.StoredProcedure;
           SqlParameter rp = new SqlParameter ("RETURN_VALUE", System.Data.SqlDbType.Int, 4);
           rp.Direction = System.Data.ParameterDirection.ReturnValue;
           myCommand.Parameters.Add (rp);
-if (String.IsNullOrEmpty (xxx.XParent_TBL)) xxx.XParent_TBL = "AcuPathEachChapter";
-if (String.IsNullOrEmpty (xxx.XParent_OBJ)) xxx.XParent_OBJ = "ACAcuPathEachChapter";
+if (String.IsNullOrEmpty (aSec.XParent_TBL)) aSec.XParent_TBL = "AcuPathEachChapter";
+if (String.IsNullOrEmpty (aSec.XParent_OBJ)) aSec.XParent_OBJ = "ACAcuPathEachChapter";
 SqlParameter XSource_IDXParameter = new SqlParameter ("@XSource_IDX", System.Data.SqlDbType.Int, 4);
-XSource_IDXParameter.Value = xxx.XSource_IDX; 
+XSource_IDXParameter.Value = aSec.XSource_IDX; 
 myCommand.Parameters.Add (XSource_IDXParameter);
 SqlParameter XParent_IDXParameter = new SqlParameter ("@XParent_IDX", System.Data.SqlDbType.Int, 4);
-XParent_IDXParameter.Value = xxx.XParent_IDX; 
+XParent_IDXParameter.Value = aSec.XParent_IDX; 
 myCommand.Parameters.Add (XParent_IDXParameter);
 SqlParameter XParent_TBLParameter = new SqlParameter ("@XParent_TBL", System.Data.SqlDbType.NVarChar, 64);
-if (xxx.XParent_TBL == null) XParent_TBLParameter.Value = System.DBNull.Value;
-else XParent_TBLParameter.Value = xxx.XParent_TBL;
+if (aSec.XParent_TBL == null) XParent_TBLParameter.Value = System.DBNull.Value;
+else XParent_TBLParameter.Value = aSec.XParent_TBL;
 myCommand.Parameters.Add (XParent_TBLParameter);
 SqlParameter XParent_OBJParameter = new SqlParameter ("@XParent_OBJ", System.Data.SqlDbType.NVarChar, 64);
-if (xxx.XParent_OBJ == null) XParent_OBJParameter.Value = System.DBNull.Value;
-else XParent_OBJParameter.Value = xxx.XParent_OBJ;
+if (aSec.XParent_OBJ == null) XParent_OBJParameter.Value = System.DBNull.Value;
+else XParent_OBJParameter.Value = aSec.XParent_OBJ;
 myCommand.Parameters.Add (XParent_OBJParameter);
 SqlParameter XCreateTimeParameter = new SqlParameter ("@XCreateTime", System.Data.SqlDbType.DateTime, 8);
-if (xxx.XCreateTime == null) XCreateTimeParameter.Value = System.DBNull.Value;
-else XCreateTimeParameter.Value = xxx.XCreateTime;
+if (aSec.XCreateTime == null) XCreateTimeParameter.Value = System.DBNull.Value;
+else XCreateTimeParameter.Value = aSec.XCreateTime;
 myCommand.Parameters.Add (XCreateTimeParameter);
 SqlParameter XTimeParameter = new SqlParameter ("@XTime", System.Data.SqlDbType.DateTime, 8);
-if (xxx.XTime == null) XTimeParameter.Value = System.DBNull.Value;
-else XTimeParameter.Value = xxx.XTime;
+if (aSec.XTime == null) XTimeParameter.Value = System.DBNull.Value;
+else XTimeParameter.Value = aSec.XTime;
 myCommand.Parameters.Add (XTimeParameter);
 SqlParameter XOwnerParameter = new SqlParameter ("@XOwner", System.Data.SqlDbType.NVarChar, 64);
-if (xxx.XOwner == null) XOwnerParameter.Value = System.DBNull.Value;
-else XOwnerParameter.Value = xxx.XOwner;
+if (aSec.XOwner == null) XOwnerParameter.Value = System.DBNull.Value;
+else XOwnerParameter.Value = aSec.XOwner;
 myCommand.Parameters.Add (XOwnerParameter);
 SqlParameter XReadPrvgParameter = new SqlParameter ("@XReadPrvg", System.Data.SqlDbType.Int, 4);
-XReadPrvgParameter.Value = xxx.XReadPrvg; 
+XReadPrvgParameter.Value = aSec.XReadPrvg; 
 myCommand.Parameters.Add (XReadPrvgParameter);
 SqlParameter XWritePrvgParameter = new SqlParameter ("@XWritePrvg", System.Data.SqlDbType.Int, 4);
-XWritePrvgParameter.Value = xxx.XWritePrvg; 
+XWritePrvgParameter.Value = aSec.XWritePrvg; 
 myCommand.Parameters.Add (XWritePrvgParameter);
 SqlParameter XCurrentParameter = new SqlParameter ("@XCurrent", System.Data.SqlDbType.Int, 4);
-XCurrentParameter.Value = xxx.XCurrent; 
+XCurrentParameter.Value = aSec.XCurrent; 
 myCommand.Parameters.Add (XCurrentParameter);
 SqlParameter XStatusParameter = new SqlParameter ("@XStatus", System.Data.SqlDbType.Int, 4);
-XStatusParameter.Value = xxx.XStatus; 
+XStatusParameter.Value = aSec.XStatus; 
 myCommand.Parameters.Add (XStatusParameter);
 SqlParameter PathEachSectionParameter = new SqlParameter ("@PathEachSection", System.Data.SqlDbType.NVarChar, 32);
-if (xxx.PathEachSection == null) PathEachSectionParameter.Value = System.DBNull.Value;
-else PathEachSectionParameter.Value = xxx.PathEachSection;
+if (aSec.PathEachSection == null) PathEachSectionParameter.Value = System.DBNull.Value;
+else PathEachSectionParameter.Value = aSec.PathEachSection;
 myCommand.Parameters.Add (PathEachSectionParameter);
 SqlParameter PathEachSectionNameParameter = new SqlParameter ("@PathEachSectionName", System.Data.SqlDbType.NVarChar, 128);
-if (xxx.PathEachSectionName == null) PathEachSectionNameParameter.Value = System.DBNull.Value;
-else PathEachSectionNameParameter.Value = xxx.PathEachSectionName;
+if (aSec.PathEachSectionName == null) PathEachSectionNameParameter.Value = System.DBNull.Value;
+else PathEachSectionNameParameter.Value = aSec.PathEachSectionName;
 myCommand.Parameters.Add (PathEachSectionNameParameter);
 SqlParameter PathEachSectionContentParameter = new SqlParameter ("@PathEachSectionContent", System.Data.SqlDbType.NText);
-if (xxx.PathEachSectionContent == null) PathEachSectionContentParameter.Value = System.DBNull.Value;
-else PathEachSectionContentParameter.Value = xxx.PathEachSectionContent;
+if (aSec.PathEachSectionContent == null) PathEachSectionContentParameter.Value = System.DBNull.Value;
+else PathEachSectionContentParameter.Value = aSec.PathEachSectionContent;
 myCommand.Parameters.Add (PathEachSectionContentParameter);
 SqlParameter PathEachSectionPictureFileParameter = new SqlParameter ("@PathEachSectionPictureFile", System.Data.SqlDbType.NVarChar, 1024);
-if (xxx.PathEachSectionPictureFile == null) PathEachSectionPictureFileParameter.Value = System.DBNull.Value;
-else PathEachSectionPictureFileParameter.Value = xxx.PathEachSectionPictureFile;
+if (aSec.PathEachSectionPictureFile == null) PathEachSectionPictureFileParameter.Value = System.DBNull.Value;
+else PathEachSectionPictureFileParameter.Value = aSec.PathEachSectionPictureFile;
 myCommand.Parameters.Add (PathEachSectionPictureFileParameter);
 SqlParameter PathEachSectionVideoFileParameter = new SqlParameter ("@PathEachSectionVideoFile", System.Data.SqlDbType.NVarChar, 1024);
-if (xxx.PathEachSectionVideoFile == null) PathEachSectionVideoFileParameter.Value = System.DBNull.Value;
-else PathEachSectionVideoFileParameter.Value = xxx.PathEachSectionVideoFile;
+if (aSec.PathEachSectionVideoFile == null) PathEachSectionVideoFileParameter.Value = System.DBNull.Value;
+else PathEachSectionVideoFileParameter.Value = aSec.PathEachSectionVideoFile;
 myCommand.Parameters.Add (PathEachSectionVideoFileParameter);
-if (xxx.IDX > 0) {
+if (aSec.IDX > 0) {
 SqlParameter IDXParameter = new SqlParameter ("@IDX", System.Data.SqlDbType.Int, 4);
-IDXParameter.Value = xxx.IDX;
+IDXParameter.Value = aSec.IDX;
 myCommand.Parameters.Add (IDXParameter);
 }
         pConnection.Open ();
@@ -331,12 +331,12 @@ myCommand.Parameters.Add (IDXParameter);
         pConnection.Close ();
         newID = (int)rp.Value;
         if (fChild) {
-            if (xxx.aAcuPathEachSubSection != null) {
-xxx.aAcuPathEachSubSection.XParent_IDX = newID;
-xxx.aAcuPathEachSubSection.EditDB(connStr, fChild, fCheckName);
+            if (aSec.aAcuPathEachSubSection != null) {
+aSec.aAcuPathEachSubSection.XParent_IDX = newID;
+aSec.aAcuPathEachSubSection.EditDB(connStr, fChild, fCheckName);
         }}
           if (mID <=0) mID = newID;
-        xxx.IDX = newID;
+        aSec.IDX = newID;
      }
      System.Console.WriteLine ("ACAcuPathEachSection {0} {1}  => {2}", cString, PathEachSectionName, mID);
      return mID;
@@ -344,13 +344,13 @@ xxx.aAcuPathEachSubSection.EditDB(connStr, fChild, fCheckName);
 
   public int DeleteDB(String connStr, bool fChild)
   {
-      for (ACAcuPathEachSection xxx = this; xxx != null; xxx = xxx.next)
+      for (ACAcuPathEachSection aSec = this; aSec != null; aSec = aSec.next)
       {
         if (fChild) {
-            if (xxx.aAcuPathEachSubSection != null) {
-xxx.aAcuPathEachSubSection.DeleteDB(connStr, fChild);
+            if (aSec.aAcuPathEachSubSection != null) {
+aSec.aAcuPathEachSubSection.DeleteDB(connStr, fChild);
         }}
-        if (xxx.IDX <= 0) return 0;
+        if (aSec.IDX <= 0) return 0;
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand("AcuPathEachSectionDelete",myConnection);
             myCommand.CommandType = System.Data.CommandType.StoredProcedure;
@@ -358,7 +358,7 @@ xxx.aAcuPathEachSubSection.DeleteDB(connStr, fChild);
             rp.Direction = System.Data.ParameterDirection.ReturnValue;
             myCommand.Parameters.Add (rp);
             SqlParameter IDXParameter = new SqlParameter ("@IDX", System.Data.SqlDbType.Int, 4);
-            IDXParameter.Value = xxx.IDX;
+            IDXParameter.Value = aSec.IDX;
             myCommand.Parameters.Add (IDXParameter);
             myConnection.Open ();
             myCommand.ExecuteNonQuery();
@@ -664,20 +664,20 @@ xxx.aAcuPathEachSubSection.DeleteDB(connStr, fChild);
       GetDBbySql (connStr, myQuery, 0, -1);
   }  
   public ACAcuPathEachSection GetLast () {
-      for (ACAcuPathEachSection xxx = this; xxx != null; xxx = xxx.next) {
-        if (xxx.next == null) return xxx;
+      for (ACAcuPathEachSection aSec = this; aSec != null; aSec = aSec.next) {
+        if (aSec.next == null) return aSec;
       }
       return null;
   }
   public int XCopy (ACAcuPathEachSection bp) {
     if (bp == null) return 0;
     int mCount = 0;
-    ACAcuPathEachSection xxx = null;
+    ACAcuPathEachSection aSec = null;
     ACAcuPathEachSection aCopy = this;
     for (ACAcuPathEachSection aSubject = bp; aSubject != null; aSubject = aSubject.next) {
         if (mCount != 0) {
             aCopy = new ACAcuPathEachSection ();
-            xxx.next = aCopy;
+            aSec.next = aCopy;
         }
         mCount++;
     aCopy.XSource_IDX = aSubject.XSource_IDX;
@@ -700,7 +700,7 @@ xxx.aAcuPathEachSubSection.DeleteDB(connStr, fChild);
         aCopy.aAcuPathEachSubSection = new ACAcuPathEachSubSection ();
         aCopy.aAcuPathEachSubSection.XCopy (aSubject.aAcuPathEachSubSection);
         }
-    xxx = aCopy;
+    aSec = aCopy;
         }
     return 1;
   }

@@ -72,8 +72,8 @@ namespace Com.Torvilio.Drug
         {
             if (XParent_IDX <= 0) return "";
 
-            DGDrugAssDrug aManOX = new DGDrugAssDrug();
-            return aManOX.GetDisplayStr(connStr, XParent_IDX);
+            DGDrugAssDrug aPar = new DGDrugAssDrug();
+            return aPar.GetDisplayStr(connStr, XParent_IDX);
         }
 
         public string ToXML(int iOne, string sTag, int iHead)

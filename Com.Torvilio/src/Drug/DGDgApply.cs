@@ -73,8 +73,8 @@ namespace Com.Torvilio.Drug
         {
             if (XParent_IDX <= 0)
                 return "";
-            DGDrug ldg = new DGDrug();
-            return ldg.GetDisplayStr(connStr, XParent_IDX);
+            DGDrug aPar = new DGDrug();
+            return aPar.GetDisplayStr(connStr, XParent_IDX);
         }
 
         public string ToXML(int iOne, string sTag, int iHead)

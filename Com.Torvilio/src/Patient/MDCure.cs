@@ -137,7 +137,7 @@ namespace Com.Torvilio.Patient
             int iAns = 0;
             int iAnsHead = 0;
             string strDebug = "";
-            for (MDCure aPerson = this; aPerson != null; aPerson = aPerson.next)
+            for (MDCure aCure = this; aCure != null; aCure = aCure.next)
             {
                 SqlConnection myConnection = new SqlConnection(connStr);
                 SqlCommand myAdd = new SqlCommand("CureAdd", myConnection);
@@ -146,110 +146,110 @@ namespace Com.Torvilio.Patient
                 paramRVal.Direction = ParameterDirection.ReturnValue;
                 myAdd.Parameters.Add(paramRVal);
                 SqlParameter paramXParent_IDX = new SqlParameter("@XParent_IDX", SqlDbType.Int, 4);
-                paramXParent_IDX.Value = aPerson.XParent_IDX;
+                paramXParent_IDX.Value = aCure.XParent_IDX;
                 myAdd.Parameters.Add(paramXParent_IDX);
                 SqlParameter paramXCreateTime = new SqlParameter("@XCreateTime", SqlDbType.DateTime, 8);
-                if (aPerson.XCreateTime == null) paramXCreateTime.Value = DBNull.Value;
-                else paramXCreateTime.Value = aPerson.XCreateTime;
+                if (aCure.XCreateTime == null) paramXCreateTime.Value = DBNull.Value;
+                else paramXCreateTime.Value = aCure.XCreateTime;
                 myAdd.Parameters.Add(paramXCreateTime);
                 SqlParameter paramXTime = new SqlParameter("@XTime", SqlDbType.DateTime, 8);
-                if (aPerson.XTime == null) paramXTime.Value = DBNull.Value;
-                else paramXTime.Value = aPerson.XTime;
+                if (aCure.XTime == null) paramXTime.Value = DBNull.Value;
+                else paramXTime.Value = aCure.XTime;
                 myAdd.Parameters.Add(paramXTime);
                 SqlParameter paramXReadPrvg = new SqlParameter("@XReadPrvg", SqlDbType.Int, 4);
-                paramXReadPrvg.Value = aPerson.XReadPrvg;
+                paramXReadPrvg.Value = aCure.XReadPrvg;
                 myAdd.Parameters.Add(paramXReadPrvg);
                 SqlParameter paramXWritePrvg = new SqlParameter("@XWritePrvg", SqlDbType.Int, 4);
-                paramXWritePrvg.Value = aPerson.XWritePrvg;
+                paramXWritePrvg.Value = aCure.XWritePrvg;
                 myAdd.Parameters.Add(paramXWritePrvg);
                 SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-                paramXCurrent.Value = aPerson.XCurrent;
+                paramXCurrent.Value = aCure.XCurrent;
                 myAdd.Parameters.Add(paramXCurrent);
                 SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-                paramXStatus.Value = aPerson.XStatus;
+                paramXStatus.Value = aCure.XStatus;
                 myAdd.Parameters.Add(paramXStatus);
                 SqlParameter paramID = new SqlParameter("@ID", SqlDbType.Int, 4);
-                paramID.Value = aPerson.ID;
+                paramID.Value = aCure.ID;
                 myAdd.Parameters.Add(paramID);
                 SqlParameter paramVisitDate = new SqlParameter("@VisitDate", SqlDbType.DateTime, 8);
-                if (aPerson.VisitDate == null) paramVisitDate.Value = DBNull.Value;
-                else paramVisitDate.Value = aPerson.VisitDate;
+                if (aCure.VisitDate == null) paramVisitDate.Value = DBNull.Value;
+                else paramVisitDate.Value = aCure.VisitDate;
                 myAdd.Parameters.Add(paramVisitDate);
                 SqlParameter paramSeq = new SqlParameter("@Seq", SqlDbType.Int, 4);
-                paramSeq.Value = aPerson.Seq;
+                paramSeq.Value = aCure.Seq;
                 myAdd.Parameters.Add(paramSeq);
                 SqlParameter paramMainApply = new SqlParameter("@MainApply", SqlDbType.NVarChar, 128);
-                if (aPerson.MainApply == null) paramMainApply.Value = DBNull.Value;
-                else paramMainApply.Value = aPerson.MainApply;
+                if (aCure.MainApply == null) paramMainApply.Value = DBNull.Value;
+                else paramMainApply.Value = aCure.MainApply;
                 myAdd.Parameters.Add(paramMainApply);
                 SqlParameter paramHistory = new SqlParameter("@History", SqlDbType.NText);
-                if (aPerson.History == null) paramHistory.Value = DBNull.Value;
-                else paramHistory.Value = aPerson.History;
+                if (aCure.History == null) paramHistory.Value = DBNull.Value;
+                else paramHistory.Value = aCure.History;
                 myAdd.Parameters.Add(paramHistory);
                 SqlParameter paramPhysicalExam = new SqlParameter("@PhysicalExam", SqlDbType.NText);
-                if (aPerson.PhysicalExam == null) paramPhysicalExam.Value = DBNull.Value;
-                else paramPhysicalExam.Value = aPerson.PhysicalExam;
+                if (aCure.PhysicalExam == null) paramPhysicalExam.Value = DBNull.Value;
+                else paramPhysicalExam.Value = aCure.PhysicalExam;
                 myAdd.Parameters.Add(paramPhysicalExam);
                 SqlParameter paramTongue = new SqlParameter("@Tongue", SqlDbType.NVarChar, 128);
-                if (aPerson.Tongue == null) paramTongue.Value = DBNull.Value;
-                else paramTongue.Value = aPerson.Tongue;
+                if (aCure.Tongue == null) paramTongue.Value = DBNull.Value;
+                else paramTongue.Value = aCure.Tongue;
                 myAdd.Parameters.Add(paramTongue);
                 SqlParameter paramPulse = new SqlParameter("@Pulse", SqlDbType.NVarChar, 128);
-                if (aPerson.Pulse == null) paramPulse.Value = DBNull.Value;
-                else paramPulse.Value = aPerson.Pulse;
+                if (aCure.Pulse == null) paramPulse.Value = DBNull.Value;
+                else paramPulse.Value = aCure.Pulse;
                 myAdd.Parameters.Add(paramPulse);
                 SqlParameter paramAllergy = new SqlParameter("@Allergy", SqlDbType.NVarChar, 256);
-                if (aPerson.Allergy == null) paramAllergy.Value = DBNull.Value;
-                else paramAllergy.Value = aPerson.Allergy;
+                if (aCure.Allergy == null) paramAllergy.Value = DBNull.Value;
+                else paramAllergy.Value = aCure.Allergy;
                 myAdd.Parameters.Add(paramAllergy);
                 SqlParameter paramChemCheck = new SqlParameter("@ChemCheck", SqlDbType.NText);
-                if (aPerson.ChemCheck == null) paramChemCheck.Value = DBNull.Value;
-                else paramChemCheck.Value = aPerson.ChemCheck;
+                if (aCure.ChemCheck == null) paramChemCheck.Value = DBNull.Value;
+                else paramChemCheck.Value = aCure.ChemCheck;
                 myAdd.Parameters.Add(paramChemCheck);
                 SqlParameter paramSymptom = new SqlParameter("@Symptom", SqlDbType.NVarChar, 100);
-                if (aPerson.Symptom == null) paramSymptom.Value = DBNull.Value;
-                else paramSymptom.Value = aPerson.Symptom;
+                if (aCure.Symptom == null) paramSymptom.Value = DBNull.Value;
+                else paramSymptom.Value = aCure.Symptom;
                 myAdd.Parameters.Add(paramSymptom);
                 SqlParameter paramCurePlan = new SqlParameter("@CurePlan", SqlDbType.NVarChar, 256);
-                if (aPerson.CurePlan == null) paramCurePlan.Value = DBNull.Value;
-                else paramCurePlan.Value = aPerson.CurePlan;
+                if (aCure.CurePlan == null) paramCurePlan.Value = DBNull.Value;
+                else paramCurePlan.Value = aCure.CurePlan;
                 myAdd.Parameters.Add(paramCurePlan);
                 SqlParameter paramCurrentHandle = new SqlParameter("@CurrentHandle", SqlDbType.NVarChar, 256);
-                if (aPerson.CurrentHandle == null) paramCurrentHandle.Value = DBNull.Value;
-                else paramCurrentHandle.Value = aPerson.CurrentHandle;
+                if (aCure.CurrentHandle == null) paramCurrentHandle.Value = DBNull.Value;
+                else paramCurrentHandle.Value = aCure.CurrentHandle;
                 myAdd.Parameters.Add(paramCurrentHandle);
                 SqlParameter paramChineseMDDiag = new SqlParameter("@ChineseMDDiag", SqlDbType.NVarChar, 128);
-                if (aPerson.ChineseMDDiag == null) paramChineseMDDiag.Value = DBNull.Value;
-                else paramChineseMDDiag.Value = aPerson.ChineseMDDiag;
+                if (aCure.ChineseMDDiag == null) paramChineseMDDiag.Value = DBNull.Value;
+                else paramChineseMDDiag.Value = aCure.ChineseMDDiag;
                 myAdd.Parameters.Add(paramChineseMDDiag);
                 SqlParameter paramWesternMDDiag = new SqlParameter("@WesternMDDiag", SqlDbType.NVarChar, 128);
-                if (aPerson.WesternMDDiag == null) paramWesternMDDiag.Value = DBNull.Value;
-                else paramWesternMDDiag.Value = aPerson.WesternMDDiag;
+                if (aCure.WesternMDDiag == null) paramWesternMDDiag.Value = DBNull.Value;
+                else paramWesternMDDiag.Value = aCure.WesternMDDiag;
                 myAdd.Parameters.Add(paramWesternMDDiag);
                 SqlParameter paramCureMethod = new SqlParameter("@CureMethod", SqlDbType.NVarChar, 128);
-                if (aPerson.CureMethod == null) paramCureMethod.Value = DBNull.Value;
-                else paramCureMethod.Value = aPerson.CureMethod;
+                if (aCure.CureMethod == null) paramCureMethod.Value = DBNull.Value;
+                else paramCureMethod.Value = aCure.CureMethod;
                 myAdd.Parameters.Add(paramCureMethod);
                 SqlParameter paramDrug = new SqlParameter("@Drug", SqlDbType.NText);
-                if (aPerson.Drug == null) paramDrug.Value = DBNull.Value;
-                else paramDrug.Value = aPerson.Drug;
+                if (aCure.Drug == null) paramDrug.Value = DBNull.Value;
+                else paramDrug.Value = aCure.Drug;
                 myAdd.Parameters.Add(paramDrug);
                 SqlParameter paramFuture = new SqlParameter("@Future", SqlDbType.NVarChar, 128);
-                if (aPerson.Future == null) paramFuture.Value = DBNull.Value;
-                else paramFuture.Value = aPerson.Future;
+                if (aCure.Future == null) paramFuture.Value = DBNull.Value;
+                else paramFuture.Value = aCure.Future;
                 myAdd.Parameters.Add(paramFuture);
                 SqlParameter paramNote = new SqlParameter("@Note", SqlDbType.NText);
-                if (aPerson.Note == null) paramNote.Value = DBNull.Value;
-                else paramNote.Value = aPerson.Note;
+                if (aCure.Note == null) paramNote.Value = DBNull.Value;
+                else paramNote.Value = aCure.Note;
                 myAdd.Parameters.Add(paramNote);
                 SqlParameter paramDoctor_IDX = new SqlParameter("@Doctor_IDX", SqlDbType.Int, 4);
-                paramDoctor_IDX.Value = aPerson.Doctor_IDX;
+                paramDoctor_IDX.Value = aCure.Doctor_IDX;
                 myAdd.Parameters.Add(paramDoctor_IDX);
                 myConnection.Open();
                 myAdd.ExecuteNonQuery();
                 myConnection.Close();
                 iAns = (int)paramRVal.Value;
-                aPerson.IDX = iAns;
+                aCure.IDX = iAns;
                 if (fChild)
                 {
                 }
@@ -294,126 +294,126 @@ namespace Com.Torvilio.Patient
 
         public int EditDB(string connStr, bool fChild, bool fCheckName)
         {
-            MDCure aPerson = this;
+            MDCure aCure = this;
             int iAns = 0;
             int iAnsHead = 0;
             string strDebug = "";
-            for (; aPerson != null; aPerson = aPerson.next)
+            for (; aCure != null; aCure = aCure.next)
             {
-                if (fCheckName) aPerson.IDX = FindByName(connStr, aPerson.ID, aPerson.VisitDate.ToString(), aPerson.XParent_IDX);
+                if (fCheckName) aCure.IDX = FindByName(connStr, aCure.ID, aCure.VisitDate.ToString(), aCure.XParent_IDX);
                 SqlConnection myConnection = new SqlConnection(connStr);
                 SqlConnection myConnection1 = new SqlConnection(connStr);
                 strDebug = "CureAdd";
-                if (aPerson.IDX > 0) strDebug = "CureEdit";
+                if (aCure.IDX > 0) strDebug = "CureEdit";
                 SqlCommand myAdd = new SqlCommand(strDebug, myConnection1);
                 myAdd.CommandType = CommandType.StoredProcedure;
                 SqlParameter paramRVal = new SqlParameter("RETURN_VALUE", SqlDbType.Int, 4);
                 paramRVal.Direction = ParameterDirection.ReturnValue;
                 myAdd.Parameters.Add(paramRVal);
                 SqlParameter paramXParent_IDX = new SqlParameter("@XParent_IDX", SqlDbType.Int, 4);
-                paramXParent_IDX.Value = aPerson.XParent_IDX;
+                paramXParent_IDX.Value = aCure.XParent_IDX;
                 myAdd.Parameters.Add(paramXParent_IDX);
                 SqlParameter paramXCreateTime = new SqlParameter("@XCreateTime", SqlDbType.DateTime, 8);
-                if (aPerson.XCreateTime == null) paramXCreateTime.Value = DBNull.Value;
-                else paramXCreateTime.Value = aPerson.XCreateTime;
+                if (aCure.XCreateTime == null) paramXCreateTime.Value = DBNull.Value;
+                else paramXCreateTime.Value = aCure.XCreateTime;
                 myAdd.Parameters.Add(paramXCreateTime);
                 SqlParameter paramXTime = new SqlParameter("@XTime", SqlDbType.DateTime, 8);
-                if (aPerson.XTime == null) paramXTime.Value = DBNull.Value;
-                else paramXTime.Value = aPerson.XTime;
+                if (aCure.XTime == null) paramXTime.Value = DBNull.Value;
+                else paramXTime.Value = aCure.XTime;
                 myAdd.Parameters.Add(paramXTime);
                 SqlParameter paramXReadPrvg = new SqlParameter("@XReadPrvg", SqlDbType.Int, 4);
-                paramXReadPrvg.Value = aPerson.XReadPrvg;
+                paramXReadPrvg.Value = aCure.XReadPrvg;
                 myAdd.Parameters.Add(paramXReadPrvg);
                 SqlParameter paramXWritePrvg = new SqlParameter("@XWritePrvg", SqlDbType.Int, 4);
-                paramXWritePrvg.Value = aPerson.XWritePrvg;
+                paramXWritePrvg.Value = aCure.XWritePrvg;
                 myAdd.Parameters.Add(paramXWritePrvg);
                 SqlParameter paramXCurrent = new SqlParameter("@XCurrent", SqlDbType.Int, 4);
-                paramXCurrent.Value = aPerson.XCurrent;
+                paramXCurrent.Value = aCure.XCurrent;
                 myAdd.Parameters.Add(paramXCurrent);
                 SqlParameter paramXStatus = new SqlParameter("@XStatus", SqlDbType.Int, 4);
-                paramXStatus.Value = aPerson.XStatus;
+                paramXStatus.Value = aCure.XStatus;
                 myAdd.Parameters.Add(paramXStatus);
                 SqlParameter paramID = new SqlParameter("@ID", SqlDbType.Int, 4);
-                paramID.Value = aPerson.ID;
+                paramID.Value = aCure.ID;
                 myAdd.Parameters.Add(paramID);
                 SqlParameter paramVisitDate = new SqlParameter("@VisitDate", SqlDbType.DateTime, 8);
-                if (aPerson.VisitDate == null) paramVisitDate.Value = DBNull.Value;
-                else paramVisitDate.Value = aPerson.VisitDate;
+                if (aCure.VisitDate == null) paramVisitDate.Value = DBNull.Value;
+                else paramVisitDate.Value = aCure.VisitDate;
                 myAdd.Parameters.Add(paramVisitDate);
                 SqlParameter paramSeq = new SqlParameter("@Seq", SqlDbType.Int, 4);
-                paramSeq.Value = aPerson.Seq;
+                paramSeq.Value = aCure.Seq;
                 myAdd.Parameters.Add(paramSeq);
                 SqlParameter paramMainApply = new SqlParameter("@MainApply", SqlDbType.NVarChar, 128);
-                if (aPerson.MainApply == null) paramMainApply.Value = DBNull.Value;
-                else paramMainApply.Value = aPerson.MainApply;
+                if (aCure.MainApply == null) paramMainApply.Value = DBNull.Value;
+                else paramMainApply.Value = aCure.MainApply;
                 myAdd.Parameters.Add(paramMainApply);
                 SqlParameter paramHistory = new SqlParameter("@History", SqlDbType.NText);
-                if (aPerson.History == null) paramHistory.Value = DBNull.Value;
-                else paramHistory.Value = aPerson.History;
+                if (aCure.History == null) paramHistory.Value = DBNull.Value;
+                else paramHistory.Value = aCure.History;
                 myAdd.Parameters.Add(paramHistory);
                 SqlParameter paramPhysicalExam = new SqlParameter("@PhysicalExam", SqlDbType.NText);
-                if (aPerson.PhysicalExam == null) paramPhysicalExam.Value = DBNull.Value;
-                else paramPhysicalExam.Value = aPerson.PhysicalExam;
+                if (aCure.PhysicalExam == null) paramPhysicalExam.Value = DBNull.Value;
+                else paramPhysicalExam.Value = aCure.PhysicalExam;
                 myAdd.Parameters.Add(paramPhysicalExam);
                 SqlParameter paramTongue = new SqlParameter("@Tongue", SqlDbType.NVarChar, 128);
-                if (aPerson.Tongue == null) paramTongue.Value = DBNull.Value;
-                else paramTongue.Value = aPerson.Tongue;
+                if (aCure.Tongue == null) paramTongue.Value = DBNull.Value;
+                else paramTongue.Value = aCure.Tongue;
                 myAdd.Parameters.Add(paramTongue);
                 SqlParameter paramPulse = new SqlParameter("@Pulse", SqlDbType.NVarChar, 128);
-                if (aPerson.Pulse == null) paramPulse.Value = DBNull.Value;
-                else paramPulse.Value = aPerson.Pulse;
+                if (aCure.Pulse == null) paramPulse.Value = DBNull.Value;
+                else paramPulse.Value = aCure.Pulse;
                 myAdd.Parameters.Add(paramPulse);
                 SqlParameter paramAllergy = new SqlParameter("@Allergy", SqlDbType.NVarChar, 256);
-                if (aPerson.Allergy == null) paramAllergy.Value = DBNull.Value;
-                else paramAllergy.Value = aPerson.Allergy;
+                if (aCure.Allergy == null) paramAllergy.Value = DBNull.Value;
+                else paramAllergy.Value = aCure.Allergy;
                 myAdd.Parameters.Add(paramAllergy);
                 SqlParameter paramChemCheck = new SqlParameter("@ChemCheck", SqlDbType.NText);
-                if (aPerson.ChemCheck == null) paramChemCheck.Value = DBNull.Value;
-                else paramChemCheck.Value = aPerson.ChemCheck;
+                if (aCure.ChemCheck == null) paramChemCheck.Value = DBNull.Value;
+                else paramChemCheck.Value = aCure.ChemCheck;
                 myAdd.Parameters.Add(paramChemCheck);
                 SqlParameter paramSymptom = new SqlParameter("@Symptom", SqlDbType.NVarChar, 100);
-                if (aPerson.Symptom == null) paramSymptom.Value = DBNull.Value;
-                else paramSymptom.Value = aPerson.Symptom;
+                if (aCure.Symptom == null) paramSymptom.Value = DBNull.Value;
+                else paramSymptom.Value = aCure.Symptom;
                 myAdd.Parameters.Add(paramSymptom);
                 SqlParameter paramCurePlan = new SqlParameter("@CurePlan", SqlDbType.NVarChar, 256);
-                if (aPerson.CurePlan == null) paramCurePlan.Value = DBNull.Value;
-                else paramCurePlan.Value = aPerson.CurePlan;
+                if (aCure.CurePlan == null) paramCurePlan.Value = DBNull.Value;
+                else paramCurePlan.Value = aCure.CurePlan;
                 myAdd.Parameters.Add(paramCurePlan);
                 SqlParameter paramCurrentHandle = new SqlParameter("@CurrentHandle", SqlDbType.NVarChar, 256);
-                if (aPerson.CurrentHandle == null) paramCurrentHandle.Value = DBNull.Value;
-                else paramCurrentHandle.Value = aPerson.CurrentHandle;
+                if (aCure.CurrentHandle == null) paramCurrentHandle.Value = DBNull.Value;
+                else paramCurrentHandle.Value = aCure.CurrentHandle;
                 myAdd.Parameters.Add(paramCurrentHandle);
                 SqlParameter paramChineseMDDiag = new SqlParameter("@ChineseMDDiag", SqlDbType.NVarChar, 128);
-                if (aPerson.ChineseMDDiag == null) paramChineseMDDiag.Value = DBNull.Value;
-                else paramChineseMDDiag.Value = aPerson.ChineseMDDiag;
+                if (aCure.ChineseMDDiag == null) paramChineseMDDiag.Value = DBNull.Value;
+                else paramChineseMDDiag.Value = aCure.ChineseMDDiag;
                 myAdd.Parameters.Add(paramChineseMDDiag);
                 SqlParameter paramWesternMDDiag = new SqlParameter("@WesternMDDiag", SqlDbType.NVarChar, 128);
-                if (aPerson.WesternMDDiag == null) paramWesternMDDiag.Value = DBNull.Value;
-                else paramWesternMDDiag.Value = aPerson.WesternMDDiag;
+                if (aCure.WesternMDDiag == null) paramWesternMDDiag.Value = DBNull.Value;
+                else paramWesternMDDiag.Value = aCure.WesternMDDiag;
                 myAdd.Parameters.Add(paramWesternMDDiag);
                 SqlParameter paramCureMethod = new SqlParameter("@CureMethod", SqlDbType.NVarChar, 128);
-                if (aPerson.CureMethod == null) paramCureMethod.Value = DBNull.Value;
-                else paramCureMethod.Value = aPerson.CureMethod;
+                if (aCure.CureMethod == null) paramCureMethod.Value = DBNull.Value;
+                else paramCureMethod.Value = aCure.CureMethod;
                 myAdd.Parameters.Add(paramCureMethod);
                 SqlParameter paramDrug = new SqlParameter("@Drug", SqlDbType.NText);
-                if (aPerson.Drug == null) paramDrug.Value = DBNull.Value;
-                else paramDrug.Value = aPerson.Drug;
+                if (aCure.Drug == null) paramDrug.Value = DBNull.Value;
+                else paramDrug.Value = aCure.Drug;
                 myAdd.Parameters.Add(paramDrug);
                 SqlParameter paramFuture = new SqlParameter("@Future", SqlDbType.NVarChar, 128);
-                if (aPerson.Future == null) paramFuture.Value = DBNull.Value;
-                else paramFuture.Value = aPerson.Future;
+                if (aCure.Future == null) paramFuture.Value = DBNull.Value;
+                else paramFuture.Value = aCure.Future;
                 myAdd.Parameters.Add(paramFuture);
                 SqlParameter paramNote = new SqlParameter("@Note", SqlDbType.NText);
-                if (aPerson.Note == null) paramNote.Value = DBNull.Value;
-                else paramNote.Value = aPerson.Note;
+                if (aCure.Note == null) paramNote.Value = DBNull.Value;
+                else paramNote.Value = aCure.Note;
                 myAdd.Parameters.Add(paramNote);
                 SqlParameter paramDoctor_IDX = new SqlParameter("@Doctor_IDX", SqlDbType.Int, 4);
-                paramDoctor_IDX.Value = aPerson.Doctor_IDX;
+                paramDoctor_IDX.Value = aCure.Doctor_IDX;
                 myAdd.Parameters.Add(paramDoctor_IDX);
-                if (aPerson.IDX > 0)
+                if (aCure.IDX > 0)
                 {
                     SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-                    paramIDX.Value = aPerson.IDX;
+                    paramIDX.Value = aCure.IDX;
                     myAdd.Parameters.Add(paramIDX);
                 }
                 myConnection1.Open();
@@ -424,7 +424,7 @@ namespace Com.Torvilio.Patient
                 {
                 }
                 if (!(iAnsHead > 0)) iAnsHead = iAns;
-                aPerson.IDX = iAns;
+                aCure.IDX = iAns;
             }
             Console.WriteLine("MDCure {0} {1} {2} => {3}", strDebug, ID, VisitDate, iAnsHead);
             return iAnsHead;
@@ -432,12 +432,12 @@ namespace Com.Torvilio.Patient
 
         public int DeleteDB(string connStr, bool fChild)
         {
-            for (MDCure aPerson = this; aPerson != null; aPerson = aPerson.next)
+            for (MDCure aCure = this; aCure != null; aCure = aCure.next)
             {
                 if (fChild)
                 {
                 }
-                if (!(aPerson.IDX > 0)) return 0;
+                if (!(aCure.IDX > 0)) return 0;
                 SqlConnection myConnection = new SqlConnection(connStr);
                 SqlCommand myAdd = new SqlCommand("CureDelete", myConnection);
                 myAdd.CommandType = CommandType.StoredProcedure;
@@ -445,7 +445,7 @@ namespace Com.Torvilio.Patient
                 paramRVal.Direction = ParameterDirection.ReturnValue;
                 myAdd.Parameters.Add(paramRVal);
                 SqlParameter paramIDX = new SqlParameter("@IDX", SqlDbType.Int, 4);
-                paramIDX.Value = aPerson.IDX;
+                paramIDX.Value = aCure.IDX;
                 myAdd.Parameters.Add(paramIDX);
                 myConnection.Open();
                 myAdd.ExecuteNonQuery();
@@ -500,7 +500,7 @@ namespace Com.Torvilio.Patient
 
         public int GetDBbySql(string connStr, string myQuery, int cLevel, int maxLevel)
         {
-            MDCure aPerson;
+            MDCure aCure;
             MDCure aP = null;
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
@@ -510,40 +510,40 @@ namespace Com.Torvilio.Patient
             int iFirst = 0;
             while (myReader.Read())
             {
-                if (iFirst == 0) aPerson = this;
-                else aPerson = new MDCure();
+                if (iFirst == 0) aCure = this;
+                else aCure = new MDCure();
                 iFirst++;
-                if (aP != null) aP.next = aPerson;
+                if (aP != null) aP.next = aCure;
 
-                if (!myReader.IsDBNull(0)) aPerson.IDX = myReader.GetInt32(0);
-                if (!myReader.IsDBNull(1)) aPerson.XParent_IDX = myReader.GetInt32(1);
-                if (!myReader.IsDBNull(2)) aPerson.XCreateTime = myReader.GetDateTime(2);
-                if (!myReader.IsDBNull(3)) aPerson.XTime = myReader.GetDateTime(3);
-                if (!myReader.IsDBNull(4)) aPerson.XReadPrvg = myReader.GetInt32(4);
-                if (!myReader.IsDBNull(5)) aPerson.XWritePrvg = myReader.GetInt32(5);
-                if (!myReader.IsDBNull(6)) aPerson.XCurrent = myReader.GetInt32(6);
-                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7);
-                if (!myReader.IsDBNull(8)) aPerson.ID = myReader.GetInt32(8);
-                if (!myReader.IsDBNull(9)) aPerson.VisitDate = myReader.GetDateTime(9);
-                if (!myReader.IsDBNull(10)) aPerson.Seq = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) aPerson.MainApply = myReader.GetString(11);
-                if (!myReader.IsDBNull(12)) aPerson.History = myReader.GetString(12);
-                if (!myReader.IsDBNull(13)) aPerson.PhysicalExam = myReader.GetString(13);
-                if (!myReader.IsDBNull(14)) aPerson.Tongue = myReader.GetString(14);
-                if (!myReader.IsDBNull(15)) aPerson.Pulse = myReader.GetString(15);
-                if (!myReader.IsDBNull(16)) aPerson.Allergy = myReader.GetString(16);
-                if (!myReader.IsDBNull(17)) aPerson.ChemCheck = myReader.GetString(17);
-                if (!myReader.IsDBNull(18)) aPerson.Symptom = myReader.GetString(18);
-                if (!myReader.IsDBNull(19)) aPerson.CurePlan = myReader.GetString(19);
-                if (!myReader.IsDBNull(20)) aPerson.CurrentHandle = myReader.GetString(20);
-                if (!myReader.IsDBNull(21)) aPerson.ChineseMDDiag = myReader.GetString(21);
-                if (!myReader.IsDBNull(22)) aPerson.WesternMDDiag = myReader.GetString(22);
-                if (!myReader.IsDBNull(23)) aPerson.CureMethod = myReader.GetString(23);
-                if (!myReader.IsDBNull(24)) aPerson.Drug = myReader.GetString(24);
-                if (!myReader.IsDBNull(25)) aPerson.Future = myReader.GetString(25);
-                if (!myReader.IsDBNull(26)) aPerson.Note = myReader.GetString(26);
-                if (!myReader.IsDBNull(27)) aPerson.Doctor_IDX = myReader.GetInt32(27);
-                aP = aPerson;
+                if (!myReader.IsDBNull(0)) aCure.IDX = myReader.GetInt32(0);
+                if (!myReader.IsDBNull(1)) aCure.XParent_IDX = myReader.GetInt32(1);
+                if (!myReader.IsDBNull(2)) aCure.XCreateTime = myReader.GetDateTime(2);
+                if (!myReader.IsDBNull(3)) aCure.XTime = myReader.GetDateTime(3);
+                if (!myReader.IsDBNull(4)) aCure.XReadPrvg = myReader.GetInt32(4);
+                if (!myReader.IsDBNull(5)) aCure.XWritePrvg = myReader.GetInt32(5);
+                if (!myReader.IsDBNull(6)) aCure.XCurrent = myReader.GetInt32(6);
+                if (!myReader.IsDBNull(7)) aCure.XStatus = myReader.GetInt32(7);
+                if (!myReader.IsDBNull(8)) aCure.ID = myReader.GetInt32(8);
+                if (!myReader.IsDBNull(9)) aCure.VisitDate = myReader.GetDateTime(9);
+                if (!myReader.IsDBNull(10)) aCure.Seq = myReader.GetInt32(10);
+                if (!myReader.IsDBNull(11)) aCure.MainApply = myReader.GetString(11);
+                if (!myReader.IsDBNull(12)) aCure.History = myReader.GetString(12);
+                if (!myReader.IsDBNull(13)) aCure.PhysicalExam = myReader.GetString(13);
+                if (!myReader.IsDBNull(14)) aCure.Tongue = myReader.GetString(14);
+                if (!myReader.IsDBNull(15)) aCure.Pulse = myReader.GetString(15);
+                if (!myReader.IsDBNull(16)) aCure.Allergy = myReader.GetString(16);
+                if (!myReader.IsDBNull(17)) aCure.ChemCheck = myReader.GetString(17);
+                if (!myReader.IsDBNull(18)) aCure.Symptom = myReader.GetString(18);
+                if (!myReader.IsDBNull(19)) aCure.CurePlan = myReader.GetString(19);
+                if (!myReader.IsDBNull(20)) aCure.CurrentHandle = myReader.GetString(20);
+                if (!myReader.IsDBNull(21)) aCure.ChineseMDDiag = myReader.GetString(21);
+                if (!myReader.IsDBNull(22)) aCure.WesternMDDiag = myReader.GetString(22);
+                if (!myReader.IsDBNull(23)) aCure.CureMethod = myReader.GetString(23);
+                if (!myReader.IsDBNull(24)) aCure.Drug = myReader.GetString(24);
+                if (!myReader.IsDBNull(25)) aCure.Future = myReader.GetString(25);
+                if (!myReader.IsDBNull(26)) aCure.Note = myReader.GetString(26);
+                if (!myReader.IsDBNull(27)) aCure.Doctor_IDX = myReader.GetInt32(27);
+                aP = aCure;
             }
             // always call Close when done reading.
             myReader.Close();
@@ -602,7 +602,7 @@ namespace Com.Torvilio.Patient
 
         public int GetDBHeadbySql(string connStr, string myQuery, int cLevel, int maxLevel)
         {
-            MDCure aPerson;
+            MDCure aCure;
             MDCure aP = null;
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
@@ -612,20 +612,20 @@ namespace Com.Torvilio.Patient
             int iFirst = 0;
             while (myReader.Read())
             {
-                if (iFirst == 0) aPerson = this;
-                else aPerson = new MDCure();
+                if (iFirst == 0) aCure = this;
+                else aCure = new MDCure();
                 iFirst++;
-                if (aP != null) aP.next = aPerson;
+                if (aP != null) aP.next = aCure;
 
-                if (!myReader.IsDBNull(0)) aPerson.IDX = myReader.GetInt32(0);
-                if (!myReader.IsDBNull(1)) aPerson.XParent_IDX = myReader.GetInt32(1);
-                if (!myReader.IsDBNull(2)) aPerson.XCreateTime = myReader.GetDateTime(2);
-                if (!myReader.IsDBNull(3)) aPerson.XTime = myReader.GetDateTime(3);
-                if (!myReader.IsDBNull(4)) aPerson.XReadPrvg = myReader.GetInt32(4);
-                if (!myReader.IsDBNull(5)) aPerson.XWritePrvg = myReader.GetInt32(5);
-                if (!myReader.IsDBNull(6)) aPerson.XCurrent = myReader.GetInt32(6);
-                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
-                aP = aPerson;
+                if (!myReader.IsDBNull(0)) aCure.IDX = myReader.GetInt32(0);
+                if (!myReader.IsDBNull(1)) aCure.XParent_IDX = myReader.GetInt32(1);
+                if (!myReader.IsDBNull(2)) aCure.XCreateTime = myReader.GetDateTime(2);
+                if (!myReader.IsDBNull(3)) aCure.XTime = myReader.GetDateTime(3);
+                if (!myReader.IsDBNull(4)) aCure.XReadPrvg = myReader.GetInt32(4);
+                if (!myReader.IsDBNull(5)) aCure.XWritePrvg = myReader.GetInt32(5);
+                if (!myReader.IsDBNull(6)) aCure.XCurrent = myReader.GetInt32(6);
+                if (!myReader.IsDBNull(7)) aCure.XStatus = myReader.GetInt32(7) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
+                aP = aCure;
             }
             // always call Close when done reading.
             myReader.Close();
@@ -635,7 +635,7 @@ namespace Com.Torvilio.Patient
         }
         public int GetDBHeadbySql(string connStr, string myQuery, System.Collections.ArrayList aList, int cLevel, int maxLevel)
         {
-            MDCure aPerson;
+            MDCure aCure;
             MDCure aP = null;
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
@@ -645,21 +645,21 @@ namespace Com.Torvilio.Patient
             int iFirst = 0;
             while (myReader.Read())
             {
-                if (iFirst == 0) aPerson = this;
-                else aPerson = new MDCure();
+                if (iFirst == 0) aCure = this;
+                else aCure = new MDCure();
                 iFirst++;
-                if (aP != null) aP.next = aPerson;
+                if (aP != null) aP.next = aCure;
 
-                if (!myReader.IsDBNull(0)) aPerson.IDX = myReader.GetInt32(0);
-                if (!myReader.IsDBNull(1)) aPerson.XParent_IDX = myReader.GetInt32(1);
-                if (!myReader.IsDBNull(2)) aPerson.XCreateTime = myReader.GetDateTime(2);
-                if (!myReader.IsDBNull(3)) aPerson.XTime = myReader.GetDateTime(3);
-                if (!myReader.IsDBNull(4)) aPerson.XReadPrvg = myReader.GetInt32(4);
-                if (!myReader.IsDBNull(5)) aPerson.XWritePrvg = myReader.GetInt32(5);
-                if (!myReader.IsDBNull(6)) aPerson.XCurrent = myReader.GetInt32(6);
-                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
-                aList.Add(aPerson);
-                aP = aPerson;
+                if (!myReader.IsDBNull(0)) aCure.IDX = myReader.GetInt32(0);
+                if (!myReader.IsDBNull(1)) aCure.XParent_IDX = myReader.GetInt32(1);
+                if (!myReader.IsDBNull(2)) aCure.XCreateTime = myReader.GetDateTime(2);
+                if (!myReader.IsDBNull(3)) aCure.XTime = myReader.GetDateTime(3);
+                if (!myReader.IsDBNull(4)) aCure.XReadPrvg = myReader.GetInt32(4);
+                if (!myReader.IsDBNull(5)) aCure.XWritePrvg = myReader.GetInt32(5);
+                if (!myReader.IsDBNull(6)) aCure.XCurrent = myReader.GetInt32(6);
+                if (!myReader.IsDBNull(7)) aCure.XStatus = myReader.GetInt32(7) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
+                aList.Add(aCure);
+                aP = aCure;
             }
             // always call Close when done reading.
             myReader.Close();
@@ -669,7 +669,7 @@ namespace Com.Torvilio.Patient
         }
         public int GetDBbySql(string connStr, string myQuery, System.Collections.ArrayList aList, int cLevel, int maxLevel)
         {
-            MDCure aPerson;
+            MDCure aCure;
             MDCure aP = null;
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
@@ -679,41 +679,41 @@ namespace Com.Torvilio.Patient
             int iFirst = 0;
             while (myReader.Read())
             {
-                if (iFirst == 0) aPerson = this;
-                else aPerson = new MDCure();
+                if (iFirst == 0) aCure = this;
+                else aCure = new MDCure();
                 iFirst++;
-                if (aP != null) aP.next = aPerson;
+                if (aP != null) aP.next = aCure;
 
-                if (!myReader.IsDBNull(0)) aPerson.IDX = myReader.GetInt32(0);
-                if (!myReader.IsDBNull(1)) aPerson.XParent_IDX = myReader.GetInt32(1);
-                if (!myReader.IsDBNull(2)) aPerson.XCreateTime = myReader.GetDateTime(2);
-                if (!myReader.IsDBNull(3)) aPerson.XTime = myReader.GetDateTime(3);
-                if (!myReader.IsDBNull(4)) aPerson.XReadPrvg = myReader.GetInt32(4);
-                if (!myReader.IsDBNull(5)) aPerson.XWritePrvg = myReader.GetInt32(5);
-                if (!myReader.IsDBNull(6)) aPerson.XCurrent = myReader.GetInt32(6);
-                if (!myReader.IsDBNull(7)) aPerson.XStatus = myReader.GetInt32(7);
-                if (!myReader.IsDBNull(8)) aPerson.ID = myReader.GetInt32(8);
-                if (!myReader.IsDBNull(9)) aPerson.VisitDate = myReader.GetDateTime(9);
-                if (!myReader.IsDBNull(10)) aPerson.Seq = myReader.GetInt32(10);
-                if (!myReader.IsDBNull(11)) aPerson.MainApply = myReader.GetString(11);
-                if (!myReader.IsDBNull(12)) aPerson.History = myReader.GetString(12);
-                if (!myReader.IsDBNull(13)) aPerson.PhysicalExam = myReader.GetString(13);
-                if (!myReader.IsDBNull(14)) aPerson.Tongue = myReader.GetString(14);
-                if (!myReader.IsDBNull(15)) aPerson.Pulse = myReader.GetString(15);
-                if (!myReader.IsDBNull(16)) aPerson.Allergy = myReader.GetString(16);
-                if (!myReader.IsDBNull(17)) aPerson.ChemCheck = myReader.GetString(17);
-                if (!myReader.IsDBNull(18)) aPerson.Symptom = myReader.GetString(18);
-                if (!myReader.IsDBNull(19)) aPerson.CurePlan = myReader.GetString(19);
-                if (!myReader.IsDBNull(20)) aPerson.CurrentHandle = myReader.GetString(20);
-                if (!myReader.IsDBNull(21)) aPerson.ChineseMDDiag = myReader.GetString(21);
-                if (!myReader.IsDBNull(22)) aPerson.WesternMDDiag = myReader.GetString(22);
-                if (!myReader.IsDBNull(23)) aPerson.CureMethod = myReader.GetString(23);
-                if (!myReader.IsDBNull(24)) aPerson.Drug = myReader.GetString(24);
-                if (!myReader.IsDBNull(25)) aPerson.Future = myReader.GetString(25);
-                if (!myReader.IsDBNull(26)) aPerson.Note = myReader.GetString(26);
-                if (!myReader.IsDBNull(27)) aPerson.Doctor_IDX = myReader.GetInt32(27);
-                aList.Add(aPerson);
-                aP = aPerson;
+                if (!myReader.IsDBNull(0)) aCure.IDX = myReader.GetInt32(0);
+                if (!myReader.IsDBNull(1)) aCure.XParent_IDX = myReader.GetInt32(1);
+                if (!myReader.IsDBNull(2)) aCure.XCreateTime = myReader.GetDateTime(2);
+                if (!myReader.IsDBNull(3)) aCure.XTime = myReader.GetDateTime(3);
+                if (!myReader.IsDBNull(4)) aCure.XReadPrvg = myReader.GetInt32(4);
+                if (!myReader.IsDBNull(5)) aCure.XWritePrvg = myReader.GetInt32(5);
+                if (!myReader.IsDBNull(6)) aCure.XCurrent = myReader.GetInt32(6);
+                if (!myReader.IsDBNull(7)) aCure.XStatus = myReader.GetInt32(7);
+                if (!myReader.IsDBNull(8)) aCure.ID = myReader.GetInt32(8);
+                if (!myReader.IsDBNull(9)) aCure.VisitDate = myReader.GetDateTime(9);
+                if (!myReader.IsDBNull(10)) aCure.Seq = myReader.GetInt32(10);
+                if (!myReader.IsDBNull(11)) aCure.MainApply = myReader.GetString(11);
+                if (!myReader.IsDBNull(12)) aCure.History = myReader.GetString(12);
+                if (!myReader.IsDBNull(13)) aCure.PhysicalExam = myReader.GetString(13);
+                if (!myReader.IsDBNull(14)) aCure.Tongue = myReader.GetString(14);
+                if (!myReader.IsDBNull(15)) aCure.Pulse = myReader.GetString(15);
+                if (!myReader.IsDBNull(16)) aCure.Allergy = myReader.GetString(16);
+                if (!myReader.IsDBNull(17)) aCure.ChemCheck = myReader.GetString(17);
+                if (!myReader.IsDBNull(18)) aCure.Symptom = myReader.GetString(18);
+                if (!myReader.IsDBNull(19)) aCure.CurePlan = myReader.GetString(19);
+                if (!myReader.IsDBNull(20)) aCure.CurrentHandle = myReader.GetString(20);
+                if (!myReader.IsDBNull(21)) aCure.ChineseMDDiag = myReader.GetString(21);
+                if (!myReader.IsDBNull(22)) aCure.WesternMDDiag = myReader.GetString(22);
+                if (!myReader.IsDBNull(23)) aCure.CureMethod = myReader.GetString(23);
+                if (!myReader.IsDBNull(24)) aCure.Drug = myReader.GetString(24);
+                if (!myReader.IsDBNull(25)) aCure.Future = myReader.GetString(25);
+                if (!myReader.IsDBNull(26)) aCure.Note = myReader.GetString(26);
+                if (!myReader.IsDBNull(27)) aCure.Doctor_IDX = myReader.GetInt32(27);
+                aList.Add(aCure);
+                aP = aCure;
             }
             // always call Close when done reading.
             myReader.Close();

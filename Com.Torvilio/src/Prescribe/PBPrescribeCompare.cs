@@ -187,9 +187,9 @@ namespace Com.Torvilio.Prescribe
 		public int FindByName(string connStr, string sDrugs, string sCompare, int iParent)
 		{
 			string sql = "SELECT * from [PrescribeCompare] where XCurrent = 1 " + "AND XParent_IDX=" + iParent.ToString() + " AND CAST(Drugs AS NVARCHAR(MAX)) = N'" + (sDrugs ?? "").Replace("'", "''") + "' AND CAST(Compare AS NVARCHAR(MAX)) = N'" + (sCompare ?? "").Replace("'", "''") + "'";
-			PBPrescribeCompare che = new PBPrescribeCompare();
-			che.GetDBbySql(connStr, sql, 0,-1);
-			return che.IDX;
+			PBPrescribeCompare aFound = new PBPrescribeCompare();
+			aFound.GetDBbySql(connStr, sql, 0,-1);
+			return aFound.IDX;
 		}
 
 		public int EditDB(string connStr, bool fChild, bool fCheckName)

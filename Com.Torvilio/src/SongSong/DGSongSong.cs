@@ -190,9 +190,9 @@ namespace Com.Torvilio.SongSong
 		public int FindByName(string connStr, string sName, string sContent, int iParent) 
 		{
 			string myQuery = "SELECT * from [SongSong] where XCurrent = 1 AND XParent_IDX="+iParent.ToString()+" AND Name = N'"+(sName ?? "").Replace("'", "''")+ "' AND CAST(Song_Value AS NVARCHAR(MAX)) = N'"+Helper.MakeGoodSqlValue(sContent)+"'";
-			DGSongSong dgx = new DGSongSong();
-			dgx.GetDBbySql(connStr, myQuery, 0, -1);
-			return dgx.IDX;
+			DGSongSong aFound = new DGSongSong();
+			aFound.GetDBbySql(connStr, myQuery, 0, -1);
+			return aFound.IDX;
 		}
 		
 		public int EditDB(string connStr, bool fChild, bool fCheckName)
