@@ -74,8 +74,8 @@ namespace Com.Torvilio.Pair
             if( XParent_IDX <= 0 )
                 return "";
 
-            DGDrugPair xx = new DGDrugPair();
-            return xx.GetDisplayStr(connStr, XParent_IDX);            
+            DGDrugPair aPar = new DGDrugPair();
+            return aPar.GetDisplayStr(connStr, XParent_IDX);            
         }
 
 	public string ToXML(int iOne, string sTag, int iHead)
@@ -456,8 +456,8 @@ namespace Com.Torvilio.Pair
 
 	public int GetDBbySql(string connStr, string myQuery, int cLevel,  int maxLevel )
         {
-	     DGPairMainApply xx1;
-	     DGPairMainApply xxn = null;
+	     DGPairMainApply cur;
+	     DGPairMainApply prev = null;
 
             SqlConnection sqlConnection1 = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, sqlConnection1);
@@ -468,30 +468,30 @@ namespace Com.Torvilio.Pair
             while (myReader.Read())
             {
 	     if (ic == 0)
-	 	    xx1 = this;
+	 	    cur = this;
 	     else
-	            xx1 = new DGPairMainApply();
+	            cur = new DGPairMainApply();
 
    	     ic++;
-	     if (xxn != null)
-		    xxn.next = xx1;
+	     if (prev != null)
+		    prev.next = cur;
 
-		    if (myReader.IsDBNull (0) == false) xx1.IDX = myReader.GetInt32( 0 );
-		    if (myReader.IsDBNull (1) == false) xx1.XSource_IDX = myReader.GetInt32( 1 );
-		    if (myReader.IsDBNull (2) == false) xx1.XParent_IDX = myReader.GetInt32( 2 );
-		    if (myReader.IsDBNull (3) == false) xx1.XParent_TBL = myReader.GetString( 3 );
-		    if (myReader.IsDBNull (4) == false) xx1.XParent_OBJ = myReader.GetString( 4 );
-		    if (myReader.IsDBNull (5) == false) xx1.XCreateTime = myReader.GetDateTime( 5 );
-		    if (myReader.IsDBNull (6) == false) xx1.XTime = myReader.GetDateTime( 6 );
-		    if (myReader.IsDBNull (7) == false) xx1.XOwner = myReader.GetString( 7 );
-		    if (myReader.IsDBNull (8) == false) xx1.XReadPrvg = myReader.GetInt32( 8 );
-		    if (myReader.IsDBNull (9) == false) xx1.XWritePrvg = myReader.GetInt32( 9 );
-		    if (myReader.IsDBNull (10) == false) xx1.XCurrent = myReader.GetInt32( 10 );
-		    if (myReader.IsDBNull (11) == false) xx1.XStatus = myReader.GetInt32( 11 );
-		    if (myReader.IsDBNull (12) == false) xx1.MainApply_From = myReader.GetString( 12 );
-		    if (myReader.IsDBNull (13) == false) xx1.MainApply_Value = myReader.GetString( 13 );
+		    if (myReader.IsDBNull (0) == false) cur.IDX = myReader.GetInt32( 0 );
+		    if (myReader.IsDBNull (1) == false) cur.XSource_IDX = myReader.GetInt32( 1 );
+		    if (myReader.IsDBNull (2) == false) cur.XParent_IDX = myReader.GetInt32( 2 );
+		    if (myReader.IsDBNull (3) == false) cur.XParent_TBL = myReader.GetString( 3 );
+		    if (myReader.IsDBNull (4) == false) cur.XParent_OBJ = myReader.GetString( 4 );
+		    if (myReader.IsDBNull (5) == false) cur.XCreateTime = myReader.GetDateTime( 5 );
+		    if (myReader.IsDBNull (6) == false) cur.XTime = myReader.GetDateTime( 6 );
+		    if (myReader.IsDBNull (7) == false) cur.XOwner = myReader.GetString( 7 );
+		    if (myReader.IsDBNull (8) == false) cur.XReadPrvg = myReader.GetInt32( 8 );
+		    if (myReader.IsDBNull (9) == false) cur.XWritePrvg = myReader.GetInt32( 9 );
+		    if (myReader.IsDBNull (10) == false) cur.XCurrent = myReader.GetInt32( 10 );
+		    if (myReader.IsDBNull (11) == false) cur.XStatus = myReader.GetInt32( 11 );
+		    if (myReader.IsDBNull (12) == false) cur.MainApply_From = myReader.GetString( 12 );
+		    if (myReader.IsDBNull (13) == false) cur.MainApply_Value = myReader.GetString( 13 );
 
-		xxn = xx1;
+		prev = cur;
             }
             myReader.Close();
 
@@ -563,8 +563,8 @@ namespace Com.Torvilio.Pair
 
         public int GetDBHeadbySql(string connStr, string myQuery, int cLevel, int maxLevel)
         {
-	     DGPairMainApply xx1;
-	     DGPairMainApply xxn = null;
+	     DGPairMainApply cur;
+	     DGPairMainApply prev = null;
 
             SqlConnection sqlConnection1 = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, sqlConnection1);
@@ -575,29 +575,29 @@ namespace Com.Torvilio.Pair
             while (myReader.Read())
             {
 	     if (ic == 0)
-	 	    xx1 = this;
+	 	    cur = this;
 	     else
-	            xx1 = new DGPairMainApply();
+	            cur = new DGPairMainApply();
 
    	     ic++;
-	     if (xxn != null)
-		    xxn.next = xx1;
+	     if (prev != null)
+		    prev.next = cur;
 
 
-		    if (myReader.IsDBNull (0) == false) xx1.IDX = myReader.GetInt32( 0 );
-		    if (myReader.IsDBNull (1) == false) xx1.XSource_IDX = myReader.GetInt32( 1 );
-		    if (myReader.IsDBNull (2) == false) xx1.XParent_IDX = myReader.GetInt32( 2 );
-		    if (myReader.IsDBNull (3) == false) xx1.XParent_TBL = myReader.GetString( 3 );
-		    if (myReader.IsDBNull (4) == false) xx1.XParent_OBJ = myReader.GetString( 4 );
-		    if (myReader.IsDBNull (5) == false) xx1.XCreateTime = myReader.GetDateTime( 5 );
-		    if (myReader.IsDBNull (6) == false) xx1.XTime = myReader.GetDateTime( 6 );
-		    if (myReader.IsDBNull (7) == false) xx1.XOwner = myReader.GetString( 7 );
-		    if (myReader.IsDBNull (8) == false) xx1.XReadPrvg = myReader.GetInt32( 8 );
-		    if (myReader.IsDBNull (9) == false) xx1.XWritePrvg = myReader.GetInt32( 9 );
-		    if (myReader.IsDBNull (10) == false) xx1.XCurrent = myReader.GetInt32( 10 );
-		    if (myReader.IsDBNull (11) == false) xx1.XStatus = myReader.GetInt32( 11 )+(int)RecordStatusEnum.HeaderOnly;
+		    if (myReader.IsDBNull (0) == false) cur.IDX = myReader.GetInt32( 0 );
+		    if (myReader.IsDBNull (1) == false) cur.XSource_IDX = myReader.GetInt32( 1 );
+		    if (myReader.IsDBNull (2) == false) cur.XParent_IDX = myReader.GetInt32( 2 );
+		    if (myReader.IsDBNull (3) == false) cur.XParent_TBL = myReader.GetString( 3 );
+		    if (myReader.IsDBNull (4) == false) cur.XParent_OBJ = myReader.GetString( 4 );
+		    if (myReader.IsDBNull (5) == false) cur.XCreateTime = myReader.GetDateTime( 5 );
+		    if (myReader.IsDBNull (6) == false) cur.XTime = myReader.GetDateTime( 6 );
+		    if (myReader.IsDBNull (7) == false) cur.XOwner = myReader.GetString( 7 );
+		    if (myReader.IsDBNull (8) == false) cur.XReadPrvg = myReader.GetInt32( 8 );
+		    if (myReader.IsDBNull (9) == false) cur.XWritePrvg = myReader.GetInt32( 9 );
+		    if (myReader.IsDBNull (10) == false) cur.XCurrent = myReader.GetInt32( 10 );
+		    if (myReader.IsDBNull (11) == false) cur.XStatus = myReader.GetInt32( 11 )+(int)RecordStatusEnum.HeaderOnly;
 
-		xxn = xx1;
+		prev = cur;
             }
             myReader.Close();
 
@@ -610,8 +610,8 @@ namespace Com.Torvilio.Pair
 
         public int GetDBHeadbySql(string connStr, string myQuery, ArrayList aList, int cLevel, int maxLevel)
         {
-	     DGPairMainApply xx1;
-	     DGPairMainApply xxn = null;
+	     DGPairMainApply cur;
+	     DGPairMainApply prev = null;
 
             SqlConnection sqlConnection1 = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, sqlConnection1);
@@ -622,30 +622,30 @@ namespace Com.Torvilio.Pair
             while (myReader.Read())
             {
 	     if (ic == 0)
-	 	    xx1 = this;
+	 	    cur = this;
 	     else
-	            xx1 = new DGPairMainApply();
+	            cur = new DGPairMainApply();
 
    	     ic++;
-	     if (xxn != null)
-		    xxn.next = xx1;
+	     if (prev != null)
+		    prev.next = cur;
 
 
-		    if (myReader.IsDBNull (0) == false) xx1.IDX = myReader.GetInt32( 0 );
-		    if (myReader.IsDBNull (1) == false) xx1.XSource_IDX = myReader.GetInt32( 1 );
-		    if (myReader.IsDBNull (2) == false) xx1.XParent_IDX = myReader.GetInt32( 2 );
-		    if (myReader.IsDBNull (3) == false) xx1.XParent_TBL = myReader.GetString( 3 );
-		    if (myReader.IsDBNull (4) == false) xx1.XParent_OBJ = myReader.GetString( 4 );
-		    if (myReader.IsDBNull (5) == false) xx1.XCreateTime = myReader.GetDateTime( 5 );
-		    if (myReader.IsDBNull (6) == false) xx1.XTime = myReader.GetDateTime( 6 );
-		    if (myReader.IsDBNull (7) == false) xx1.XOwner = myReader.GetString( 7 );
-		    if (myReader.IsDBNull (8) == false) xx1.XReadPrvg = myReader.GetInt32( 8 );
-		    if (myReader.IsDBNull (9) == false) xx1.XWritePrvg = myReader.GetInt32( 9 );
-		    if (myReader.IsDBNull (10) == false) xx1.XCurrent = myReader.GetInt32( 10 );
-		    if (myReader.IsDBNull (11) == false) xx1.XStatus = myReader.GetInt32( 11 )+(int)RecordStatusEnum.HeaderOnly;
+		    if (myReader.IsDBNull (0) == false) cur.IDX = myReader.GetInt32( 0 );
+		    if (myReader.IsDBNull (1) == false) cur.XSource_IDX = myReader.GetInt32( 1 );
+		    if (myReader.IsDBNull (2) == false) cur.XParent_IDX = myReader.GetInt32( 2 );
+		    if (myReader.IsDBNull (3) == false) cur.XParent_TBL = myReader.GetString( 3 );
+		    if (myReader.IsDBNull (4) == false) cur.XParent_OBJ = myReader.GetString( 4 );
+		    if (myReader.IsDBNull (5) == false) cur.XCreateTime = myReader.GetDateTime( 5 );
+		    if (myReader.IsDBNull (6) == false) cur.XTime = myReader.GetDateTime( 6 );
+		    if (myReader.IsDBNull (7) == false) cur.XOwner = myReader.GetString( 7 );
+		    if (myReader.IsDBNull (8) == false) cur.XReadPrvg = myReader.GetInt32( 8 );
+		    if (myReader.IsDBNull (9) == false) cur.XWritePrvg = myReader.GetInt32( 9 );
+		    if (myReader.IsDBNull (10) == false) cur.XCurrent = myReader.GetInt32( 10 );
+		    if (myReader.IsDBNull (11) == false) cur.XStatus = myReader.GetInt32( 11 )+(int)RecordStatusEnum.HeaderOnly;
 
-		aList.Add(xx1);
-		xxn = xx1;
+		aList.Add(cur);
+		prev = cur;
             }
             myReader.Close();
 
@@ -658,8 +658,8 @@ namespace Com.Torvilio.Pair
 
         public int GetDBbySql(string connStr, string myQuery, ArrayList aList, int cLevel, int maxLevel)
         {
-	     DGPairMainApply xx1;
-	     DGPairMainApply xxn = null;
+	     DGPairMainApply cur;
+	     DGPairMainApply prev = null;
 
             SqlConnection sqlConnection1 = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, sqlConnection1);
@@ -670,31 +670,31 @@ namespace Com.Torvilio.Pair
             while (myReader.Read())
             {
 	     if (ic == 0)
-	 	    xx1 = this;
+	 	    cur = this;
 	     else
-	            xx1 = new DGPairMainApply();
+	            cur = new DGPairMainApply();
 
    	     ic++;
-	     if (xxn != null)
-		    xxn.next = xx1;
+	     if (prev != null)
+		    prev.next = cur;
 
-		    if (myReader.IsDBNull (0) == false) xx1.IDX = myReader.GetInt32( 0 );
-		    if (myReader.IsDBNull (1) == false) xx1.XSource_IDX = myReader.GetInt32( 1 );
-		    if (myReader.IsDBNull (2) == false) xx1.XParent_IDX = myReader.GetInt32( 2 );
-		    if (myReader.IsDBNull (3) == false) xx1.XParent_TBL = myReader.GetString( 3 );
-		    if (myReader.IsDBNull (4) == false) xx1.XParent_OBJ = myReader.GetString( 4 );
-		    if (myReader.IsDBNull (5) == false) xx1.XCreateTime = myReader.GetDateTime( 5 );
-		    if (myReader.IsDBNull (6) == false) xx1.XTime = myReader.GetDateTime( 6 );
-		    if (myReader.IsDBNull (7) == false) xx1.XOwner = myReader.GetString( 7 );
-		    if (myReader.IsDBNull (8) == false) xx1.XReadPrvg = myReader.GetInt32( 8 );
-		    if (myReader.IsDBNull (9) == false) xx1.XWritePrvg = myReader.GetInt32( 9 );
-		    if (myReader.IsDBNull (10) == false) xx1.XCurrent = myReader.GetInt32( 10 );
-		    if (myReader.IsDBNull (11) == false) xx1.XStatus = myReader.GetInt32( 11 );
-		    if (myReader.IsDBNull (12) == false) xx1.MainApply_From = myReader.GetString( 12 );
-		    if (myReader.IsDBNull (13) == false) xx1.MainApply_Value = myReader.GetString( 13 );
+		    if (myReader.IsDBNull (0) == false) cur.IDX = myReader.GetInt32( 0 );
+		    if (myReader.IsDBNull (1) == false) cur.XSource_IDX = myReader.GetInt32( 1 );
+		    if (myReader.IsDBNull (2) == false) cur.XParent_IDX = myReader.GetInt32( 2 );
+		    if (myReader.IsDBNull (3) == false) cur.XParent_TBL = myReader.GetString( 3 );
+		    if (myReader.IsDBNull (4) == false) cur.XParent_OBJ = myReader.GetString( 4 );
+		    if (myReader.IsDBNull (5) == false) cur.XCreateTime = myReader.GetDateTime( 5 );
+		    if (myReader.IsDBNull (6) == false) cur.XTime = myReader.GetDateTime( 6 );
+		    if (myReader.IsDBNull (7) == false) cur.XOwner = myReader.GetString( 7 );
+		    if (myReader.IsDBNull (8) == false) cur.XReadPrvg = myReader.GetInt32( 8 );
+		    if (myReader.IsDBNull (9) == false) cur.XWritePrvg = myReader.GetInt32( 9 );
+		    if (myReader.IsDBNull (10) == false) cur.XCurrent = myReader.GetInt32( 10 );
+		    if (myReader.IsDBNull (11) == false) cur.XStatus = myReader.GetInt32( 11 );
+		    if (myReader.IsDBNull (12) == false) cur.MainApply_From = myReader.GetString( 12 );
+		    if (myReader.IsDBNull (13) == false) cur.MainApply_Value = myReader.GetString( 13 );
 
-		aList.Add(xx1);
-		xxn = xx1;
+		aList.Add(cur);
+		prev = cur;
             }
             myReader.Close();
 
@@ -705,10 +705,10 @@ namespace Com.Torvilio.Pair
 
 	public DGPairMainApply GetLast()
 	{
-	    for(DGPairMainApply xx = this; xx != null; xx = xx.next )
+	    for(DGPairMainApply cur = this; cur != null; cur = cur.next )
 	    {
-		if (xx.next == null)
-			return xx;
+		if (cur.next == null)
+			return cur;
 	    }
 	    return null;
 	}
@@ -718,35 +718,35 @@ namespace Com.Torvilio.Pair
 	if (bp == null)
 		return 0;
 
-	DGPairMainApply oldxx = null;
+	DGPairMainApply prev = null;
 
 	int ist = 0;
-	DGPairMainApply xx = this;
+	DGPairMainApply cur = this;
         for(DGPairMainApply xp = bp; xp != null; xp = xp.next )
 	{
 		if (ist != 0)
 		{
-			xx = new DGPairMainApply();
-			oldxx.next = xx;
+			cur = new DGPairMainApply();
+			prev.next = cur;
 		}
 
 		ist ++;
 
-        	xx.XSource_IDX = xp.XSource_IDX;
-        	xx.XParent_IDX = xp.XParent_IDX;
-        	xx.XParent_TBL = xp.XParent_TBL;
-        	xx.XParent_OBJ = xp.XParent_OBJ;
-        	xx.XCreateTime = xp.XCreateTime;
-        	xx.XTime = xp.XTime;
-        	xx.XOwner = xp.XOwner;
-        	xx.XReadPrvg = xp.XReadPrvg;
-        	xx.XWritePrvg = xp.XWritePrvg;
-        	xx.XCurrent = xp.XCurrent;
-        	xx.XStatus = xp.XStatus;
-        	xx.MainApply_From = xp.MainApply_From;
-        	xx.MainApply_Value = xp.MainApply_Value;
+        	cur.XSource_IDX = xp.XSource_IDX;
+        	cur.XParent_IDX = xp.XParent_IDX;
+        	cur.XParent_TBL = xp.XParent_TBL;
+        	cur.XParent_OBJ = xp.XParent_OBJ;
+        	cur.XCreateTime = xp.XCreateTime;
+        	cur.XTime = xp.XTime;
+        	cur.XOwner = xp.XOwner;
+        	cur.XReadPrvg = xp.XReadPrvg;
+        	cur.XWritePrvg = xp.XWritePrvg;
+        	cur.XCurrent = xp.XCurrent;
+        	cur.XStatus = xp.XStatus;
+        	cur.MainApply_From = xp.MainApply_From;
+        	cur.MainApply_Value = xp.MainApply_Value;
 
-		oldxx = xx;
+		prev = cur;
 
 	}
 	
