@@ -629,7 +629,7 @@ namespace Com.Torvilio.Acupuncture {
 		public int GetDBbySql(string connStr, string myQuery, int cLevel, int maxLevel)
 		{
 			ACAcuCaseStudySubSection e;
-			ACAcuCaseStudySubSection en = null;
+			ACAcuCaseStudySubSection prev = null;
 		 	SqlConnection conn = new SqlConnection(connStr);
 	    	SqlCommand command = new SqlCommand(myQuery, conn);
 			conn.Open();
@@ -643,7 +643,7 @@ namespace Com.Torvilio.Acupuncture {
 				else
 				e = new ACAcuCaseStudySubSection();
 				i++;
-				if (en != null) en.next = e;
+				if (prev != null) prev.next = e;
 				// Columns are read by position, so SELECT * depends on the table keeping this
 				// exact column order of eighteen fields.
 				if (!dr.IsDBNull(0)) e.IDX				= dr.GetInt32(0);
@@ -672,7 +672,7 @@ namespace Com.Torvilio.Acupuncture {
 				}
 
 				// set next
-				en = e;
+				prev = e;
 		    } // while (dr.Read())
 			dr.Close();
 			conn.Close();
@@ -814,7 +814,7 @@ namespace Com.Torvilio.Acupuncture {
 		public int GetDBHeadbySql(string connStr, string myQuery, int cLevel, int maxLevel)
 		{
 		 	ACAcuCaseStudySubSection e;
-		 	ACAcuCaseStudySubSection en = null;
+		 	ACAcuCaseStudySubSection prev = null;
 		 	SqlConnection conn = new SqlConnection(connStr);
 			SqlCommand command = new SqlCommand(myQuery, conn);
 	    
@@ -828,7 +828,7 @@ namespace Com.Torvilio.Acupuncture {
 				else
 					e = new ACAcuCaseStudySubSection();
 		    	i++;
-					if (en != null) en.next = e;
+					if (prev != null) prev.next = e;
 					if (!dr.IsDBNull(0)) e.IDX			= dr.GetInt32(0);
 					if (!dr.IsDBNull(1)) e.XSource_IDX	= dr.GetInt32(1);
 					if (!dr.IsDBNull(2)) e.XParent_IDX	= dr.GetInt32(2);
@@ -861,7 +861,7 @@ namespace Com.Torvilio.Acupuncture {
 					}
 
 					// set next
-					en = e;
+					prev = e;
 	    } // while (dr.Read())
 	      	dr.Close();
 		  	conn.Close();
@@ -872,7 +872,7 @@ namespace Com.Torvilio.Acupuncture {
 		public int GetDBHeadbySql(string connStr, string myQuery, ArrayList aList, int cLevel, int maxLevel)
 		{
 		 	ACAcuCaseStudySubSection e;
-		 	ACAcuCaseStudySubSection en = null;
+		 	ACAcuCaseStudySubSection prev = null;
 		 	SqlConnection conn = new SqlConnection(connStr);
 			SqlCommand command = new SqlCommand(myQuery, conn);
 	    
@@ -886,7 +886,7 @@ namespace Com.Torvilio.Acupuncture {
 				else
 					e = new ACAcuCaseStudySubSection();
 		    	i++;
-					if (en != null) en.next = e;
+					if (prev != null) prev.next = e;
 					if (!dr.IsDBNull(0)) e.IDX			= dr.GetInt32(0);
 					if (!dr.IsDBNull(1)) e.XSource_IDX	= dr.GetInt32(1);
 					if (!dr.IsDBNull(2)) e.XParent_IDX	= dr.GetInt32(2);
@@ -917,7 +917,7 @@ namespace Com.Torvilio.Acupuncture {
 	    // same objects.
 	    aList.Add(e);
 					// set next
-					en = e;
+					prev = e;
 	    } // while (dr.Read())
 	      	dr.Close();
 		  	conn.Close();
@@ -928,7 +928,7 @@ namespace Com.Torvilio.Acupuncture {
 		public int GetDBbySql(string connStr, string myQuery, ArrayList aList, int cLevel, int maxLevel)
 		{
 		 	ACAcuCaseStudySubSection e;
-		 	ACAcuCaseStudySubSection en = null;
+		 	ACAcuCaseStudySubSection prev = null;
 		 	SqlConnection conn = new SqlConnection(connStr);
 			SqlCommand command = new SqlCommand(myQuery, conn);
 	    
@@ -942,7 +942,7 @@ namespace Com.Torvilio.Acupuncture {
 				else
 					e = new ACAcuCaseStudySubSection();
 		    	i++;
-					if (en != null) en.next = e;
+					if (prev != null) prev.next = e;
 					if (!dr.IsDBNull(0)) e.IDX			= dr.GetInt32(0);
 					if (!dr.IsDBNull(1)) e.XSource_IDX	= dr.GetInt32(1);
 					if (!dr.IsDBNull(2)) e.XParent_IDX	= dr.GetInt32(2);
@@ -976,7 +976,7 @@ namespace Com.Torvilio.Acupuncture {
 
 	    aList.Add(e);
 					// set next
-					en = e;
+					prev = e;
 	    } // while (dr.Read())
 			dr.Close();
 			conn.Close();

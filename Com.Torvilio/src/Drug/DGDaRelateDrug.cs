@@ -494,7 +494,7 @@ namespace Com.Torvilio.Drug
         public int GetDBbySql(string connStr, string myQuery, int cLevel, int maxLevel)
         {
             DGDaRelateDrug aNew;
-            DGDaRelateDrug gg = null;
+            DGDaRelateDrug prev = null;
 
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
@@ -510,7 +510,7 @@ namespace Com.Torvilio.Drug
                     aNew = new DGDaRelateDrug();
                 ni++;
 
-                if (gg != null) gg.next = aNew;
+                if (prev != null) prev.next = aNew;
 
                 if (!myReader.IsDBNull(0)) aNew.IDX = myReader.GetInt32(0);
                 if (!myReader.IsDBNull(1)) aNew.XSource_IDX = myReader.GetInt32(1);
@@ -527,7 +527,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(12)) aNew.DaRelateDrug_From = myReader.GetString(12);
                 if (!myReader.IsDBNull(13)) aNew.DaRelateDrug_Value = myReader.GetString(13);
 
-                gg = aNew;
+                prev = aNew;
             }
 
             myReader.Close();
@@ -605,7 +605,7 @@ namespace Com.Torvilio.Drug
         {
 
             DGDaRelateDrug aNew;
-            DGDaRelateDrug gg = null;
+            DGDaRelateDrug prev = null;
 
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
@@ -621,7 +621,7 @@ namespace Com.Torvilio.Drug
                     aNew = new DGDaRelateDrug();
                 ni++;
 
-                if (gg != null) gg.next = aNew;
+                if (prev != null) prev.next = aNew;
 
                 if (!myReader.IsDBNull(0)) aNew.IDX = myReader.GetInt32(0);
                 if (!myReader.IsDBNull(1)) aNew.XSource_IDX = myReader.GetInt32(1);
@@ -635,7 +635,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(9)) aNew.XWritePrvg = myReader.GetInt32(9);
                 if (!myReader.IsDBNull(10)) aNew.XCurrent = myReader.GetInt32(10);
                 if (!myReader.IsDBNull(11)) aNew.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
-                gg = aNew;
+                prev = aNew;
             }
 
             myReader.Close();
@@ -648,7 +648,7 @@ namespace Com.Torvilio.Drug
         {
 
             DGDaRelateDrug aNew;
-            DGDaRelateDrug gg = null;
+            DGDaRelateDrug prev = null;
 
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
@@ -664,7 +664,7 @@ namespace Com.Torvilio.Drug
                     aNew = new DGDaRelateDrug();
                 ni++;
 
-                if (gg != null) gg.next = aNew;
+                if (prev != null) prev.next = aNew;
 
                 if (!myReader.IsDBNull(0)) aNew.IDX = myReader.GetInt32(0);
                 if (!myReader.IsDBNull(1)) aNew.XSource_IDX = myReader.GetInt32(1);
@@ -679,7 +679,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(10)) aNew.XCurrent = myReader.GetInt32(10);
                 if (!myReader.IsDBNull(11)) aNew.XStatus = myReader.GetInt32(11) + (int)MDGlobal.RecordStatusEnum.HeaderOnly;
                 aList.Add(aNew);
-                gg = aNew;
+                prev = aNew;
             }
 
             myReader.Close();
@@ -692,7 +692,7 @@ namespace Com.Torvilio.Drug
         {
 
             DGDaRelateDrug aNew;
-            DGDaRelateDrug gg = null;
+            DGDaRelateDrug prev = null;
 
             SqlConnection myConnection = new SqlConnection(connStr);
             SqlCommand myCommand = new SqlCommand(myQuery, myConnection);
@@ -708,7 +708,7 @@ namespace Com.Torvilio.Drug
                     aNew = new DGDaRelateDrug();
                 ni++;
 
-                if (gg != null) gg.next = aNew;
+                if (prev != null) prev.next = aNew;
 
                 if (!myReader.IsDBNull(0)) aNew.IDX = myReader.GetInt32(0);
                 if (!myReader.IsDBNull(1)) aNew.XSource_IDX = myReader.GetInt32(1);
@@ -725,7 +725,7 @@ namespace Com.Torvilio.Drug
                 if (!myReader.IsDBNull(12)) aNew.DaRelateDrug_From = myReader.GetString(12);
                 if (!myReader.IsDBNull(13)) aNew.DaRelateDrug_Value = myReader.GetString(13);
                 aList.Add(aNew);
-                gg = aNew;
+                prev = aNew;
             }
 
             myReader.Close();
@@ -751,7 +751,7 @@ namespace Com.Torvilio.Drug
 
             DGDaRelateDrug aNew = this;
             DGDaRelateDrug apTG = aNew;
-            for (DGDaRelateDrug gg = bp; gg != null; gg = gg.next)
+            for (DGDaRelateDrug prev = bp; prev != null; prev = prev.next)
             {
                 if (iRet != 0)
                 {
@@ -760,19 +760,19 @@ namespace Com.Torvilio.Drug
                 }
                 iRet++;
 
-                aNew.XSource_IDX = gg.XSource_IDX;
-                aNew.XParent_IDX = gg.XParent_IDX;
-                aNew.XParent_TBL = gg.XParent_TBL;
-                aNew.XParent_OBJ = gg.XParent_OBJ;
-                aNew.XCreateTime = gg.XCreateTime;
-                aNew.XTime = gg.XTime;
-                aNew.XOwner = gg.XOwner;
-                aNew.XReadPrvg = gg.XReadPrvg;
-                aNew.XWritePrvg = gg.XWritePrvg;
-                aNew.XCurrent = gg.XCurrent;
-                aNew.XStatus = gg.XStatus;
-                aNew.DaRelateDrug_From = gg.DaRelateDrug_From;
-                aNew.DaRelateDrug_Value = gg.DaRelateDrug_Value;
+                aNew.XSource_IDX = prev.XSource_IDX;
+                aNew.XParent_IDX = prev.XParent_IDX;
+                aNew.XParent_TBL = prev.XParent_TBL;
+                aNew.XParent_OBJ = prev.XParent_OBJ;
+                aNew.XCreateTime = prev.XCreateTime;
+                aNew.XTime = prev.XTime;
+                aNew.XOwner = prev.XOwner;
+                aNew.XReadPrvg = prev.XReadPrvg;
+                aNew.XWritePrvg = prev.XWritePrvg;
+                aNew.XCurrent = prev.XCurrent;
+                aNew.XStatus = prev.XStatus;
+                aNew.DaRelateDrug_From = prev.DaRelateDrug_From;
+                aNew.DaRelateDrug_Value = prev.DaRelateDrug_Value;
                 apTG = aNew;
             }
 
