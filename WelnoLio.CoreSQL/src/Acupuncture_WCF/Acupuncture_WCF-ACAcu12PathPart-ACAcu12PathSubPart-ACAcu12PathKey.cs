@@ -243,10 +243,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             {
                 d.XCreateTime = DateTime.Now;
                 d.XTime = DateTime.Now;
-                d.XReadPrvg = 2;
-                d.XWritePrvg = 6;
-                d.XCurrent = 1;
-                d.XStatus = 2;
+                d.XReadPrvg = (int)PrvgType.Group;
+                d.XWritePrvg = (int)PrvgType.ALL;
+                d.XCurrent = (int)CurrentType.Current;
+                d.XStatus = (int)StatusType.CheckIn;
             }
             s.XCreateTime = d.XCreateTime;
             s.XTime = d.XTime;

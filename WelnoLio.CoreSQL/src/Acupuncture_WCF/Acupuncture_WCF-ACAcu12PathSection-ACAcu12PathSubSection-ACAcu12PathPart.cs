@@ -318,10 +318,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             {
                 s.XCreateTime = DateTime.Now;
                 s.XTime = DateTime.Now;
-                s.XReadPrvg = 2;
-                s.XWritePrvg = 6;
-                s.XCurrent = 1;
-                s.XStatus = 2;
+                s.XReadPrvg = (int)PrvgType.Group;
+                s.XWritePrvg = (int)PrvgType.ALL;
+                s.XCurrent = (int)CurrentType.Current;
+                s.XStatus = (int)StatusType.CheckIn;
             }
             ms.XCreateTime = s.XCreateTime;
             ms.XTime = s.XTime;
@@ -713,10 +713,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             {
                 s.XCreateTime = DateTime.Now;
                 s.XTime = DateTime.Now;
-                s.XReadPrvg = 2;
-                s.XWritePrvg = 6;
-                s.XCurrent = 1;
-                s.XStatus = 2;
+                s.XReadPrvg = (int)PrvgType.Group;
+                s.XWritePrvg = (int)PrvgType.ALL;
+                s.XCurrent = (int)CurrentType.Current;
+                s.XStatus = (int)StatusType.CheckIn;
             }
             ms.XCreateTime = s.XCreateTime;
             ms.XTime = s.XTime;

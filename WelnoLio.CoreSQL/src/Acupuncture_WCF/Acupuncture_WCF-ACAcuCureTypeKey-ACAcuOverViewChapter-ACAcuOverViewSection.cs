@@ -300,10 +300,10 @@ namespace Com.Torvilio.Acupuncture_WCF
 			{
 				s.XCreateTime = DateTime.Now;
 				s.XTime = DateTime.Now;
-				s.XReadPrvg = 2;
-				s.XWritePrvg = 6;
-				s.XCurrent = 1;
-				s.XStatus = 2;
+				s.XReadPrvg = (int)PrvgType.Group;
+				s.XWritePrvg = (int)PrvgType.ALL;
+				s.XCurrent = (int)CurrentType.Current;
+				s.XStatus = (int)StatusType.CheckIn;
 			}
 
 			p.XCreateTime = s.XCreateTime;

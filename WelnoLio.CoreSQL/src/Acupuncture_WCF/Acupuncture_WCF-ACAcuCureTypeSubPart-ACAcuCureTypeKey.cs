@@ -143,7 +143,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
 				// create a new object.
 				s.XCreateTime = DateTime.Now;
 				s.XTime = DateTime.Now;
-				s.XReadPrvg = 2; s.XWritePrvg = 6; s.XCurrent = 1; s.XStatus = (int) 2;
+				s.XReadPrvg = (int)PrvgType.Group; s.XWritePrvg = (int)PrvgType.ALL; s.XCurrent = (int)CurrentType.Current; s.XStatus = (int)StatusType.CheckIn;
 			} 
 			t.XCreateTime = s.XCreateTime;
 			t.XTime = s.XTime;
@@ -389,7 +389,7 @@ namespace Com.Torvilio.Acupuncture_WCF {
 				// create a new object.
 				s.XCreateTime = DateTime.Now;
 				s.XTime = DateTime.Now;
-				s.XReadPrvg = 2; s.XWritePrvg = 6; s.XCurrent = 1; s.XStatus = (int) 2;
+				s.XReadPrvg = (int)PrvgType.Group; s.XWritePrvg = (int)PrvgType.ALL; s.XCurrent = (int)CurrentType.Current; s.XStatus = (int)StatusType.CheckIn;
 			} 
 			t.XCreateTime = s.XCreateTime;
 			t.XTime = s.XTime;

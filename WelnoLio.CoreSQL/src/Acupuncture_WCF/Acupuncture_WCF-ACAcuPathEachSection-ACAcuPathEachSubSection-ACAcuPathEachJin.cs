@@ -75,10 +75,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             {
                 s.XCreateTime = System.DateTime.Now;
                 s.XTime = System.DateTime.Now;
-                s.XReadPrvg = 2;
-                s.XWritePrvg = 6;
-                s.XCurrent = 1;
-                s.XStatus = 2;
+                s.XReadPrvg = (int)PrvgType.Group;
+                s.XWritePrvg = (int)PrvgType.ALL;
+                s.XCurrent = (int)CurrentType.Current;
+                s.XStatus = (int)StatusType.CheckIn;
             }
             M.XCreateTime = s.XCreateTime;
             M.XTime = s.XTime;
@@ -360,10 +360,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             {
                 s.XCreateTime = System.DateTime.Now;
                 s.XTime = System.DateTime.Now;
-                s.XReadPrvg = 2;
-                s.XWritePrvg = 6;
-                s.XCurrent = 1;
-                s.XStatus = 2;
+                s.XReadPrvg = (int)PrvgType.Group;
+                s.XWritePrvg = (int)PrvgType.ALL;
+                s.XCurrent = (int)CurrentType.Current;
+                s.XStatus = (int)StatusType.CheckIn;
             }
             M.XCreateTime = s.XCreateTime;
             M.XTime = s.XTime;

@@ -32,7 +32,7 @@ public static Torvilio.Acupuncture.ACAcuPointEachSection ACAcuPointEachSection_V
 	d.XParent_OBJ = s.XParent_OBJ;
     if (s.XCreateTime == null)
     {
-	    s.XCreateTime = DateTime.Now; s.XTime = DateTime.Now; s.XReadPrvg = 2; s.XWritePrvg = 6; s.XCurrent = 1; s.XStatus = 2; 
+	    s.XCreateTime = DateTime.Now; s.XTime = DateTime.Now; s.XReadPrvg = (int)PrvgType.Group; s.XWritePrvg = (int)PrvgType.ALL; s.XCurrent = (int)CurrentType.Current; s.XStatus = (int)StatusType.CheckIn; 
 	}
 	d.XCreateTime = s.XCreateTime;
 	d.XTime = s.XTime;
@@ -254,7 +254,7 @@ public static Torvilio.Acupuncture.ACAcuPointEachSubSection ACAcuPointEachSubSec
 	d.XParent_OBJ = s.XParent_OBJ;
     if (s.XCreateTime == null)
     {
-	    s.XCreateTime = DateTime.Now; s.XTime = DateTime.Now; s.XReadPrvg = 2; s.XWritePrvg = 6; s.XCurrent = 1; s.XStatus = 2; 
+	    s.XCreateTime = DateTime.Now; s.XTime = DateTime.Now; s.XReadPrvg = (int)PrvgType.Group; s.XWritePrvg = (int)PrvgType.ALL; s.XCurrent = (int)CurrentType.Current; s.XStatus = (int)StatusType.CheckIn; 
 	}
 	d.XCreateTime = s.XCreateTime;
 	d.XTime = s.XTime;

@@ -170,10 +170,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             {
                 s.XCreateTime = System.DateTime.Now;
                 s.XTime = System.DateTime.Now;
-                s.XReadPrvg = 2;
-                s.XWritePrvg = 6;
-                s.XCurrent = 1;
-                s.XStatus = 2;
+                s.XReadPrvg = (int)PrvgType.Group;
+                s.XWritePrvg = (int)PrvgType.ALL;
+                s.XCurrent = (int)CurrentType.Current;
+                s.XStatus = (int)StatusType.CheckIn;
             }
             d.XCreateTime = s.XCreateTime;
             d.XTime = s.XTime;
@@ -489,10 +489,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             {
                 s.XCreateTime = System.DateTime.Now;
                 s.XTime = System.DateTime.Now;
-                s.XReadPrvg = 2;
-                s.XWritePrvg = 6;
-                s.XCurrent = 1;
-                s.XStatus = 2;
+                s.XReadPrvg = (int)PrvgType.Group;
+                s.XWritePrvg = (int)PrvgType.ALL;
+                s.XCurrent = (int)CurrentType.Current;
+                s.XStatus = (int)StatusType.CheckIn;
             }
             d.XCreateTime = s.XCreateTime;
             d.XTime = s.XTime;

@@ -248,10 +248,10 @@ namespace Com.Torvilio.Acupuncture_WCF {
             if (s.XCreateTime == null) {
                 s.XCreateTime = DateTime.Now;
                 s.XTime = DateTime.Now;
-                s.XReadPrvg = 2;
-                s.XWritePrvg = 6;
-                s.XCurrent = 1; //Y
-                s.XStatus = 2; //Adopted 初始录入时采纳状态为A，若先保存需要审核的话，可以修改为N
+                s.XReadPrvg = (int)PrvgType.Group;
+                s.XWritePrvg = (int)PrvgType.ALL;
+                s.XCurrent = (int)CurrentType.Current; //Y
+                s.XStatus = (int)StatusType.CheckIn; //Adopted 初始录入时采纳状态为A，若先保存需要审核的话，可以修改为N
             }
             d.XCreateTime = s.XCreateTime;
             d.XTime = s.XTime;
