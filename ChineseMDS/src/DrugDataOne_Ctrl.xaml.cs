@@ -155,32 +155,32 @@ namespace ChineseMDS
             if (aDrugDataMgr.aXDGDrugChapter.aDgChDefinition != null)
             {
                 // Each loop overwrites the same text box, so only the last entry's value is shown.
-                foreach (var aec in aDrugDataMgr.aXDGDrugChapter.aDgChDefinition)
+                foreach (var aDefinition in aDrugDataMgr.aXDGDrugChapter.aDgChDefinition)
                 {
-                    DrugDataChap5.tbChDefinition.Text = aec.ChDefinition_Value;
+                    DrugDataChap5.tbChDefinition.Text = aDefinition.ChDefinition_Value;
                 }
             }
 
             // Only the last character entry is kept, for the same reason.
-            foreach (var aee in aDrugDataMgr.aXDGDrugChapter.aDgChCharacter)
+            foreach (var aCharacter in aDrugDataMgr.aXDGDrugChapter.aDgChCharacter)
             {
-                DrugDataChap5.tbChCharacter.Text = aee.ChCharacter_Value;
+                DrugDataChap5.tbChCharacter.Text = aCharacter.ChCharacter_Value;
             }
 
-            foreach (var aer in aDrugDataMgr.aXDGDrugChapter.aDgChApply)
+            foreach (var aApply in aDrugDataMgr.aXDGDrugChapter.aDgChApply)
             {
-                DrugDataChap5.tbChApply.Text = aer.ChApply_Value;
+                DrugDataChap5.tbChApply.Text = aApply.ChApply_Value;
             }
 
-            foreach (var aeu in aDrugDataMgr.aXDGDrugChapter.aDgChAvoidApply)
+            foreach (var aAvoidApply in aDrugDataMgr.aXDGDrugChapter.aDgChAvoidApply)
             {
-                DrugDataChap5.tbChAvoidApply.Text = aeu.ChAvoidApply_Value;
+                DrugDataChap5.tbChAvoidApply.Text = aAvoidApply.ChAvoidApply_Value;
             }
             
             cbSection.Items.Clear();
-            foreach (var ads in aDrugDataMgr.aXDGDrugChapter.aDrugSection)
+            foreach (var aSection in aDrugDataMgr.aXDGDrugChapter.aDrugSection)
             {
-                WHelper.AddComboBoxItem(ref cbSection, ads.IDX.ToString() + ": " + ads.SeName);
+                WHelper.AddComboBoxItem(ref cbSection, aSection.IDX.ToString() + ": " + aSection.SeName);
             }
 
             // Setting the index raises cbSection_SelectedIndexChanged. Unless
@@ -212,12 +212,12 @@ namespace ChineseMDS
             cbSeSection.Items.Clear();
             int i = 0;
             int isel = -1;
-            foreach (var aed in aDrugDataMgr.aXDGDrugChapter.aDrugSection)
+            foreach (var aSection in aDrugDataMgr.aXDGDrugChapter.aDrugSection)
             {
-                WHelper.AddComboBoxItem(ref cbSeSection, aed.IDX.ToString() + ": " + aed.SeName);
+                WHelper.AddComboBoxItem(ref cbSeSection, aSection.IDX.ToString() + ": " + aSection.SeName);
                 // The matching section is found by SeName, not by IDX. If names repeat, the last
                 // match wins. If nothing matches, isel stays -1 and the combo shows no selection.
-                if (aed.SeName == aDrugDataMgr.aXDGDrugSection.SeName) isel = i;
+                if (aSection.SeName == aDrugDataMgr.aXDGDrugSection.SeName) isel = i;
                 i++;
             }
             // Assigning the index raises cbSeSection_SelectedIndexChanged. Callers rely on
@@ -244,24 +244,24 @@ namespace ChineseMDS
             if (iadd == 1)
                 WHelper.Add2Track(cbPTrack, sParent, 1, aDrugDataMgr.aXDGDrugSection.IDX, aDrugDataMgr.aXDGDrugSection.SeName);
             // If there are several character entries, the last one wins.
-            foreach (var afl in aDrugDataMgr.aXDGDrugSection.aDgSeCharacter)
+            foreach (var aCharacter in aDrugDataMgr.aXDGDrugSection.aDgSeCharacter)
             {
-                DrugDataSect5.tbSeCharacter.Text = afl.SeCharacter_Value;
+                DrugDataSect5.tbSeCharacter.Text = aCharacter.SeCharacter_Value;
             }
 
             // One buffer is reused for every drug. Its values are copied into the LV4Item before
             // the next pass overwrites them.
             string[] temp = new string[4];
             List<LV4Item> SList = new List<LV4Item>();
-            foreach (var afn in aDrugDataMgr.aXDGDrugSection.aDrug)
+            foreach (var aDrug in aDrugDataMgr.aXDGDrugSection.aDrug)
             {
                 int i = 0;
-                temp[i++] = XStr.RemoveDBTag(afn.DgName);
-                temp[i++] = XStr.RemoveDBTag(afn.DgChar);
-                temp[i++] = XStr.RemoveDBTag(afn.DgOrgan);
-                temp[i++] = XStr.RemoveDBTag(afn.DgWork);
+                temp[i++] = XStr.RemoveDBTag(aDrug.DgName);
+                temp[i++] = XStr.RemoveDBTag(aDrug.DgChar);
+                temp[i++] = XStr.RemoveDBTag(aDrug.DgOrgan);
+                temp[i++] = XStr.RemoveDBTag(aDrug.DgWork);
                 LV4Item a = new LV4Item();
-                a.IDX = afn.IDX;
+                a.IDX = aDrug.IDX;
                 a.Item1 = temp[0]; a.Item2 = temp[1]; a.Item3 = temp[2]; a.Item4 = temp[3];
                 SList.Add(a);
             }
@@ -291,12 +291,12 @@ namespace ChineseMDS
             cbDgSection.Items.Clear();
             int i = 0;
             int isel = -1;
-            foreach (var aed in aDrugDataMgr.aXDGDrugChapter.aDrugSection)
+            foreach (var aSection in aDrugDataMgr.aXDGDrugChapter.aDrugSection)
             {
-                WHelper.AddComboBoxItem(ref cbDgSection, aed.IDX.ToString() + ": " + aed.SeName);
+                WHelper.AddComboBoxItem(ref cbDgSection, aSection.IDX.ToString() + ": " + aSection.SeName);
                 // The selection is matched by SeName the same way as on the section panel. A
                 // duplicate name selects the last match, and no match leaves the index at -1.
-                if (aed.SeName == aDrugDataMgr.aXDGDrugSection.SeName) isel = i;
+                if (aSection.SeName == aDrugDataMgr.aXDGDrugSection.SeName) isel = i;
                 i++;
             }
             // This raises cbDgSection_SelectionChanged, which leaves the drug view for the section
@@ -333,55 +333,55 @@ namespace ChineseMDS
             // From here on each list is optional. A null list leaves its box empty, and with
             // several entries the last one is shown.
             if (aDrugDataMgr.aXDGDrug.aDgUsage != null)
-            foreach (var afn in aDrugDataMgr.aXDGDrug.aDgUsage)
+            foreach (var aUsage in aDrugDataMgr.aXDGDrug.aDgUsage)
             {
-                DrugDataDrug5.tbDgUsage.Text = afn.DgUsage_Value;
+                DrugDataDrug5.tbDgUsage.Text = aUsage.DgUsage_Value;
             }
             if (aDrugDataMgr.aXDGDrug.aDgUseNote != null)
-            foreach (var afp in aDrugDataMgr.aXDGDrug.aDgUseNote)
+            foreach (var aUseNote in aDrugDataMgr.aXDGDrug.aDgUseNote)
             {
-                DrugDataDrug5.tbDgUseNote.Text = afp.DgUseNote_Value;
+                DrugDataDrug5.tbDgUseNote.Text = aUseNote.DgUseNote_Value;
             }
             if (aDrugDataMgr.aXDGDrug.aDgSpecialChar != null)
-            foreach (var afr in aDrugDataMgr.aXDGDrug.aDgSpecialChar)
+            foreach (var aSpecialChar in aDrugDataMgr.aXDGDrug.aDgSpecialChar)
             {
-                DrugDataDrug5.tbDgSpecialChar.Text = afr.DgSpecialChar_Value;
+                DrugDataDrug5.tbDgSpecialChar.Text = aSpecialChar.DgSpecialChar_Value;
             }
             if (aDrugDataMgr.aXDGDrug.aDgOldArticle != null)
-            foreach (var aft in aDrugDataMgr.aXDGDrug.aDgOldArticle)
+            foreach (var aOldArticle in aDrugDataMgr.aXDGDrug.aDgOldArticle)
             {
-                DrugDataDrug5.tbDgOldArticle.Text = aft.DgOldArticle_Value;
+                DrugDataDrug5.tbDgOldArticle.Text = aOldArticle.DgOldArticle_Value;
             }
             if (aDrugDataMgr.aXDGDrug.aDgNote != null)
-            foreach (var afv in aDrugDataMgr.aXDGDrug.aDgNote)
+            foreach (var aNote in aDrugDataMgr.aXDGDrug.aDgNote)
             {
-                DrugDataDrug5.tbDgNote.Text = afv.DgNote_Value;
+                DrugDataDrug5.tbDgNote.Text = aNote.DgNote_Value;
             }
             if (aDrugDataMgr.aXDGDrug.aDgIdUsage != null)
-            foreach (var afx in aDrugDataMgr.aXDGDrug.aDgIdUsage)
+            foreach (var aIdUsage in aDrugDataMgr.aXDGDrug.aDgIdUsage)
             {
-                DrugDataDrug5.tbDgIdUsage.Text = afx.DgIdUsage_Value;
+                DrugDataDrug5.tbDgIdUsage.Text = aIdUsage.DgIdUsage_Value;
             }
             if (aDrugDataMgr.aXDGDrug.aDgAlias != null)
-            foreach (var afz in aDrugDataMgr.aXDGDrug.aDgAlias)
+            foreach (var aAlias in aDrugDataMgr.aXDGDrug.aDgAlias)
             {
-                DrugDataDrug5.tbDgAlias.Text = afz.DgAlias_Value;
+                DrugDataDrug5.tbDgAlias.Text = aAlias.DgAlias_Value;
             }
             // 聯用藥品(條文)
             if (aDrugDataMgr.aXDGDrug.aDrugAssDrug != null)
             {
                 List<LV4Item> SList = new List<LV4Item>();
-                foreach (var agd in aDrugDataMgr.aXDGDrug.aDrugAssDrug)
+                foreach (var aAssDrug in aDrugDataMgr.aXDGDrug.aDrugAssDrug)
                 {
                     // A new array is made for each combined drug. The four columns are name,
                     // character, organ and work.
                     string[] temp = new string[4];
-                    temp[0] = XStr.RemoveDBTag(agd.DaName);
-                    temp[1] = XStr.RemoveDBTag(agd.DaChar);
-                    temp[2] = XStr.RemoveDBTag(agd.DaOrgan);
-                    temp[3] = XStr.RemoveDBTag(agd.DaWork);
+                    temp[0] = XStr.RemoveDBTag(aAssDrug.DaName);
+                    temp[1] = XStr.RemoveDBTag(aAssDrug.DaChar);
+                    temp[2] = XStr.RemoveDBTag(aAssDrug.DaOrgan);
+                    temp[3] = XStr.RemoveDBTag(aAssDrug.DaWork);
                     LV4Item a = new LV4Item();
-                    a.IDX = agd.IDX;
+                    a.IDX = aAssDrug.IDX;
                     a.Item1 = temp[0] ; a.Item2 = temp[1]; a.Item3 = temp[2]; a.Item4 = temp[3];
                     SList.Add(a);
                 }
@@ -503,13 +503,13 @@ namespace ChineseMDS
             DrugDataDrug5.tbDaWork.Text = aAss.DaWork;
             DrugDataDrug5.tbDaApply.Text = aAss.DaApply;
             DrugDataDrug5.tbDaOrigin.Text = XStr.RemoveDBTag(aAss.DaOrigin);
-            foreach (var aov in aAss.aDaNote)
+            foreach (var aNote in aAss.aDaNote)
             {
-                DrugDataDrug5.tbDaNote.Text = aov.DaNote_Value;
+                DrugDataDrug5.tbDaNote.Text = aNote.DaNote_Value;
             }
-            foreach (var aow in aAss.aDaAlias)
+            foreach (var aAlias in aAss.aDaAlias)
             {
-                DrugDataDrug5.tbDaAlias.Text = aow.DaAlias_Value;
+                DrugDataDrug5.tbDaAlias.Text = aAlias.DaAlias_Value;
             }
             GlobalVarX.tp.StatusNormal();
         }
