@@ -149,7 +149,7 @@ namespace ChineseMDS
       foreach (var m in bp.aAcuOverViewSubSection)
       {
         string sItem = m.IDX.ToString() + ": " + m.OverViewSubSectionName;
-        WHelper.AddListBoxItem(ref lb, sItem, (object)m);
+        WHelper.AddListBoxItem(ref lb, sItem, m);
 
         if (iCount == 0)
         {
@@ -172,7 +172,7 @@ namespace ChineseMDS
       foreach (var m in bp.aAcuOverViewPart)
       {
         string sItem = m.IDX.ToString() + ": " + m.OverViewPartName;
-        WHelper.AddListBoxItem(ref lb, sItem, (object)m);
+        WHelper.AddListBoxItem(ref lb, sItem, m);
         if (iCount == 0)
         {
           // The first part's content is shown while the list is filled.

@@ -929,7 +929,7 @@ namespace ChineseMDS
             // Strips the namespace and the leading X so the data control gets a bare type name.
             // For example, "Com.Torvilio.Acupuncture_WCF.XACAcuPunchPart" becomes "ACAcuPunchPart".
             // If there is no ".X", the full name passes through unchanged.
-            int i = (int)strT.IndexOf(".X");
+            int i = strT.IndexOf(".X");
             if (i >= 0)
             {
                 i += 2;

@@ -293,7 +293,7 @@ namespace ChineseMDS {
                 tbNoteCure.Text = aCure.Note;
                 // A zero Doctor_IDX means no doctor and leaves the box empty. An unknown index
                 // also gives an empty name through GetDoctorName.
-                if (aCure.Doctor_IDX != 0) tbDoctor_IDX.Text = GetDoctorName((int)aCure.Doctor_IDX);
+                if (aCure.Doctor_IDX != 0) tbDoctor_IDX.Text = GetDoctorName(aCure.Doctor_IDX);
                 else tbDoctor_IDX.Text = "";
             }
         }

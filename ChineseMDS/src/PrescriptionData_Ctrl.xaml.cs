@@ -245,7 +245,7 @@ namespace ChineseMDS
             // The prescription panel is shown whether or not the lookup succeeds.
             // ShowPBPrescribePrescripUI then clears the fields and returns when the result is
             // null.
-            aPrescriptionDataMgr.aXPBPrescribePrescrip = aPrescriptionDataMgr.FindPrescribePrescrip((int)iID);
+            aPrescriptionDataMgr.aXPBPrescribePrescrip = aPrescriptionDataMgr.FindPrescribePrescrip(iID);
             SetDataPanel((int)XPrescriptionLevel.cPrescrip);
             // GlobalVarX.tp.iAddTrack decides whether this visit is added to the track combo. Only
             // the value 1 adds it.
@@ -272,7 +272,7 @@ namespace ChineseMDS
             {
                 // A prescription that is not found leaves the current panel unchanged, although
                 // SetDataPanel above has already switched to the prescription panel.
-                aPrescriptionDataMgr.aXPBPrescribePrescrip = aPrescriptionDataMgr.FindPrescribePrescrip((int)iIdx);
+                aPrescriptionDataMgr.aXPBPrescribePrescrip = aPrescriptionDataMgr.FindPrescribePrescrip(iIdx);
                 if (aPrescriptionDataMgr.aXPBPrescribePrescrip != null)
                 {
                     // XPrescripGetDB looks the prescription up again by the same IDX and then
@@ -1261,7 +1261,7 @@ namespace ChineseMDS
                 DrugDataMgr aDrugDataMgr = new DrugDataMgr();
                 Com.Torvilio.Drug_WCF.XDGDrug aXDGDrug = aDrugDataMgr.FindDrugByName(aXlvComponentDAT.Item1);
                 if (aXDGDrug != null)
-                    GlobalVarX.tp.ShowDataDialog("DGDrug", (int)aXDGDrug.IDX);
+                    GlobalVarX.tp.ShowDataDialog("DGDrug", aXDGDrug.IDX);
             }
         }
 

@@ -788,7 +788,7 @@ namespace ChineseMDS
               aLVData.IDX = aSum.IDX;
               dataList.Add(aLVData);
            }
-           lvList.ItemsSource = (System.Collections.IEnumerable)dataList;
+           lvList.ItemsSource = dataList;
         }
 
         private void SetLVDrugData(ObservableCollection<XDGDrugUsageDrug> aList, DataGrid lvList)
@@ -809,7 +809,7 @@ namespace ChineseMDS
                 aLVData.IDX = ev.IDX;
                 dataList.Add(aLVData);
             }
-            lvList.ItemsSource = (System.Collections.IEnumerable)dataList;
+            lvList.ItemsSource = dataList;
         }
 
         private void SetLVDrugData(ObservableCollection<XDrugX> aList, DataGrid lvList)
@@ -840,7 +840,7 @@ namespace ChineseMDS
                 }
                 dataList.Add(aLVData);
             }
-            lvList.ItemsSource = (System.Collections.IEnumerable)dataList;
+            lvList.ItemsSource = dataList;
         }
 
         private void SetLVDrugData(List<XDGDrugUsageDrug> aList, DataGrid lvList)
@@ -858,7 +858,7 @@ namespace ChineseMDS
                 aLVData.IDX = ev.IDX;
                 dataList.Add(aLVData);
             }
-            lvList.ItemsSource = (System.Collections.IEnumerable)dataList;
+            lvList.ItemsSource = dataList;
         }
         #endregion
 

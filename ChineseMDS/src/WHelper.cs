@@ -727,7 +727,7 @@ namespace ChineseMDS
 
             // The target path travels on the WebClient itself through its QueryString, so each
             // completed download plays its own file even when several downloads were started.
-            string sFile = (string)((WebClient)sender).QueryString["sTempFileX"];
+            string sFile = ((WebClient)sender).QueryString["sTempFileX"];
             // A cancelled or failed download is removed and reported instead of being played.
             if (e.Cancelled)
             {

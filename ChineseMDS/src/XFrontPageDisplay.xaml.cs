@@ -47,7 +47,7 @@ namespace ChineseMDS {
                 timer.Tick += new EventHandler(timer_Tick);
                 // CoverFlowTime is in seconds, so a value of 5 gives a 5000 ms interval; zero
                 // makes the interval zero.
-                double intervalT = (double)(GlobalVarX.CoverFlowTime) * 1000;//From seconds to milliseconds
+                double intervalT = GlobalVarX.CoverFlowTime * 1000;//From seconds to milliseconds
                 timer.Interval = TimeSpan.FromMilliseconds(intervalT);
                 timer.Start();
             }

@@ -153,7 +153,7 @@ namespace ChineseMDS {
            StopTimer();
            // Clearing the cache on unload; Loaded on this control does not set it again, while
            // ShowXFrontPageALL does.
-           FrontPageFlow.Cache = (ThumbnailManager)null;
+           FrontPageFlow.Cache = null;
         }
     }//end-of-class
 }
