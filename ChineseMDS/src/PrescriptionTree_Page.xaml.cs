@@ -21,8 +21,7 @@ namespace ChineseMDS
             ShowStaticTextStr();
            
             // Lets the data control ask this page to select a given object in the tree.
-            PrescriptionData_Ctrl.ParentDisplayHandler pHandler = new PrescriptionData_Ctrl.ParentDisplayHandler(ParentShow);
-            PrescriptionDataCtrl.Init(pHandler);
+            PrescriptionDataCtrl.Init(ParentShow);
             // The data control keeps this page's full type name,
             // "ChineseMDS.PrescriptionTree_Page", as its parent tag.
             PrescriptionDataCtrl.sParent = GetType().ToString();

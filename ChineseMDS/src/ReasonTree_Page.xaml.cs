@@ -24,8 +24,7 @@ namespace ChineseMDS
         {
             // The data control calls back through this delegate to select the matching node in the
             // tree.
-            ReasonData_Ctrl.ParentDisplayHandler ParentDisplayDele = new ReasonData_Ctrl.ParentDisplayHandler(ParentDisplay);
-            ReasonDataCtrl.Init(ParentDisplayDele);
+            ReasonDataCtrl.Init(ParentDisplay);
             ReasonDataCtrl.sParent = this.GetType().ToString();
             ReasonDataCtrl.cbPTrack = cbTrack;
 

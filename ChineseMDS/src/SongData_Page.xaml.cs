@@ -51,8 +51,7 @@ namespace ChineseMDS
             // on.
             GlobalVarX.tp.iSelectAble = 1;
 
-            SongData_Ctrl.ParentDisplayHandler xhandler = new SongData_Ctrl.ParentDisplayHandler(ParentShow);
-            SongDataCtrl.Init(xhandler);
+            SongDataCtrl.Init(ParentShow);
             // The page type name passed to Add2Track with each history entry.
             SongDataCtrl.sParent = this.GetType().ToString();
             aSongDataMgr.Init();

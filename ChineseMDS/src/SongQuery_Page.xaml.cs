@@ -29,8 +29,7 @@ namespace ChineseMDS
 
         private void SongQuery_Page_Loaded(object sender, RoutedEventArgs e)
         {
-            SongData_Ctrl.ParentDisplayHandler aParentRetHandler = new SongData_Ctrl.ParentDisplayHandler(ParentShow);
-            SongDataCtrl.Init(aParentRetHandler);
+            SongDataCtrl.Init(ParentShow);
             SongDataCtrl.sParent = this.GetType().ToString();
             SongDataCtrl.cbPTrack = cbTrack;
 

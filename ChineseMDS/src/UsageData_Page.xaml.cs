@@ -24,8 +24,7 @@ namespace ChineseMDS
             ShowStaticTextStr();
 
             GlobalVarX.tp.iSelectAble = 1;
-            UsageData_Ctrl.ParentDisplayHandler ppd = ParentShow;
-            UsageDataCtrl.Init(ppd);
+            UsageDataCtrl.Init(ParentShow);
             UsageDataCtrl.sParent = this.GetType().ToString();
             // Gives the control the history combo box so it can add visited entries to it.
             UsageDataCtrl.cbPTrack = cbTrack;

@@ -25,8 +25,7 @@ namespace ChineseMDS
             // before reacting.
             GlobalVarX.tp.iSelectAble = 1;
 
-            UsageData_Ctrl.ParentDisplayHandler parent = new UsageData_Ctrl.ParentDisplayHandler(ParentShow);
-            this.UsageDataCtrl.Init(parent);
+            this.UsageDataCtrl.Init(ParentShow);
             this.UsageDataCtrl.sParent = this.GetType().ToString();
         }
         public void ParentShow(System.Object o)

@@ -160,8 +160,7 @@ namespace EvriVo
                 if (tDBTagIdx < 0) {
                     return sstr;
                 }
-                string retStr = sstr.Substring(0, tagsIdx - 2) + sstr.Substring(tagsIdx, tDBTagIdx - tagsIdx) + sstr.Substring(tageIdx + 2);
-                return retStr;
+                return sstr.Substring(0, tagsIdx - 2) + sstr.Substring(tagsIdx, tDBTagIdx - tagsIdx) + sstr.Substring(tageIdx + 2);
             }
         }
 
@@ -249,8 +248,7 @@ namespace EvriVo
                 // The link target is the text between '@' and ">>", without the '@'.
                 string tDBStr = sstr.Substring(tDBTagIdx + 1, tageIdx - tDBTagIdx - 1);
                 // For "x<<ab@cd>>y", the result is x<A HREF="cd">ab</A>y.
-                string retStr = sstr.Substring(0, tagsIdx - 2) + "<A HREF=\"" + tDBStr + "\">" + sstr.Substring(tagsIdx, tDBTagIdx - tagsIdx) + "</A>" + sstr.Substring(tageIdx + 2);
-                return retStr;
+                return sstr.Substring(0, tagsIdx - 2) + "<A HREF=\"" + tDBStr + "\">" + sstr.Substring(tagsIdx, tDBTagIdx - tagsIdx) + "</A>" + sstr.Substring(tageIdx + 2);
             }
         }
 
@@ -259,8 +257,7 @@ namespace EvriVo
         /// string s = "<A HREF=\"myUrl\">myText</A>";
         /// </summary>
         public static string MakeHREF(string sRef, string sText)     {
-            string retStr = "<A HREF=\"" + sRef +"\">" + sText + "</A>";
-            return retStr;
+            return "<A HREF=\"" + sRef +"\">" + sText + "</A>";
         }
 
         /// <summary>
