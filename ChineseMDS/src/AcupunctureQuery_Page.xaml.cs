@@ -123,84 +123,84 @@ namespace ChineseMDS
                 // fields and 7 case fields. Reading goes by position, so a field added or moved in
                 // one method must be matched in the other. A string with fewer parts throws
                 // IndexOutOfRange.
-                string[] tstrs2 = this.aQueryFilter.QString.Split(new char[] { '|' });
+                string[] fields = this.aQueryFilter.QString.Split(new char[] { '|' });
                 int k = 0;
                 // 1#以上由本page控制
-                this.tbQGeneral.Text = tstrs2[k++].Trim();
+                this.tbQGeneral.Text = fields[k++].Trim();
                 // 2#
-                this.tbQPathEachSubSection.Text = tstrs2[k++].Trim();
-                this.tbQPathEachPart.Text = tstrs2[k++].Trim();
-                this.tbQPathEachJinCirculate.Text = tstrs2[k++].Trim();
-                this.tbQPathEachJinBasePoint.Text = tstrs2[k++].Trim();
-                this.tbQPathEachJinExplain.Text = tstrs2[k++].Trim();
-                this.tbQPathEachJinJoinPoint.Text = tstrs2[k++].Trim();
-                this.tbQPathEachJinSymptom.Text = tstrs2[k++].Trim();
+                this.tbQPathEachSubSection.Text = fields[k++].Trim();
+                this.tbQPathEachPart.Text = fields[k++].Trim();
+                this.tbQPathEachJinCirculate.Text = fields[k++].Trim();
+                this.tbQPathEachJinBasePoint.Text = fields[k++].Trim();
+                this.tbQPathEachJinExplain.Text = fields[k++].Trim();
+                this.tbQPathEachJinJoinPoint.Text = fields[k++].Trim();
+                this.tbQPathEachJinSymptom.Text = fields[k++].Trim();
                 // 3#
-                this.tbQPointEachPEPName.Text = tstrs2[k++].Trim();
-                this.tbQPointEachPEPNote.Text = tstrs2[k++].Trim();
-                this.tbQPointEachPEPFunction.Text = tstrs2[k++].Trim();
-                this.tbQPointEachPEPMainCure.Text = tstrs2[k++].Trim();
-                this.tbQPointEachPEPFixPoint.Text = tstrs2[k++].Trim();
-                this.tbQPointEachPEPPair.Text = tstrs2[k++].Trim();
-                this.tbQPointEachPEPExperience.Text = tstrs2[k++].Trim();
+                this.tbQPointEachPEPName.Text = fields[k++].Trim();
+                this.tbQPointEachPEPNote.Text = fields[k++].Trim();
+                this.tbQPointEachPEPFunction.Text = fields[k++].Trim();
+                this.tbQPointEachPEPMainCure.Text = fields[k++].Trim();
+                this.tbQPointEachPEPFixPoint.Text = fields[k++].Trim();
+                this.tbQPointEachPEPPair.Text = fields[k++].Trim();
+                this.tbQPointEachPEPExperience.Text = fields[k++].Trim();
                 // 4#
-                this.tbQCureEachSubSection.Text = tstrs2[k++].Trim();
-                this.tbQCureEachPart.Text = tstrs2[k++].Trim();
-                this.tbQCureEachPartContent.Text = tstrs2[k++].Trim();
-                this.tbQCureEachEffective.Text = tstrs2[k++].Trim();
-                this.tbQCureEachDiagnosis.Text = tstrs2[k++].Trim();
-                this.tbQCureEachPrescription.Text = tstrs2[k++].Trim();
-                this.tbQCureEachPresTheory.Text = tstrs2[k++].Trim();
+                this.tbQCureEachSubSection.Text = fields[k++].Trim();
+                this.tbQCureEachPart.Text = fields[k++].Trim();
+                this.tbQCureEachPartContent.Text = fields[k++].Trim();
+                this.tbQCureEachEffective.Text = fields[k++].Trim();
+                this.tbQCureEachDiagnosis.Text = fields[k++].Trim();
+                this.tbQCureEachPrescription.Text = fields[k++].Trim();
+                this.tbQCureEachPresTheory.Text = fields[k++].Trim();
                 // 5#
-                this.tbQCaseStudyCasePatient.Text = tstrs2[k++].Trim();
-                this.tbQCaseStudyCaseIdentify.Text = tstrs2[k++].Trim();
-                this.tbQCaseStudyCaseDescription.Text = tstrs2[k++].Trim();
-                this.tbQCaseStudyCaseCheck.Text = tstrs2[k++].Trim();
-                this.tbQCaseStudyCaseSickHistory.Text = tstrs2[k++].Trim();
-                this.tbQCaseStudyCaseCureRule.Text = tstrs2[k++].Trim();
-                this.tbQCaseStudyCaseSelectPoint.Text = tstrs2[k++].Trim();
+                this.tbQCaseStudyCasePatient.Text = fields[k++].Trim();
+                this.tbQCaseStudyCaseIdentify.Text = fields[k++].Trim();
+                this.tbQCaseStudyCaseDescription.Text = fields[k++].Trim();
+                this.tbQCaseStudyCaseCheck.Text = fields[k++].Trim();
+                this.tbQCaseStudyCaseSickHistory.Text = fields[k++].Trim();
+                this.tbQCaseStudyCaseCureRule.Text = fields[k++].Trim();
+                this.tbQCaseStudyCaseSelectPoint.Text = fields[k++].Trim();
                 // Every flag defaults to '0', so a missing or short AndOr string leaves the
                 // remaining checkboxes unchecked. For example, AndOr "101" checks the first and
                 // third path boxes and clears all the rest. An AndOr string longer than 128
                 // characters would overflow this buffer.
-                char[] cb = new char[128];for (int i = 0; i < 128; i++) cb[i] = '0';
-                if (this.aQueryFilter.AndOr != null) { char[] tc = this.aQueryFilter.AndOr.ToCharArray(); for (int i = 0; i < tc.Length; i++) cb[i] = tc[i]; }
+                char[] flags = new char[128];for (int i = 0; i < 128; i++) flags[i] = '0';
+                if (this.aQueryFilter.AndOr != null) { char[] andOr = this.aQueryFilter.AndOr.ToCharArray(); for (int i = 0; i < andOr.Length; i++) flags[i] = andOr[i]; }
                 // The flag positions start at 0 for the first path checkbox. There is no flag for
                 // the general text, unlike QString, so the flag index runs one behind the text
                 // index. For example, flag 0 belongs to text 1.
                 k = 0;
                 // The order of the 28 flags must match the tandor string built in btnSave_Click.
-                if (cb[k++] == '1') this.ckQPathEachSubSection.IsChecked = true; else this.ckQPathEachSubSection.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPathEachPart.IsChecked = true; else this.ckQPathEachPart.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPathEachJinCirculate.IsChecked = true; else this.ckQPathEachJinCirculate.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPathEachJinBasePoint.IsChecked = true; else this.ckQPathEachJinBasePoint.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPathEachJinExplain.IsChecked = true; else this.ckQPathEachJinExplain.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPathEachJinJoinPoint.IsChecked = true; else this.ckQPathEachJinJoinPoint.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPathEachJinSymptom.IsChecked = true; else this.ckQPathEachJinSymptom.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPathEachSubSection.IsChecked = true; else this.ckQPathEachSubSection.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPathEachPart.IsChecked = true; else this.ckQPathEachPart.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPathEachJinCirculate.IsChecked = true; else this.ckQPathEachJinCirculate.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPathEachJinBasePoint.IsChecked = true; else this.ckQPathEachJinBasePoint.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPathEachJinExplain.IsChecked = true; else this.ckQPathEachJinExplain.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPathEachJinJoinPoint.IsChecked = true; else this.ckQPathEachJinJoinPoint.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPathEachJinSymptom.IsChecked = true; else this.ckQPathEachJinSymptom.IsChecked = false;
                 // 3#
-                if (cb[k++] == '1') this.ckQPointEachPEPName.IsChecked = true; else this.ckQPointEachPEPName.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPointEachPEPNote.IsChecked = true; else this.ckQPointEachPEPNote.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPointEachPEPFunction.IsChecked = true; else this.ckQPointEachPEPFunction.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPointEachPEPMainCure.IsChecked = true; else this.ckQPointEachPEPMainCure.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPointEachPEPFixPoint.IsChecked = true; else this.ckQPointEachPEPFixPoint.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPointEachPEPPair.IsChecked = true; else this.ckQPointEachPEPPair.IsChecked = false;
-                if (cb[k++] == '1') this.ckQPointEachPEPExperience.IsChecked = true; else this.ckQPointEachPEPExperience.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPointEachPEPName.IsChecked = true; else this.ckQPointEachPEPName.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPointEachPEPNote.IsChecked = true; else this.ckQPointEachPEPNote.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPointEachPEPFunction.IsChecked = true; else this.ckQPointEachPEPFunction.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPointEachPEPMainCure.IsChecked = true; else this.ckQPointEachPEPMainCure.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPointEachPEPFixPoint.IsChecked = true; else this.ckQPointEachPEPFixPoint.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPointEachPEPPair.IsChecked = true; else this.ckQPointEachPEPPair.IsChecked = false;
+                if (flags[k++] == '1') this.ckQPointEachPEPExperience.IsChecked = true; else this.ckQPointEachPEPExperience.IsChecked = false;
                 // 4#
-                if (cb[k++] == '1') this.ckQCureEachSubSection.IsChecked = true; else this.ckQCureEachSubSection.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCureEachPart.IsChecked = true; else this.ckQCureEachPart.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCureEachPartContent.IsChecked = true; else this.ckQCureEachPartContent.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCureEachEffective.IsChecked = true; else this.ckQCureEachEffective.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCureEachDiagnosis.IsChecked = true; else this.ckQCureEachDiagnosis.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCureEachPrescription.IsChecked = true; else this.ckQCureEachPrescription.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCureEachPresTheory.IsChecked = true; else this.ckQCureEachPresTheory.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCureEachSubSection.IsChecked = true; else this.ckQCureEachSubSection.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCureEachPart.IsChecked = true; else this.ckQCureEachPart.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCureEachPartContent.IsChecked = true; else this.ckQCureEachPartContent.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCureEachEffective.IsChecked = true; else this.ckQCureEachEffective.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCureEachDiagnosis.IsChecked = true; else this.ckQCureEachDiagnosis.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCureEachPrescription.IsChecked = true; else this.ckQCureEachPrescription.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCureEachPresTheory.IsChecked = true; else this.ckQCureEachPresTheory.IsChecked = false;
                 // 5#
-                if (cb[k++] == '1') this.ckQCaseStudyCasePatient.IsChecked = true; else this.ckQCaseStudyCasePatient.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCaseStudyCaseIdentify.IsChecked = true; else this.ckQCaseStudyCaseIdentify.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCaseStudyCaseDescription.IsChecked = true; else this.ckQCaseStudyCaseDescription.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCaseStudyCaseCheck.IsChecked = true; else this.ckQCaseStudyCaseCheck.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCaseStudyCaseSickHistory.IsChecked = true; else this.ckQCaseStudyCaseSickHistory.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCaseStudyCaseCureRule.IsChecked = true; else this.ckQCaseStudyCaseCureRule.IsChecked = false;
-                if (cb[k++] == '1') this.ckQCaseStudyCaseSelectPoint.IsChecked = true; else this.ckQCaseStudyCaseSelectPoint.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCaseStudyCasePatient.IsChecked = true; else this.ckQCaseStudyCasePatient.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCaseStudyCaseIdentify.IsChecked = true; else this.ckQCaseStudyCaseIdentify.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCaseStudyCaseDescription.IsChecked = true; else this.ckQCaseStudyCaseDescription.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCaseStudyCaseCheck.IsChecked = true; else this.ckQCaseStudyCaseCheck.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCaseStudyCaseSickHistory.IsChecked = true; else this.ckQCaseStudyCaseSickHistory.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCaseStudyCaseCureRule.IsChecked = true; else this.ckQCaseStudyCaseCureRule.IsChecked = false;
+                if (flags[k++] == '1') this.ckQCaseStudyCaseSelectPoint.IsChecked = true; else this.ckQCaseStudyCaseSelectPoint.IsChecked = false;
             }
         }
 

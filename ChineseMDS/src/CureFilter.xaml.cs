@@ -126,7 +126,7 @@ namespace ChineseMDS
             // and the flag positions in SaveAndOrCheckBox. The name is repeated as the first slot,
             // so a filter named "A" with only the ID field set to "7" gives "A|7|" followed by 19
             // more empty slots.
-            string aux = tbQQName.Text.Trim() + "|" +
+            string queryString = tbQQName.Text.Trim() + "|" +
                               tbQID.Text.Trim() + "|" +
                               tbQVisitDate.Text.Trim() + "|" +
                               tbQSeq.Text.Trim() + "|" +
@@ -151,10 +151,10 @@ namespace ChineseMDS
                               
             // SaveAndOrCheckBox writes AndOr onto the new aQueryFilter created above. AndOr is
             // assigned again below from its return value, which gives the same string.
-            string aux1 = SaveAndOrCheckBox();
+            string andOr = SaveAndOrCheckBox();
             aQueryFilter.QType = "MDCure";
-            aQueryFilter.AndOr = aux1;
-            aQueryFilter.QString = aux;
+            aQueryFilter.AndOr = andOr;
+            aQueryFilter.QString = queryString;
             aQueryFilter.XCurrent = 1;
             aQueryFilter.XStatus = 2;
             return aQueryFilter;
@@ -165,31 +165,31 @@ namespace ChineseMDS
             // AndOr is a fixed 128-character string of '0'/'1'. Only positions 0 to 19 are used,
             // one per field, in the same order as the QString fields after the name. Checking ID
             // and Drug gives '1' at index 0 and 16 and '0' everywhere else.
-            char[] Test = new char[128];
-            for (int i = 0; i < 128; i++) Test[i] = '0';
+            char[] flags = new char[128];
+            for (int i = 0; i < 128; i++) flags[i] = '0';
 
-            if (ckID.IsChecked == true) Test[0] = '1';
-            if (ckVisitDate.IsChecked == true) Test[1] = '1';
-            if (ckSeq.IsChecked == true) Test[2] = '1';
-            if (ckMainApply.IsChecked == true) Test[3] = '1';
-            if (ckHistory.IsChecked == true) Test[4] = '1';
-            if (ckPhysicalExam.IsChecked == true) Test[5] = '1';
-            if (ckTongue.IsChecked == true) Test[6] = '1';
-            if (ckPulse.IsChecked == true) Test[7] = '1';
-            if (ckAllergy.IsChecked == true) Test[8] = '1';
-            if (ckChemCheck.IsChecked == true) Test[9] = '1';
-            if (ckSymptom.IsChecked == true) Test[10] = '1';
-            if (ckCurePlan.IsChecked == true) Test[11] = '1';
-            if (ckCurrentHandle.IsChecked == true) Test[12] = '1';
-            if (ckChineseMDDiag.IsChecked == true) Test[13] = '1';
-            if (ckWesternMDDiag.IsChecked == true) Test[14] = '1';
-            if (ckCureMethod.IsChecked == true) Test[15] = '1';
-            if (ckDrug.IsChecked == true) Test[16] = '1';
-            if (ckFuture.IsChecked == true) Test[17] = '1';
-            if (ckNote.IsChecked == true) Test[18] = '1';
-            if (ckDoctor_IDX.IsChecked == true) Test[19] = '1';
+            if (ckID.IsChecked == true) flags[0] = '1';
+            if (ckVisitDate.IsChecked == true) flags[1] = '1';
+            if (ckSeq.IsChecked == true) flags[2] = '1';
+            if (ckMainApply.IsChecked == true) flags[3] = '1';
+            if (ckHistory.IsChecked == true) flags[4] = '1';
+            if (ckPhysicalExam.IsChecked == true) flags[5] = '1';
+            if (ckTongue.IsChecked == true) flags[6] = '1';
+            if (ckPulse.IsChecked == true) flags[7] = '1';
+            if (ckAllergy.IsChecked == true) flags[8] = '1';
+            if (ckChemCheck.IsChecked == true) flags[9] = '1';
+            if (ckSymptom.IsChecked == true) flags[10] = '1';
+            if (ckCurePlan.IsChecked == true) flags[11] = '1';
+            if (ckCurrentHandle.IsChecked == true) flags[12] = '1';
+            if (ckChineseMDDiag.IsChecked == true) flags[13] = '1';
+            if (ckWesternMDDiag.IsChecked == true) flags[14] = '1';
+            if (ckCureMethod.IsChecked == true) flags[15] = '1';
+            if (ckDrug.IsChecked == true) flags[16] = '1';
+            if (ckFuture.IsChecked == true) flags[17] = '1';
+            if (ckNote.IsChecked == true) flags[18] = '1';
+            if (ckDoctor_IDX.IsChecked == true) flags[19] = '1';
 
-            aQueryFilter.AndOr = XStr.CharArray2String(Test);
+            aQueryFilter.AndOr = XStr.CharArray2String(flags);
             return aQueryFilter.AndOr;
         }
 
@@ -198,47 +198,47 @@ namespace ChineseMDS
             // Indexes the stored string directly with no padding, so an AndOr shorter than 20
             // characters throws here and a null AndOr throws on ToCharArray. The padded reader in
             // cbQueryList_SelectedIndexChanged handles those cases.
-            char[] TestC = aQueryFilter.AndOr.ToCharArray();
+            char[] flags = aQueryFilter.AndOr.ToCharArray();
 
-            if (TestC[0] == '1') ckID.IsChecked = true;
+            if (flags[0] == '1') ckID.IsChecked = true;
             else ckID.IsChecked = false;
-            if (TestC[1] == '1') ckVisitDate.IsChecked = true;
+            if (flags[1] == '1') ckVisitDate.IsChecked = true;
             else ckVisitDate.IsChecked = false;
-            if (TestC[2] == '1') ckSeq.IsChecked = true;
+            if (flags[2] == '1') ckSeq.IsChecked = true;
             else ckSeq.IsChecked = false;
-            if (TestC[3] == '1') ckMainApply.IsChecked = true;
+            if (flags[3] == '1') ckMainApply.IsChecked = true;
             else ckMainApply.IsChecked = false;
-            if (TestC[4] == '1') ckHistory.IsChecked = true;
+            if (flags[4] == '1') ckHistory.IsChecked = true;
             else ckHistory.IsChecked = false;
-            if (TestC[5] == '1') ckPhysicalExam.IsChecked = true;
+            if (flags[5] == '1') ckPhysicalExam.IsChecked = true;
             else ckPhysicalExam.IsChecked = false;
-            if (TestC[6] == '1') ckTongue.IsChecked = true;
+            if (flags[6] == '1') ckTongue.IsChecked = true;
             else ckTongue.IsChecked = false;
-            if (TestC[7] == '1') ckPulse.IsChecked = true;
+            if (flags[7] == '1') ckPulse.IsChecked = true;
             else ckPulse.IsChecked = false;
-            if (TestC[8] == '1') ckAllergy.IsChecked = true;
+            if (flags[8] == '1') ckAllergy.IsChecked = true;
             else ckAllergy.IsChecked = false;
-            if (TestC[9] == '1') ckChemCheck.IsChecked = true;
+            if (flags[9] == '1') ckChemCheck.IsChecked = true;
             else ckChemCheck.IsChecked = false;
-            if (TestC[10] == '1') ckSymptom.IsChecked = true;
+            if (flags[10] == '1') ckSymptom.IsChecked = true;
             else ckSymptom.IsChecked = false;
-            if (TestC[11] == '1') ckCurePlan.IsChecked = true;
+            if (flags[11] == '1') ckCurePlan.IsChecked = true;
             else ckCurePlan.IsChecked = false;
-            if (TestC[12] == '1') ckCurrentHandle.IsChecked = true;
+            if (flags[12] == '1') ckCurrentHandle.IsChecked = true;
             else ckCurrentHandle.IsChecked = false;
-            if (TestC[13] == '1') ckChineseMDDiag.IsChecked = true;
+            if (flags[13] == '1') ckChineseMDDiag.IsChecked = true;
             else ckChineseMDDiag.IsChecked = false;
-            if (TestC[14] == '1') ckWesternMDDiag.IsChecked = true;
+            if (flags[14] == '1') ckWesternMDDiag.IsChecked = true;
             else ckWesternMDDiag.IsChecked = false;
-            if (TestC[15] == '1') ckCureMethod.IsChecked = true;
+            if (flags[15] == '1') ckCureMethod.IsChecked = true;
             else ckCureMethod.IsChecked = false;
-            if (TestC[16] == '1') ckDrug.IsChecked = true;
+            if (flags[16] == '1') ckDrug.IsChecked = true;
             else ckDrug.IsChecked = false;
-            if (TestC[17] == '1') ckFuture.IsChecked = true;
+            if (flags[17] == '1') ckFuture.IsChecked = true;
             else ckFuture.IsChecked = false;
-            if (TestC[18] == '1') ckNote.IsChecked = true;
+            if (flags[18] == '1') ckNote.IsChecked = true;
             else ckNote.IsChecked = false;
-            if (TestC[19] == '1') ckDoctor_IDX.IsChecked = true;
+            if (flags[19] == '1') ckDoctor_IDX.IsChecked = true;
             else ckDoctor_IDX.IsChecked = false;
 
             return null;
@@ -339,81 +339,81 @@ namespace ChineseMDS
                 // '|'-separated parts. Any '|' typed inside a field shifts every later slot by
                 // one.
                 int l = 0;
-                string[] aux = aQueryFilter.QString.Split('|');
-                tbQQName.Text = aux[l++].Trim();
-                tbQID.Text = aux[l++].Trim();
-                tbQVisitDate.Text = aux[l++].Trim();
-                tbQSeq.Text = aux[l++].Trim();
-                tbQMainApply.Text = aux[l++].Trim();
-                tbQHistory.Text = aux[l++].Trim();
-                tbQPhysicalExam.Text = aux[l++].Trim();
-                tbQTongue.Text = aux[l++].Trim();
-                tbQPulse.Text = aux[l++].Trim();
-                tbQAllergy.Text = aux[l++].Trim();
-                tbQChemCheck.Text = aux[l++].Trim();
-                tbQSymptom.Text = aux[l++].Trim();
-                tbQCurePlan.Text = aux[l++].Trim();
-                tbQCurrentHandle.Text = aux[l++].Trim();
-                tbQChineseMDDiag.Text = aux[l++].Trim();
-                tbQWesternMDDiag.Text = aux[l++].Trim();
-                tbQCureMethod.Text = aux[l++].Trim();
-                tbQDrug.Text = aux[l++].Trim();
-                tbQFuture.Text = aux[l++].Trim();
-                tbQNote.Text = aux[l++].Trim();
-                tbQDoctor_IDX.Text = aux[l++].Trim();
+                string[] fields = aQueryFilter.QString.Split('|');
+                tbQQName.Text = fields[l++].Trim();
+                tbQID.Text = fields[l++].Trim();
+                tbQVisitDate.Text = fields[l++].Trim();
+                tbQSeq.Text = fields[l++].Trim();
+                tbQMainApply.Text = fields[l++].Trim();
+                tbQHistory.Text = fields[l++].Trim();
+                tbQPhysicalExam.Text = fields[l++].Trim();
+                tbQTongue.Text = fields[l++].Trim();
+                tbQPulse.Text = fields[l++].Trim();
+                tbQAllergy.Text = fields[l++].Trim();
+                tbQChemCheck.Text = fields[l++].Trim();
+                tbQSymptom.Text = fields[l++].Trim();
+                tbQCurePlan.Text = fields[l++].Trim();
+                tbQCurrentHandle.Text = fields[l++].Trim();
+                tbQChineseMDDiag.Text = fields[l++].Trim();
+                tbQWesternMDDiag.Text = fields[l++].Trim();
+                tbQCureMethod.Text = fields[l++].Trim();
+                tbQDrug.Text = fields[l++].Trim();
+                tbQFuture.Text = fields[l++].Trim();
+                tbQNote.Text = fields[l++].Trim();
+                tbQDoctor_IDX.Text = fields[l++].Trim();
 
                 // The stored flag string is copied onto a 128-character '0' buffer, so a short or
                 // null AndOr reads as all flags off. An AndOr longer than 128 characters would
                 // overrun the buffer.
-                char[] Test = new char[128];
-                for (int i = 0; i < 128; i++) Test[i] = '0';
+                char[] flags = new char[128];
+                for (int i = 0; i < 128; i++) flags[i] = '0';
                 if (aQueryFilter.AndOr != null)
                 {
-                    char[] Test1 = aQueryFilter.AndOr.ToCharArray();
-                    for (int i = 0; i < Test1.Length; i++)
-                        Test[i] = Test1[i];
+                    char[] andOr = aQueryFilter.AndOr.ToCharArray();
+                    for (int i = 0; i < andOr.Length; i++)
+                        flags[i] = andOr[i];
                 }
 
                 l = 0;
-                if (Test[l++] == '1') ckID.IsChecked = true;
+                if (flags[l++] == '1') ckID.IsChecked = true;
                 else ckID.IsChecked = false;
-                if (Test[l++] == '1') ckVisitDate.IsChecked = true;
+                if (flags[l++] == '1') ckVisitDate.IsChecked = true;
                 else ckVisitDate.IsChecked = false;
-                if (Test[l++] == '1') ckSeq.IsChecked = true;
+                if (flags[l++] == '1') ckSeq.IsChecked = true;
                 else ckSeq.IsChecked = false;
-                if (Test[l++] == '1') ckMainApply.IsChecked = true;
+                if (flags[l++] == '1') ckMainApply.IsChecked = true;
                 else ckMainApply.IsChecked = false;
-                if (Test[l++] == '1') ckHistory.IsChecked = true;
+                if (flags[l++] == '1') ckHistory.IsChecked = true;
                 else ckHistory.IsChecked = false;
-                if (Test[l++] == '1') ckPhysicalExam.IsChecked = true;
+                if (flags[l++] == '1') ckPhysicalExam.IsChecked = true;
                 else ckPhysicalExam.IsChecked = false;
-                if (Test[l++] == '1') ckTongue.IsChecked = true;
+                if (flags[l++] == '1') ckTongue.IsChecked = true;
                 else ckTongue.IsChecked = false;
-                if (Test[l++] == '1') ckPulse.IsChecked = true;
+                if (flags[l++] == '1') ckPulse.IsChecked = true;
                 else ckPulse.IsChecked = false;
-                if (Test[l++] == '1') ckAllergy.IsChecked = true;
+                if (flags[l++] == '1') ckAllergy.IsChecked = true;
                 else ckAllergy.IsChecked = false;
-                if (Test[l++] == '1') ckChemCheck.IsChecked = true;
+                if (flags[l++] == '1') ckChemCheck.IsChecked = true;
                 else ckChemCheck.IsChecked = false;
-                if (Test[l++] == '1') ckSymptom.IsChecked = true;
+                if (flags[l++] == '1') ckSymptom.IsChecked = true;
                 else ckSymptom.IsChecked = false;
-                if (Test[l++] == '1') ckCurePlan.IsChecked = true;
+                if (flags[l++] == '1') ckCurePlan.IsChecked = true;
                 else ckCurePlan.IsChecked = false;
-                if (Test[l++] == '1') ckCurrentHandle.IsChecked = true;
+                if (flags[l++] == '1') ckCurrentHandle.IsChecked = true;
                 else ckCurrentHandle.IsChecked = false;
-                if (Test[l++] == '1') ckChineseMDDiag.IsChecked = true;
+                if (flags[l++] == '1') ckChineseMDDiag.IsChecked = true;
                 else ckChineseMDDiag.IsChecked = false;
-                if (Test[l++] == '1') ckWesternMDDiag.IsChecked = true;
+                if (flags[l++] == '1') ckWesternMDDiag.IsChecked = true;
                 else ckWesternMDDiag.IsChecked = false;
-                if (Test[l++] == '1') ckCureMethod.IsChecked = true;
+                if (flags[l++] == '1') ckCureMethod.IsChecked = true;
                 else ckCureMethod.IsChecked = false;
-                if (Test[l++] == '1') ckDrug.IsChecked = true;
+                if (flags[l++] == '1') ckDrug.IsChecked = true;
                 else ckDrug.IsChecked = false;
-                if (Test[l++] == '1') ckFuture.IsChecked = true;
+                if (flags[l++] == '1') ckFuture.IsChecked = true;
                 else ckFuture.IsChecked = false;
-                if (Test[l++] == '1') ckNote.IsChecked = true;
+                if (flags[l++] == '1') ckNote.IsChecked = true;
                 else ckNote.IsChecked = false;
-                if (Test[l++] == '1') ckDoctor_IDX.IsChecked = true;
+                if (flags[l++] == '1') ckDoctor_IDX.IsChecked = true;
                 else ckDoctor_IDX.IsChecked = false;
             }
         }

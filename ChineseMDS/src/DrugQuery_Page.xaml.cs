@@ -336,31 +336,31 @@ namespace ChineseMDS
                 // The saved AndOr string may be shorter than the fifteen flags, so the buffer is
                 // padded with '0' first and a missing flag loads as unchecked; a string longer
                 // than 128 characters would overrun it.
-                char[] channelO_S = new char[128];
-                for (int k = 0; k < 128; k++) channelO_S[k] = '0';
+                char[] flags = new char[128];
+                for (int k = 0; k < 128; k++) flags[k] = '0';
                 if (aQueryFilter.AndOr != null)
                 {
-                    char[] channelO_S0 = aQueryFilter.AndOr.ToCharArray();
-                    for (int k = 0; k < channelO_S0.Length; k++) channelO_S[k] = channelO_S0[k];
+                    char[] andOr = aQueryFilter.AndOr.ToCharArray();
+                    for (int k = 0; k < andOr.Length; k++) flags[k] = andOr[k];
                 }
                 j = 0;
                 // Flag positions follow btnSave_Click, which is not the grid's row order: position
                 // 1 is ckDgOrganChar1Q, while ckDgFromQ sits at position 12.
-                if (channelO_S[j++] == '1') ckDrugQ.IsChecked = true; else ckDrugQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDgOrganChar1Q.IsChecked = true; else ckDgOrganChar1Q.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDgOrganChar2Q.IsChecked = true; else ckDgOrganChar2Q.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDgWorkQ.IsChecked = true; else ckDgWorkQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDgApplyQ.IsChecked = true; else ckDgApplyQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDgSpecialCharQ.IsChecked = true; else ckDgSpecialCharQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDgUseNoteQ.IsChecked = true; else ckDgUseNoteQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDgUsageQ.IsChecked = true; else ckDgUsageQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDrChemQ.IsChecked = true; else ckDrChemQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDrWorkQ.IsChecked = true; else ckDrWorkQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDrReportQ.IsChecked = true; else ckDrReportQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDrReactionQ.IsChecked = true; else ckDrReactionQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDgFromQ.IsChecked = true; else ckDgFromQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDgOldArticleQ.IsChecked = true; else ckDgOldArticleQ.IsChecked = false;
-                if (channelO_S[j++] == '1') ckDgIdUsageQ.IsChecked = true; else ckDgIdUsageQ.IsChecked = false;
+                if (flags[j++] == '1') ckDrugQ.IsChecked = true; else ckDrugQ.IsChecked = false;
+                if (flags[j++] == '1') ckDgOrganChar1Q.IsChecked = true; else ckDgOrganChar1Q.IsChecked = false;
+                if (flags[j++] == '1') ckDgOrganChar2Q.IsChecked = true; else ckDgOrganChar2Q.IsChecked = false;
+                if (flags[j++] == '1') ckDgWorkQ.IsChecked = true; else ckDgWorkQ.IsChecked = false;
+                if (flags[j++] == '1') ckDgApplyQ.IsChecked = true; else ckDgApplyQ.IsChecked = false;
+                if (flags[j++] == '1') ckDgSpecialCharQ.IsChecked = true; else ckDgSpecialCharQ.IsChecked = false;
+                if (flags[j++] == '1') ckDgUseNoteQ.IsChecked = true; else ckDgUseNoteQ.IsChecked = false;
+                if (flags[j++] == '1') ckDgUsageQ.IsChecked = true; else ckDgUsageQ.IsChecked = false;
+                if (flags[j++] == '1') ckDrChemQ.IsChecked = true; else ckDrChemQ.IsChecked = false;
+                if (flags[j++] == '1') ckDrWorkQ.IsChecked = true; else ckDrWorkQ.IsChecked = false;
+                if (flags[j++] == '1') ckDrReportQ.IsChecked = true; else ckDrReportQ.IsChecked = false;
+                if (flags[j++] == '1') ckDrReactionQ.IsChecked = true; else ckDrReactionQ.IsChecked = false;
+                if (flags[j++] == '1') ckDgFromQ.IsChecked = true; else ckDgFromQ.IsChecked = false;
+                if (flags[j++] == '1') ckDgOldArticleQ.IsChecked = true; else ckDgOldArticleQ.IsChecked = false;
+                if (flags[j++] == '1') ckDgIdUsageQ.IsChecked = true; else ckDgIdUsageQ.IsChecked = false;
             }
         }
 

@@ -76,17 +76,17 @@ namespace ChineseMDS
                 // author, cure measure, main cure, name, note, prescription, symptom name, usage,
                 // general query. Reordering either side breaks saved filters, and a string with
                 // fewer than nine parts throws IndexOutOfRange here.
-                string[] vv = aQueryFilter.QString.Split('|');
+                string[] fields = aQueryFilter.QString.Split('|');
                 int k = 0;
-                tbQueryAuName.Text = vv[k++].Trim();
-                tbQuerySSeCureMeasure.Text = vv[k++].Trim();
-                tbQuerySSeMainCure.Text = vv[k++].Trim();
-                tbQuerySSeName.Text = vv[k++].Trim();
-                tbQuerySSeNote.Text = vv[k++].Trim();
-                tbQuerySSePrescription.Text = vv[k++].Trim();
-                tbQuerySSeSymName.Text = vv[k++].Trim();
-                tbQuerySSeUsage.Text = vv[k++].Trim();
-                tbGeneralQ.Text = vv[k++].Trim();
+                tbQueryAuName.Text = fields[k++].Trim();
+                tbQuerySSeCureMeasure.Text = fields[k++].Trim();
+                tbQuerySSeMainCure.Text = fields[k++].Trim();
+                tbQuerySSeName.Text = fields[k++].Trim();
+                tbQuerySSeNote.Text = fields[k++].Trim();
+                tbQuerySSePrescription.Text = fields[k++].Trim();
+                tbQuerySSeSymName.Text = fields[k++].Trim();
+                tbQuerySSeUsage.Text = fields[k++].Trim();
+                tbGeneralQ.Text = fields[k++].Trim();
 
                 // AndOr is padded to 128 '0' characters so that a short or null flag string reads
                 // as unchecked rather than running past its end. A flag string longer than 128
@@ -97,9 +97,9 @@ namespace ChineseMDS
 
                 if (aQueryFilter.AndOr != null)
                 {
-                    char[] tp = aQueryFilter.AndOr.ToCharArray();
-                    for (int i = 0; i < tp.Length; i++)
-                        ch[i] = tp[i];
+                    char[] andOr = aQueryFilter.AndOr.ToCharArray();
+                    for (int i = 0; i < andOr.Length; i++)
+                        ch[i] = andOr[i];
                 }
 
                 // Flag positions follow the same field order as QString but stop after usage; the

@@ -351,15 +351,15 @@ namespace ChineseMDS
             {
                 // The field order must match the string that btnSave_Click joins with '|': pair,
                 // drug func, experience, usage, pair func, main apply, section, general.
-                string[] array1 = aQueryFilter.QString.Split('|'); // 8 fields
-                tbPairQ.Text = array1[0].Trim();
-                tbDrugFuncQ.Text = array1[1].Trim();
-                tbExperienceQ.Text = array1[2].Trim();
-                tbUsageQ.Text = array1[3].Trim();
-                tbPairFuncQ.Text = array1[4].Trim();
-                tbMainApplyQ.Text = array1[5].Trim();
-                tbSectionQ.Text = array1[6].Trim();
-                tbGeneralQ.Text = array1[7].Trim();
+                string[] fields = aQueryFilter.QString.Split('|'); // 8 fields
+                tbPairQ.Text = fields[0].Trim();
+                tbDrugFuncQ.Text = fields[1].Trim();
+                tbExperienceQ.Text = fields[2].Trim();
+                tbUsageQ.Text = fields[3].Trim();
+                tbPairFuncQ.Text = fields[4].Trim();
+                tbMainApplyQ.Text = fields[5].Trim();
+                tbSectionQ.Text = fields[6].Trim();
+                tbGeneralQ.Text = fields[7].Trim();
 
                 // AndOr holds one '0'/'1' flag per checkbox, in the same order btnSave_Click
                 // writes them. The buffer is filled with '0' first, so a shorter or null AndOr

@@ -546,17 +546,17 @@ namespace ChineseMDS
             // use experience, prescription, prescription content, section, case, case content,
             // general. The order must match btnSave_Click. A string with fewer than nine parts
             // throws IndexOutOfRange.
-            string[] qqq = aQueryFilter.QString.Split('|');
+            string[] fields = aQueryFilter.QString.Split('|');
 
-            tbDrugQ.Text = qqq[0].Trim();
-            tbOrganCharQ.Text = qqq[1].Trim();
-            tbUseExperienceQ.Text = qqq[2].Trim();
-            tbPrescripQ.Text = qqq[3].Trim();
-            tbPrescripContentQ.Text = qqq[4].Trim();
-            tbSectionQ.Text = qqq[5].Trim();
-            tbCaseQ.Text = qqq[6].Trim();
-            tbCaseContentQ.Text = qqq[7].Trim();
-            tbGeneralQ.Text = qqq[8].Trim();
+            tbDrugQ.Text = fields[0].Trim();
+            tbOrganCharQ.Text = fields[1].Trim();
+            tbUseExperienceQ.Text = fields[2].Trim();
+            tbPrescripQ.Text = fields[3].Trim();
+            tbPrescripContentQ.Text = fields[4].Trim();
+            tbSectionQ.Text = fields[5].Trim();
+            tbCaseQ.Text = fields[6].Trim();
+            tbCaseContentQ.Text = fields[7].Trim();
+            tbGeneralQ.Text = fields[8].Trim();
 
             // The flags start as 128 '0' characters, so a short or null AndOr leaves the missing
             // flags unticked. For example, "101" ticks drug and use experience and clears the
@@ -601,7 +601,7 @@ namespace ChineseMDS
 
             // Joins the nine trimmed fields with '|' in the order cbQueryList_SelectedIndexChanged
             // reads them back.
-            String qqq = sDrugQ + "|" + sOrganCharQ + "|" + sUseExperienceQ + "|" + sPrescripQ + "|"
+            String queryString = sDrugQ + "|" + sOrganCharQ + "|" + sUseExperienceQ + "|" + sPrescripQ + "|"
                         + sPrescripContentQ + "|" + sSectionQ + "|" + sCaseQ + "|" + sCaseContentQ + "|" + sGeneralQ;
 
             // An eight-character string of '0' and '1', one per checkbox, in the same order as the
@@ -627,7 +627,7 @@ namespace ChineseMDS
             }
 
             // The list is rebuilt only when the save reports success.
-            if (QueryFilter_SF.SaveQueryFilter("Usage", sQueryName, qqq, aandor, aQueryFilter) == true) 
+            if (QueryFilter_SF.SaveQueryFilter("Usage", sQueryName, queryString, aandor, aQueryFilter) == true) 
             {
                 ShowQueryList();
             }
