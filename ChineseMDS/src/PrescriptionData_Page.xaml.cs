@@ -50,9 +50,9 @@ namespace ChineseMDS
         /// </summary>
         public int GetDataType(string sType)
         {
-            if (sType == "Chapter") return 0;
-            else if (sType == "Section") return 1;
-            else return 2;
+            if (sType == "Chapter") return (int)XPrescriptionLevel.cChapter;
+            else if (sType == "Section") return (int)XPrescriptionLevel.cSection;
+            else return (int)XPrescriptionLevel.cPrescrip;
         }
         private void PrescriptionData_Page_Loaded(object sender, RoutedEventArgs e)
         {
@@ -75,21 +75,21 @@ namespace ChineseMDS
             // While iSelectAble is 0, cbTrack_SelectionChanged ignores selection changes, so
             // filling the panel cannot trigger another navigation. It is set back to 1 once the
             // panel is shown.
-            if (iType == 0)
+            if (iType == (int)XPrescriptionLevel.cChapter)
             {
                 GlobalVarX.tp.iSelectAble = 0;
 
-                PrescriptionDataCtrl.SetDataPanel(0);
+                PrescriptionDataCtrl.SetDataPanel((int)XPrescriptionLevel.cChapter);
                 aPrescriptionDataMgr.aXPBPrescribeChapter = aPrescriptionDataMgr.FindPrescribeChapter(iIdx);
                 PrescriptionDataCtrl.ShowPBPrescribeChapterUI(1);
 
                 GlobalVarX.tp.iSelectAble = 1;
             }
-            else if (iType == 1)
+            else if (iType == (int)XPrescriptionLevel.cSection)
             {
                 GlobalVarX.tp.iSelectAble = 0;
 
-                PrescriptionDataCtrl.SetDataPanel(1);
+                PrescriptionDataCtrl.SetDataPanel((int)XPrescriptionLevel.cSection);
                 aPrescriptionDataMgr.aXPBPrescribeSection = aPrescriptionDataMgr.FindPrescribeSection(iIdx);
                 PrescriptionDataCtrl.ShowPBPrescribeSectionUI(1);
 
@@ -104,7 +104,7 @@ namespace ChineseMDS
                 {
                     GlobalVarX.tp.iSelectAble = 0;
 
-                    PrescriptionDataCtrl.SetDataPanel(2);
+                    PrescriptionDataCtrl.SetDataPanel((int)XPrescriptionLevel.cPrescrip);
                     PrescriptionDataCtrl.ShowPBPrescribePrescripUI(1);
 
                     GlobalVarX.tp.iSelectAble = 1;

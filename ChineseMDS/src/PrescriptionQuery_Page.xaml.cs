@@ -287,16 +287,16 @@ namespace ChineseMDS
             {
                 // The first argument selects the record kind: 0 for chapter, 1 for section, 2 for
                 // prescription.
-                PrescriptionDataCtrl.ShowPrescriptionData(0, IDX);
+                PrescriptionDataCtrl.ShowPrescriptionData((int)XPrescriptionLevel.cChapter, IDX);
 
             }
             else if( qCU[2].Trim() == RS_ChineseMDS.RS_Section)
             {
-                PrescriptionDataCtrl.ShowPrescriptionData(1, IDX);
+                PrescriptionDataCtrl.ShowPrescriptionData((int)XPrescriptionLevel.cSection, IDX);
             }
             else
             {
-                PrescriptionDataCtrl.ShowPrescriptionData(2, IDX);
+                PrescriptionDataCtrl.ShowPrescriptionData((int)XPrescriptionLevel.cPrescrip, IDX);
             }
 
 

@@ -51,7 +51,7 @@ namespace ChineseMDS
             aPrescriptionDataMgr.Init();
             this.PrescriptionDataCtrl.aPrescriptionDataMgr = aPrescriptionDataMgr;
             CCBXChapterListDB(null);
-            this.PrescriptionDataCtrl.SetDataPanel(0);
+            this.PrescriptionDataCtrl.SetDataPanel((int)XPrescriptionLevel.cChapter);
         }
         
         public void CCBXChapterListDB(Object o)
