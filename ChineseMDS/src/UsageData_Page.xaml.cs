@@ -55,16 +55,16 @@ namespace ChineseMDS
             // Substrings are tested in this order on purpose: "PrescripGrp" contains "rescrip" and
             // "CaseType" contains "Case", so the longer names must be checked first. Any unmatched
             // string falls back to 0 (chapter). A null sType throws.
-            if (sType.IndexOf("Chapter") >=0 ) return 0;
-            else if (sType.IndexOf("Section") >= 0) return 1;
-            else if (sType.IndexOf("PrescripGrp") >= 0) return 2;
-            else if (sType.IndexOf("rescrip") >= 0) return 3;
-            else if (sType.IndexOf("Class") >= 0) return 4;
-            else if (sType.IndexOf("Drug") >= 0) return 5;
-            else if (sType.IndexOf("CaseType") >= 0) return 6;
-            else if (sType.IndexOf("Case") >= 0) return 7;
-            else if (sType.IndexOf("Summary") >= 0) return 8;
-            else return 0;
+            if (sType.IndexOf("Chapter") >=0 ) return (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageChapter;
+            else if (sType.IndexOf("Section") >= 0) return (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageSection;
+            else if (sType.IndexOf("PrescripGrp") >= 0) return (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsagePrescripGrp;
+            else if (sType.IndexOf("rescrip") >= 0) return (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsagePrescrip;
+            else if (sType.IndexOf("Class") >= 0) return (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageClass;
+            else if (sType.IndexOf("Drug") >= 0) return (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageDrug;
+            else if (sType.IndexOf("CaseType") >= 0) return (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageCaseType;
+            else if (sType.IndexOf("Case") >= 0) return (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageCase;
+            else if (sType.IndexOf("Summary") >= 0) return (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageSummary;
+            else return (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageChapter;
         }
 
         private void UsageData_Page_Loaded(object sender, RoutedEventArgs e)
@@ -90,7 +90,7 @@ namespace ChineseMDS
             // during display do not trigger another display.
             GlobalVarX.tp.iSelectAble = 0;
             UsageDataCtrl.SetDataPanel(iType);
-            if (iType == 0)
+            if (iType == (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageChapter)
             {
                 aUsageDataMgr.aXDGDrugUsageChapter = aUsageDataMgr.FindUsageChapter(iIdx);
                 if (aUsageDataMgr.aXDGDrugUsageChapter != null)
@@ -98,7 +98,7 @@ namespace ChineseMDS
                     UsageDataCtrl.ShowDGDrugUsageChapterUI(GlobalVarX.tp.iAddTrack);                    
                 }
             }
-            else if (iType == 1)
+            else if (iType == (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageSection)
             {
                 aUsageDataMgr.aXDGDrugUsageSection = aUsageDataMgr.FindUsageSection(iIdx);
                 if (aUsageDataMgr.aXDGDrugUsageSection != null)
@@ -106,7 +106,7 @@ namespace ChineseMDS
                     UsageDataCtrl.ShowDGDrugUsageSectionUI(GlobalVarX.tp.iAddTrack);
                 }
             }
-            else if (iType == 2)
+            else if (iType == (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsagePrescripGrp)
             {
                 aUsageDataMgr.aXDGDrugUsagePrescripGrp = aUsageDataMgr.FindUsagePrescripGrp(iIdx);
                 if (aUsageDataMgr.aXDGDrugUsagePrescripGrp != null)
@@ -120,7 +120,7 @@ namespace ChineseMDS
                     }
                 }
             }
-            else if (iType == 3)
+            else if (iType == (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsagePrescrip)
             {
                 aUsageDataMgr.aXDGDrugUsagePrescrip = aUsageDataMgr.FindUsagePrescrip(iIdx);
                 if (aUsageDataMgr.aXDGDrugUsagePrescrip != null)
@@ -128,7 +128,7 @@ namespace ChineseMDS
                     UsageDataCtrl.ShowDGDrugUsagePrescripUI(GlobalVarX.tp.iAddTrack);
                 }
             }
-            else if (iType == 4)
+            else if (iType == (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageClass)
             {
                 aUsageDataMgr.aXDGDrugUsageClass = aUsageDataMgr.FindUsageClass(iIdx);
                 if (aUsageDataMgr.aXDGDrugUsageClass != null)
@@ -136,7 +136,7 @@ namespace ChineseMDS
                     UsageDataCtrl.ShowDGDrugUsageClassUI(GlobalVarX.tp.iAddTrack);
                 }
             }
-            else if (iType == 5)
+            else if (iType == (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageDrug)
             {
                 aUsageDataMgr.aXDGDrugUsageDrug = aUsageDataMgr.FindUsageDrug(iIdx, true);
                 if (aUsageDataMgr.aXDGDrugUsageDrug != null)
@@ -144,7 +144,7 @@ namespace ChineseMDS
                     UsageDataCtrl.ShowDGDrugUsageDrugUI(GlobalVarX.tp.iAddTrack);
                 }
             }
-            else if (iType == 6)
+            else if (iType == (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageCaseType)
             {
                 aUsageDataMgr.aXDGDrugUsageCaseType = aUsageDataMgr.FindUsageCaseType(iIdx);
                 if (aUsageDataMgr.aXDGDrugUsageCaseType != null)
@@ -152,7 +152,7 @@ namespace ChineseMDS
                     UsageDataCtrl.ShowDGDrugUsageCaseTypeUI(GlobalVarX.tp.iAddTrack);
                 }
             }
-            else if (iType == 7)
+            else if (iType == (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageCase)
             {
                 aUsageDataMgr.aXDGDrugUsageCase = aUsageDataMgr.FindUsageCase(iIdx);
                 if (aUsageDataMgr.aXDGDrugUsageCase != null)
@@ -160,7 +160,7 @@ namespace ChineseMDS
                     UsageDataCtrl.ShowDGDrugUsageCaseUI(GlobalVarX.tp.iAddTrack);
                 }
             }
-            else if (iType == 8)
+            else if (iType == (int)UsageData_Ctrl.MDUsageOType.XDGDrugUsageSummary)
             {
                 aUsageDataMgr.aXDGDrugUsageSummary = aUsageDataMgr.FindUsageSummary(iIdx);
                 if (aUsageDataMgr.aXDGDrugUsageSummary != null)
