@@ -245,15 +245,15 @@ namespace ChineseMDS
 
             if (iall == 1)
             {
-                foreach (XDGExpertPChapter ii in BPXDGExpertPChapterMgr.aXDGExpertPChapterList)
+                foreach (XDGExpertPChapter aChapter in BPXDGExpertPChapterMgr.aXDGExpertPChapterList)
                 {
-                    WHelper.AddListBoxItem(ref lbResultList, ii.IDX.ToString() + ": " + ii.ChName, true);
-                    foreach (XDGExpertPSection jj in ii.aExpertPSection)
+                    WHelper.AddListBoxItem(ref lbResultList, aChapter.IDX.ToString() + ": " + aChapter.ChName, true);
+                    foreach (XDGExpertPSection aSection in aChapter.aExpertPSection)
                     {
-                        WHelper.AddListBoxItem(ref lbResultList, jj.IDX.ToString() + ": " + jj.SeName, true);
-                        foreach (XDGExpertPSubSection kk in jj.aExpertPSubSection)
+                        WHelper.AddListBoxItem(ref lbResultList, aSection.IDX.ToString() + ": " + aSection.SeName, true);
+                        foreach (XDGExpertPSubSection aSubSection in aSection.aExpertPSubSection)
                         {
-                            WHelper.AddListBoxItem(ref lbResultList, kk.IDX.ToString() + ": " + kk.SSeName, true);
+                            WHelper.AddListBoxItem(ref lbResultList, aSubSection.IDX.ToString() + ": " + aSubSection.SSeName, true);
                         }
                     }
                 }
@@ -273,21 +273,21 @@ namespace ChineseMDS
             string generalname = tbGeneralQ.Text.Trim();
 
             ObservableCollection<XDGExpertPSubSection> aSubList = new ObservableCollection<XDGExpertPSubSection>();
-            foreach (XDGExpertPChapter cc in BPXDGExpertPChapterMgr.aXDGExpertPChapterList)
+            foreach (XDGExpertPChapter aChapter in BPXDGExpertPChapterMgr.aXDGExpertPChapterList)
             {
-                foreach (XDGExpertPSection dd in cc.aExpertPSection)
+                foreach (XDGExpertPSection aSection in aChapter.aExpertPSection)
                 {
                     // With a general query, the same text is tried against every field, and the
                     // checkboxes choose which fields take part. Without one, each field uses its
                     // own box.
                     if (!String.IsNullOrEmpty(generalname))
                     {
-                        foreach (XDGExpertPSubSection ee in dd.aExpertPSubSection)
+                        foreach (XDGExpertPSubSection aSubSection in aSection.aExpertPSubSection)
                         {
                             int ireturn = -1;
-                            // The matcher receives a list holding only ee. Its result and ireturn
-                            // are then refined by the author match for each ee.
-                            MatchRtn ret = QueryFilter_SF.MatchExpertPSubSection(new ObservableCollection<XDGExpertPSubSection> { ee },
+                            // The matcher receives a list holding only aSubSection. Its result and ireturn
+                            // are then refined by the author match for each aSubSection.
+                            MatchRtn ret = QueryFilter_SF.MatchExpertPSubSection(new ObservableCollection<XDGExpertPSubSection> { aSubSection },
                            generalname, ckQuerySSeName.IsChecked.Value,
                            generalname, ckQuerySSeSymName.IsChecked.Value,
                            generalname, ckQuerySSeMainCure.IsChecked.Value,
@@ -298,29 +298,29 @@ namespace ChineseMDS
                            ref ireturn);
 
                             // A Continue from the subsection match skips the author check and
-                            // never adds ee. The empty branch is intended.
+                            // never adds aSubSection. The empty branch is intended.
                             if(ret == MatchRtn.Continue) { }
                             else
                             { 
-                            MatchRtn ret1 = QueryFilter_SF.MatchExpertPAuthor(ee.aExpertPAuthor,
+                            MatchRtn ret1 = QueryFilter_SF.MatchExpertPAuthor(aSubSection.aExpertPAuthor,
                                   generalname, ckQueryAuName.IsChecked.Value,
                                   ref ireturn);
-                            // ireturn is shared by both matchers. ee is added only when, after the
+                            // ireturn is shared by both matchers. aSubSection is added only when, after the
                             // author match, it equals 1.
                             if (ret1 == MatchRtn.Continue) { continue; }
 
                             if (ireturn == 1)
-                                aSubList.Add(ee);
+                                aSubList.Add(aSubSection);
                            }
                         }
                     }
                     else
                     {
-                        foreach (XDGExpertPSubSection ee in dd.aExpertPSubSection)
+                        foreach (XDGExpertPSubSection aSubSection in aSection.aExpertPSubSection)
                         {
                             int ireturn = -1;
 
-                            MatchRtn ret =  QueryFilter_SF.MatchExpertPSubSection(new ObservableCollection<XDGExpertPSubSection> { ee },
+                            MatchRtn ret =  QueryFilter_SF.MatchExpertPSubSection(new ObservableCollection<XDGExpertPSubSection> { aSubSection },
                            tbQuerySSeName.Text.Trim(), ckQuerySSeName.IsChecked.Value,
                            tbQuerySSeSymName.Text.Trim(), ckQuerySSeSymName.IsChecked.Value,
                            tbQuerySSeMainCure.Text.Trim(), ckQuerySSeMainCure.IsChecked.Value,
@@ -334,22 +334,22 @@ namespace ChineseMDS
                             else
                             {
 
-                                MatchRtn ret1 = QueryFilter_SF.MatchExpertPAuthor(ee.aExpertPAuthor,
+                                MatchRtn ret1 = QueryFilter_SF.MatchExpertPAuthor(aSubSection.aExpertPAuthor,
                                 tbQueryAuName.Text.Trim(), ckQueryAuName.IsChecked.Value,
                                 ref ireturn);
                                 if (ret1 == MatchRtn.Continue) { continue; }
 
                                 if (ireturn == 1)
-                                    aSubList.Add(ee);
+                                    aSubList.Add(aSubSection);
                             }
                         }
                     }
                 }
             }
             
-            foreach (XDGExpertPSubSection ee in aSubList)
+            foreach (XDGExpertPSubSection aSubSection in aSubList)
             {
-                WHelper.AddListBoxItem(ref lbResultList, ee.IDX.ToString() + ": " + ee.SSeName, true);
+                WHelper.AddListBoxItem(ref lbResultList, aSubSection.IDX.ToString() + ": " + aSubSection.SSeName, true);
             }
         }
 
