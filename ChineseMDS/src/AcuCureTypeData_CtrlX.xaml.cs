@@ -126,8 +126,8 @@ namespace ChineseMDS
                     if (cbCureTypeSection.SelectedItem != null)
                     {
                         if (aParent.pParentClearMasterSelect != null) aParent.pParentClearMasterSelect();
-                        ComboBoxItem lb = (ComboBoxItem)cbCureTypeSection.SelectedItem;
-                        String[] sSplit = lb.Content.ToString().Split(':');
+                        ComboBoxItem cbi = (ComboBoxItem)cbCureTypeSection.SelectedItem;
+                        String[] sSplit = cbi.Content.ToString().Split(':');
                         int iGID = int.Parse(sSplit[0]);
                         if (iGID > 0)
                         {
@@ -149,8 +149,8 @@ namespace ChineseMDS
                     if (cbCureTypeSubSection.SelectedItem != null)
                     {
                         if (aParent.pParentClearMasterSelect != null) aParent.pParentClearMasterSelect();
-                        ComboBoxItem lb = (ComboBoxItem)cbCureTypeSubSection.SelectedItem;
-                        String[] sSplit = lb.Content.ToString().Split(':');
+                        ComboBoxItem cbi = (ComboBoxItem)cbCureTypeSubSection.SelectedItem;
+                        String[] sSplit = cbi.Content.ToString().Split(':');
                         int iGID = int.Parse(sSplit[0]);
                         if (iGID > 0)
                         {
@@ -172,8 +172,8 @@ namespace ChineseMDS
                     if (cbCureTypePart.SelectedItem != null)
                     {
                         if (aParent.pParentClearMasterSelect != null) aParent.pParentClearMasterSelect();
-                        ComboBoxItem lb = (ComboBoxItem)cbCureTypePart.SelectedItem;
-                        String[] sSplit = lb.Content.ToString().Split(':');
+                        ComboBoxItem cbi = (ComboBoxItem)cbCureTypePart.SelectedItem;
+                        String[] sSplit = cbi.Content.ToString().Split(':');
                         int iGID = int.Parse(sSplit[0]);
                         if (iGID > 0)
                         {

@@ -360,21 +360,21 @@ namespace ChineseMDS {
         /// form, or 0 when that box is empty. A Save result above 0 counts as success.
         /// </summary>
         private void SaveMDCureUI(int iopt) {
-            XMDCure xpat = SaveFromUI();
+            XMDCure aCure = SaveFromUI();
             if (iopt == 1) {   // New Cure
-                xpat.IDX = 0;
+                aCure.IDX = 0;
             }
             else {            // Update Cure
                 if (this.tbIDXCure.Text != "")
-                    xpat.IDX = int.Parse(tbIDXCure.Text.Trim());
+                    aCure.IDX = int.Parse(tbIDXCure.Text.Trim());
                 else
-                    xpat.IDX = 0;
+                    aCure.IDX = 0;
             }
-            if (BPXMDCureMgr.Save(xpat) > 0) {
-                MessageBox.Show("Successfully saved the Cure: " + xpat.IDX.ToString());
+            if (BPXMDCureMgr.Save(aCure) > 0) {
+                MessageBox.Show("Successfully saved the Cure: " + aCure.IDX.ToString());
             }
             else {
-                MessageBox.Show("Save Cure failed: " + xpat.IDX.ToString());
+                MessageBox.Show("Save Cure failed: " + aCure.IDX.ToString());
             }
         }
 

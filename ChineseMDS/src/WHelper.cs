@@ -398,18 +398,18 @@ namespace ChineseMDS
         {
             if (lb.SelectedItem != null)
             {
-                ListBoxItem cbix = lb.SelectedItem as ListBoxItem;
-                if (cbix != null)
+                ListBoxItem lbix = lb.SelectedItem as ListBoxItem;
+                if (lbix != null)
                 {
-                    if (cbix.Content.ToString() == sSelect)
+                    if (lbix.Content.ToString() == sSelect)
                         return true;
                 }
             }
-            foreach (ListBoxItem cbi in lb.Items)
+            foreach (ListBoxItem lbi in lb.Items)
             {
-                if (cbi.Content.ToString() == sSelect)
+                if (lbi.Content.ToString() == sSelect)
                 {
-                    lb.SelectedItem = cbi;
+                    lb.SelectedItem = lbi;
                     return true;
                 }
             }
@@ -419,12 +419,12 @@ namespace ChineseMDS
         {
             if (lb.SelectedItem != null)
             {
-                ListBoxItem cbix = lb.SelectedItem as ListBoxItem;
-                if (cbix != null)
+                ListBoxItem lbix = lb.SelectedItem as ListBoxItem;
+                if (lbix != null)
                 {
                     // Items must have Content like "12: name"; a Content whose text before the
                     // first colon is not a number makes int.Parse throw.
-                    string[] buf = cbix.Content.ToString().Split(':');
+                    string[] buf = lbix.Content.ToString().Split(':');
                     int idx = int.Parse(buf[0].Trim());
                     if (idx == iIDX)
                         return lb.SelectedIndex;
@@ -434,12 +434,12 @@ namespace ChineseMDS
             {
                 // A list entry that is not a ListBoxItem gives null here and the Content access
                 // throws.
-                ListBoxItem cbix = lb.Items[ix] as ListBoxItem;
-                string[] buf = cbix.Content.ToString().Split(':');
+                ListBoxItem lbix = lb.Items[ix] as ListBoxItem;
+                string[] buf = lbix.Content.ToString().Split(':');
                 int idx = int.Parse(buf[0].Trim());
                 if (idx == iIDX)
                 {
-                    lb.SelectedItem = cbix;
+                    lb.SelectedItem = lbix;
                     return ix;
                 }
             }
@@ -556,18 +556,18 @@ namespace ChineseMDS
 
             if (lb.Items.Count > 0)
             {
-                ListBoxItem cbix = (ListBoxItem)lb.Items[lb.Items.Count - 1];
-                if (cbix.Content.ToString() == sContent)
-                    return cbix;
+                ListBoxItem lbix = (ListBoxItem)lb.Items[lb.Items.Count - 1];
+                if (lbix.Content.ToString() == sContent)
+                    return lbix;
             }
 
-            ListBoxItem cbi = new ListBoxItem();
-            cbi.Content = sContent;
-            cbi.FontFamily = GlobalVarX.gFontFamily;
-            cbi.FontSize = GlobalVarX.gFontSize;
-            cbi.FontWeight = GlobalVarX.gFontWeight;
-            lb.Items.Add(cbi);
-            return cbi;
+            ListBoxItem lbi = new ListBoxItem();
+            lbi.Content = sContent;
+            lbi.FontFamily = GlobalVarX.gFontFamily;
+            lbi.FontSize = GlobalVarX.gFontSize;
+            lbi.FontWeight = GlobalVarX.gFontWeight;
+            lb.Items.Add(lbi);
+            return lbi;
         }
         //================
         // List Box
@@ -576,18 +576,18 @@ namespace ChineseMDS
         {
             if (lb.Items.Count > 0)
             {
-                ListBoxItem cbix = (ListBoxItem)lb.Items[lb.Items.Count - 1];
-                if (cbix.Content.ToString() == sContent)
-                    return cbix;
+                ListBoxItem lbix = (ListBoxItem)lb.Items[lb.Items.Count - 1];
+                if (lbix.Content.ToString() == sContent)
+                    return lbix;
             }
-            ListBoxItem cbi = new ListBoxItem();
-            cbi.Content = sContent;
-            cbi.Tag = aObject;
-            cbi.FontFamily = GlobalVarX.gFontFamily;
-            cbi.FontSize = GlobalVarX.gFontSize;
-            cbi.FontWeight = GlobalVarX.gFontWeight;
-            lb.Items.Add(cbi);
-            return cbi;
+            ListBoxItem lbi = new ListBoxItem();
+            lbi.Content = sContent;
+            lbi.Tag = aObject;
+            lbi.FontFamily = GlobalVarX.gFontFamily;
+            lbi.FontSize = GlobalVarX.gFontSize;
+            lbi.FontWeight = GlobalVarX.gFontWeight;
+            lb.Items.Add(lbi);
+            return lbi;
         }
         static public ListBoxItem AddListBoxItem(ref System.Windows.Controls.ListBox lb, string sContent, bool isCheckExist)
         {
@@ -597,21 +597,21 @@ namespace ChineseMDS
             {
                 if (lb.Items.Count > 0)
                 {
-                    foreach (ListBoxItem cbix in lb.Items)
+                    foreach (ListBoxItem lbix in lb.Items)
                     {
-                        if (cbix.Content.ToString() == sContent)
-                            return cbix;
+                        if (lbix.Content.ToString() == sContent)
+                            return lbix;
                     }
                 }
             }
 
-            ListBoxItem cbi = new ListBoxItem();
-            cbi.Content = sContent;
-            cbi.FontFamily = GlobalVarX.gFontFamily;
-            cbi.FontSize = GlobalVarX.gFontSize;
-            cbi.FontWeight = GlobalVarX.gFontWeight;
-            lb.Items.Add(cbi);
-            return cbi;
+            ListBoxItem lbi = new ListBoxItem();
+            lbi.Content = sContent;
+            lbi.FontFamily = GlobalVarX.gFontFamily;
+            lbi.FontSize = GlobalVarX.gFontSize;
+            lbi.FontWeight = GlobalVarX.gFontWeight;
+            lb.Items.Add(lbi);
+            return lbi;
         }
         //====================
         // Add to tracking
