@@ -136,40 +136,40 @@ namespace ChineseMDS {
                     i++;
                 }
                 dg.Columns.Clear();
-                DataGridTextColumn dxgridcol0 = new DataGridTextColumn();
-                dxgridcol0.Header = hdr[0];
-                dxgridcol0.Width = len[0];
-                dxgridcol0.Binding = new System.Windows.Data.Binding("ID");
-                dxgridcol0.IsReadOnly = true;
-                dg.Columns.Add(dxgridcol0);
-                DataGridTextColumn dxgridcol1 = new DataGridTextColumn();
-                dxgridcol1.Header = hdr[1];
-                dxgridcol1.Width = len[1];
-                dxgridcol1.Binding = new System.Windows.Data.Binding("VisitDate");
-                dxgridcol1.IsReadOnly = true;
-                dg.Columns.Add(dxgridcol1);
-                DataGridTextColumn dxgridcol2 = new DataGridTextColumn();
-                dxgridcol2.Header = hdr[2];
-                dxgridcol2.Width = len[2];
-                dxgridcol2.Binding = new System.Windows.Data.Binding("Seq");
-                dxgridcol2.IsReadOnly = true;
-                dg.Columns.Add(dxgridcol2);
-                DataGridTextColumn dxgridcol3 = new DataGridTextColumn();
-                dxgridcol3.Header = hdr[3];
-                dxgridcol3.Width = len[3];
-                dxgridcol3.Binding = new System.Windows.Data.Binding("History");
-                dxgridcol3.IsReadOnly = true;
-                dg.Columns.Add(dxgridcol3);
-                DataGridTextColumn dxgridcol4 = new DataGridTextColumn();
+                DataGridTextColumn col0 = new DataGridTextColumn();
+                col0.Header = hdr[0];
+                col0.Width = len[0];
+                col0.Binding = new System.Windows.Data.Binding("ID");
+                col0.IsReadOnly = true;
+                dg.Columns.Add(col0);
+                DataGridTextColumn col1 = new DataGridTextColumn();
+                col1.Header = hdr[1];
+                col1.Width = len[1];
+                col1.Binding = new System.Windows.Data.Binding("VisitDate");
+                col1.IsReadOnly = true;
+                dg.Columns.Add(col1);
+                DataGridTextColumn col2 = new DataGridTextColumn();
+                col2.Header = hdr[2];
+                col2.Width = len[2];
+                col2.Binding = new System.Windows.Data.Binding("Seq");
+                col2.IsReadOnly = true;
+                dg.Columns.Add(col2);
+                DataGridTextColumn col3 = new DataGridTextColumn();
+                col3.Header = hdr[3];
+                col3.Width = len[3];
+                col3.Binding = new System.Windows.Data.Binding("History");
+                col3.IsReadOnly = true;
+                dg.Columns.Add(col3);
+                DataGridTextColumn col4 = new DataGridTextColumn();
                 // This fifth column is not in the XAML, so its header and binding path come from
                 // the RS_IDX resource and it stays collapsed. len[4] is never filled from the
                 // XAML, so it holds the default DataGridLength.
-                dxgridcol4.Header = RS_ChineseMDS.RS_IDX;
-                dxgridcol4.Width = len[4];
-                dxgridcol4.Visibility = Visibility.Collapsed;
-                dxgridcol4.Binding = new System.Windows.Data.Binding(RS_ChineseMDS.RS_IDX);
-                dxgridcol4.IsReadOnly = true;
-                dg.Columns.Add(dxgridcol4);
+                col4.Header = RS_ChineseMDS.RS_IDX;
+                col4.Width = len[4];
+                col4.Visibility = Visibility.Collapsed;
+                col4.Binding = new System.Windows.Data.Binding(RS_ChineseMDS.RS_IDX);
+                col4.IsReadOnly = true;
+                dg.Columns.Add(col4);
             }
             dg.ItemsSource = xLVCureList;
             // Clearing the selection again raises SelectionChanged with a null item, which the
