@@ -86,16 +86,16 @@ namespace ChineseMDS
 
       lbAcuOverViewSection.Items.Clear();
       int iCount = 0;
-      foreach (Com.Torvilio.Acupuncture_WCF.XACAcuOverViewSection ass in aParent.aAcupunctureDataMgr.aOverViewChapter.aAcuOverViewSection)
+      foreach (Com.Torvilio.Acupuncture_WCF.XACAcuOverViewSection aSection in aParent.aAcupunctureDataMgr.aOverViewChapter.aAcuOverViewSection)
       {
-        string sSection = ass.IDX.ToString() + ": " + ass.OverViewSection + ": " + ass.OverViewSectionName;
+        string sSection = aSection.IDX.ToString() + ": " + aSection.OverViewSection + ": " + aSection.OverViewSectionName;
         if (iCount == 0)
         {
           // The first section's content is shown while the list is filled, so the panel has text
           // before any row is selected.
-          tbOverViewChapterContent.Text = ass.OverViewSectionContent;
+          tbOverViewChapterContent.Text = aSection.OverViewSectionContent;
         }
-        WHelper.AddListBoxItem(ref lbAcuOverViewSection, sSection, ass);
+        WHelper.AddListBoxItem(ref lbAcuOverViewSection, sSection, aSection);
         iCount++;
       }
       // Selecting the first row raises SelectionChanged, which sets the content again and adds

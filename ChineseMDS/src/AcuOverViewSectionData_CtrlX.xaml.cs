@@ -124,12 +124,12 @@ namespace ChineseMDS
 
     #region AL2C
 
-    public void OverViewSection2CB(ref ComboBox cbList, Com.Torvilio.Acupuncture_WCF.XACAcuOverViewChapter ass, string sSelect)
+    public void OverViewSection2CB(ref ComboBox cbList, Com.Torvilio.Acupuncture_WCF.XACAcuOverViewChapter apChapter, string sSelect)
     {
       // The list is cleared before the null check, so a null chapter leaves the box empty.
       cbList.Items.Clear();
-      if (ass == null) return;
-      foreach (var m in ass.aAcuOverViewSection)
+      if (apChapter == null) return;
+      foreach (var m in apChapter.aAcuOverViewSection)
       {
         string sItem = m.IDX.ToString() + ": " + m.OverViewSectionName;
 
@@ -139,14 +139,14 @@ namespace ChineseMDS
       // "IDX: Name" form built above.
       WHelper.ComboBoxSetSelect(ref cbList, sSelect);
     }
-    public void OverViewSubSection2LB(ref ListBox lb, ActionText tb, Com.Torvilio.Acupuncture_WCF.XACAcuOverViewSection bp)
+    public void OverViewSubSection2LB(ref ListBox lb, ActionText tb, Com.Torvilio.Acupuncture_WCF.XACAcuOverViewSection apSection)
     {
       lb.Items.Clear();
 
-      if (bp == null || bp.aAcuOverViewSubSection == null) return;
+      if (apSection == null || apSection.aAcuOverViewSubSection == null) return;
 
       int iCount = 0;
-      foreach (var m in bp.aAcuOverViewSubSection)
+      foreach (var m in apSection.aAcuOverViewSubSection)
       {
         string sItem = m.IDX.ToString() + ": " + m.OverViewSubSectionName;
         WHelper.AddListBoxItem(ref lb, sItem, m);
@@ -162,14 +162,14 @@ namespace ChineseMDS
       // track. An empty list is left with no selection.
       if (iCount > 0) lb.SelectedIndex = 0;
     }
-    public void OverViewPart2LB(ref ListBox lb, ActionText tb, Com.Torvilio.Acupuncture_WCF.XACAcuOverViewSubSection bp)
+    public void OverViewPart2LB(ref ListBox lb, ActionText tb, Com.Torvilio.Acupuncture_WCF.XACAcuOverViewSubSection apSubSection)
     {
       lb.Items.Clear();
 
-      if (bp == null || bp.aAcuOverViewPart == null) return;
+      if (apSubSection == null || apSubSection.aAcuOverViewPart == null) return;
 
       int iCount = 0;
-      foreach (var m in bp.aAcuOverViewPart)
+      foreach (var m in apSubSection.aAcuOverViewPart)
       {
         string sItem = m.IDX.ToString() + ": " + m.OverViewPartName;
         WHelper.AddListBoxItem(ref lb, sItem, m);
@@ -182,16 +182,16 @@ namespace ChineseMDS
       }
       lb.SelectedIndex = 0;
     }
-    public void OverViewSubSection2CB(ComboBox cbList, Com.Torvilio.Acupuncture_WCF.XACAcuOverViewSection ass, string sSelect)
+    public void OverViewSubSection2CB(ComboBox cbList, Com.Torvilio.Acupuncture_WCF.XACAcuOverViewSection apSection, string sSelect)
     {
       cbList.Items.Clear();
       // A null section or a null list leaves the box empty. An empty list returns before
       // SelectedIndex is set.
-      if (! (ass != null && ass.aAcuOverViewSubSection != null) )
+      if (! (apSection != null && apSection.aAcuOverViewSubSection != null) )
         return;
-      if (ass.aAcuOverViewSubSection.Count == 0) return;
+      if (apSection.aAcuOverViewSubSection.Count == 0) return;
       int iCount = 0, iSelect= 0;
-      foreach (var m in ass.aAcuOverViewSubSection)
+      foreach (var m in apSection.aAcuOverViewSubSection)
       {
         string sItem = m.IDX.ToString() + ": " + m.OverViewSubSectionName;
         WHelper.AddComboBoxItem(ref cbList, sItem);
@@ -203,15 +203,15 @@ namespace ChineseMDS
       }
       cbList.SelectedIndex = iSelect;
     }
-    public void OverViewPart2CB(ComboBox cbList, Com.Torvilio.Acupuncture_WCF.XACAcuOverViewSubSection ass, string sSelect)
+    public void OverViewPart2CB(ComboBox cbList, Com.Torvilio.Acupuncture_WCF.XACAcuOverViewSubSection apSubSection, string sSelect)
     {
       cbList.Items.Clear();
 
-      if (!(ass != null && ass.aAcuOverViewPart != null))
+      if (!(apSubSection != null && apSubSection.aAcuOverViewPart != null))
         return;
-      if (ass.aAcuOverViewPart.Count == 0) return;
+      if (apSubSection.aAcuOverViewPart.Count == 0) return;
       int iCount = 0, iSelect = 0;
-      foreach (var m in ass.aAcuOverViewPart)
+      foreach (var m in apSubSection.aAcuOverViewPart)
       {
         string sItem = m.IDX.ToString() + ": " + m.OverViewPartName;
         WHelper.AddComboBoxItem(ref cbList, sItem);
