@@ -188,7 +188,7 @@ namespace ChineseMDS
         }
 
         /// <summary>
-        /// Opens the data page for object type sType (a class name of 003 such as "DGDrug" or
+        /// Opens the data page for object type sType (a class name of Com.Torvilio such as "DGDrug" or
         /// "PBPrescribePrescrip") at record iIdx; a page of that kind already open shows it instead.
         /// The usage and prescription pages get the name without "DGDrugUsage" / "PBPrescribe".
         /// </summary>
