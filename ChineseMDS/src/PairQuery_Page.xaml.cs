@@ -390,18 +390,18 @@ namespace ChineseMDS
             // The eight values are joined with '|' in the order that
             // cbQueryList_SelectedIndexChanged splits them. A '|' typed into any box would shift
             // every later field when the filter is loaded again.
-            string s1 = tbPairQ.Text.Trim() + "|" + tbDrugFuncQ.Text.Trim() + "|" + tbExperienceQ.Text.Trim() + "|" + tbUsageQ.Text.Trim()
+            string queryString = tbPairQ.Text.Trim() + "|" + tbDrugFuncQ.Text.Trim() + "|" + tbExperienceQ.Text.Trim() + "|" + tbUsageQ.Text.Trim()
                  + "|" + tbPairFuncQ.Text.Trim() + "|" + tbMainApplyQ.Text.Trim() + "|" + tbSectionQ.Text.Trim() + "|" + tbGeneralQ.Text.Trim();
             // One character per checkbox, seven in all. An indeterminate (null) state is stored as
             // '0'.
-            string s2 = "";
-            if (ckPairQ.IsChecked.GetValueOrDefault()) s2 = s2 + "1"; else s2 += "0";
-            if (ckDrugFuncQ.IsChecked.GetValueOrDefault()) s2 = s2 + "1"; else s2 += "0";
-            if (ckExperienceQ.IsChecked.GetValueOrDefault()) s2 = s2 + "1"; else s2 += "0";
-            if (ckUsageQ.IsChecked.GetValueOrDefault()) s2 = s2 + "1"; else s2 += "0";
-            if (ckPairFuncQ.IsChecked.GetValueOrDefault()) s2 = s2 + "1"; else s2 += "0";
-            if (ckMainApplyQ.IsChecked.GetValueOrDefault()) s2 = s2 + "1"; else s2 += "0";
-            if (ckSectionQ.IsChecked.GetValueOrDefault()) s2 = s2 + "1"; else s2 += "0";
+            string andOr = "";
+            if (ckPairQ.IsChecked.GetValueOrDefault()) andOr = andOr + "1"; else andOr += "0";
+            if (ckDrugFuncQ.IsChecked.GetValueOrDefault()) andOr = andOr + "1"; else andOr += "0";
+            if (ckExperienceQ.IsChecked.GetValueOrDefault()) andOr = andOr + "1"; else andOr += "0";
+            if (ckUsageQ.IsChecked.GetValueOrDefault()) andOr = andOr + "1"; else andOr += "0";
+            if (ckPairFuncQ.IsChecked.GetValueOrDefault()) andOr = andOr + "1"; else andOr += "0";
+            if (ckMainApplyQ.IsChecked.GetValueOrDefault()) andOr = andOr + "1"; else andOr += "0";
+            if (ckSectionQ.IsChecked.GetValueOrDefault()) andOr = andOr + "1"; else andOr += "0";
 
             // The name is taken from the entry currently selected in the filter list, in its "IDX:
             // name" form. It stays empty when nothing is selected.
@@ -413,7 +413,7 @@ namespace ChineseMDS
                 sName = sb[1].Trim();
             }
             // Save For Drug
-            if (QueryFilter_SF.SaveQueryFilter("Pair", sName, s1, s2, aQueryFilter))
+            if (QueryFilter_SF.SaveQueryFilter("Pair", sName, queryString, andOr, aQueryFilter))
             {
                 // The list is rebuilt only when the save reports success.
                 ShowQueryList();
