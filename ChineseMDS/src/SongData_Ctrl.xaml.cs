@@ -320,8 +320,8 @@ namespace ChineseMDS
 
             if (lvDrugList.SelectedIndex < 0 || lvDrugList.SelectedItem == null) return;
 
-            LVDRUGLISTDATA selectedCustomer = (LVDRUGLISTDATA)lvDrugList.SelectedItem;
-            aSongDataMgr.aXDGSongDrug = aSongDataMgr.FindSongDrug(selectedCustomer.IDX);
+            LVDRUGLISTDATA selectedDrug = (LVDRUGLISTDATA)lvDrugList.SelectedItem;
+            aSongDataMgr.aXDGSongDrug = aSongDataMgr.FindSongDrug(selectedDrug.IDX);
             if (aSongDataMgr.aXDGSongDrug != null)
             {
                 SetDataPanel(1);
