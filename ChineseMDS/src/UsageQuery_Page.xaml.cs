@@ -218,9 +218,9 @@ namespace ChineseMDS
             }
             // Cases are listed at level 3 with the case label, the same as in the full listing, so
             // the click handler resolves them the same way.
-            foreach (XDGDrugUsageCase aPrescrip in mylist)
+            foreach (XDGDrugUsageCase aCase in mylist)
             {
-                WHelper.AddListBoxItem(ref lbResultList, "3: " + aPrescrip.IDX.ToString() + ": " + RS_ChineseMDS.RS_Case + ": " + aPrescrip.CaName, true);
+                WHelper.AddListBoxItem(ref lbResultList, "3: " + aCase.IDX.ToString() + ": " + RS_ChineseMDS.RS_Case + ": " + aCase.CaName, true);
             }            
         }
 
