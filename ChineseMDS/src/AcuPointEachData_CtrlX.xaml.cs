@@ -438,9 +438,9 @@ namespace ChineseMDS
             // The first item is selected by default. A later item whose text equals sSelect takes
             // over, and if several match, the last one wins. tbDispData ends up showing the
             // content of the item that was finally chosen.
-            foreach (XACAcuPointEachSection cChapter in apChapter.aAcuPointEachSection)
+            foreach (XACAcuPointEachSection cSection in apChapter.aAcuPointEachSection)
             {
-                string sData = cChapter.IDX + ": " + cChapter.PointEachSectionName;
+                string sData = cSection.IDX + ": " + cSection.PointEachSectionName;
 
                 WHelper.AddComboBoxItem(ref cbList, sData);
                 // The index is taken from the loop counter, not the ComboBox, so adding the item
@@ -449,7 +449,7 @@ namespace ChineseMDS
                 {
                     iSelectIndex = iSelect;
                     if (tbDispData != null)
-                        tbDispData.Text = cChapter.PointEachSectionContent;
+                        tbDispData.Text = cSection.PointEachSectionContent;
                 }
 
                 iSelect += 1;
@@ -472,9 +472,9 @@ namespace ChineseMDS
             int iSelect = 0;
             int iSelectIndex = 0;
 
-            foreach (XACAcuPointEachSubSection cChapter in apSection.aAcuPointEachSubSection)
+            foreach (XACAcuPointEachSubSection cSubSection in apSection.aAcuPointEachSubSection)
             {
-                string sData = cChapter.IDX + ": " + cChapter.PointEachSubSectionName;
+                string sData = cSubSection.IDX + ": " + cSubSection.PointEachSubSectionName;
 
                 // First item by default, last exact "IDX: name" match otherwise. Its
                 // PointEachSubSectionContent goes to tbDispData.
@@ -482,7 +482,7 @@ namespace ChineseMDS
                 {
                     iSelectIndex = iSelect;
                     if (tbDispData != null)
-                        tbDispData.Text = cChapter.PointEachSubSectionContent;
+                        tbDispData.Text = cSubSection.PointEachSubSectionContent;
                 }
 
                 WHelper.AddComboBoxItem(ref cbList, sData);
@@ -504,9 +504,9 @@ namespace ChineseMDS
             int iSelect = 0;
             int iSelectIndex = 0;
 
-            foreach (XACAcuPointEachPoint cChapter in apSubSection.aAcuPointEachPoint)
+            foreach (XACAcuPointEachPoint cPoint in apSubSection.aAcuPointEachPoint)
             {
-                string sData = cChapter.IDX + ": " + cChapter.PEPName;
+                string sData = cPoint.IDX + ": " + cPoint.PEPName;
 
                 // First item by default, last exact match otherwise. No caller here passes
                 // tbDispData, so PEPMainCure is only written when one is given.
@@ -514,7 +514,7 @@ namespace ChineseMDS
                 {
                     iSelectIndex = iSelect;
                     if (tbDispData != null)
-                        tbDispData.Text = cChapter.PEPMainCure;
+                        tbDispData.Text = cPoint.PEPMainCure;
                 }
 
                 WHelper.AddComboBoxItem(ref cbList, sData);

@@ -625,11 +625,11 @@ namespace ChineseMDS
                     mnA.Items.Add(mna);
 
                     if (aSubSection.aAcuCaseStudyCase == null) continue;
-                    foreach (XACAcuCaseStudyCase aPart in aSubSection.aAcuCaseStudyCase)
+                    foreach (XACAcuCaseStudyCase aCase in aSubSection.aAcuCaseStudyCase)
                     {
                         TreeViewItem mnb = new TreeViewItem();
-                        mnb.Header = aPart.IDX.ToString() + " : " + aPart.CaseStudyCaseDescription;
-                        mnb.Tag = aPart;
+                        mnb.Header = aCase.IDX.ToString() + " : " + aCase.CaseStudyCaseDescription;
+                        mnb.Tag = aCase;
                         mnb.MouseEnter += new System.Windows.Input.MouseEventHandler(tvAcupuncture_MouseEnter);
 
                         mna.Items.Add(mnb);

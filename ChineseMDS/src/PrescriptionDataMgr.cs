@@ -74,16 +74,16 @@ namespace ChineseMDS
         }
         public XPBPrescribeSection FindPrescribeSection(int IDX)
         {
-            foreach (XPBPrescribeChapter aDrugChapter in aXPBPrescribeChapterList)
+            foreach (XPBPrescribeChapter aPrescribeChapter in aXPBPrescribeChapterList)
             {
-                if (aDrugChapter.aPrescribeSection == null) continue;
-                foreach (XPBPrescribeSection aPrescribeSection in aDrugChapter.aPrescribeSection)
+                if (aPrescribeChapter.aPrescribeSection == null) continue;
+                foreach (XPBPrescribeSection aPrescribeSection in aPrescribeChapter.aPrescribeSection)
                 {
                     if (aPrescribeSection.IDX == IDX)
                     {
                         // The parent chapter is stored together with the section so the current
                         // selection stays a consistent path.
-                        aXPBPrescribeChapter = aDrugChapter;
+                        aXPBPrescribeChapter = aPrescribeChapter;
                         aXPBPrescribeSection = aPrescribeSection;
                         return aPrescribeSection;
                     }
@@ -93,22 +93,22 @@ namespace ChineseMDS
         }
         public XPBPrescribePrescrip FindPrescribePrescrip(int IDX)
         {
-            foreach (XPBPrescribeChapter aDrugChapter in aXPBPrescribeChapterList)
+            foreach (XPBPrescribeChapter aPrescribeChapter in aXPBPrescribeChapterList)
             {
-                if (aDrugChapter.aPrescribeSection == null) continue;
-                foreach (XPBPrescribeSection aPrescribeSection in aDrugChapter.aPrescribeSection)
+                if (aPrescribeChapter.aPrescribeSection == null) continue;
+                foreach (XPBPrescribeSection aPrescribeSection in aPrescribeChapter.aPrescribeSection)
                 {
                     if (aPrescribeSection.aPrescribePrescrip == null) continue;
-                    foreach (XPBPrescribePrescrip aDrugItem in aPrescribeSection.aPrescribePrescrip)
+                    foreach (XPBPrescribePrescrip aPrescribePrescrip in aPrescribeSection.aPrescribePrescrip)
                     {
-                        if (aDrugItem.IDX == IDX)
+                        if (aPrescribePrescrip.IDX == IDX)
                         {
                             // All three levels are set together so the selection path always leads
                             // to the prescription found.
-                            aXPBPrescribeChapter = aDrugChapter;
+                            aXPBPrescribeChapter = aPrescribeChapter;
                             aXPBPrescribeSection = aPrescribeSection;
-                            aXPBPrescribePrescrip = aDrugItem;
-                            return aDrugItem;
+                            aXPBPrescribePrescrip = aPrescribePrescrip;
+                            return aPrescribePrescrip;
                         }
                     }
                 }

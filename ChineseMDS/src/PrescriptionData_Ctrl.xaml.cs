@@ -1301,15 +1301,15 @@ namespace ChineseMDS
                 return;
             if (aPrescriptionDataMgr.aXPBPrescribePrescrip.aPrescribeCureStudy == null)
                 return;
-            XlvPrescribeCureStudyDATA aCompare = lvPrescribeCureStudy.SelectedItem as XlvPrescribeCureStudyDATA;
-            if (aCompare == null)
+            XlvPrescribeCureStudyDATA aLVData = lvPrescribeCureStudy.SelectedItem as XlvPrescribeCureStudyDATA;
+            if (aLVData == null)
                 return;
-            foreach (Com.Torvilio.Prescribe_WCF.XPBPrescribeCureStudy aTable in aPrescriptionDataMgr.aXPBPrescribePrescrip.aPrescribeCureStudy)
+            foreach (Com.Torvilio.Prescribe_WCF.XPBPrescribeCureStudy aCureStudy in aPrescriptionDataMgr.aXPBPrescribePrescrip.aPrescribeCureStudy)
             {
-                if (aCompare.IDX == aTable.IDX)
+                if (aLVData.IDX == aCureStudy.IDX)
                 {
-                    tbSelCureStudy.Text = aTable.CsTag;
-                    tbSelCureStudyContent.Text = aTable.CsCureStudy;
+                    tbSelCureStudy.Text = aCureStudy.CsTag;
+                    tbSelCureStudyContent.Text = aCureStudy.CsCureStudy;
                     tbSelCureStudy.Focus();
                     break;
                 }
