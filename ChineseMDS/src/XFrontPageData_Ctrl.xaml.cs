@@ -109,18 +109,18 @@ namespace ChineseMDS
             tbAbstract.Text = aXFrontPage.Abstract; tbPublishDate.Text = aXFrontPage.PublishDate.ToString();
             tbExpireDate.Text = aXFrontPage.ExpireDate.ToString(); 
             cbCategory.Items.Clear();
-            // dpi stays -1 when no category matches the page's parent, which leaves the combo box
+            // isel stays -1 when no category matches the page's parent, which leaves the combo box
             // with no selection.
-            int i = 0; int dpi = -1;
+            int i = 0; int isel = -1;
             foreach (XMDXFrontPageCategory apc in aXFrontPageCategoryList)
             {
-                if (aXFrontPage.XParent_IDX == apc.IDX) dpi = i;
+                if (aXFrontPage.XParent_IDX == apc.IDX) isel = i;
                 // Items are written as "IDX: Name"; the save and selection code parse the text
                 // before the first colon back to an integer, so that format must be kept.
                 WHelper.AddComboBoxItem(ref cbCategory, apc.IDX.ToString() + ": " + apc.Name);
                 i++;
             }
-            cbCategory.SelectedIndex = dpi;
+            cbCategory.SelectedIndex = isel;
             
             tbURL.Text = aXFrontPage.URL;
             tbPPictureFile.Text = aXFrontPage.PictureFileName;
@@ -235,8 +235,8 @@ namespace ChineseMDS
             // DateTime.MinValue when parsing fails, so bad text gives MinValue rather than now.
             DateTime dexpire = DateTime.Now; if (tbExpireDate.Text.Trim() != "") DateTime.TryParse(tbExpireDate.Text.Trim(), out dexpire);
             aXPage.ExpireDate = dexpire;
-            DateTime dpubest = DateTime.Now; if (tbPublishDate.Text.Trim() != "") DateTime.TryParse(tbPublishDate.Text.Trim(), out dpubest);
-            aXPage.PublishDate = dpubest;
+            DateTime dpublish = DateTime.Now; if (tbPublishDate.Text.Trim() != "") DateTime.TryParse(tbPublishDate.Text.Trim(), out dpublish);
+            aXPage.PublishDate = dpublish;
             aXPage.Publisher = tbPublisher.Text;
             if (cbCategory.SelectedItem != null)
             {
