@@ -274,23 +274,23 @@ namespace ChineseMDS
         private void lbResultList_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             if ( lbResultList.SelectedItem == null) return;
-            ListBoxItem lbHI = ( ListBoxItem ) lbResultList.SelectedItem;
+            ListBoxItem lbi = ( ListBoxItem ) lbResultList.SelectedItem;
 
 
             // The expected content is "1: IDX: kind: name". Index 1 is the record ID and index 2
             // is the localized kind label. Any label other than chapter or section is treated as a
             // prescription (kind 2).
-            string[] qCU = lbHI.Content.ToString().Split(new Char[] { ':' });
-            int IDX = int.Parse(qCU[1]);
+            string[] sParts = lbi.Content.ToString().Split(new Char[] { ':' });
+            int IDX = int.Parse(sParts[1]);
 
-            if( qCU[2].Trim() == RS_ChineseMDS.RS_Chapter)
+            if( sParts[2].Trim() == RS_ChineseMDS.RS_Chapter)
             {
                 // The first argument selects the record kind: 0 for chapter, 1 for section, 2 for
                 // prescription.
                 PrescriptionDataCtrl.ShowPrescriptionData((int)XPrescriptionLevel.cChapter, IDX);
 
             }
-            else if( qCU[2].Trim() == RS_ChineseMDS.RS_Section)
+            else if( sParts[2].Trim() == RS_ChineseMDS.RS_Section)
             {
                 PrescriptionDataCtrl.ShowPrescriptionData((int)XPrescriptionLevel.cSection, IDX);
             }
@@ -315,12 +315,12 @@ namespace ChineseMDS
         private void cbQueryList_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cbQueryList.SelectedItem == null) return;
-            ComboBoxItem cUID = (ComboBoxItem)(cbQueryList.SelectedItem);
-            string[] qCU = cUID.Content.ToString().Split(new Char[] { ':' });
+            ComboBoxItem cbi = (ComboBoxItem)(cbQueryList.SelectedItem);
+            string[] sParts = cbi.Content.ToString().Split(new Char[] { ':' });
 
             // The saved query ID is the text before the first ':' of the item built in
             // ShowQueryList.
-            int QID = int.Parse(qCU[0].Trim());
+            int QID = int.Parse(sParts[0].Trim());
             aQueryFilter = QueryFilter_SF.FindQueryFilter(aQueryFilterList, QID);
             // An IDX of 0 or less means no stored query was found, so the fields are left as they
             // are.
@@ -394,9 +394,9 @@ namespace ChineseMDS
             string QName = "";
             if( cbQueryList.SelectedItem != null)
             {
-                ComboBoxItem cUID = (ComboBoxItem)(cbQueryList.SelectedItem);
-                string[] qCU = cUID.Content.ToString().Split(new Char[] { ':' });
-                QName = qCU[1].Trim();
+                ComboBoxItem cbi = (ComboBoxItem)(cbQueryList.SelectedItem);
+                string[] sParts = cbi.Content.ToString().Split(new Char[] { ':' });
+                QName = sParts[1].Trim();
             }
 
             if (QueryFilter_SF.SaveQueryFilter("Prescribe", QName, Qstr, QC, aQueryFilter))
@@ -462,15 +462,15 @@ namespace ChineseMDS
             // Selection changes are ignored while iSelectAble is 0. Track items are read as "kind:
             // IDX", the same two values ShowPrescriptionData takes.
             if (GlobalVarX.tp.iSelectAble == 0 || cbTrack.SelectedItem == null) return;
-            ComboBoxItem cUID = (ComboBoxItem)(cbTrack.SelectedItem);
-            string[] qCU = cUID.Content.ToString().Split(new Char[] { ':' });
-            int iqCU = int.Parse(qCU[0].Trim());
-            int iqCU2 = int.Parse(qCU[1].Trim());
+            ComboBoxItem cbi = (ComboBoxItem)(cbTrack.SelectedItem);
+            string[] sParts = cbi.Content.ToString().Split(new Char[] { ':' });
+            int iType = int.Parse(sParts[0].Trim());
+            int iIdx = int.Parse(sParts[1].Trim());
 
             // Reset before showing, so browsing the history doesn't look like a new visit to
             // record.
             GlobalVarX.tp.iAddTrack = 0;
-            PrescriptionDataCtrl.ShowPrescriptionData(iqCU, iqCU2);
+            PrescriptionDataCtrl.ShowPrescriptionData(iType, iIdx);
         }
 
         private void btnLoalNext_Click(object sender, RoutedEventArgs e)
