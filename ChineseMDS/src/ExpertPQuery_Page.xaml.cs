@@ -61,13 +61,13 @@ namespace ChineseMDS
         {
             if (cbQueryList.SelectedItem == null)
                 return;
-            ComboBoxItem ot = (ComboBoxItem)cbQueryList.SelectedItem;
+            ComboBoxItem cbi = (ComboBoxItem)cbQueryList.SelectedItem;
             // Items read "index: name". The index before the first ':' is matched against the
             // saved filter's IDX, and a non-numeric prefix makes int.Parse throw.
-            string[] tt = ot.Content.ToString().Split(':');
-            int ii = int.Parse(tt[0]);
+            string[] sParts = cbi.Content.ToString().Split(':');
+            int iIdx = int.Parse(sParts[0]);
 
-            aQueryFilter = QueryFilter_SF.FindQueryFilter(aQueryFilterList, ii);
+            aQueryFilter = QueryFilter_SF.FindQueryFilter(aQueryFilterList, iIdx);
             // FindQueryFilter is expected to return a filter whose IDX is zero or less when
             // nothing matches. In that case the fields are left untouched.
             if (aQueryFilter.IDX > 0)
@@ -186,16 +186,16 @@ namespace ChineseMDS
             else andor += "0";
 
             // When a saved filter is selected, its name (the text after the first ':') is passed
-            // on. Otherwise querylist stays empty.
-            string querylist = "";
+            // on. Otherwise queryName stays empty.
+            string queryName = "";
             if (cbQueryList.SelectedItem != null)
             {
-                ComboBoxItem op = (ComboBoxItem)cbQueryList.SelectedItem;
-                string[] tp = op.Content.ToString().Split(':');
-                querylist = tp[1].Trim();
+                ComboBoxItem cbi = (ComboBoxItem)cbQueryList.SelectedItem;
+                string[] sParts = cbi.Content.ToString().Split(':');
+                queryName = sParts[1].Trim();
             }
 
-            if (QueryFilter_SF.SaveQueryFilter("ExpertP", querylist, querystring, andor, aQueryFilter))
+            if (QueryFilter_SF.SaveQueryFilter("ExpertP", queryName, querystring, andor, aQueryFilter))
             {
                 ShowQueryList();
             }
@@ -205,16 +205,16 @@ namespace ChineseMDS
         {
             if (lbResultList.SelectedItem == null)
                 return;
-            ListBoxItem op = (ListBoxItem)lbResultList.SelectedItem;
+            ListBoxItem lbi = (ListBoxItem)lbResultList.SelectedItem;
             // Result items have the form "IDX: name", as written by FetchExpertP and
             // QueryFetchExpertPSubSection. Only subsection IDs resolve through
             // FindExpertPSubSection, so clicking a chapter or section row in the full listing can
             // return null and nothing is shown.
-            string[] tp = op.Content.ToString().Split(':');
+            string[] sParts = lbi.Content.ToString().Split(':');
 
-            int ii = int.Parse(tp[0]);
+            int iIdx = int.Parse(sParts[0]);
 
-            aExpertPDataMgr.aXDGExpertPSubSection = aExpertPDataMgr.FindExpertPSubSection(ii);
+            aExpertPDataMgr.aXDGExpertPSubSection = aExpertPDataMgr.FindExpertPSubSection(iIdx);
 
             if (aExpertPDataMgr.aXDGExpertPSubSection != null)
             {
@@ -409,13 +409,13 @@ namespace ChineseMDS
             ComboBoxItem cbi = (ComboBoxItem)cbTrack.SelectedItem;
             // Track items read "a:b". Both parts must parse as integers and are passed in that
             // order to ShowExpertPData.
-            string[] vv = cbi.Content.ToString().Split(':');
+            string[] sParts = cbi.Content.ToString().Split(':');
 
-            int ia = int.Parse(vv[0].Trim());
-            int ib = int.Parse(vv[1].Trim());
+            int iType = int.Parse(sParts[0].Trim());
+            int iIdx = int.Parse(sParts[1].Trim());
 
             GlobalVarX.tp.iAddTrack = 0;
-            ExpertPDataCtrl.ShowExpertPData(ia, ib);
+            ExpertPDataCtrl.ShowExpertPData(iType, iIdx);
         }
 
         private void btnLoalNext_Click(object sender, RoutedEventArgs e)
