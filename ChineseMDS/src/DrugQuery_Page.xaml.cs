@@ -78,11 +78,11 @@ namespace ChineseMDS
         private void lbResultList_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             if (lbResultList.SelectedItem == null) return;
-            ListBoxItem i = (ListBoxItem)lbResultList.SelectedItem;
+            ListBoxItem lbi = (ListBoxItem)lbResultList.SelectedItem;
             // Result entries have the form "1: <IDX>: <kind>: <name>", so part 1 is the id and
             // part 2 the kind; a name holding ':' does not matter, because only the first three
             // parts are read.
-            String[] s = i.Content.ToString().Split(':');
+            String[] s = lbi.Content.ToString().Split(':');
             int id = int.Parse(s[1]);
             if (s[2].Trim() == RSX.RS_Chapter)
             {
@@ -302,8 +302,8 @@ namespace ChineseMDS
         private void cbQueryList_SelectedIndexChanged(object sender, SelectionChangedEventArgs e)
         {
             if (cbQueryList.SelectedItem == null) return;
-            ComboBoxItem i = (ComboBoxItem)cbQueryList.SelectedItem;
-            String[] s = i.Content.ToString().Split(':');
+            ComboBoxItem cbi = (ComboBoxItem)cbQueryList.SelectedItem;
+            String[] s = cbi.Content.ToString().Split(':');
             int id = int.Parse(s[0]);
 
             aQueryFilter = QueryFilter_SF.FindQueryFilter(aQueryFilterList, id);
@@ -413,8 +413,8 @@ namespace ChineseMDS
             string QT = "";
             if (cbQueryList.SelectedItem != null)
             {
-                ComboBoxItem i = (ComboBoxItem)cbQueryList.SelectedItem;
-                String[] s = i.Content.ToString().Split(':');
+                ComboBoxItem cbi = (ComboBoxItem)cbQueryList.SelectedItem;
+                String[] s = cbi.Content.ToString().Split(':');
                 QT = s[1].Trim();
             }
             // The list is rebuilt only after a save succeeds, so that the combo box shows the new

@@ -186,8 +186,8 @@ namespace ChineseMDS
                 n = cbPicture.Items.Count - 1;
             else if (n > cbPicture.Items.Count - 1)
                 n = 0;
-            ComboBoxItem s = cbPicture.Items[n] as ComboBoxItem;
-            string filePath = s.Tag.ToString();
+            ComboBoxItem cbi = cbPicture.Items[n] as ComboBoxItem;
+            string filePath = cbi.Tag.ToString();
             // PictureDir is stripped so SetPlayerSource gets a relative name it can prefix or
             // fetch from the web.
             SetPlayerSource(aPictureCtrl, GlobalVarX.PictureDir, filePath.Replace(GlobalVarX.PictureDir, ""));
