@@ -51,10 +51,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
 
         // Init
@@ -251,10 +251,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
 
         // Init
@@ -419,10 +419,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
 
         // Init
@@ -586,10 +586,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
 
         // Init
@@ -754,10 +754,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
 
         // Init

@@ -45,10 +45,10 @@ namespace Com.Torvilio.Acupuncture_WCF {
 			XCreateTime = DateTime.Now;
 			XTime = DateTime.Now;
 			XOwner = "System";
-			XReadPrvg = 2;
-			XWritePrvg = 7;
-			XCurrent = 1;
-			XStatus = 2;
+			XReadPrvg = (int)Prvg.Guest;
+			XWritePrvg = (int)Prvg.Master;
+			XCurrent = (int)Current.Cur;
+			XStatus = (int)Status.Ready;
         }
 
         /// <summary>

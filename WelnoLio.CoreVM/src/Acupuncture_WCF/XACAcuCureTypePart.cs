@@ -56,10 +56,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XOwner = "System";
             // Rights and status defaults shared by every record type here: read 2, write 7,
             // current 1, status 2, owner "System".
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
 
         public static XACAcuCureTypePart Copy(XACAcuCureTypePart a, bool fIDX, bool fChild) 
@@ -235,10 +235,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
 
         public static XACAcuCureTypeSubPart Copy(XACAcuCureTypeSubPart a, bool fIDX, bool fChild) 
@@ -390,10 +390,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
 
         /// <summary>
@@ -539,10 +539,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
 
         public static XACAcuOverViewChapter Copy(XACAcuOverViewChapter a, bool fIDX, bool fChild) 
@@ -696,10 +696,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
 
         public static XACAcuOverViewSection Copy(XACAcuOverViewSection a, bool fIDX, bool fChild) 

@@ -48,10 +48,10 @@ namespace Com.Torvilio.Acupuncture_WCF {
 			XOwner = "System";
 			// Default privileges are read 2 and write 7, with current 1 and status 2; Copy
 			// overwrites all four from the source.
-			XReadPrvg = 2;
-			XWritePrvg = 7;
-			XCurrent = 1;
-			XStatus = 2;
+			XReadPrvg = (int)Prvg.Guest;
+			XWritePrvg = (int)Prvg.Master;
+			XCurrent = (int)Current.Cur;
+			XStatus = (int)Status.Ready;
 		}
 
 		//　Ｃｏｐｙ　Ｆｕｎｃｔｉｏｎｓ
@@ -203,10 +203,10 @@ namespace Com.Torvilio.Acupuncture_WCF {
 			XCreateTime = DateTime.Now;
 			XTime = DateTime.Now;
 			XOwner = "System";
-			XReadPrvg = 2;
-			XWritePrvg = 7;
-			XCurrent = 1;
-			XStatus = 2;
+			XReadPrvg = (int)Prvg.Guest;
+			XWritePrvg = (int)Prvg.Master;
+			XCurrent = (int)Current.Cur;
+			XStatus = (int)Status.Ready;
 		}
 
 		//　Ｃｏｐｙ　Ｆｕｎｃｔｉｏｎｓ

@@ -78,10 +78,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XOwner = "System";
             // Copy overwrites the access, option and status values, so these defaults only apply
             // to entries built directly.
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
         /// <summary>荊骨 完整複製</summary>
         /// <param name="a">輸入</param>

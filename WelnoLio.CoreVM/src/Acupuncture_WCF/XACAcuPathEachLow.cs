@@ -75,10 +75,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XOwner = "System";
             // These access, option and status defaults are overwritten by Copy, so they only
             // persist on entries built directly.
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
         /// <summary>荗骨 完整複製</summary>
         /// <param name="a">輸入</param>

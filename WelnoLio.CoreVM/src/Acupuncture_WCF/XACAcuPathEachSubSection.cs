@@ -74,10 +74,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             // The defaults are 2 for read, 7 for write, 1 for XCurrent and 2 for XStatus. Copy
             // overwrites all of them from the source, so these defaults only last on entries built
             // directly.
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
         /// <summary>子節經穴大小類 完整複製</summary>
         /// <param name="a">輸入</param>

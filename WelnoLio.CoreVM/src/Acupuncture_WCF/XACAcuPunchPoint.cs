@@ -53,10 +53,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XCreateTime = (DateTime?)DateTime.Now;
             XTime = (DateTime?)DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
         /// <summary>
         /// fChild has no effect because there are no children. fIDX alone decides whether IDX is

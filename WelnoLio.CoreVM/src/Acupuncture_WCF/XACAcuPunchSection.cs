@@ -42,12 +42,12 @@ namespace Com.Torvilio.Acupuncture_WCF {
             this.XTime = DateTime.Now;
             this.XOwner = "System";
             // 2 = R : Read Privileges, 7 = RWE : Write privileges, 
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)Prvg.Guest;
+            this.XWritePrvg = (int)Prvg.Master;
             // 1 = Current , 0 = Not.
-            this.XCurrent = 1;
+            this.XCurrent = (int)Current.Cur;
             // 2 = Complete
-            this.XStatus = 2;
+            this.XStatus = (int)Status.Ready;
 
         }
         /// <summary>

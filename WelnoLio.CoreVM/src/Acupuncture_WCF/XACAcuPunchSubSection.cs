@@ -50,10 +50,10 @@ namespace Com.Torvilio.Acupuncture_WCF
             XCreateTime = (DateTime?)DateTime.Now;
             XTime = (DateTime?)DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
-            XCurrent = 1;
-            XStatus = 2;
+            XReadPrvg = (int)Prvg.Guest;
+            XWritePrvg = (int)Prvg.Master;
+            XCurrent = (int)Current.Cur;
+            XStatus = (int)Status.Ready;
         }
         /// <summary>
         /// Builds a new record from a. With fIDX false the copy keeps the constructor's IDX of 0,

@@ -18,10 +18,10 @@ namespace Com.Torvilio.Drug_WCF
             this.XCreateTime = System.DateTime.Now;
             this.XTime = System.DateTime.Now;
             this.XOwner = "System";
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)MRGPrvgType.Guest;
+            this.XWritePrvg = (int)MRGPrvgType.Developer;
             this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         public int IDX { get; set; }
@@ -209,10 +209,10 @@ namespace Com.Torvilio.Drug_WCF
             this.XCreateTime = System.DateTime.Now;
             this.XTime = System.DateTime.Now;
             this.XOwner = "System";
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)MRGPrvgType.Guest;
+            this.XWritePrvg = (int)MRGPrvgType.Developer;
             this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         public int IDX { get; set; }
@@ -366,10 +366,10 @@ namespace Com.Torvilio.Drug_WCF
             this.XCreateTime = System.DateTime.Now;
             this.XTime = System.DateTime.Now;
             this.XOwner = "System";
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)MRGPrvgType.Guest;
+            this.XWritePrvg = (int)MRGPrvgType.Developer;
             this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         public int IDX { get; set; }
@@ -525,10 +525,10 @@ namespace Com.Torvilio.Drug_WCF
             this.XCreateTime = System.DateTime.Now;
             this.XTime = System.DateTime.Now;
             this.XOwner = "System";
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)MRGPrvgType.Guest;
+            this.XWritePrvg = (int)MRGPrvgType.Developer;
             this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         public int IDX { get; set; }
@@ -687,10 +687,10 @@ namespace Com.Torvilio.Drug_WCF
             this.XCreateTime = System.DateTime.Now;
             this.XTime = System.DateTime.Now;
             this.XOwner = "System";
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)MRGPrvgType.Guest;
+            this.XWritePrvg = (int)MRGPrvgType.Developer;
             this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         public int IDX { get; set; }

@@ -25,12 +25,12 @@ namespace Com.Torvilio.Drug_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
             // New records start as passed (2), not pending, so nothing here has to move them out
             // of 0.
-            XStatus = 2;       //0:待定 1:否决 2:通过
+            XStatus = (int)MRGStatusType.WaitingApproval;       //0:待定 1:否决 2:通过
         }
 
         /// <summary>

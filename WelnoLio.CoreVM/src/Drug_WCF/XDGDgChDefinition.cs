@@ -24,11 +24,11 @@ namespace Com.Torvilio.Drug_WCF
             this.XCreateTime = DateTime.Now;
             this.XTime = DateTime.Now;
             this.XOwner = "System";
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)MRGPrvgType.Guest;
+            this.XWritePrvg = (int)MRGPrvgType.Developer;
 
             this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         /**

@@ -60,10 +60,10 @@ namespace Com.Torvilio.Drug_WCF
             this.XCreateTime = DateTime.Now;
             this.XTime = DateTime.Now;
             this.XOwner = "System";
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)MRGPrvgType.Guest;
+            this.XWritePrvg = (int)MRGPrvgType.Developer;
             this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         /// <summary>
@@ -355,10 +355,10 @@ namespace Com.Torvilio.Drug_WCF
             this.XCreateTime = DateTime.Now;
             this.XTime = DateTime.Now;
             this.XOwner = "System";
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)MRGPrvgType.Guest;
+            this.XWritePrvg = (int)MRGPrvgType.Developer;
             this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         /// <summary>
@@ -518,10 +518,10 @@ namespace Com.Torvilio.Drug_WCF
             this.XCreateTime = DateTime.Now;
             this.XTime = DateTime.Now;
             this.XOwner = "System";
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)MRGPrvgType.Guest;
+            this.XWritePrvg = (int)MRGPrvgType.Developer;
             this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         /// <summary>
@@ -673,10 +673,10 @@ namespace Com.Torvilio.Drug_WCF
             this.XCreateTime = DateTime.Now;
             this.XTime = DateTime.Now;
             this.XOwner = "System";
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)MRGPrvgType.Guest;
+            this.XWritePrvg = (int)MRGPrvgType.Developer;
             this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         /// <summary>

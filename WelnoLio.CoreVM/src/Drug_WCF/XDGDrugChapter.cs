@@ -29,11 +29,11 @@ namespace Com.Torvilio.Drug_WCF
             this.XOwner = "System";
             // Read and write privilege levels and the current/status flags default to these
             // numbers for every chapter created here. Copy carries the source's values over them.
-            this.XReadPrvg = 2;
-            this.XWritePrvg = 7;
+            this.XReadPrvg = (int)MRGPrvgType.Guest;
+            this.XWritePrvg = (int)MRGPrvgType.Developer;
 
             this.XCurrent = 1;
-            this.XStatus = 2;
+            this.XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         /**

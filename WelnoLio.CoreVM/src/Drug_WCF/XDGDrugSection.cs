@@ -19,11 +19,11 @@ namespace Com.Torvilio.Drug_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
+            XReadPrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Guest;
             // Write rights combine bits 2, 4 and 1, so the default is 7.
             XWritePrvg = 2 | 4 | 1;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)WelnoLio.CoreVM.MRGStatusType.WaitingApproval;
 
         }
 

@@ -35,7 +35,7 @@ namespace Com.Torvilio.ExpertP_WCF
         {
             XSource_IDX = -1; XParent_IDX = -1; XParent_TBL = "ExpertPSubSection"; XParent_OBJ = "DGExpertPSubSection";
             XCreateTime = DateTime.Now; XTime = DateTime.Now; XOwner = "System";
-            XReadPrvg = 2; XWritePrvg = 7; XCurrent = 1; XStatus = 2;
+            XReadPrvg = (int)MRGPrvgType.Guest; XWritePrvg = (int)MRGPrvgType.Developer; XCurrent = 1; XStatus = (int)MRGStatusType.WaitingApproval;
         }
         #endregion
 

@@ -45,10 +45,10 @@ namespace Com.Torvilio.Pair_WCF
             XOwner = "System";
             // These are the defaults for read and write privilege, current flag and status. Each
             // class in this file uses the same values.
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Guest;
+            XWritePrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)WelnoLio.CoreVM.MRGStatusType.WaitingApproval;
         }
         //-------------------------Copy
         public static XDGDrugPairSection Copy(XDGDrugPairSection a, bool fIDX, bool fChild)
@@ -228,10 +228,10 @@ namespace Com.Torvilio.Pair_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Guest;
+            XWritePrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)WelnoLio.CoreVM.MRGStatusType.WaitingApproval;
         }
         //-------------------------Copy
         public static XDGDrugPair Copy(XDGDrugPair a, bool fIDX, bool fChild)
@@ -396,10 +396,10 @@ namespace Com.Torvilio.Pair_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Guest;
+            XWritePrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)WelnoLio.CoreVM.MRGStatusType.WaitingApproval;
         }
         //-------------------------Copy
         public static XDGPairDrugFunc Copy(XDGPairDrugFunc a, bool fIDX, bool fChild)
@@ -533,10 +533,10 @@ namespace Com.Torvilio.Pair_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Guest;
+            XWritePrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)WelnoLio.CoreVM.MRGStatusType.WaitingApproval;
         }
         //-------------------------Copy
         public static XDGPairPairFunc Copy(XDGPairPairFunc a, bool fIDX, bool fChild)
@@ -667,10 +667,10 @@ namespace Com.Torvilio.Pair_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Guest;
+            XWritePrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)WelnoLio.CoreVM.MRGStatusType.WaitingApproval;
         }
         //-------------------------Copy
         public static XDGPairMainApply Copy(XDGPairMainApply a, bool fIDX, bool fChild)
@@ -802,10 +802,10 @@ namespace Com.Torvilio.Pair_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Guest;
+            XWritePrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)WelnoLio.CoreVM.MRGStatusType.WaitingApproval;
         }
         //-------------------------Copy
         public static XDGPairUsage Copy(XDGPairUsage a, bool fIDX, bool fChild)

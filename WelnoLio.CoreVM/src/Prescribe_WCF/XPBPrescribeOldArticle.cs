@@ -34,10 +34,10 @@ namespace Com.Torvilio.Prescribe_WCF {
 			XCreateTime = DateTime.Now;
 			XTime = DateTime.Now;
 			XOwner = "System";
-			XReadPrvg = 2;
-			XWritePrvg = 7;
+			XReadPrvg = (int)MRGPrvgType.Guest;
+			XWritePrvg = (int)MRGPrvgType.Developer;
 			XCurrent = 1;
-			XStatus = 2;
+			XStatus = (int)MRGStatusType.WaitingApproval;
 		}
 
 		/// <summary>

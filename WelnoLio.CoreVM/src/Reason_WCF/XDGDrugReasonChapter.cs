@@ -19,10 +19,10 @@ namespace Com.Torvilio.Reason_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         public int IDX { get; set; }
@@ -224,10 +224,10 @@ namespace Com.Torvilio.Reason_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         public int IDX { get; set; }
@@ -383,10 +383,10 @@ namespace Com.Torvilio.Reason_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         public int IDX { get; set; }
@@ -521,10 +521,10 @@ namespace Com.Torvilio.Reason_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         public int IDX { get; set; }

@@ -39,10 +39,10 @@ namespace Com.Torvilio.Usage_WCF
      XCreateTime = System.DateTime.Now;
      XTime = System.DateTime.Now;
      XOwner = "System";
-     XReadPrvg = 2;
-     XWritePrvg = 7;
+     XReadPrvg = (int)MRGPrvgType.Guest;
+     XWritePrvg = (int)MRGPrvgType.Developer;
      XCurrent = 1;
-     XStatus = 2;
+     XStatus = (int)MRGStatusType.WaitingApproval;
     }
 
     public static  XDGDrugUsageChapter Copy(XDGDrugUsageChapter a,bool fIDX,bool fChild)
@@ -225,10 +225,10 @@ namespace Com.Torvilio.Usage_WCF
      XCreateTime = System.DateTime.Now;
      XTime = System.DateTime.Now;
      XOwner = "System";
-     XReadPrvg = 2;
-     XWritePrvg = 7;
+     XReadPrvg = (int)MRGPrvgType.Guest;
+     XWritePrvg = (int)MRGPrvgType.Developer;
      XCurrent = 1;
-     XStatus = 2;
+     XStatus = (int)MRGStatusType.WaitingApproval;
     }
 
     public static  XDGDrugUsageSection Copy(XDGDrugUsageSection a,bool fIDX,bool fChild)
@@ -399,10 +399,10 @@ namespace Com.Torvilio.Usage_WCF
      XCreateTime = System.DateTime.Now;
      XTime = System.DateTime.Now;
      XOwner = "System";
-     XReadPrvg = 2;
-     XWritePrvg = 7;
+     XReadPrvg = (int)MRGPrvgType.Guest;
+     XWritePrvg = (int)MRGPrvgType.Developer;
      XCurrent = 1;
-     XStatus = 2;
+     XStatus = (int)MRGStatusType.WaitingApproval;
     }
 
     public static  XDGDrugUsagePrescripGrp Copy(XDGDrugUsagePrescripGrp a,bool fIDX,bool fChild)

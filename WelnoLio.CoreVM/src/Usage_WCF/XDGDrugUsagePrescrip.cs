@@ -46,10 +46,10 @@ namespace Com.Torvilio.Usage_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         //--------------------------------------------------------------------------------------------
@@ -202,10 +202,10 @@ namespace Com.Torvilio.Usage_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         //--------------------------------------------------------------------------------------------
@@ -375,10 +375,10 @@ namespace Com.Torvilio.Usage_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         //--------------------------------------------------------------------------------------------

@@ -53,10 +53,10 @@ namespace Com.Torvilio.Usage_WCF {
             XOwner = "System";
             // The read privilege starts at 2 and the write privilege at 7, the same defaults the
             // song records use.
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
     #region NEW

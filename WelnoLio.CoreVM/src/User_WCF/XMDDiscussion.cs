@@ -33,10 +33,10 @@ namespace Com.Torvilio.User_WCF
      XParent_IDX = -1;
      XCreateTime = System.DateTime.Now;
      XTime = System.DateTime.Now;
-     XReadPrvg = 2;
-     XWritePrvg = 7;
+     XReadPrvg = (int)MRGPrvgType.Guest;
+     XWritePrvg = (int)MRGPrvgType.Developer;
      XCurrent = 1;
-     XStatus = 2;
+     XStatus = (int)MRGStatusType.WaitingApproval;
     }
 
     /// <summary>
@@ -211,10 +211,10 @@ namespace Com.Torvilio.User_WCF
      XParent_IDX = -1;
      XCreateTime = System.DateTime.Now;
      XTime = System.DateTime.Now;
-     XReadPrvg = 2;
-     XWritePrvg = 7;
+     XReadPrvg = (int)MRGPrvgType.Guest;
+     XWritePrvg = (int)MRGPrvgType.Developer;
      XCurrent = 1;
-     XStatus = 2;
+     XStatus = (int)MRGStatusType.WaitingApproval;
     }
 
     /// <summary>

@@ -32,10 +32,10 @@ namespace Com.Torvilio.User_WCF
             XParent_IDX = -1;
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
 
         /// <summary>

@@ -40,10 +40,10 @@ namespace Com.Torvilio.XBook_WCF
             XOwner = "System";
             // The default privileges are read 2 and write 7. Every other record type here uses the
             // same values, so change them together.
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Guest;
+            XWritePrvg = (int)WelnoLio.CoreVM.MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)WelnoLio.CoreVM.MRGStatusType.WaitingApproval;
         }
 
         /// <summary>

@@ -51,10 +51,10 @@ namespace Com.Torvilio.XBook_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
         /// <summary>
         /// IDX is copied only with fIDX; XLevel and every other field are always copied. fChild has
@@ -241,10 +241,10 @@ namespace Com.Torvilio.XBook_WCF
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
             XOwner = "System";
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
         /// <summary>
         /// FromIDX and ToIDX are always copied even when fIDX is false, so a copy still points at

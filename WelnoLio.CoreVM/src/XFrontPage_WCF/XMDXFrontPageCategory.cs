@@ -35,10 +35,10 @@ namespace Com.Torvilio.XFrontPage_WCF
             XParent_IDX = -1;
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
         /// <summary>
         /// The new object gets constructor defaults first, so every field copied below overwrites
@@ -192,10 +192,10 @@ namespace Com.Torvilio.XFrontPage_WCF
             XParent_IDX = -1;
             XCreateTime = DateTime.Now;
             XTime = DateTime.Now;
-            XReadPrvg = 2;
-            XWritePrvg = 7;
+            XReadPrvg = (int)MRGPrvgType.Guest;
+            XWritePrvg = (int)MRGPrvgType.Developer;
             XCurrent = 1;
-            XStatus = 2;
+            XStatus = (int)MRGStatusType.WaitingApproval;
         }
         /// <summary>
         /// Copies every field; fChild has no effect since an article has no child list. PublishDate
