@@ -59,7 +59,7 @@ namespace ChineseMDS
             ObservableCollection<string> localList = WHelper.GetPictureFiles(sDir, sFile);
             if (aCtrl.cbPictureFile != null)
                 aCtrl.cbPictureFile.Items.Clear();
-            string firtPath = "";
+            string firstPath = "";
             if (localList != null)
             {
                 if (aCtrl.cbPictureFile != null)
@@ -75,8 +75,8 @@ namespace ChineseMDS
                         aCBItem.FontWeight = GlobalVarX.gFontWeight;
 
                         aCtrl.cbPictureFile.Items.Add(aCBItem); 
-                        if (string.IsNullOrEmpty(firtPath))
-                            firtPath = item;
+                        if (string.IsNullOrEmpty(firstPath))
+                            firstPath = item;
                     }
                 }
                 // Selecting index 0 makes the box show the first picture, and -1 clears the
@@ -90,7 +90,7 @@ namespace ChineseMDS
                     aCtrl.cbPictureFile.SelectedIndex = -1;
                 }
             }
-            return firtPath;
+            return firstPath;
         }
         /// <summary>
         /// sPath0 is switched to backslashes before sDir is stripped, so paths with forward slashes
