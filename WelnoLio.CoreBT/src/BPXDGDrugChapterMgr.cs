@@ -289,12 +289,12 @@ namespace WelnoLio.CoreBT
             List<string> aMergeIntoMap = ReadChapterMap();
             List<string> aSectionMap = ReadSectionMap();
 
-            List<XDGDrugChapter> aLastComonSenseList = new List<XDGDrugChapter>();
+            List<XDGDrugChapter> aLastCommonSenseList = new List<XDGDrugChapter>();
             foreach (var c in aXDGDrugChapterList)
             {
                 if (c.XSource_IDX == 0) continue;
 
-                aLastComonSenseList.Add(c);
+                aLastCommonSenseList.Add(c);
             }
 
             int iIDX = 1;
@@ -309,7 +309,7 @@ namespace WelnoLio.CoreBT
             foreach (var m in aMergeIntoMap)
             {
                 List<XDGDrugChapter> aExtraDrugChapterList = null;
-                List<XDGDrugChapter> aFromList = DrugChapterFindAndCopy(aLastComonSenseList, m, IEmptyIdx, iIDX, out aExtraDrugChapterList);
+                List<XDGDrugChapter> aFromList = DrugChapterFindAndCopy(aLastCommonSenseList, m, IEmptyIdx, iIDX, out aExtraDrugChapterList);
 
                 if (aExtraDrugChapterList != null && aExtraDrugChapterList.Count > 0)
                 {
@@ -471,7 +471,7 @@ namespace WelnoLio.CoreBT
             // 把新的放在前面
             aXDGDrugChapterList.Clear();
             if (aNewChapterList != null) foreach(var c in aNewChapterList) aXDGDrugChapterList.Add(c);
-            if (aLastComonSenseList != null) foreach (var c in aLastComonSenseList) aXDGDrugChapterList.Add(c);
+            if (aLastCommonSenseList != null) foreach (var c in aLastCommonSenseList) aXDGDrugChapterList.Add(c);
         }
         /// <summary>
         /// Removes, in every section, the first drug whose name matches each given name. A second
