@@ -275,7 +275,7 @@ namespace ChineseMDS
                 tbCureMethod.Text = "";
                 tbDrug.Text = "";
                 tbFuture.Text = "";
-                tbNote.Text = "";
+                tbNoteCure.Text = "";
                 tbDoctor_IDX.Text = "";
             }
             else
@@ -309,7 +309,7 @@ namespace ChineseMDS
                 tbCureMethod.Text = aCure.CureMethod;
                 tbDrug.Text = aCure.Drug;
                 tbFuture.Text = aCure.Future;
-                tbNote.Text = aCure.Note;
+                tbNoteCure.Text = aCure.Note;
                 if (aCure.Doctor_IDX != 0)
                     tbDoctor_IDX.Text = GetDoctorName(aCure.Doctor_IDX);
                 else
@@ -344,7 +344,7 @@ namespace ChineseMDS
             aCure.CureMethod = tbCureMethod.Text;
             aCure.Drug = tbDrug.Text;
             aCure.Future = tbFuture.Text;
-            aCure.Note = tbNote.Text;
+            aCure.Note = tbNoteCure.Text;
             // A doctor name that is not found gives -1.
             aCure.Doctor_IDX = GetDoctorIDX(tbDoctor_IDX.Text);
             return aCure;
