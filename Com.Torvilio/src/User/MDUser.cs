@@ -94,9 +94,7 @@ namespace Com.Torvilio.User
         str += "XStatus='"+XStatus.ToString ()+"' ";
       }
       if (UserID != null) str += "UserID='"+SecurityElement.Escape(UserID)+"' ";
-      if (Password != null) str += "Password='"+SecurityElement.Escape(Password)+"' ";
       if (PasswordQuestion != null) str += "PasswordQuestion='"+SecurityElement.Escape(PasswordQuestion)+"' ";
-      if (PasswordAnswer != null) str += "PasswordAnswer='"+SecurityElement.Escape(PasswordAnswer)+"' ";
       if (FirstName != null) str += "FirstName='"+SecurityElement.Escape(FirstName)+"' ";
       if (MiddleName != null) str += "MiddleName='"+SecurityElement.Escape(MiddleName)+"' ";
       if (LastName != null) str += "LastName='"+SecurityElement.Escape(LastName)+"' ";

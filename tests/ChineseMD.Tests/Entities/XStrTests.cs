@@ -60,6 +60,13 @@ namespace ChineseMD.Tests.Entities
             var patient = new Com.Torvilio.Patient.MDPatient { ID = 7, Name = "Li", Age = 30 };
             var ptop = System.Xml.Linq.XElement.Parse(patient.ToXML(0, "", 0)).Element("MDPatienttop");
             Assert.Equal(("7", "30"), ((string)ptop.Attribute("ID"), (string)ptop.Attribute("Age")));
+
+            // A user's XML keeps the question but not the password or its answer.
+            var user = new Com.Torvilio.User.MDUser { UserID = "doc", Password = "pw1", PasswordQuestion = "Pet?", PasswordAnswer = "cat" };
+            string xml = user.ToXML(0, "", 0);
+            Assert.Contains("PasswordQuestion='Pet?'", xml);
+            Assert.DoesNotContain("pw1", xml);
+            Assert.DoesNotContain("cat", xml);
         }
     }
 }
