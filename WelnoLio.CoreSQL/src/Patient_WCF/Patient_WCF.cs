@@ -1076,7 +1076,7 @@ static public MDCure Cure_VM2MList(ObservableCollection<XMDCure> aList)
         string sSql = "SELECT Count(*) from Cure WHERE ";
         sSql += " XCurrent = " + iCurrent.ToString();
         if(ID >= 0)              sSql += " AND ID >= " + ID.ToString();
-        if(sFilter != "")        sSql += " AND " + CureFilterSql(sFilter);
+        if((sFilter != null) && (sFilter != "")) sSql += " AND " + CureFilterSql(sFilter);
 
         SqlConnection sqlConnection1 = new SqlConnection(connectStr);
         SqlCommand cmd = new SqlCommand(sSql, sqlConnection1);
