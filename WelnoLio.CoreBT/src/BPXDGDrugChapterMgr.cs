@@ -395,9 +395,9 @@ namespace WelnoLio.CoreBT
                             foreach (var d in aDrugList) aToSection.aDrug.Add(d);
                         }
 
-                        // When no unstarred section matched, aToSection is still null here, and
-                        // merging into it depends on how XDGDrugSection.Merge handles null.
-                        if (aExtraDrugChapterList != null && aExtraDrugChapterList.Count > 0)
+                        // When no unstarred section matched, aToSection is still null, and the
+                        // starred chapters' sections are not merged; they stay in those chapters.
+                        if (aToSection != null && aExtraDrugChapterList != null && aExtraDrugChapterList.Count > 0)
                         {
                             List<XDGDrugSection> aExtraChapterSeList = DrugSectionFindByName(aExtraDrugChapterList, n, ref aSeExtraList);
                             if (aExtraChapterSeList != null && aExtraChapterSeList.Count > 0)

@@ -83,6 +83,28 @@ namespace ChineseMD.Tests.CoreBT
         }
 
         [Fact]
+        public void DrugImportKeepsStarredChapterWhoseMappedSectionOnlyItHas()
+        {
+            string json = Path.Combine(Root, "DGDrugChapter.json");
+            File.WriteAllText(json, "[{\"IDX\":10,\"XSource_IDX\":1,\"ChName\":\"Herbs\",\"aDrugSection\":[{\"SeName\":\"Warm\",\"aDrug\":[{\"DgName\":\"Ginger\"}]}]},"
+                + "{\"IDX\":11,\"XSource_IDX\":1,\"ChName\":\"Extra\",\"aDrugSection\":[{\"SeName\":\"Cold\",\"aDrug\":[{\"DgName\":\"Mint\"}]}]}]");
+            try
+            {
+                File.WriteAllText("DrugChapterMap.txt", "Herbs *Extra");
+                File.WriteAllText("DrugSectionMap.txt", "Herbs:Cold");
+                BPXDGDrugChapterMgr.JsonFile2All(json);
+            }
+            finally
+            {
+                File.Delete("DrugChapterMap.txt");
+                File.Delete("DrugSectionMap.txt");
+            }
+            XDGDrugChapter extra = BPXDGDrugChapterMgr.aXDGDrugChapterList[1];
+            Assert.Equal((2, "Extra"), (extra.IDX, extra.ChName));
+            Assert.Equal("Mint", Assert.Single(Assert.Single(extra.aDrugSection).aDrug).DgName);
+        }
+
+        [Fact]
         public void SaveAllAfterImportingRecordsWithoutIdxKeepsOneEntryEach()
         {
             Start("store");
