@@ -168,9 +168,9 @@ namespace Com.Torvilio.Drug_WCF
         }
 
         /// <summary>
-        /// Appends every drug of aList to xList, and first moves that drug's children into whatever
-        /// drug is at xList[0]. For example, with xList [d0] and aList [d1, d2], d1's and d2's
-        /// children are added to d0's lists and xList becomes [d0, d1, d2].
+        /// Appends every drug of aList to xList as the same instance, keeping its own children. For
+        /// example, with xList [d0] and aList [d1, d2], xList becomes [d0, d1, d2] and d0's lists
+        /// are unchanged.
         /// </summary>
         public static void Merge(ObservableCollection<XDGDrug> xList, ObservableCollection<XDGDrug> aList)
         {
@@ -185,10 +185,6 @@ namespace Com.Torvilio.Drug_WCF
                 // foreach is walking it throws InvalidOperationException.
                 foreach (XDGDrug a in aList)
                 {
-                    // When xList starts empty, the first drug from aList is added without a merge.
-                    // Every later drug from aList then merges into that first one, since it has
-                    // become xList[0].
-                    if (xList.Count > 0) XDGDrug.Merge(xList[0], a);
                     xList.Add(a);
                 }
             }

@@ -136,9 +136,6 @@ namespace Com.Torvilio.Drug_WCF
             else
                 foreach (XDGDrugAssDrug t in aList)
                 {
-                    // Before each item is added, its child lists go into the first existing item,
-                    // so that item's lists gather the children of every later entry.
-                    if (xList.Count > 0) Merge(xList[0], t);  //对子级检查合并
                     // The incoming item itself is added, not a copy, so its child lists are then
                     // reachable from two places.
                     xList.Add(t);

@@ -112,10 +112,6 @@ namespace Com.Torvilio.Drug_WCF
 			{
 				foreach (XDGDrugSection a in aList)
 				{
-					// Each incoming section's characteristics are also pushed onto the first
-					// existing section before the section itself is added; with an empty xList the
-					// first add does no merge.
-					if (xList.Count > 0) Merge(xList[0], a);
 					xList.Add(a);
 				}
 			}

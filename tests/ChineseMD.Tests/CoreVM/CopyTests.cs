@@ -70,5 +70,33 @@ namespace ChineseMD.Tests.CoreVM
 
             Assert.Same(usage, Assert.Single(x.aDgUsage));
         }
+
+        [Fact]
+        public void MergeOfSameNamedDrugsKeepsEachAssociatedDrugsNotesApart()
+        {
+            var n0 = new XDGDaNote();
+            var ad0 = new XDGDrugAssDrug { aDaNote = new ObservableCollection<XDGDaNote> { n0 } };
+            var ad1 = new XDGDrugAssDrug { aDaNote = new ObservableCollection<XDGDaNote> { new XDGDaNote() } };
+            var x = new XDGDrug { DgName = "Ginseng", aDrugAssDrug = new ObservableCollection<XDGDrugAssDrug> { ad0 } };
+
+            XDGDrug.Merge(x, new XDGDrug { DgName = "Ginseng", aDrugAssDrug = new ObservableCollection<XDGDrugAssDrug> { ad1 } });
+
+            Assert.Equal(new[] { ad0, ad1 }, x.aDrugAssDrug);
+            Assert.Same(n0, Assert.Single(ad0.aDaNote));
+        }
+
+        [Fact]
+        public void SectionListMergeKeepsEachSectionsCharacteristicsApart()
+        {
+            var c0 = new XDGDgSeCharacter();
+            var s0 = new XDGDrugSection { aDgSeCharacter = new ObservableCollection<XDGDgSeCharacter> { c0 } };
+            var s1 = new XDGDrugSection { aDgSeCharacter = new ObservableCollection<XDGDgSeCharacter> { new XDGDgSeCharacter() } };
+            var xList = new ObservableCollection<XDGDrugSection> { s0 };
+
+            XDGDrugSection.Merge(xList, new ObservableCollection<XDGDrugSection> { s1 });
+
+            Assert.Equal(new[] { s0, s1 }, xList);
+            Assert.Same(c0, Assert.Single(s0.aDgSeCharacter));
+        }
     }
 }
