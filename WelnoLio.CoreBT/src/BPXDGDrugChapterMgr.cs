@@ -279,7 +279,8 @@ namespace WelnoLio.CoreBT
         }
         /// <summary>
         /// Builds new merged chapters from the source chapters (those with nonzero XSource_IDX).
-        /// Each chapter map entry yields one chapter numbered 1, 2, 3 and so on. Starred chapters
+        /// Each chapter map entry yields one chapter, numbered on from the highest source chapter
+        /// IDX, so that no merged chapter takes a source chapter's key. Starred chapters
         /// are collected once by name and appended after them with the following numbers. The
         /// merged chapters come first in the resulting list, followed by the original source
         /// chapters, which are kept unchanged.
@@ -297,7 +298,7 @@ namespace WelnoLio.CoreBT
                 aLastCommonSenseList.Add(c);
             }
 
-            int iIDX = 1;
+            int iIDX = aLastCommonSenseList.Count > 0 ? aLastCommonSenseList.Max(c => c.IDX) + 1 : 1;
             // The value passed to Copy as the source for every merged copy.
             int IEmptyIdx = 0;
             List<XDGDrugChapter> aNewChapterList = new List<XDGDrugChapter>();
@@ -460,8 +461,9 @@ namespace WelnoLio.CoreBT
             {
                 foreach(var c in aEmptyChapterList)
                 {
-                    // Starred chapters continue the numbering after the merged ones, e.g. three
-                    // merged chapters mean the first starred chapter gets IDX 4.
+                    // Starred chapters continue the numbering after the merged ones, e.g. with
+                    // source chapters up to IDX 10, three merged chapters mean the first starred
+                    // chapter gets IDX 14.
                     c.IDX = iIDX;
                     aNewChapterList.Add(c);
                     iIDX++;

@@ -69,6 +69,7 @@ namespace ChineseMD.Tests.CoreBT
             Start("b");
             Assert.Equal("Li", Assert.Single(BPXMDPatientMgr.aXMDPatientList).Name);
             Assert.Equal("Wang", Assert.Single(BPXMDDoctorMgr.aXMDDoctorList).Name);
+            Assert.Equal(2, BPXDGDrugChapterMgr.aXDGDrugChapterList.Count(c => c.ChName == "Herbs"));
             XDGDrugSection se = Assert.Single(BPXDGDrugChapterMgr.aXDGDrugChapterList.First(c => c.ChName == "Herbs").aDrugSection);
             Assert.Equal("Warm", se.SeName);
             Assert.Equal(new[] { "Ginger", "Cinnamon" }, se.aDrug.Select(d => d.DgName));
@@ -100,7 +101,7 @@ namespace ChineseMD.Tests.CoreBT
                 File.Delete("DrugSectionMap.txt");
             }
             XDGDrugChapter extra = BPXDGDrugChapterMgr.aXDGDrugChapterList[1];
-            Assert.Equal((2, "Extra"), (extra.IDX, extra.ChName));
+            Assert.Equal((13, "Extra"), (extra.IDX, extra.ChName));
             Assert.Equal("Mint", Assert.Single(Assert.Single(extra.aDrugSection).aDrug).DgName);
         }
 
