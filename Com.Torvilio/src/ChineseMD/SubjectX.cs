@@ -35,13 +35,13 @@ namespace Com.Torvilio.ChineseMD
             // Every text field must match exactly. DBIDX is not part of the match, so two entries
             // differing only in DBIDX count as the same.
             string myQuery = "select * from SubjectX where [ObjName] = @ObjName"
-                + " AND [ObjProp] = @ObjProp"
-                + " AND [DBBook] = @DBBook"
-                + " AND [DBTable] = @DBTable"
+                + " AND ISNULL([ObjProp], '') = @ObjProp"
+                + " AND ISNULL([DBBook], '') = @DBBook"
+                + " AND ISNULL([DBTable], '') = @DBTable"
                 + " AND [DBProp] = @DBProp"
                 + " AND [DBValue] = @DBValue";
-            // Null fields are sent as empty strings, so a row whose column holds NULL never
-            // matches. Only a row holding '' does.
+            // Null fields are sent as empty strings. ObjProp, DBBook and DBTable, which AddDB and
+            // EditDB store as NULL for a null field, are read as '' here, so such a row matches.
             SqlParameter[] pars = new SqlParameter[]
             {
                 new SqlParameter("@ObjName", subj.ObjName ?? ""),
