@@ -196,6 +196,8 @@ namespace ChineseMDS
                         if (QueryFilter_SF.MatchDgSpecialChar(drug.aDgSpecialChar, tbDgSpecialCharQ.Text.Trim(), ckDgSpecialCharQ.IsChecked.Value, ref matched) == MatchRtn.Continue) continue;
                         if (QueryFilter_SF.MatchDgUseNote(drug.aDgUseNote, tbDgUseNoteQ.Text.Trim(), ckDgUseNoteQ.IsChecked.Value, ref matched) == MatchRtn.Continue) continue;
                         if (QueryFilter_SF.MatchDgUsage(drug.aDgUsage, tbDgUsageQ.Text.Trim(), ckDgUsageQ.IsChecked.Value, ref matched) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchDgOldArticle(drug.aDgOldArticle, tbDgOldArticleQ.Text.Trim(), ckDgOldArticleQ.IsChecked.Value, ref matched) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchDgIdUsage(drug.aDgIdUsage, tbDgIdUsageQ.Text.Trim(), ckDgIdUsageQ.IsChecked.Value, ref matched) == MatchRtn.Continue) continue;
                         if (QueryFilter_SF.MatchDrugResearch(drug.aDrugResearch, tbDrChemQ.Text.Trim(), ckDrChemQ.IsChecked.Value, tbDrWorkQ.Text.Trim(), ckDrWorkQ.IsChecked.Value,
                             tbDrReportQ.Text.Trim(), ckDrReportQ.IsChecked.Value, tbDrReactionQ.Text.Trim(), ckDrReactionQ.IsChecked.Value, ref matched) == MatchRtn.Continue) continue;
                         if (matched == 1 && !drugList.Contains(drug)) drugList.Add(drug);

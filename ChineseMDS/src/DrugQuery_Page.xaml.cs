@@ -211,6 +211,8 @@ namespace ChineseMDS
                         if (QueryFilter_SF.MatchDgSpecialChar(a.aDgSpecialChar, tbDgSpecialCharQ.Text.Trim(), ckDgSpecialCharQ.IsChecked.Value, ref iInFilter) == MatchRtn.Continue) continue;
                         if (QueryFilter_SF.MatchDgUseNote(a.aDgUseNote, tbDgUseNoteQ.Text.Trim(), ckDgUseNoteQ.IsChecked.Value, ref iInFilter) == MatchRtn.Continue) continue;
                         if (QueryFilter_SF.MatchDgUsage(a.aDgUsage, tbDgUsageQ.Text.Trim(), ckDgUsageQ.IsChecked.Value, ref iInFilter) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchDgOldArticle(a.aDgOldArticle, tbDgOldArticleQ.Text.Trim(), ckDgOldArticleQ.IsChecked.Value, ref iInFilter) == MatchRtn.Continue) continue;
+                        if (QueryFilter_SF.MatchDgIdUsage(a.aDgIdUsage, tbDgIdUsageQ.Text.Trim(), ckDgIdUsageQ.IsChecked.Value, ref iInFilter) == MatchRtn.Continue) continue;
                         if (QueryFilter_SF.MatchDrugResearch(a.aDrugResearch, tbDrChemQ.Text.Trim(), ckDrChemQ.IsChecked.Value, tbDrWorkQ.Text.Trim(), ckDrWorkQ.IsChecked.Value, tbDrReportQ.Text.Trim(), ckDrReportQ.IsChecked.Value, tbDrReactionQ.Text.Trim(), ckDrReactionQ.IsChecked.Value, ref iInFilter) == MatchRtn.Continue) continue;
                         
                         if (iInFilter == 1 && !aTarget.Contains(a)) aTarget.Add(a);
