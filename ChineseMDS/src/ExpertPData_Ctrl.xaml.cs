@@ -227,15 +227,15 @@ namespace ChineseMDS
         } //ShowDGExpertPChapterUI
 
         /// <summary>
-        /// Variant used when a section is picked in the chapter panel's combo. It updates the
-        /// selectors and the prescription grid but leaves the section text fields and panel
-        /// contents as they are.
+        /// Variant used when a section is picked in the chapter panel's combo. It keeps the
+        /// chapter panel shown and updates the selectors and its prescription grid, leaving the
+        /// section text fields as they are.
         /// </summary>
         public void ShowDGExpertPSectionUIX(int iadd)
         {
             if (aExpertPDataMgr.aXDGExpertPSection == null) return;
             GlobalVarX.tp.StatusWait();
-            SetDataPanel(1);
+            SetDataPanel(0);
 
             if (cbTSection != null) WHelper.ComboBoxSetSelect(ref cbTSection, aExpertPDataMgr.aXDGExpertPSection.IDX + ": " + aExpertPDataMgr.aXDGExpertPSection.SeSection + ": " + aExpertPDataMgr.aXDGExpertPSection.SeName);
 
