@@ -20,9 +20,9 @@ namespace ChineseMDS
         //-----------------------------------------------------------
         private void Window_Loaded( object sender, RoutedEventArgs e )
         {
-            MDUserRoleMgr.FindMDRole(GlobalVarX.cMDUser.XParent_IDX);
+            Object oRole = MDUserRoleMgr.FindMDRole(GlobalVarX.cMDUser.XParent_IDX);
 
-            UpdateRoleTB(null);
+            UpdateRoleTB(oRole);
 
             ShowMDUserData(GlobalVarX.cMDUser);
         }
